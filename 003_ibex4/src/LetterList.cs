@@ -1,0 +1,6 @@
+/// <summary>
+/// Typed list of letters.
+/// </summary>
+internal class LetterList : ibex4.collections.GenericList
+{
+}

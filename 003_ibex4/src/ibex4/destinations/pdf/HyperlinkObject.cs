@@ -1,0 +1,103 @@
+namespace ibex4.destinations.pdf
+{
+    using ibex4.collections;
+    using ibex4.destinations.pdf.primitives;
+    using ibex4.formattingobjects;
+    using ibex4.interfaces;
+    using ibex4.logical;
+    using ibex4.renderer;
+    using System;
+
+    internal class HyperlinkObject : Annotation, IWriteable, IHasSource
+    {
+        public HyperlinkObject(int _number) : base(_number)
+        {
+        }
+
+        public override void makePDFObjects(RenderingContext rc, GenericList objs)
+        {
+            this.addEntry(Names.SUBTYPE, Names.LINK);
+            int[] dst = new int[3];
+            float[] numArray2 = new float[4];
+            numArray2[0] = numArray2[1] = numArray2[2] = numArray2[3] = 0f;
+            GenericList textObjects = base.getTextObjects();
+            if (textObjects != null)
+            {
+                bool ignore_deferred_flag = true;
+                bool flag2 = true;
+                foreach (PlacementRecord record in textObjects)
+                {
+                    float sourceWordX = record.getSourceWordX(ignore_deferred_flag);
+                    float num3 = sourceWordX + (record.getSourceAreaWidthMps() / 1000f);
+                    float sourceWordY = record.getSourceWordY(ignore_deferred_flag);
+                    float num5 = sourceWordY - (record.getSourceAreaHeightMps() / 1000f);
+                    if (flag2)
+                    {
+                        flag2 = false;
+                        numArray2[0] = sourceWordX;
+                        numArray2[1] = num5;
+                        numArray2[2] = num3;
+                        numArray2[3] = sourceWordY;
+                    }
+                    else
+                    {
+                        numArray2[0] = Math.Min(numArray2[0], sourceWordX);
+                        numArray2[1] = Math.Min(numArray2[1], num5);
+                        numArray2[2] = Math.Max(numArray2[2], num3);
+                        numArray2[3] = Math.Max(numArray2[3], sourceWordY);
+                    }
+                }
+            }
+            PrimitiveArrayOfFloats val = new PrimitiveArrayOfFloats(numArray2);
+            this.addEntry(Names.RECT, val);
+            ObjectWithAttributes source = base.getSource();
+            string str = "";
+            bool flag3 = true;
+            if (source != null)
+            {
+                if (source is PCDATA)
+                {
+                    PCDATA pcdata = (PCDATA) source;
+                    if (pcdata.getInsideABasicLink())
+                    {
+                        flag3 = pcdata.isRemote();
+                        if (flag3)
+                        {
+                            str = pcdata.getUrl();
+                        }
+                        else
+                        {
+                            str = pcdata.getUrl();
+                        }
+                    }
+                }
+                string strB = str;
+                if ((str != null) && (str.Length > 0))
+                {
+                    PrimitiveArrayOfInts ints = new PrimitiveArrayOfInts(dst);
+                    this.addEntry(Names.BORDER, ints);
+                    PDFDictionary dictionary = new PDFDictionary(rc.getNext());
+                    if (flag3)
+                    {
+                        dictionary.addEntry(Names.S, Names.URI);
+                        dictionary.addEntry(Names.URI, PrimitiveFactory.makeString(str, rc.getDocument(), dictionary));
+                        objs.push_back(new RenderedObject(rc, dictionary));
+                    }
+                    else
+                    {
+                        PDFDictionary dictionary2 = new PDFDictionary(rc.getNext());
+                        dictionary2.addEntry(Names.TYPE, Names.FILESPEC);
+                        dictionary2.addEntry(Names.F, new PrimitiveString(dictionary2, strB));
+                        objs.push_back(new RenderedObject(rc, dictionary2));
+                        PDFDictionary dictionary3 = dictionary;
+                        dictionary3.addEntry(Names.F, new IndirectReference(dictionary2));
+                        dictionary3.addEntry(Names.S, Names.LAUNCH);
+                        objs.push_back(new RenderedObject(rc, dictionary));
+                    }
+                    this.addEntry(Names.A, new IndirectReference(dictionary));
+                }
+                objs.push_back(new RenderedObject(rc, this));
+            }
+        }
+    }
+}

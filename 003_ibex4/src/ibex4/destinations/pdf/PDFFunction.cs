@@ -1,0 +1,12 @@
+namespace ibex4.destinations.pdf
+{
+	using logging;
+	using ibex4.interfaces;
+	using primitives;
+	using ibex4.collections;
+	using xml.tags.Document;
+	using xml;
+	using renderer;
+
+
+}

@@ -1,0 +1,9 @@
+namespace ibex4.intermediateformat {
+    
+    using System;
+    
+    internal class InsufficientDataToContinueException : Exception {
+        public InsufficientDataToContinueException() {
+        }
+    }
+}

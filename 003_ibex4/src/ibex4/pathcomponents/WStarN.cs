@@ -1,0 +1,11 @@
+namespace ibex4.pathcomponents {
+    
+    using ibex4.renderer;
+    using ibex4.destinations.pdf;
+    
+    internal class WStarN : PathComponent {
+        public override void execute(RenderingContext rc, TextState ts) {
+            ts.wstarn(rc);
+        }
+    }
+}

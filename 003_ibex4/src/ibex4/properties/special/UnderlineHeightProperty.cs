@@ -1,0 +1,40 @@
+using System;
+
+using ibex4.renderer;
+using ibex4.constants;
+using ibex4.expressions;
+using ibex4.utils;
+using ibex4.token;
+using ibex4.formattingobjects;
+
+using gd = ibex4.gui;
+
+namespace ibex4.properties.special
+{
+    internal class UnderlineHeightProperty : Property
+    {
+		public UnderlineHeightProperty(RenderingContext rc) : base(rc)
+		{
+		}
+
+
+		public static String getPropertyName()
+		{
+			return "underline-height";
+		}
+
+		public override String getName()
+		{
+			return getPropertyName();
+		}
+
+        /// <summary>
+        /// The default value is given without units.
+        /// </summary>
+        public override void initialise(RenderingContext rc)
+        {
+            this.setSpecified(rc, "100");
+        }
+
+    }
+}

@@ -1,0 +1,16 @@
+using ibex4.collections;
+using ibex4.svg.nodes;
+using ibex4.svg.nodewriters;
+using ibex4.renderer;
+ using ibex4.svg.properties;
+
+namespace ibex4.svg.nodes {
+    /// <summary>
+    /// Node for circle elements.
+    /// </summary>
+    internal class CircleNode : Node {
+      public override string getTypeName() {
+          return "circle";
+      }
+    }
+}

@@ -1,0 +1,25 @@
+using ibex4.svg.nodes;
+using ibex4.svg.nodewriters;
+using ibex4.renderer;
+
+namespace ibex4.svg.nodes {
+    /// <summary>
+    /// Groups accept child nodes and a transform attribute.
+    /// </summary>
+    internal class GNode : Node {
+
+        public override bool getSupportsTransform() {
+            return true;
+        }
+
+        public override bool getSupportsChildren() {
+           return true;
+        }
+
+        public override string getTypeName() {
+            return ("g");
+        }
+
+
+    }
+}

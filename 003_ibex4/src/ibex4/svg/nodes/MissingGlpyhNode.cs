@@ -1,0 +1,15 @@
+namespace ibex4.svg.nodes
+{
+	internal class MissingGlpyhNode : ibex4.svg.Node
+	{
+		public override string getTypeName()
+		{
+			// This name must match the SVG element name "missing-glyph".
+			return "missing-glyph";
+		}
+
+		public MissingGlpyhNode()
+		{
+		}
+	}
+}

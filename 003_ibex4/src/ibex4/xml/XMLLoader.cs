@@ -1,0 +1,1 @@
+namespace ibex4.xml{internal class XMLLoader{protected ibex4.collections.GenericMap _elements=new ibex4.collections.GenericMap();protected ibex4.collections.GenericMap _ibex_elements=new ibex4.collections.GenericMap();}}

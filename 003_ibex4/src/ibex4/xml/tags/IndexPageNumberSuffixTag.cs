@@ -1,0 +1,35 @@
+using ibex4.logging;
+using ibex4.xml;
+using ibex4.collections;
+using ibex4.formattingobjects;
+using ibex4.formattingobjects.general;
+using ibex4.interfaces;
+using ibex4.formattingobjects.inline;
+using ibex4.logical;
+using ibex4.renderer;
+
+namespace ibex4.xml.tags
+{
+	class IndexPageNumberSuffixTag : Tag
+	{
+		override public void start(RenderingContext rc, XMLContext context, GenericMap attrs)
+		{
+			FOIndexPageNumberSuffix suffix = new FOIndexPageNumberSuffix(rc);
+			// The byte offset is taken before properties are set, and records where this element
+			// starts in the input.
+			suffix.setByteOffset(context.current_itr.getOffsetOfCurrentElement()).setProperties_ZOrder_Parent(attrs, context, true);
+			FOIndexKeyReference keyRef = context.getContainingIndexKeyReference();
+			// Outside a key reference the suffix is only logged and dropped from output, but it is
+			// still pushed to keep the stack balanced.
+			if (null == keyRef)
+			{
+				Logger.getLogger().info("found a index-page-number-suffix not inside a index-key-reference");
+			}
+			else
+			{
+				keyRef.setSuffix(suffix);
+			}
+			context.push(suffix);
+		}
+	}
+}

@@ -1,0 +1,68 @@
+using ibex4.collections;
+using ibex4.exceptions;
+using ibex4.formattingobjects.tables;
+using ibex4.logical;
+using ibex4.logging;
+using ibex4.properties.generated;
+using ibex4.renderer;
+using ibex4.xml.content.iterator;
+
+namespace ibex4.xml.tags
+{
+	/// <summary>
+	/// Handles fo:table-column, adding one column per number-columns-repeated.
+	/// </summary>
+	internal class TableColumnTag : Tag
+	{
+		public override void start(RenderingContext rc, XMLContext context, GenericMap attrs)
+		{
+			FOTable t = context.getContainingTable();
+			if (t == null)
+			{
+				throw new IbexException(context.getXMLLocation()+" Found a table-column not contained in a table");
+			}
+			ObjectWithAttributes nd = (ObjectWithAttributes)context.peek();
+
+			// the table column tags are normally under the fo:table element not under the fo:table-body
+			if (nd != null && nd is FOTableBody)
+			{
+				Logger.getLogger().warning(context.getXMLLocation()+ " fo:table-column elements should be under the fo:table not the fo:table-body");
+			}
+			ObjectWithAttributes tmp = new ObjectWithAttributes(rc);
+			tmp.createProperties(context,attrs);
+			int repeat = tmp.get(Property.NUMBER_COLUMNS_REPEATED_ALIAS).getInteger(tmp);
+			// A repeat count below 1 is forced to 1 so at least one column is always added.
+			if (repeat < 1)
+			{
+				Logger.getLogger().warning("The attribute "+Property.NUMBER_COLUMNS_REPEATED_ALIAS+" cannot be less than 1, using 1");
+				repeat = 1;
+			}
+			FOTableColumn col = null;
+			bool found_column_number = false;
+			int column_number = 0;
+			if (tmp.getHasProperty(Property.COLUMN_NUMBER_ALIAS))
+			{
+				found_column_number = true;
+				column_number = tmp.get(Property.COLUMN_NUMBER_ALIAS).getInteger(tmp);
+			}
+			
+			// With an explicit column-number, each repeat gets the next number, e.g. column-number
+			// 3 repeated 3 times gives columns 3, 4 and 5.
+			for (int i=0;i<repeat;i++)
+			{
+				col = new FOTableColumn(rc);
+				col.setProperties_ZOrder_Parent(attrs, context, true);
+				if (found_column_number)
+				{
+					ColumnNumberProperty prop = (ColumnNumberProperty)col.get(Property.COLUMN_NUMBER_ALIAS);
+					prop.setSpecified(rc,System.Convert.ToString(column_number++));
+				}
+				t.addColumn(col);
+			}
+
+			// Only the last column created is pushed, so the end tag pops a single entry however
+			// many repeats there were.
+			context.push(col);
+		}
+	}
+}

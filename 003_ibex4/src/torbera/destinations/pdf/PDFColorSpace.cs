@@ -1,0 +1,16 @@
+using xslfo.renderer;
+using torbera.destinations.pdf.objects;
+
+namespace torbera.destinations.pdf
+{
+    /// <summary>
+    /// A colour-space object created with the number 0 that writes nothing to the PDF.
+    /// </summary>
+    internal class PDFColorSpace : PDFObject {
+        public PDFColorSpace() : base(0) {
+        }
+
+		public override void writeAsPDF(RenderingContext rc) {
+		}
+	}
+}

@@ -1,0 +1,110 @@
+using System;
+using System.Runtime.CompilerServices;
+using torbera.exceptions;
+using torbera.fonts;
+using torbera.fonts.truetype;
+using torbera.streams;
+using xslfo.collections;
+using xslfo.renderer;
+using xslfo.utils.helpers;
+using ArrayHelper = xslfo.utils.helpers.ArrayHelper;
+
+namespace torbera.destinations.pdf.fonts
+{
+    using Names = torbera.destinations.pdf.primitives.datatypes.Names;
+    using PrimitiveValuesHolder = torbera.destinations.pdf.primitives.PrimitiveValuesHolder;
+    using PrimitiveArrayOfInts = torbera.destinations.pdf.primitives.PrimitiveArrayOfInts;
+    using PrimitiveWrapper = torbera.destinations.pdf.primitives.PrimitiveWrapper;
+    using IndirectReference = torbera.destinations.pdf.primitives.IndirectReference;
+    using Output = torbera.destinations.pdf.primitives.datatypes.Output;
+    using PrimitiveInteger = torbera.destinations.pdf.primitives.PrimitiveInteger;
+    using PrimitiveName = torbera.destinations.pdf.primitives.PrimitiveName;
+    using Primitive = torbera.destinations.pdf.primitives.Primitive;
+
+    /**
+    Font types other than Type0 under PDF 1.4 cannot contain or refer to embedded
+    CMaps, and must be non-CID type fonts.
+*/
+
+    internal class TrueTypeFontNonCID : TrueTypeFont, ICloneable
+    {
+            /// <summary>
+            /// Sized for 255 entries, so a width array must stay within the range from FirstChar to
+            /// LastChar, which has to fit in that many slots.
+            /// </summary>
+            public static int MAX_WIDTHS = 255;
+            private int firstChar;
+            private int lastChar;
+            private PrimitiveArrayOfInts widths;
+            private PrimitiveWrapper widthsWrapper;
+
+        public TrueTypeFontNonCID(torbera.fonts.LogicalFont logical) : base(logical)
+        {
+            // The Widths entry is only added to the dictionary once setWidths is called.
+            widths = new PrimitiveArrayOfInts(new int[MAX_WIDTHS]);
+            addEntry(Names.NAME_FONTDESCRIPTOR, new IndirectReference(getDescriptor()));
+            widthsWrapper = new PrimitiveWrapper(widths);
+        }
+
+        public void setFirstChar(int n)
+        {
+            firstChar = n;
+            addEntry(Names.FIRSTCHAR, new PrimitiveInteger(n));
+        }
+
+        public void setLastChar(int n)
+        {
+            lastChar = n;
+            addEntry(Names.LASTCHAR, new PrimitiveInteger(n));
+        }
+
+        /// <summary>
+        /// The values are replaced inside the existing array object, so the wrapper built in the
+        /// constructor still refers to them.
+        /// </summary>
+        public void setWidths(int[] _new)
+        {
+            widths.setValues(_new);
+            addEntry(Names.WIDTHS, new IndirectReference(widthsWrapper));
+        }
+
+        /// <summary>
+        /// Object numbers are handed out in this order: the font, then the widths, then the
+        /// descriptor. The font keeps a number it already has.
+        /// </summary>
+        public override GenericList render(RenderingContext rc)
+        {
+            GenericList result = new GenericList();
+            if (getNumber() == 0)
+            {
+                setNumber(rc.getNext());
+            }
+            // The widths and descriptor are given new numbers on every render, even when the
+            // font's own number is kept.
+            widthsWrapper.setNumber(rc.getNext());
+            getDescriptor().setNumber(rc.getNext());
+
+            result.Add(new RenderedObject(rc, this));
+            result.Add(new RenderedObject(rc, widthsWrapper));
+            ListHelper.addAll(result, getDescriptor().render(rc));
+            return result;
+        }
+
+        public override Object Clone()
+        {
+            try
+            {
+                // The clone gets its own widths wrapper, and the Widths entry is pointed at it
+                // again so that it does not refer to the original's wrapper.
+                TrueTypeFontNonCID clone = (TrueTypeFontNonCID) base.Clone();
+                clone.widthsWrapper = (PrimitiveWrapper) widthsWrapper.Clone();
+                clone.addEntry(Names.WIDTHS, new IndirectReference(clone.widthsWrapper));
+                return clone;
+            }
+            catch (Exception ioe)
+            {
+                throw new TORBERAException(ioe);
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+namespace torbera.destinations.pdf.primitives
+{
+	using ProcSet = torbera.logical.ProcSet;
+
+	/// <summary>
+	/// A resources dictionary that carries its own procedure set.
+	/// </summary>
+	class ResourcesDictionary : PrimitiveDictionary
+	{
+		public ProcSet getProcSet()
+		{
+			return _procset;
+		}
+
+
+		ProcSet _procset = new ProcSet();
+	}
+
+}

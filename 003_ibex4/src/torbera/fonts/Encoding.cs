@@ -1,0 +1,13 @@
+namespace torbera.fonts
+{
+	/// <summary>
+	/// Encoding stuff.
+	/// </summary>
+	internal class Encoding
+	{
+		public Encoding()
+		{
+		}
+	}
+
+}

@@ -1,0 +1,8 @@
+internal class whatever2
+{
+
+	/// <summary>
+	/// Static, so a single header is shared by every caller in the process.
+	/// </summary>
+	public static ibex4.formattingobjects.tables.FOTableHeader gheader;
+}

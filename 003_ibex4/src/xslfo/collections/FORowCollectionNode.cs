@@ -1,0 +1,14 @@
+namespace xslfo.collections
+{
+	using xslfo.formattingobjects;
+
+	/// <summary>
+	/// Node of a doubly linked list of table rows; a null next or prev marks an end of the list.
+	/// </summary>
+	class FORowCollectionNode
+	{
+		public FOTableRow ptr;
+		public FORowCollectionNode next;
+		public FORowCollectionNode prev;
+	}
+}

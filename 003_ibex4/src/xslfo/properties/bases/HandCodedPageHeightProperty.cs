@@ -1,0 +1,33 @@
+using System;
+using xslfo;
+using xslfo.exceptions;
+using xslfo.properties.generated;
+using xslfo.logical;
+using xslfo.formattingobjects;
+using xslfo.constants;
+using xslfo.utils;
+using xslfo.renderer;
+using torbera.exceptions;
+using xslfo.areas;
+
+namespace xslfo.properties.bases
+{
+	internal abstract class HandCodedPageHeightProperty : Length 
+	{
+		public HandCodedPageHeightProperty(RenderingContext rc) : base(rc)
+		{
+		}
+		
+		/// <summary>
+		/// Resolves "auto" to the user agent's page height. Without a context, "auto" is passed on
+		/// unchanged.
+		/// </summary>
+		override public void setSpecified (RenderingContext rc, String s)
+		{
+			if ("auto".Equals(s) && rc != null) {
+				s = rc.getUserAgent().PageHeight;
+			}
+			base.setSpecified(rc, s);
+		}
+	}
+}

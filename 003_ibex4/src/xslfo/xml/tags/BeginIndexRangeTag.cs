@@ -1,0 +1,33 @@
+namespace xslfo.xml.tags
+{
+    using xslfo.collections;
+    using xslfo.formattingobjects;
+    using xslfo.logical;
+    using xslfo.utils;
+    using torbera.constants;
+    using torbera.logging;
+    internal class BeginIndexRangeTag : Tag
+    {
+        public override void start(XMLContext context, GenericMap attrs)
+        {
+            FOInline inline = new BeginIndexRangeInline(context.rc);
+
+            // Properties must be set before the hasProperty checks, because those checks read
+            // them.
+            inline.setProperties_ZOrder_Parent(attrs, context);
+
+            // A missing id or index-key only logs a warning. The inline is still appended and
+            // pushed.
+            if (!inline.hasProperty(221))
+            {
+                Logger.getLogger().warning(inline.getXMLLocation() + " an fo:begin-index-range element must have an \"id\" attribute, which used to match it with the ref-id of the corresponding fo:end-index-range element.");
+            }
+            if (!inline.hasProperty(222))
+            {
+                Logger.getLogger().warning(inline.getXMLLocation() + " an fo:begin-index-range element must have an \"index-key\" attribute.");
+            }
+            context.saxloaderimpl.appendInlineToCurrentTextDestination(inline);
+            context.push(inline);
+        }
+    }
+}
