@@ -11,7 +11,6 @@ using ibex4.interfaces;
 using ibex4.layout;
 using ibex4.logical;
 using ibex4.regions;
-using ibex4.resolvers;
 using ibex4.utils;
 
 namespace ibex4.collections {

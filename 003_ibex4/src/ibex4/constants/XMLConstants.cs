@@ -1,4 +1,3 @@
-using ibex4.utils.str;
 using ibex4.constants;
 using ibex4.logging;
 

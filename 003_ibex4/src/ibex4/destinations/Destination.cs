@@ -1,8 +1,6 @@
-using ibex4.env;
 
 using ibex4.renderer;
 using ibex4.collections;
-using ibex4.collections.threading;
 
 using ibex4.logical;
 using ibex4.formattingobjects;

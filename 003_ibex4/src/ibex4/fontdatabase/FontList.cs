@@ -1,4 +1,3 @@
-using ibex4.filesystem;
 
 namespace ibex4.fontdatabase
 {

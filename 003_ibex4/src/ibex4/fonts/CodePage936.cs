@@ -1,4 +1,3 @@
-using ibex4.maths;
 using ibex4.collections;
 
 namespace ibex4.fonts

@@ -1,7 +1,6 @@
 using System;
 using ibex4.collections;
 using ibex4.exceptions;
-using ibex4.fonts.truetype;
 using ibex4.fonts.truetype.tables;
 using ibex4.logging;
 using ibex4.renderer;

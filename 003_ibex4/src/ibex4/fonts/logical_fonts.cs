@@ -4,17 +4,12 @@ using ibex4.fonts.truetype.tables;
 using ibex4.interfaces;
 using ibex4.collections;
 using ibex4.creation;
-using ibex4.enumerations;
 using ibex4.exceptions;
-using ibex4.fonts.opentype;
-using ibex4.fonts.opentype.tables;
 using ibex4.formattingobjects;
 using ibex4.logging;
 using ibex4.renderer;
-using ibex4.shaping;
 using ibex4.utils;
 using ibex4.utils.helpers;
-using ibex4.xsl.xpath;
 
 namespace ibex4.fonts {
    /**

@@ -1,6 +1,5 @@
 using ibex4.interfaces;
 using ibex4.logical;
-using ibex4.logical.attributes.types;
 using ibex4.renderer;
 
 namespace ibex4.formattingobjects

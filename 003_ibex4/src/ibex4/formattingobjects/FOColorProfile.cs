@@ -3,7 +3,6 @@ namespace ibex4.formattingobjects
 	using ibex4.logical;
 	using logging;
 	using ibex4.interfaces;
-	using ibex4.utils.plainwrappers;
 	using properties;
 	using xml;
 	using collections;

@@ -4,7 +4,6 @@ using ibex4.collections;
 using ibex4.constants;
 using ibex4.destinations.pdf.writers;
 using ibex4.formattingobjects.inline;
-using ibex4.formattingobjects.table_components;
 using ibex4.interfaces;
 using ibex4.layout;
 using ibex4.logical;

@@ -1,7 +1,6 @@
 using System;
 using ibex4.collections;
 using ibex4.constants;
-using ibex4.filesystem;
 using ibex4.formattingobjects.inline;
 using ibex4.interfaces;
 using ibex4.layout;

@@ -1,6 +1,4 @@
 using ibex4.renderer;
-using ibex4.renderer.listoflines;
-using ibex4.util;
 
 namespace ibex4.formattingobjects {
 	/// <summary>

@@ -16,8 +16,6 @@ namespace ibex4.formattingobjects
 
 	using ibex4;
 
-	using ibex4.formattingobjects.area;
-	using ibex4.formattingobjects.base_;
 	using ibex4.layout;
 	using ibex4.regions;
 	using ibex4.utils;
@@ -25,13 +23,7 @@ namespace ibex4.formattingobjects
 	using QName = ibex4.utils.QName;
 
 	using ibex4.destinations.pdf.writers;
-	using ibex4.destinations.pdf.graphics.state.features;
-	using ibex4.displayobjects;
-	using ibex4.font.layout;
-	using ibex4.gui;
-	using ibex4.fo.pagination;
 	using ibex4.destinations.pdf;
-	using ibex4.debugging;
 	using ibex4.renderer;
 
 

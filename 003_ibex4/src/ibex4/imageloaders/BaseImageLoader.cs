@@ -2,7 +2,6 @@ using ibex4.io;
 using ibex4.logging;
 using ibex4.logical;
 using ibex4.renderer;
-using ibex4.resource;
 using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;

@@ -5,7 +5,6 @@ using ibex4.formattingobjects.inline ;
 using ibex4.logical;
 using ibex4.logging ;
 using ibex4.renderer;
-using ibex4.imageparsing ;
 
 namespace ibex4.imageloaders {
     internal class LogicalImagePNG : LogicalImage {

@@ -6,7 +6,6 @@ using ibex4.collections;
 using ibex4.logging;
 using ibex4.logical;
 using ibex4.renderer;
-using ibex4.svgsupport;
 namespace ibex4.imageloaders
 {
     /// <summary>

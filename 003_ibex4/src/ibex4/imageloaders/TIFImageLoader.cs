@@ -4,13 +4,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 
-using ibex4.attributes;
 using ibex4.collections;
 using ibex4.destinations.pdf;
-using ibex4.expressions;
 using ibex4.formattingobjects;
 using ibex4.interfaces;
-using ibex4.image;
 using ibex4.logging;
 using ibex4.logical;
 using ibex4.renderer;

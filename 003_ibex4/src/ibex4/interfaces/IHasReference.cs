@@ -1,6 +1,4 @@
 using ibex4.formattingobjects;
-using ibex4.formattingobjects.layout;
-using ibex4.formattingobjects.table;
 using ibex4.utils;
 using ibex4.renderer;
 using ibex4.regions;

@@ -1,5 +1,4 @@
 using ibex4.collections;
-using ibex4.formattingobjects.layout;
 using ibex4.layout;
 using ibex4.properties;
 using ibex4.renderer;

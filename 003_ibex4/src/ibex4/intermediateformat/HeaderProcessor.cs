@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using ibex4.collections;
 using ibex4.exceptions;
-using ibex4.interfaces.document;
 using ibex4.utils.helpers;
 
 namespace ibex4.intermediateformat

@@ -1,5 +1,4 @@
 using ibex4.formattingobjects;
-using ibex4.formattingobjects.ps;
 using ibex4.logging;
 using ibex4.reading.ps;
 using ibex4.renderer;

@@ -1,4 +1,3 @@
-using ibex4.formattingobjects.ps;
 using System;
 
 namespace ibex4.intermediateformat {

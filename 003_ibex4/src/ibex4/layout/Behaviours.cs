@@ -1,7 +1,4 @@
-using ibex4.markers;
 using ibex4.properties;
-using ibex4.render;
-using ibex4.rtf;
 
 namespace ibex4.layout
 {

@@ -1,5 +1,4 @@
 using System;
-using ibex4.controller;
 using ibex4.renderer;
 using ibex4.collections;
 using ibex4.formattingobjects;
@@ -7,7 +6,6 @@ using ibex4.formattingobjects.inline;
 using ibex4.logical;
 using ibex4.properties;
 using ibex4.visitors;
-using ibex4.visitors.setters;
 using ibex4.constants;
 using ibex4.properties.generated;
 

@@ -2,10 +2,6 @@ using ibex4.constants;
 using ibex4.formattingobjects;
 using ibex4.formattingobjects.inline;
 using ibex4.renderer;
-using ibex4.renderer.area;
-using ibex4.renderer.areatree;
-using ibex4.renderer.listoflines;
-using ibex4.util;
 
 namespace ibex4.layout {
 	/// <summary>

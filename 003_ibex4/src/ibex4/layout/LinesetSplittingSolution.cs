@@ -1,14 +1,11 @@
 using ibex4.layout;
-using ibex4.utils.splitting;
 using ibex4.constants;
 using ibex4.properties;
 using ibex4.exceptions;
 using ibex4.logical;
 using ibex4.formattingobjects;
 using ibex4.interfaces;
-using ibex4.pagecontexts;
 using ibex4.renderer;
-using ibex4.utils.traits;
 
 
 namespace ibex4.layout

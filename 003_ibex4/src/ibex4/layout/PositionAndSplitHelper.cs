@@ -1,15 +1,12 @@
 using System;
 
-using ibex4.architecture;
 using ibex4.collections;
 using ibex4.constants;
-using ibex4.flowobjects;
 using ibex4.formatters;
 using ibex4.formattingobjects;
 using ibex4.formattingobjects.tables;
 using ibex4.logical;
 using ibex4.logging;
-using ibex4.property;
 using ibex4.regions;
 using ibex4.renderer;
 using ibex4.utils;

@@ -1,7 +1,6 @@
 using ibex4.renderer;
 using ibex4.logical;
 using ibex4.utils;
-using ibex4.traits;
 using ibex4.properties;
 using ibex4.formattingobjects;
 

@@ -1,19 +1,10 @@
 using System;
 
 using ibex4.constants;
-using ibex4.datatypes;
-using ibex4.expressions;
-using ibex4.expressions.concrete;
 using ibex4.formattingobjects;
-using ibex4.objects;
 using ibex4.utils;
-using ibex4.ff.links;
 using ibex4.properties;
 using ibex4.logical;
-using ibex4.properties.baseclasses;
-using ibex4.properties.complete;
-using ibex4.tables;
-using ibex4.tables.helpers;
 using ibex4.text;
 using ibex4.interfaces;
 

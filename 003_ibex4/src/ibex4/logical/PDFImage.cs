@@ -4,8 +4,6 @@ using ibex4.constants;
 using ibex4.destinations.pdf;
 using ibex4.destinations.pdf.primitives;
 using ibex4.logging;
-using ibex4.utils.io;
-using ibex4.utils.str;
 
 namespace ibex4.logical{
    //**********************************************************************

@@ -4,7 +4,6 @@ using ibex4.formattingobjects;
 using ibex4.interfaces;
 using ibex4.logical;
 using ibex4.renderer;
-using ibex4.units;
 using ibex4.utils.helpers;
 
 namespace ibex4.masters {

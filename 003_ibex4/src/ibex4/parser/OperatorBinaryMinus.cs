@@ -1,14 +1,11 @@
 using System;
 using ibex4.parser;
 using ibex4.interfaces;
-using ibex4.attributes;
 using ibex4.renderer;
 using ibex4.fonts;
 using ibex4.formattingobjects;
 using ibex4;
-using ibex4.tablebalancer;
 using ibex4.constants;
-using ibex4.datatypes;
 using ibex4.exceptions;
 using ibex4.utils;
 using System.Collections;

@@ -1,12 +1,10 @@
 using ibex4.color;
 using ibex4.constants;
 using ibex4.exceptions;
-using ibex4.lang;
 using ibex4.logging;
 using ibex4.logical;
 using ibex4.properties;
 using ibex4.properties.bases;
-using ibex4.units;
 namespace ibex4.parser2
 {
     //looks for the containing object's containing object

@@ -1,8 +1,6 @@
 using ibex4.color;
-using ibex4.configuration;
 using ibex4.constants;
 using ibex4.exceptions;
-using ibex4.lang;
 using ibex4.logging;
 using ibex4.logical;
 using ibex4.properties;

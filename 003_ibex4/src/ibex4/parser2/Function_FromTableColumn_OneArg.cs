@@ -1,7 +1,6 @@
 using ibex4.collections;
 using ibex4.constants;
 using ibex4.exceptions;
-using ibex4.lang;
 using ibex4.logging;
 using ibex4.logical;
 using ibex4.properties;

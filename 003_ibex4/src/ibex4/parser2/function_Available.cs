@@ -1,14 +1,10 @@
 using ibex4.constants;
 using ibex4.config;
-using ibex4.configuration;
 using ibex4.exceptions;
-using ibex4.lang;
 using ibex4.logging;
 using ibex4.logical;
 using ibex4.properties;
-using ibex4.property_holder;
 using ibex4.renderer;
-using ibex4.units;
 namespace ibex4.parser2
 {
 	//takes no argument as all silly paged media

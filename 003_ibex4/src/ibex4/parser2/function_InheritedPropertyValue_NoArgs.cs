@@ -1,7 +1,5 @@
 using ibex4.constants;
-using ibex4.destinations.rtf;
 using ibex4.formattingobjects;
-using ibex4.lang;
 using ibex4.logging;
 using ibex4.logical;
 using ibex4.properties;

@@ -2,7 +2,6 @@ using System;
 using ibex4.constants;
 using ibex4.logical;
 using ibex4.renderer;
-using ibex4.types;
 using ibex4.utils;
 using ibex4.interfaces;
 using ibex4.visitors;

@@ -2,8 +2,6 @@ using ibex4.collections;
 using ibex4.formattingobjects;
 using ibex4.destinations.pdf.writers;
 using ibex4.renderer;
-using ibex4.traits;
-using ibex4.formattingobjects.__inline;
 using ibex4.constants;
 
 namespace ibex4.regions {

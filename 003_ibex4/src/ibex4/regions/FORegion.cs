@@ -3,21 +3,17 @@ using ibex4.creation;
 using ibex4.destinations.pdf.writers;
 using ibex4.visitors;
 using ibex4.logging;
-using ibex4.attributes;
 using ibex4.interfaces;
 using ibex4.utils;
 using ibex4.collections;
 using ibex4.renderer;
 using ibex4.formattingobjects;
 using ibex4.formatters;
-using ibex4.formatters.__static;
-using ibex4.traits;
 using ibex4.layout;
 using ibex4.constants;
 using ibex4.intermediateformat;
 using ibex4.logical;
 using ibex4.exceptions;
-using ibex4.visitors.area;
 
 namespace ibex4.regions {
 

@@ -1,8 +1,6 @@
 using ibex4.collections;
 using ibex4.formattingobjects;
-using ibex4.attributes;
 using ibex4.creation;
-using ibex4.traits;
 using ibex4.formatters;
 using ibex4.renderer;
 using ibex4.utils;

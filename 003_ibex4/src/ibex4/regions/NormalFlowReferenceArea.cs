@@ -9,7 +9,6 @@ using ibex4.layout;
 using ibex4.logical;
 using ibex4.renderer;
 using ibex4.utils;
-using ibex4.utils.geom;
 using ibex4.visitors;
 
 namespace ibex4.regions;

@@ -1,5 +1,4 @@
 using System;
-using ibex4.token;
 using ibex4.formattingobjects;
 using ibex4.collections;
 using ibex4.destinations.pdf.writers;

@@ -3,7 +3,6 @@ using System;
 using ibex4.renderer;
 using ibex4.formattingobjects;
 using ibex4.interfaces;
-using ibex4.logical.pregeneration;
 using ibex4.layout;
 using ibex4.collections;
 using ibex4.utils;

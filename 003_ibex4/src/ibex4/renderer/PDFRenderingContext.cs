@@ -5,7 +5,6 @@ using ibex4.interfaces;
 using ibex4.logical;
 using ibex4.destinations.pdf.primitives;
 using ibex4.collections;
-using ibex4.destinations.pdf.maths;
 using ibex4.destinations.pdf.maths.functions;
 
 namespace ibex4.renderer

@@ -3,7 +3,6 @@ using ibex4.destinations.pdf;
 using ibex4.destinations.pdf.primitives;
 using ibex4.logical;
 using ibex4.interfaces;
-using ibex4.trace;
 
 namespace ibex4.renderer
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 
-using ibex4.fo;
 using ibex4.logical;
 using ibex4.logging;
 using ibex4.renderer;

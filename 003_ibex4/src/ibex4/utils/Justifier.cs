@@ -1,7 +1,6 @@
 using ibex4.collections;
 using ibex4.formattingobjects;
 using ibex4.formattingobjects.inline;
-using ibex4.formattingobjects.page;
 using ibex4.layout;
 using ibex4.properties;
 using ibex4.properties.generated;

@@ -8,7 +8,6 @@ using ibex4.properties;
 using ibex4.interfaces;
 using ibex4.formattingobjects;
 using ibex4.utils.absolute;
-using ibex4.utils.traits;
 
 namespace ibex4.utils
 {

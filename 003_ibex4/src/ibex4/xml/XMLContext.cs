@@ -8,7 +8,6 @@ using ibex4.collections;
 using ibex4.intermediateformat;
 using ibex4.reading;
 using ibex4.renderer;
-using ibex4.io.files;
 using ibex4.logging;
 using ibex4.properties;
 using ibex4.reading.ps;
@@ -17,7 +16,6 @@ using ibex4.destinations;
 
 using ibex4.logical;
 using ibex4.formattingobjects;
-using ibex4.formattingobjects.general;
 using ibex4.formattingobjects.tables;
 using ibex4.formattingobjects.inline;
 using ibex4.regions;

@@ -4,7 +4,6 @@ using ibex4.exceptions;
 using ibex4.renderer;
 using ibex4.logical;
 using ibex4.interfaces;
-using ibex4.pdf;
 using ibex4.logging;
 
 namespace ibex4.destinations.pdf {

@@ -1,13 +1,10 @@
 using ibex4.logical;
 using ibex4.formattingobjects;
 using ibex4.formattingobjects.inline;
-using ibex4.graphics;
-using ibex4.graphics.pdf;
 using ibex4.collections;
 
 using ibex4.constants;
 using ibex4.renderer;
-using ibex4.writingmodes;
 using ibex4.io;
 
 namespace ibex4.destinations.pdf {

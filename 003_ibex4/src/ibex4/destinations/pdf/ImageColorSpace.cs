@@ -1,11 +1,9 @@
-using ibex4.utils.str;
 using ibex4.collections;
 using ibex4.constants;
 using ibex4.destinations.pdf.primitives;
 using ibex4.exceptions;
 using ibex4.logging;
 using ibex4.logical;
-using ibex4.result;
 
 namespace ibex4.destinations.pdf {
    //**********************************************************************

@@ -2,7 +2,6 @@ using ibex4.renderer;
 using ibex4.logical;
 using ibex4.destinations.pdf.primitives;
 using ibex4.utils.helpers;
-using ibex4.pdf;
 using ibex4.imageloaders;
 using ibex4.logging;
 

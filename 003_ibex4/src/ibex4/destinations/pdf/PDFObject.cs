@@ -11,7 +11,6 @@ using ibex4.fonts;
 using ibex4.interfaces;
 using ibex4.logical;
 using ibex4.renderer;
-using ibex4.trace;
 using ibex4.utils.helpers;
 
 namespace ibex4.destinations.pdf

@@ -2,28 +2,18 @@ using System;
 using System.Text;
 
 using ibex4.bidi;
-using ibex4.attributes;
-using ibex4.expressions;
-using ibex4.expressions.expr;
-using ibex4.elementvisitor;
-using ibex4.siblingordering;
 using ibex4.collections;
 using ibex4.color;
 using ibex4.logging;
 using ibex4.logical;
 using ibex4.constants;
-using ibex4.datatypes;
-using ibex4.datatypes.length;
 using ibex4.destinations;
 using ibex4.exceptions;
 using ibex4.fonts;
 using ibex4.formattingobjects;
-using ibex4.formattingobjects.flowobjects;
 using ibex4.formattingobjects.inline;
-using ibex4.image;
 using ibex4.interfaces;
 using ibex4.renderer;
-using ibex4.unicode;
 using ibex4.utils;
 using ibex4.xml;
 

@@ -1,12 +1,9 @@
 using ibex4.collections;
-using ibex4.destinations.pdf.graphics_model;
 using ibex4.destinations.pdf.primitives;
 
 using ibex4.interfaces;
-using ibex4.reverseinterface;
 using ibex4.logging;
 using ibex4.renderer;
-using ibex4.destinations.pdf.interactions;
 
 namespace ibex4.destinations.pdf
 {

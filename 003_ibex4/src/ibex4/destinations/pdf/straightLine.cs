@@ -1,6 +1,5 @@
 using ibex4.collections;
 using ibex4.color;
-using ibex4.units;
 using ibex4.constants;
 using ibex4.exceptions;
 using ibex4.interfaces;

@@ -1,7 +1,5 @@
 using System;
-using ibex4.debugging;
 using ibex4.constants;
-using ibex4.logical.rect;
 using ibex4.logical;
 using ibex4.destinations.pdf.writers;
 

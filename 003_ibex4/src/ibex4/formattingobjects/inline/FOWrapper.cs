@@ -1,5 +1,4 @@
 using ibex4.collections;
-using ibex4.layoutmanagers;
 using ibex4.renderer;
 
 namespace ibex4.formattingobjects.inline

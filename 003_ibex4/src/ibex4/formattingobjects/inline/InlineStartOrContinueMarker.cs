@@ -5,16 +5,12 @@ using ibex4.destinations.pdf;
 using ibex4.destinations.pdf.primitives;
 using ibex4.layout;
 using ibex4.utils.helpers;
-using ibex4.destinations.pdf.context;
 using ibex4.collections;
 using ibex4.logical;
 using ibex4.utils.columnwidthcalcs;
-using ibex4.controller;
 using ibex4.formattingobjects.BorderConversion;
 using ibex4.interfaces;
 using ibex4.logging;
-using ibex4.utils.binding;
-using ibex4.utils.binding.data;
 using ibex4.utils;
 using ibex4.destinations.pdf.writers;
 

@@ -1,6 +1,5 @@
 using ibex4.collections;
 using ibex4.formattingobjects;
-using ibex4.destinations.unicode.collate;
 
 namespace ibex4.formattingobjects.inline {
     /// <summary>

@@ -3,7 +3,6 @@ using System;
 using System.Text;
 
 using ibex4.logical;
-using ibex4.destinations.roughtree;
 using ibex4.collections;
 using ibex4.constants;
 using ibex4.destinations.pdf.writers;

@@ -2,8 +2,6 @@ using ibex4.logical;
 using ibex4.collections;
 using ibex4.layout;
 using ibex4.regions;
-using ibex4.resultsets;
-using ibex4.i18n;
 using ibex4.utils;
 using ibex4.renderer;
 

@@ -1,7 +1,6 @@
 using System;
 using ibex4.config;
 using ibex4.constants;
-using ibex4.blocks;
 using ibex4.logical;
 using ibex4.renderer;
 using ibex4.logging;

@@ -3,7 +3,6 @@ using ibex4.exceptions;
 using ibex4.logging;
 using ibex4.properties.bases;
 using ibex4.properties.generated;
-using ibex4.properties.primitive;
 using ibex4.renderer;
 
 namespace ibex4.properties.compound{

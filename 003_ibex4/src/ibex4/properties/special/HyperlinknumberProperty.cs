@@ -1,7 +1,6 @@
 using System;
 using ibex4.renderer;
 using ibex4.constants;
-using ibex4.expressions;
 using ibex4.utils;
 using ibex4.formattingobjects;
 

@@ -2,9 +2,7 @@ using System;
 
 using ibex4.renderer;
 using ibex4.constants;
-using ibex4.expressions;
 using ibex4.utils;
-using ibex4.token;
 using ibex4.formattingobjects;
 
 using gd = ibex4.gui;

@@ -5,7 +5,6 @@ using ibex4.logical;
 using ibex4.formattingobjects;
 using ibex4.logging;
 using ibex4.intermediateformat;
-using ibex4.env;
 using ibex4.color;
 using ibex4.renderer;
 using ibex4.collections;

@@ -1,19 +1,11 @@
 using ibex4.formattingobjects;
 using ibex4.fonts;
-using ibex4.formatter.flowobjects;
-using ibex4.layoutmanagers;
 using ibex4.logging;
-using ibex4.graphics;
 using ibex4.renderer;
 using ibex4.creation;
 using ibex4.logical;
 using ibex4.intermediateformat;
 
-using ibex4.formatter.layoutmanagers.inline;
-using ibex4.formatter.flowobjects.list;
-using ibex4.formatter.flowobjects.table;
-using ibex4.formatter.flowobjects.block;
-using ibex4.formatter.generic;
 
 namespace ibex4.reading.ps
 {

@@ -1,17 +1,13 @@
 using ibex4.collections;
 using ibex4.collections;
 using ibex4.constants;
-using ibex4.dom.creator;
 using ibex4.exceptions;
 using ibex4.formattingobjects;
 using ibex4.intermediateformat;
-using ibex4.lang;
 using ibex4.constants;
 using ibex4.constants;
 using ibex4.logging;
-using ibex4.lookahead.core;
 using ibex4.renderer;
-using ibex4.utils.controlcharacter;
 using ibex4.utils.helpers;
 using System;
 namespace ibex4.reading.ps

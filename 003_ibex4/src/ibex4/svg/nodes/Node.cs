@@ -1,7 +1,6 @@
 using System;
 using ibex4;
 using ibex4.collections;
-using ibex4.excpt;
 using ibex4.logging;
 using ibex4.renderer;
 using ibex4.svg;

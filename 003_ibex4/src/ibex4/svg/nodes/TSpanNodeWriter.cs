@@ -4,7 +4,6 @@ using ibex4.svg.nodes;
 using ibex4.svg.nodewriters;
 using ibex4.svg.properties;
 using ibex4.renderer;
-using ibex4.renderer.drawable_elements;
 using ibex4.fonts;
 using ibex4.utils.helpers;
 using ibex4.logging;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ibex4.interfaces;
 
 using ibex4.collections;
-using ibex4.collections.generic;
 using ibex4.logging;
 
 namespace ibex4.svg.nodes

@@ -1,11 +1,6 @@
 using ibex4;
 using ibex4.svg.nodes;
 using ibex4.exceptions;
-using ibex4.utils.errorhandling;
-using ibex4.svg.attributes;
-using ibex4.svg.other;
-using ibex4.svg.elements;
-using ibex4.svg.attributes.specialattributes;
 using ibex4.destinations.pdf.primitives;
 using ibex4.destinations.pdf;
 using ibex4.logical;

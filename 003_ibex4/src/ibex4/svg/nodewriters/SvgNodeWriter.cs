@@ -1,6 +1,5 @@
 using System;
 
-using ibex4.collections.generic;
 using ibex4.color;
 using ibex4.logging;
 using ibex4.renderer;

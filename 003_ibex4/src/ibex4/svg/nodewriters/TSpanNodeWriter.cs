@@ -1,6 +1,5 @@
 using ibex4.svg.nodes;
 using ibex4.svg.paths;
-using ibex4.svg.fonts;
 
 namespace ibex4.svg.nodewriters
 {

@@ -1,5 +1,4 @@
 using ibex4.collections;
-using ibex4.collections.generic;
 
 using ibex4.svg.nodes;
 using ibex4.logging;

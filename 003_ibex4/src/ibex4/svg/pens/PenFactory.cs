@@ -1,7 +1,6 @@
 using System;
 
 using ibex4.collections;
-using ibex4.collections.generic;
 
 using ibex4.svg.nodes;
 using ibex4.svg.properties;

@@ -3,7 +3,6 @@ using ibex4.utils.helpers;
 using ibex4.svg.nodes;
 using ibex4.logical;
 using ibex4.collections;
-using ibex4.utils.enums;
 
 namespace ibex4.svg.properties
 {

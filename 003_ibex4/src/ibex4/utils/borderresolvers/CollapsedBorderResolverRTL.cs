@@ -5,30 +5,10 @@ using ibex4.constants;
 using ibex4.collections;
 using ibex4.logical;
 using ibex4.renderer;
-using ibex4.font;
-using ibex4.formattingobjects.unicode;
 using ibex4.formattingobjects.tables;
-using ibex4.renderer.formattingresults;
-using ibex4.drawable;
 using ibex4.formattingobjects;
-using ibex4.formattingobjects.lists;
-using ibex4.formattingobjects.displayalign;
-using ibex4.formattingobjects.urls;
 using ibex4.destinations.pdf;
-using ibex4.destinations.pdf.metadata;
-using ibex4.destinations.pdf.outline;
-using ibex4.destinations.tags;
-using ibex4.destinations.pdf.marks;
-using ibex4.source;
-using ibex4.utils.borderresolvers.sides;
-using ibex4.communication.messaging;
-using ibex4.formattingobjects.linebreaking;
-using ibex4.formattingobjects.inlines;
-using ibex4.destinations.pdf.text;
-using ibex4.formattingobjects.compoundchildarea;
 using ibex4.destinations.pdf.writers;
-using ibex4.formattingobjects.lineseparation;
-using ibex4.formattingobjects.indentation;
 
 namespace ibex4.utils.borderresolvers
 {

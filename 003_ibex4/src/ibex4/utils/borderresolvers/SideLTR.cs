@@ -2,11 +2,6 @@ using ibex4.constants;
 using ibex4.logical;
 using ibex4.formattingobjects.tables;
 using ibex4.formattingobjects;
-using ibex4.expressions;
-using ibex4.expressions.path;
-using ibex4.expressions.parts;
-using ibex4.expressions.library;
-using ibex4.expressions.parse;
 using ibex4.color;
 namespace ibex4.utils.borderresolvers
 {

@@ -7,7 +7,6 @@ using ibex4.logging;
 using ibex4.logical;
 using ibex4.renderer;
 using ibex4.utils.helpers;
-using ibex4.logical.tables;
 
 
 namespace ibex4.xml.tags

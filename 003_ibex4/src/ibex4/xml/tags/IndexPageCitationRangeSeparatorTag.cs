@@ -2,7 +2,6 @@ using ibex4.logging;
 using ibex4.xml;
 using ibex4.collections;
 using ibex4.formattingobjects;
-using ibex4.formattingobjects.general;
 using ibex4.interfaces;
 using ibex4.formattingobjects.inline;
 using ibex4.logical;

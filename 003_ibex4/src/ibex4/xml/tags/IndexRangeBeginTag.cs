@@ -13,7 +13,6 @@ using ibex4.formattingobjects.inline;
 using ibex4.formattingobjects.tables;
 using ibex4.logging;
 using ibex4.regions;
-using ibex4.reverseinterface;
 using ibex4.exceptions;
 using ibex4.destinations;
 

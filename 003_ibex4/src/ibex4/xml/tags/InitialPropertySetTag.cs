@@ -1,6 +1,5 @@
 using ibex4.renderer;
 using ibex4.collections;
-using ibex4.flow;
 using ibex4.formattingobjects;
 
 namespace ibex4.xml.tags

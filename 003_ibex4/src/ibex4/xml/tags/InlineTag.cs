@@ -4,7 +4,6 @@ using ibex4.formattingobjects.inline;
 using ibex4.logical;
 using ibex4.formattingobjects;
 using ibex4.interfaces;
-using ibex4.flow;
 
 namespace ibex4.xml.tags
 {

@@ -5,7 +5,6 @@ using ibex4.logical;
 using ibex4.logging;
 using ibex4.properties.generated;
 using ibex4.renderer;
-using ibex4.xml.content.iterator;
 
 namespace ibex4.xml.tags
 {

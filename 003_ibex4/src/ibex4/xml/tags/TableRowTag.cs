@@ -1,5 +1,4 @@
 using ibex4.renderer;
-using ibex4.xml.content.iterator;
 using ibex4.exceptions;
 using ibex4.formattingobjects;
 using ibex4.formattingobjects.tables;

@@ -5,7 +5,6 @@ using ibex4.formattingobjects;
 using ibex4.intermediateformat;
 using ibex4.logging;
 using ibex4.renderer;
-using ibex4.xml.content.iterator;
 using ibex4.reading.ps;
 using ibex4.formattingobjects.tableandcaption;
 using ibex4.logical;

@@ -1,4 +1,3 @@
-using ibex4.encoding;
 using ibex4.renderer;
 
 

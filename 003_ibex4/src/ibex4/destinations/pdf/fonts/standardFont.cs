@@ -1,5 +1,4 @@
 using ibex4.collections;
-using ibex4.destinations.pdf.serializer;
 using ibex4.exceptions;
 using ibex4.fonts.generated;
 using ibex4.renderer;

@@ -1,7 +1,6 @@
 using ibex4.collections;
 using ibex4.constants;
 using ibex4.fonts;
-using ibex4.fonts.svg;
 namespace ibex4.destinations.pdf.fonts
 {
 	/// <summary>

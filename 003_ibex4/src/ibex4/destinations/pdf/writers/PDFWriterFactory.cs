@@ -9,7 +9,6 @@ using ibex4.exceptions;
 using ibex4.interfaces;
 using ibex4.collections;
 using ibex4.regions;
-using ibex4.types;
 using ibex4.imageloaders;
 namespace ibex4.destinations.pdf.writers
 {

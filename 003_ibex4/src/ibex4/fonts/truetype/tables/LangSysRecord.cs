@@ -1,14 +1,9 @@
 using ibex4.collections;
-using ibex4.fonts.truetype;
 using ibex4.fonts.truetype.tables;
 using ibex4.logical;
-using ibex4.mathml;
-using ibex4.mathml.tokenproducers;
 using ibex4.renderer;
-using ibex4.types;
 using ibex4.utils;
 using ibex4.visitors;
-using ibex4.xslt;
 using ibex4.exceptions;
 namespace ibex4.fonts.truetype.tables
 {

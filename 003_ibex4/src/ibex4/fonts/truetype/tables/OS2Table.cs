@@ -1,7 +1,4 @@
-using ibex4.utils.logger;
 using ibex4.exceptions;
-using ibex4.fonts.truetype;
-using ibex4.utils.io;
 namespace ibex4.fonts.truetype.tables
 {
 	/// <summary>

@@ -4,7 +4,6 @@ using ibex4.logging;
 using ibex4.renderer;
 using ibex4.xml;
 using ibex4.xml.tags;
-using ibex4.xml.tags.fo;
 
 namespace ibex4.xml.tags.ibex {
    //**********************************************************************

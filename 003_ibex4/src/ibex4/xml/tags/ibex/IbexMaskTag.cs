@@ -1,17 +1,14 @@
 using System;
 using ibex4.collections;
 using ibex4.constants;
-using ibex4.destinations.svg;
 using ibex4.exceptions;
 using ibex4.formattingobjects.inline;
 using ibex4.logging;
 using ibex4.logical;
 using ibex4.renderer;
-using ibex4.result;
 using ibex4.utils.helpers;
 using ibex4.xml;
 using ibex4.xml.tags;
-using ibex4.xml.tags.fo;
 
 namespace ibex4.xml.tags.ibex {
 

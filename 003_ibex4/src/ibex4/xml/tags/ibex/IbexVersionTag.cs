@@ -3,7 +3,6 @@ using ibex4.formattingobjects.inline;
 using ibex4.renderer;
 using ibex4.xml;
 using ibex4.xml.tags;
-using ibex4.xml.tags.fo;
 
 namespace ibex4.xml.tags.ibex {
    //**********************************************************************
