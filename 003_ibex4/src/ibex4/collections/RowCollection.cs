@@ -40,7 +40,7 @@ namespace ibex4.collections
 			  while (runner != null)
 			  {
 				  // cast the Clone to a FOTableRow
-				  formattingobjects.FOTableRow row_clone = (formattingobjects.FOTableRow) ((formattingobjects.FOTableRow)runner.row_ptr.Clone());
+				  formattingobjects.tables.FOTableRow row_clone = (formattingobjects.tables.FOTableRow) ((formattingobjects.tables.FOTableRow)runner.row_ptr.Clone());
 				  newcollection.push_back(row_clone);
 				  runner = runner.next;
 			  }
@@ -53,7 +53,7 @@ namespace ibex4.collections
 	  /// <summary> Returns the row at the given position</summary>
 	  /// <param name="index">which row you want
 	  /// </param>
-	  public formattingobjects.FOTableRow get(int index)
+	  public formattingobjects.tables.FOTableRow get(int index)
 	  {
 		  if (_count <= index)
 		  {
@@ -73,7 +73,7 @@ namespace ibex4.collections
 	  /// <summary>
 	  /// Returns null when empty, where remove_last throws.
 	  /// </summary>
-	  public formattingobjects.FOTableRow last()
+	  public formattingobjects.tables.FOTableRow last()
 	  {
 		  if (_count == 0)
 		  {
@@ -104,7 +104,7 @@ namespace ibex4.collections
 		  return _end;
 	  }
 
-	  public formattingobjects.FOTableRow first()
+	  public formattingobjects.tables.FOTableRow first()
 	  {
 		  if (_count == 0)
 		  {
@@ -128,14 +128,14 @@ namespace ibex4.collections
 	  /// </summary>
 	  /// <returns> the removed row
 	  /// </returns>
-	  public formattingobjects.FOTableRow remove_first()
+	  public formattingobjects.tables.FOTableRow remove_first()
 	  {
 		  if (_start == null)
 		  {
 			  throw new System.Exception("remove_first called on empty list");
 		  }
 
-		  formattingobjects.FOTableRow row_ptr = null;
+		  formattingobjects.tables.FOTableRow row_ptr = null;
 		  if (_count == 1)
 		  {
 			  row_ptr = _start.row_ptr;
@@ -160,14 +160,14 @@ namespace ibex4.collections
 	  /// </summary>
 	  /// <returns> the removed row
 	  /// </returns>
-	  public formattingobjects.FOTableRow remove_last()
+	  public formattingobjects.tables.FOTableRow remove_last()
 	  {
 		  if (_start == null)
 		  {
 			  throw new System.Exception("remove_last called on empty list");
 		  }
 
-		  formattingobjects.FOTableRow row_ptr = null;
+		  formattingobjects.tables.FOTableRow row_ptr = null;
 		  if (_count == 1)
 		  {
 			  // With one node, _start and _end are the same node, so either holds the row.
@@ -275,7 +275,7 @@ namespace ibex4.collections
 		  _version++;
 	  }
 
-	  public void  remove(formattingobjects.FOTableRow row)
+	  public void  remove(formattingobjects.tables.FOTableRow row)
 	  {
 		  if (row == null)
 		  {
@@ -344,7 +344,7 @@ namespace ibex4.collections
 	  /// </summary>
 	  /// <param name="value">the row to add
 	  /// </param>
-	  public int push_back(formattingobjects.FOTableRow value)
+	  public int push_back(formattingobjects.tables.FOTableRow value)
 	  {
 		  RowCollectionNode newnode = new RowCollectionNode();
 		  newnode.row_ptr = value;
@@ -372,7 +372,7 @@ namespace ibex4.collections
 	  /// </summary>
 	  /// <param name="value">the row to add
 	  /// </param>
-	  public int push_front(formattingobjects.FOTableRow value)
+	  public int push_front(formattingobjects.tables.FOTableRow value)
 	  {
 		  RowCollectionNode newnode = new RowCollectionNode();
 		  newnode.row_ptr = value;
@@ -445,8 +445,8 @@ namespace ibex4.collections
 	  /// is min(3, 2) = 2, and the result is [B, C]. A target that is absent or first gives an
 	  /// empty array.
 	  /// </summary>
-	  public formattingobjects.FOTableRow[] getPreceedingRows(
-		  formattingobjects.FOTableRow target,
+	  public formattingobjects.tables.FOTableRow[] getPreceedingRows(
+		  formattingobjects.tables.FOTableRow target,
 		  int numToFetch)
 	  {
 		  RowCollectionNode node = _start;
@@ -465,12 +465,12 @@ namespace ibex4.collections
 		  }
 		  if(targetNode == null)
 		  {
-			  return new formattingobjects.FOTableRow[0];
+			  return new formattingobjects.tables.FOTableRow[0];
 		  }
 
 		  int size = System.Math.Min(requiredPosInFrames, numToFetch);
-		  formattingobjects.FOTableRow[] thelist = new
-			  formattingobjects.FOTableRow[size];
+		  formattingobjects.tables.FOTableRow[] thelist = new
+			  formattingobjects.tables.FOTableRow[size];
 
 		  for(int i = 0; i < size; ++i)
 		  {
@@ -495,7 +495,7 @@ namespace ibex4.collections
 	  /// </param>
 	  /// <returns> how many rows to the end of the body
 	  /// </returns>
-	  public int getRowsToEndOfTable(formattingobjects.FOTableRow rowCellStartsIn)
+	  public int getRowsToEndOfTable(formattingobjects.tables.FOTableRow rowCellStartsIn)
 	  {
 		  int rowsToEnd = 0;
 		  bool foundRow = false;

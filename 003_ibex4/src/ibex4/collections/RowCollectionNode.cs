@@ -11,7 +11,7 @@ namespace ibex4.collections
 	}
 
 	/** reference to the actual object */
-	public ibex4.formattingobjects.FOTableRow row_ptr;
+	public ibex4.formattingobjects.tables.FOTableRow row_ptr;
 
 	/** reference to the next node object */
 	public RowCollectionNode next;

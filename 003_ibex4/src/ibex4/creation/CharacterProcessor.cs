@@ -123,7 +123,7 @@ namespace ibex4.creation {
 			StringBuilder output = new StringBuilder();
 			GenericList output_list = new GenericList();
 
-			GenericList fos = context.getFOStack();
+			AreaStack fos = context.getFOStack();
 
 			ITextDestination text_destination = context.peekTextDestination();
 			if (text_destination == null) {

@@ -26,7 +26,6 @@ using ibex4.layout;
 using ibex4.xml;
 using ibex4.utils.helpers;
 using ibex4.logging;
-using ibex4.constants.Errors;
 using ibex4.constants;
 using ibex4.intermediateformat;
 using ibex4.destinations.pdf;
@@ -185,7 +184,7 @@ namespace ibex4.creation
 			ibex4.collections.GenericMap flow_maps = flms.getFlowMaps();
 
 			FOFlowMap all = new FOFlowMap(rc);
-			all.setProperty(Properties.FLOW_MAP_NAME, DEFAULT_FLOW_MAP_NAME);
+			all.setProperty(Ids.FLOW_MAP_NAME, DEFAULT_FLOW_MAP_NAME);
 			ibex4.collections.GenericMap ht = new GenericMap();
 			{
 				for (int i = 0; i < FlowMapRegionNames.names.Length; i++)
@@ -219,12 +218,12 @@ namespace ibex4.creation
 			ass.setSource(sources);
 			ass.setTarget(targets);
 			FOFlowNameSpecifier s = new FOFlowNameSpecifier(rc);
-			s.setProperty(Properties.FLOW_NAME_REFERENCE, flow_name);
+			s.setProperty(Ids.FLOW_NAME_REFERENCE, flow_name);
 
 			sources.push_back(s);
 
 			FORegionNameSpecifier t = new FORegionNameSpecifier(rc);
-			t.setProperty(Properties.REGION_NAME_REFERENCE, region_name);
+			t.setProperty(Ids.REGION_NAME_REFERENCE, region_name);
 
 			targets.push_back(t);
 
@@ -375,13 +374,13 @@ namespace ibex4.creation
 					{
 						foreach(FOFlowNameSpecifier fns_spec in fns)
 						{
-							if (!fns_spec.getHasProperty(Properties.FLOW_NAME_REFERENCE))
+							if (!fns_spec.getHasProperty(Ids.FLOW_NAME_REFERENCE))
 							{
 								Logger.getLogger().info("found a fo:flow-name-specifier with no flow-name-reference");
 							}
 							else
 							{
-								string flow_name_spec = fns_spec.get(Properties.FLOW_NAME_REFERENCE).getString(fns_spec);
+								string flow_name_spec = fns_spec.get(Ids.FLOW_NAME_REFERENCE).getString(fns_spec);
 
 								// make sure there's a flow in the page sequence for this flow map, as we really don't want to render ones where there isn't
 								if (flow_names.Contains(flow_name_spec) || static_content_names.Contains(flow_name_spec))
@@ -413,13 +412,13 @@ namespace ibex4.creation
 										{
 											foreach(FORegionNameSpecifier rns in t)
 											{
-												if (!rns.getHasProperty(Properties.REGION_NAME_REFERENCE))
+												if (!rns.getHasProperty(Ids.REGION_NAME_REFERENCE))
 												{
 													Logger.getLogger().info(flow_map.getXMLLocation() + "found a fo:region-name-specifier with no region-name-reference");
 												}
 												else
 												{
-													string r = rns.get(Properties.REGION_NAME_REFERENCE).getString(fns_spec);
+													string r = rns.get(Ids.REGION_NAME_REFERENCE).getString(fns_spec);
 													routing.addRegionName(r);
 												}
 											}

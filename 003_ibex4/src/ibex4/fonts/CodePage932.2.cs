@@ -4,8 +4,6 @@ namespace ibex4.fonts
 {
     public abstract partial class CodePage932
     {
-        private static GenericMap _unicode_to_glyph_index;
-
         public static int getGlyphIndex(int code_point)
         {
             if (_unicode_to_glyph_index.containsKeyInt(code_point))

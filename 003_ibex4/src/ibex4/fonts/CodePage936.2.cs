@@ -3,11 +3,6 @@ namespace ibex4.fonts {
 
 public abstract partial class CodePage936 {
 	
-	/// <summary>
-	/// Maps Unicode code points to glyph indexes.
-	/// </summary>
-	private static GenericMap _unicode_to_glyph_index;
-	
 	public static int getGlyphIndex(int code_point) {
 		if (_unicode_to_glyph_index.containsKeyInt(code_point)) {
 			return _unicode_to_glyph_index.getInt(code_point);

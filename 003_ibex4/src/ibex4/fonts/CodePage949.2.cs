@@ -4,8 +4,6 @@ namespace ibex4.fonts
 {
     public abstract partial class CodePage949
     {
-        private static GenericMap _unicode_to_glyph_index;
-
         /// <summary>
         /// Returns 0 for any code point not in the table, so callers cannot tell a missing
         /// character from glyph 0.

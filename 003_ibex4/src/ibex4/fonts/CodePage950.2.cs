@@ -3,7 +3,6 @@ namespace ibex4.fonts
 {
     public abstract partial class CodePage950 
     {
-        private static GenericMap _unicode_to_glyph_index;
         /// <summary>
         /// A code point with no entry maps to glyph index 0 rather than failing.
         /// </summary>

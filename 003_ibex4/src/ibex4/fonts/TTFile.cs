@@ -1,8 +1,5 @@
 namespace ibex4.fonts
 {
-	using OutlineTable = ibex4.fonts.truetype.tables.OutlineTable;
-	using UnicodeValueVector = ibex4.fonts.truetype.tables.UnicodeValueVector;
-
 	/// <summary>
 	/// Byte sizes of the TrueType data types, used when reading tables.
 	/// </summary>

@@ -169,7 +169,7 @@ namespace ibex4.formatters
 			GenericList ids = _helper.getListOfFoonoteIdsWithAnchorsPlacedInRegion(region);
 
 			// can still be none
-			int count_remaining = footnote_ref_area.retainOnlyFootnotesInSolution(
+			footnote_ref_area.retainOnlyFootnotesInSolution(
 				rc,
 				region,
 				best_attempt.footnotes_which_fitted, // x out of y number of footnotes

@@ -49,7 +49,7 @@ namespace ibex4.formatters
 					current_set.push_back(block);
 					sets.push_back(current_set);
 				} else {
-					if (previous_block.get((short) PropertyName.SPAN).getSpecifiedWithUnits().Equals(block.get((short) PropertyName.SPAN).getSpecifiedWithUnits())) {
+					if (previous_block.get(Ids.SPAN).getSpecifiedWithUnits().Equals(block.get(Ids.SPAN).getSpecifiedWithUnits())) {
 						current_set.push_back(block);
 					} else {
 						current_set = new GenericList();
@@ -88,7 +88,7 @@ namespace ibex4.formatters
 
 				Spacing sra_spacing = (Spacing) spacing.Clone();
 
-				if (block.getSpanType() == SpanType.ALL) {
+				if (block.isSpanAll()) {
 					fr = positionSpanAll(rc, stack, sra_set, sra_spacing, current_overflow, is_first_nra, is_first_col, sra_number);
 					sra = fr.sra;
 				}

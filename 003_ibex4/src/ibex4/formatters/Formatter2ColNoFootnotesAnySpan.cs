@@ -154,7 +154,7 @@ namespace ibex4.formatters
                 // changes do not reach the next.
                 Spacing sspacing = (Spacing)spacing.Clone();
 
-                if (first_in_group.getSpanType() == span_type.ALL)
+                if (first_in_group.isSpanAll())
                 {
                     fr = positionSpanAll(rc, stack, bTest, sspacing, common_overflow, first_sra_at_top_of_page, first_column_on_page, sra_number);
                     sra = fr.sra;

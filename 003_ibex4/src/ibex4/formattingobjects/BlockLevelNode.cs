@@ -25,7 +25,8 @@ namespace ibex4.formattingobjects
 	/// </summary>
 	internal abstract class BlockLevelNode : BlockOrInlineLevelNode, 
 		 AnObjectWithBorders,
-		 AnObjectWhichCanBeSplit
+		 AnObjectWhichCanBeSplit,
+		 IFormattedLineOrBlock
 	{
 		// to stop unnecessary splitting we
 		// stop splitting when less height will suffice:-
@@ -47,6 +48,11 @@ namespace ibex4.formattingobjects
 		public abstract System.Object getHorizontalChildrenWhichWouldNeedToSplitForThisToSplit();
 
 		public abstract void performPostLayoutExpansionAndAlignment(RenderingContext rc);
+
+		/// <summary>
+		/// Rows, list items and side-by-side captions place their children across the page.
+		/// </summary>
+		public virtual bool getHasMoreThanOneBlockHorizontally() { return false; }
 
 		public abstract BlockLevelNode splitImpl(RenderingContext rc,
 			AreaStack stack,
@@ -512,7 +518,7 @@ namespace ibex4.formattingobjects
 			}
 
 			// Get the position setting - if "static" or "auto" return without doing anything:
-			Property pos_prop = get(PropName.POSITION);
+			Property pos_prop = get(Ids.POSITION);
 			// Auto stands for static, so nothing moves.
 			if(pos_prop.getIsAuto(this))
 			{
@@ -525,10 +531,10 @@ namespace ibex4.formattingobjects
 			}
 
 			// Get the offset properties:
-			Property left_prop = get(PropName.LEFT);
-			Property right_prop = get(PropName.RIGHT);
-			Property top_prop = get(PropName.TOP);
-			Property bottom_prop = get(PropName.BOTTOM);
+			Property left_prop = get(Ids.LEFT);
+			Property right_prop = get(Ids.RIGHT);
+			Property top_prop = get(Ids.TOP);
+			Property bottom_prop = get(Ids.BOTTOM);
 
 			// Work out what to do and then do it:
 			int x_offset_change = 0;
@@ -619,13 +625,13 @@ namespace ibex4.formattingobjects
 			// The optimum is used first. The minimum is used only when the optimum is auto, and if
 			// both are auto nothing changes.
 			bool is_absolutely_positioned = this.getIsAbsolutelyPositioned();
-			if (!getHasProperty(PropName.INLINE_PROGRESSION_DIMENSION))
+			if (!getHasProperty(Ids.INLINE_PROGRESSION_DIMENSION))
 			{
 				return;
 			}
 			// ok use opt (minimum if opt is auto).
-			Property ipd = get(PropName.INLINE_PROGRESSION_DIMENSION);
-			Property opt_prop = ipd.get(PropName.OPTIMUM);
+			Property ipd = get(Ids.INLINE_PROGRESSION_DIMENSION);
+			Property opt_prop = ipd.get(Ids.OPTIMUM);
 			if (!opt_prop.getIsAuto(this))
 			{
 				setInlineProgressionDimensionIfSpecified_Optimum(
@@ -633,7 +639,7 @@ namespace ibex4.formattingobjects
 			}
 			else
 			{
-				Property min_prop = ipd.get(PropName.MINIMUM);
+				Property min_prop = ipd.get(Ids.MINIMUM);
 				if (!min_prop.getIsAuto(this))
 				{
 					setInlineProgressionDimensionIfSpecified_Minimum(
@@ -815,11 +821,11 @@ namespace ibex4.formattingobjects
 
 		public override bool getCanCalculateOwnWidthFromSpan()
 		{
-			if (!getHasProperty(PropName.COLUMN_SPAN))
+			if (!getHasProperty(Ids.SPAN))
 			{
 				return false;
 			}
-			String prop = get(PropName.COLUMN_SPAN).getSpecifiedWithUnits();
+			String prop = get(Ids.SPAN).getSpecifiedWithUnits();
 			// all, none or a span of 0 mean the width cannot come from the span.
 			if ("all".Equals(prop))
 			{
@@ -839,11 +845,11 @@ namespace ibex4.formattingobjects
 
 		public override int getOwnWidthFromSpan(int current_column_number_zerobased, AreaStack stack)
 		{
-			if (!getHasProperty(PropName.COLUMN_SPAN))
+			if (!getHasProperty(Ids.SPAN))
 			{
 				return 0;
 			}
-			String prop = get(PropName.COLUMN_SPAN).getSpecifiedWithUnits();
+			String prop = get(Ids.SPAN).getSpecifiedWithUnits();
 			int span = IntHelper.intFromString(prop);
 			// need to get access to whole preceding set of Reas at this point.
 			// I mean set of Reas outside this block.

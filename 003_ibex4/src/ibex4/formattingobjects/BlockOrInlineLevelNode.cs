@@ -92,9 +92,9 @@ namespace ibex4.formattingobjects
 				{
 					return _block_p_d_limit;
 				}
-				if (getHasProperty(PropName.HEIGHT))
+				if (getHasProperty(Ids.BLOCK_PROGRESSION_DIMENSION))
 				{
-					Property height = get(PropName.HEIGHT).get(PropName.LENGTH);
+					Property height = get(Ids.BLOCK_PROGRESSION_DIMENSION).get(Ids.LENGTH);
 					if (!height.getIsAuto(this)&&!getApplyTableHeightAlgorithms())
 					{
 						// For example, height="100pt" gives 100000, since lengths are in
@@ -113,9 +113,9 @@ namespace ibex4.formattingobjects
 			// The rendering setting gives the default, but overflow="hidden" on the element always
 			// forces discarding, even when overflow is visible globally.
 			bool discardOverflow = !rc.Settings.OverflowIsVisible;
-			if (getHasProperty(PropName.OVERFLOW))
+			if (getHasProperty(Ids.OVERFLOW))
 			{
-				String overflow = get(PropName.OVERFLOW).getString(this);
+				String overflow = get(Ids.OVERFLOW).getString(this);
 				if("hidden".Equals(overflow))
 				{
 					discardOverflow = true;
@@ -127,16 +127,32 @@ namespace ibex4.formattingobjects
 		public virtual bool getMakesMarks() { return true; }
 
 		/// <summary>
+		/// Only the elements whose height property applies override this; for the rest
+		/// getBlockProgressionDimensionLimit gives no limit.
+		/// </summary>
+		public virtual bool getHeightPropertyAppliesToThisElement() { return false; }
+
+		/// <summary>
+		/// Tables, rows and cells use the table height rules, so their height is no limit here.
+		/// </summary>
+		protected virtual bool getApplyTableHeightAlgorithms() { return false; }
+
+		/// <summary>
+		/// The extra cost of ending a page after this element; only table bodies and rows add one.
+		/// </summary>
+		public virtual int getAdditionalCostIfLastElementOnPage(bool head_is_leading_part) { return 0; }
+
+		/// <summary>
 		/// Only the optimum component of inline-progression-dimension counts here. A minimum given
 		/// on its own is not recorded in data.
 		/// </summary>
 		protected bool checkForSpecifiedWidths(AutoData data)
 		{
 			Property opt_prop = null;
-			if (getHasProperty(PropName.INLINE_PROGRESSION_DIMENSION)
+			if (getHasProperty(Ids.INLINE_PROGRESSION_DIMENSION)
 				// Get it from the optimum
 				) 
-				opt_prop = get(PropName.INLINE_PROGRESSION_DIMENSION).get(PropName.OPTIMUM);
+				opt_prop = get(Ids.INLINE_PROGRESSION_DIMENSION).get(Ids.OPTIMUM);
 			bool specified = false;
 			if (opt_prop != null&&!opt_prop.getIsAuto(this))
 			{
@@ -195,9 +211,9 @@ namespace ibex4.formattingobjects
 		public bool getHasAnyKeepAttributes()
 		{
 			short[] props =
-				new short[] {PropName.KEEP_TOGETHER,
-								PropName.KEEP_WITH_NEXT,
-								PropName.KEEP_WITH_PREVIOUS};
+				new short[] {Ids.KEEP_TOGETHER,
+								Ids.KEEP_WITH_NEXT,
+								Ids.KEEP_WITH_PREVIOUS};
 			for (int i = 0; i < props.Length; i++)
 			{
 				if (getHasProperty(props[i]))

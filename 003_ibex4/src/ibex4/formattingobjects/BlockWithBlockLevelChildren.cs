@@ -3,8 +3,6 @@ namespace ibex4.formattingobjects;
 using System;
 using collections;
 using constants;
-using collections.attributeSets;
-using datatypes;
 using intermediateformat;
 using layout;
 using logical;
@@ -69,7 +67,7 @@ abstract class BlockWithBlockLevelChildren: BlockLevelNode, IContainBlocks, IPDF
             thisChild.space_before = spacing.getResolvedSpace();
 
 
-            ReferenceArea areaForChild = stack.getReferenceArea(); // this could be printed out to the PDF but this isn't used in PDF.
+            ObjectWithAttributes areaForChild = stack.getReferenceArea(); // this could be printed out to the PDF but this isn't used in PDF.
 
             thisChild.calcBackgroundTraits();
             LayoutManager.position_child_block(rc, stack, thisChild, this.cumulative_block_progression_dimension, current_column_number_zerobased);
@@ -202,6 +200,15 @@ abstract class BlockWithBlockLevelChildren: BlockLevelNode, IContainBlocks, IPDF
     }
 
     public override bool getCanContainBlockLevelChildren()
+    {
+        return true;
+    }
+
+    /// <summary>
+    /// List item bodies and labels return false, so the writer draws no background or borders of
+    /// their own.
+    /// </summary>
+    public virtual bool getGeneratesAnyAreasOtherThanChildren()
     {
         return true;
     }

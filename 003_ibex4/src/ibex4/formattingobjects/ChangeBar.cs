@@ -9,7 +9,15 @@ namespace ibex4.formattingobjects
         {
         }
 
-        public override GenericList getChildrenWhichWouldNeedToSplitForThisToSplit()
+        public override object getHorizontalChildrenWhichWouldNeedToSplitForThisToSplit()
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// A change bar begin or end never splits.
+        /// </summary>
+        public override BlockLevelNode splitImpl(RenderingContext rc, AreaStack stack, ibex4.regions.FORegion region, ibex4.layout.Solution best, GenericList regionUnpositionedBlocks, int current_column_number)
         {
             return null;
         }

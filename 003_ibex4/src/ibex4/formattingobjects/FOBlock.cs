@@ -423,7 +423,7 @@ namespace ibex4.formattingobjects
         public override void updateAfterAttributesSet()
         {
             _linefeed_treatment = eLinefeedTreatment.treat_as_space;
-            String treatment = get((short)Enums.Properties.linefeed_treatment).getString(this);
+            String treatment = get(Ids.LINEFEED_TREATMENT).getString(this);
             if ("ignore".Equals(treatment))
             {
                 _linefeed_treatment = eLinefeedTreatment.ignore;
@@ -438,7 +438,7 @@ namespace ibex4.formattingobjects
             }
 
             _whitespace_treatment = eWhitespaceTreatment.ignore_if_surrounding_linefeed;
-            treatment = get((short)Enums.Properties.white_space_treatment).getString(this);
+            treatment = get(Ids.WHITE_SPACE_TREATMENT).getString(this);
             if ("ignore".Equals(treatment))
             {
                 _whitespace_treatment = eWhitespaceTreatment.ignore;
@@ -456,7 +456,7 @@ namespace ibex4.formattingobjects
                 _whitespace_treatment = eWhitespaceTreatment.ignore_if_after_linefeed;
             }
             _collapseWhitespace = eWhitespaceCollapse.collapse;
-            treatment = get((short)Enums.Properties.white_space_collapse).getString(this);
+            treatment = get(Ids.WHITE_SPACE_COLLAPSE).getString(this);
             if ("false".Equals(treatment))
             {
                 _collapseWhitespace = eWhitespaceCollapse.preserve;
@@ -707,7 +707,7 @@ namespace ibex4.formattingobjects
 		// there are no lines left, that is as much as this thing can give
 		  return false; 
 			}
-			int widows = get((short)Enums.Properties.widows).getInteger(this);
+			int widows = get(Ids.WIDOWS).getInteger(this);
 			if (widows == 0)
 			{
 				return false;
@@ -839,7 +839,7 @@ namespace ibex4.formattingobjects
             _active_line = null;
 
 			// fix end_indent of any lines in the last set of lines
-            if (getHasProperty((short)Enums.Properties.end_indent))
+            if (getHasProperty(Ids.END_INDENT))
 			{
 				fixLastLineEndIndent(rc);
 			}
@@ -860,11 +860,11 @@ namespace ibex4.formattingobjects
 		/// </summary>
 		private void fixLastLineEndIndent(RenderingContext rc)
 		{
-			if (!getHasProperty((short)Enums.Properties.end_indent))
+			if (!getHasProperty(Ids.END_INDENT))
 			{
 				return;
 			}
-            int end_indent_from_property = get((short)Enums.Properties.end_indent).getMps(this);
+            int end_indent_from_property = get(Ids.END_INDENT).getMps(this);
 			if (end_indent_from_property >= 0)
 			{
 				return; // theresnothing to be fixed
@@ -926,7 +926,7 @@ namespace ibex4.formattingobjects
 				return result;
 			}
 
-			bool no_wrap = ("no-wrap".Equals(get((short)Enums.Properties.wrap_option).getSpecifiedWithUnits()));
+			bool no_wrap = ("no-wrap".Equals(get(Ids.WRAP_OPTION).getSpecifiedWithUnits()));
 				AutoData child;
 			int total_inline_border_and_padding;
 
@@ -989,7 +989,7 @@ namespace ibex4.formattingobjects
       }
 
       bool need_bidi = false;
-      string wm = get((short)Enums.Properties.writing_mode).getSpecifiedWithUnits();
+      string wm = get(Ids.WRITING_MODE).getSpecifiedWithUnits();
       if (!wm.Equals("lr-tb"))
       {
         need_bidi = true;
@@ -1514,7 +1514,7 @@ namespace ibex4.formattingobjects
 			// somthing is wrong
 			if (!GenericList.empty(this._formatted_elements))
 			{
-				ObjectWithAttributes formone = _formatted_elements.first();
+				ObjectWithAttributes formone = (ObjectWithAttributes)_formatted_elements.first();
 				if (formone is BlockLevelNode)
 				{
 					i = this._children.find((BlockLevelNode)formone);

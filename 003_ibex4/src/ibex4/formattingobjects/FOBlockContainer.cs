@@ -84,7 +84,7 @@ namespace ibex4.formattingobjects
         /// </summary>
         void positionAbsolutely(RenderingContext rc, AreaStack stack)
         {
-            string pos = get(s_position).getSpecifiedWithUnits();
+            string pos = get(Ids.POSITION).getSpecifiedWithUnits();
             if ("absolute".Equals(pos))
                 AbstractPositioner.positionAbsolute(stack, this, false, true);
             else if ("fixed".Equals(pos))
@@ -111,9 +111,9 @@ namespace ibex4.formattingobjects
         /// </summary>
         public void placeBlockNotPositionedByUserButRotated(RenderingContext rc, AreaStack stack)
         {
-            if (getHasProperty(Styles.rotation))
+            if (getHasProperty(Ids.REFERENCE_ORIENTATION))
             {
-                string rot = get(Styles.rotation).getSpecifiedWithUnits();
+                string rot = get(Ids.REFERENCE_ORIENTATION).getSpecifiedWithUnits();
                 if (!"0".Equals(rot))
                     AbstractPositioner.positionAbsolute(stack, this, false, false);
             }
@@ -141,7 +141,7 @@ namespace ibex4.formattingobjects
             if (last_child_end <= allocation_block_progression_dimension)
                 return;
             // With "hidden" the overflow stays as it is and nothing is reported.
-            string sw = get(Styles.overflow).getSpecifiedWithUnits();
+            string sw = get(Ids.OVERFLOW).getSpecifiedWithUnits();
             if ("hidden".Equals(sw))
             {
                 return;

@@ -6,9 +6,7 @@ namespace ibex4.formattingobjects
 	using properties;
 	using xml;
 	using collections;
-	using attributes;
 	using constants;
-	using factories;
 	using renderer;
     using ibex4.utils.helpers;
 

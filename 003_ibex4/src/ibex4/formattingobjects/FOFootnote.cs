@@ -3,6 +3,7 @@ using ibex4.layout;
 using ibex4.interfaces;
 using ibex4.regions;
 using ibex4.collections;
+using ibex4.logical;
 
 namespace ibex4.formattingobjects 
 {

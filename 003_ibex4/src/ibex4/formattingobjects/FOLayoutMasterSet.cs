@@ -1,6 +1,7 @@
 using ibex4.collections;
 using ibex4.exceptions;
 using ibex4.formattingobjects.flowmaps;
+using ibex4.constants;
 using ibex4.properties;
 using ibex4.renderer;
 
@@ -46,7 +47,7 @@ namespace ibex4.formattingobjects
         {
             // A flow map without a name throws. A later flow map with the same name replaces the
             // earlier one silently.
-            string flowmap_name = flowmap.get( PropertySet.FLOW_MAP_NAME ).getString( flowmap );
+            string flowmap_name = flowmap.get( Ids.FLOW_MAP_NAME ).getString( flowmap );
             
             if ( flowmap_name == null )
             {

@@ -781,7 +781,7 @@ namespace ibex4.formattingobjects
 				int width_of_align_char = 0;
 				if (empty() == false)
 				{
-					InlineLevelNode last = last();
+					InlineLevelNode last = this.last();
 					if (last != null)
 					{
 						ILogicalFont font = rc.getFont(last.getFontHandle());

@@ -1,4 +1,5 @@
 using ibex4.logging;
+using ibex4.constants;
 using ibex4.properties;
 using ibex4.renderer;
 using ibex4.collections;
@@ -27,7 +28,7 @@ namespace ibex4.formattingobjects
             {
                 if ( c.matches( stateSummary, false) )
                 {
-                    result = c.get(PropertySet.PAGE_MASTER_REFERENCE).getString(c);
+                    result = c.get(Ids.MASTER_REFERENCE).getString(c);
                     break;
                 }
             }
@@ -45,7 +46,7 @@ namespace ibex4.formattingobjects
                 {
                     if ( c.matches( stateSummary, true) )
                     {
-                        result = c.get(PropertySet.PAGE_MASTER_REFERENCE).getString(c);
+                        result = c.get(Ids.MASTER_REFERENCE).getString(c);
                         break;
                     }
                 }
@@ -80,11 +81,11 @@ namespace ibex4.formattingobjects
 
             foreach(ConditionalPageMasterReference alternative in _alternatives)
             {
-                string pp = alternative.get( PropertySet.PAGE_POSITION ).getString( alternative );
+                string pp = alternative.get( Ids.PAGE_POSITION ).getString( alternative );
 
                 if ( "last".Equals(pp) )
                 {
-                    string xx = alternative.get( PropertySet.PAGE_MASTER_REFERENCE ).getString( alternative );
+                    string xx = alternative.get( Ids.MASTER_REFERENCE ).getString( alternative );
                     return xx;
                 }
                 else if ( now_on_first_page && "first".Equals( pp ) )
@@ -113,11 +114,11 @@ namespace ibex4.formattingobjects
 
             foreach(ConditionalPageMasterReference alternative in _alternatives)
             {
-                string pp = alternative.get( PropertySet.PAGE_POSITION ).getString( alternative );
+                string pp = alternative.get( Ids.PAGE_POSITION ).getString( alternative );
 
                 if ( "only".Equals(pp) )
                 {
-                    string xx = alternative.get( PropertySet.PAGE_MASTER_REFERENCE ).getString( alternative );
+                    string xx = alternative.get( Ids.MASTER_REFERENCE ).getString( alternative );
                     return xx;
                 }
                 // if pp is an empty string, this means 'page-position' is an unknown, and is a mis-match 
@@ -133,7 +134,7 @@ namespace ibex4.formattingobjects
             {
                 foreach(ConditionalPageMasterReference alternative in _alternatives)
                 {
-                    string name = alternative.get( PropertySet.PAGE_MASTER_REFERENCE ).getString( alternative );
+                    string name = alternative.get( Ids.MASTER_REFERENCE ).getString( alternative );
                     names.push_back( name );
                 }
             }

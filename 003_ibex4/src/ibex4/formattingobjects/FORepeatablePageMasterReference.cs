@@ -35,14 +35,14 @@ namespace ibex4.formattingobjects
                 {
                     _nextState = eRepeatablePageMasterStates.running;
 
-                    return get(PropertySet.PAGE_MASTER_REFERENCE).getString(this);
+                    return get(Ids.MASTER_REFERENCE).getString(this);
                 }
 
                 default:
                 {
                     _nextState = eRepeatablePageMasterStates.running;
                     
-                    return get(PropertySet.PAGE_MASTER_REFERENCE).getString(this);
+                    return get(Ids.MASTER_REFERENCE).getString(this);
                 }
             }
         }
@@ -57,7 +57,7 @@ namespace ibex4.formattingobjects
 
         public override void getAllSinglePageMasterNames( ibex4.collections.GenericList names )
         {
-            names.push_back(get(PropertySet.PAGE_MASTER_REFERENCE).getSpecifiedWithUnits());
+            names.push_back(get(Ids.MASTER_REFERENCE).getSpecifiedWithUnits());
         }
     }
 }

@@ -1,6 +1,7 @@
 using ibex4.collections;
 using ibex4.exceptions;
 using ibex4.logical;
+using ibex4.constants;
 using ibex4.properties;
 using ibex4.renderer;
 using ibex4.masters;
@@ -28,7 +29,7 @@ namespace ibex4.formattingobjects
         public
         void addRegion( int index, RegionTemplateInPageMaster region )
         {
-            Property p = region.get( PropertySet.REGION_NAME );
+            Property p = region.get( Ids.REGION_NAME );
 
             string name = p.getString( region );
 
@@ -106,7 +107,7 @@ namespace ibex4.formattingobjects
         {
             GenericList results = new GenericList(  );
 
-            string masterName = get( PropertySet.PAGE_MASTER_PROPERTIES_PMVARIANT ).getSpecifiedWithUnits();
+            string masterName = get( Ids.MASTER_NAME ).getSpecifiedWithUnits();
 
             if ( !StringHelper.empty( masterName ) )
             {

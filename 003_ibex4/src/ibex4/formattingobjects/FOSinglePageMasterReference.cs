@@ -52,7 +52,7 @@ namespace ibex4.formattingobjects
                 {
                     _nextState = eRepeatablePageMasterStates.completed;
 
-                    return get(PropertySet.PAGE_MASTER_REFERENCE).getString(this);                    
+                    return get(Ids.MASTER_REFERENCE).getString(this);                    
                 }
 
                 default:
@@ -70,7 +70,7 @@ namespace ibex4.formattingobjects
         public
         override void getAllSinglePageMasterNames( GenericList names )
         {
-            names.push_back( get(PropertySet.PAGE_MASTER_REFERENCE).getSpecifiedWithUnits() );
+            names.push_back( get(Ids.MASTER_REFERENCE).getSpecifiedWithUnits() );
         }
     }
 }

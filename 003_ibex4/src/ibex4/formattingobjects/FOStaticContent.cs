@@ -10,7 +10,6 @@ using System.Collections;
 
 namespace ibex4.formattingobjects
 {
-	using ibex4.debug;
 	
 	/// <summary>
 	/// Represents fo:static-content and holds its block-level children in the order they were

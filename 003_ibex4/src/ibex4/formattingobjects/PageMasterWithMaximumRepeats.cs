@@ -1,3 +1,4 @@
+using ibex4.constants;
 using ibex4.properties;
 using ibex4.renderer;
 
@@ -25,9 +26,9 @@ namespace ibex4.formattingobjects
         public
         override bool getIsCompleted( StateSummary stateSummary )
         {
-            if ( getHasProperty( PropertySet.MAXIMUM_REPEATS ) )
+            if ( getHasProperty( Ids.MAXIMUM_REPEATS ) )
             {
-                Property maxp = get( PropertySet.MAXIMUM_REPEATS );
+                Property maxp = get( Ids.MAXIMUM_REPEATS );
 
                 if ( _pagesDone >= maxp.getInteger( this ) )
                 {

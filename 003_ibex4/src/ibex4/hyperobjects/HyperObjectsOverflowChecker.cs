@@ -10,6 +10,7 @@ namespace ibex4.hyperobjects
     using ibex4.collections;
     using ibex4.logging;
     using ibex4.constants;
+    using ibex4.logical;
     using ibex4.utils.helpers;
 
     /// <summary>This class can check a page in a synthesized document tree to see if
@@ -27,9 +28,9 @@ namespace ibex4.hyperobjects
         /// </summary>
         private bool logOverflowOnThisBlock(BlockLevelNode block)
         {
-            if ("true".Equals(block.getSpecified(Ident.IBEX_WARN_ON_OVERFLOW)) &&
-                block.getHasProperty(Ident.ID) &&
-                block.getHasProperty(Ident.BLOCK_PROGRESSION_DIMENSION)
+            if ("true".Equals(block.getSpecified(Ids.IBEX_WARNING_ON_OVERFLOW)) &&
+                block.getHasProperty(Ids.ID) &&
+                block.getHasProperty(Ids.BLOCK_PROGRESSION_DIMENSION)
                 )
             {
                 return true;
@@ -66,7 +67,7 @@ namespace ibex4.hyperobjects
                 ObjectWithAttributes container1 = region.getContainingPageSequence();
                 if (container1 != null)
                 {
-                    logger.info("ibex-warn-on-overflow: name of containing page master=\"" + container1.get(Ident.MASTER_REFERENCE).getString(container1) + "\"");
+                    logger.info("ibex-warn-on-overflow: name of containing page master=\"" + container1.get(Ids.MASTER_REFERENCE).getString(container1) + "\"");
                 }
             }
  
@@ -118,7 +119,7 @@ namespace ibex4.hyperobjects
             {
                 foreach (BlockLevelNode blockLevelNode in overflow_blocks)
                 {
-                    if (!blockLevelNode.getHasProperty(Ident.ID))
+                    if (!blockLevelNode.getHasProperty(Ids.ID))
                         continue;
                     string id = blockLevelNode.getId();
                     if (StringHelper.empty(id))
@@ -135,8 +136,8 @@ namespace ibex4.hyperobjects
             {
                 foreach (BlockLevelNode bln in nfra)
                 {
-                    string id = bln.get(Ident.IBEX_WARN_ON_OVERFLOW).getSpecifiedWithUnits();
-                    string id2 = bln.get(Ident.ID).getSpecifiedWithUnits();
+                    string id = bln.get(Ids.IBEX_WARNING_ON_OVERFLOW).getSpecifiedWithUnits();
+                    string id2 = bln.get(Ids.ID).getSpecifiedWithUnits();
                     if (StringHelper.empty(id2))
                         continue;
                     if ("true".Equals(id))
@@ -194,12 +195,12 @@ namespace ibex4.hyperobjects
                 }
                 if (blockOnFirstColumn != null && logOverflowOnThisBlock(blockOnFirstColumn))
                 {
-                    Property pMax = blockOnFirstColumn.get(Ident.BLOCK_PROGRESSION_DIMENSION).get(Ident.MAXIMUM);
+                    Property pMax = blockOnFirstColumn.get(Ids.BLOCK_PROGRESSION_DIMENSION).get(Ids.MAXIMUM);
                     // An auto maximum falls back to the optimum; if both are auto, no overflow
                     // size is logged.
                     if (pMax.getIsAuto(blockOnFirstColumn))
                     {
-                        pMax= blockOnFirstColumn.get(Ident.BLOCK_PROGRESSION_DIMENSION).get(Ident.OPTIMUM);
+                        pMax= blockOnFirstColumn.get(Ids.BLOCK_PROGRESSION_DIMENSION).get(Ids.OPTIMUM);
                     }
                     if (!pMax.getIsAuto(blockOnFirstColumn))
                     {
@@ -239,7 +240,7 @@ namespace ibex4.hyperobjects
        /// </summary>
        public static bool logRegionHeightForThisBlock(BlockLevelNode block)
        {
-           if ("true".Equals(block.getSpecified(Ident.IBEX_WARN_ON_OVERFLOW)))
+           if ("true".Equals(block.getSpecified(Ids.IBEX_WARNING_ON_OVERFLOW)))
                return true;
            return false;
        }

@@ -8,7 +8,6 @@ using ibex4.logical;
 using ibex4.regularex;
 using ibex4.renderer;
 using ibex4.utils.helpers;
-using PixelFormat = ibex4.constants.PixelFormat;
 
 // The DataLoader takes a filename and returns the image data 
 // for that image

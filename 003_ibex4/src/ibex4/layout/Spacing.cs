@@ -5,7 +5,6 @@ using ibex4.formattingobjects;
 using ibex4.utils;
 using ibex4.properties;
 using ibex4.logical;
-using ibex4.text;
 using ibex4.interfaces;
 
 using ibex4.collections;

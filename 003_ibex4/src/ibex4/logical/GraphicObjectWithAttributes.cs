@@ -15,6 +15,20 @@ namespace ibex4.logical {
     abstract class GraphicObjectWithAttributes : ObjectWithAttributes, IPDFWritable {
         public abstract ibex4.interfaces.IPDFWriter getWriter();
 
+        /// <summary>
+        /// The height the object covers, recalculated from its own geometry.
+        /// </summary>
+        public virtual int recalculateBlockProgressionDimension() {
+            return block_p_d;
+        }
+
+        /// <summary>
+        /// Turns coordinates kept relative to x and y into page coordinates, once x and y are final.
+        /// Objects drawn straight from x and y have nothing to convert.
+        /// </summary>
+        public virtual void positionObjectsOnPage(LogicalPage page) {
+        }
+
         public GraphicObjectWithAttributes(ibex4.renderer.RenderingContext rc)
         : base(rc) {
         }

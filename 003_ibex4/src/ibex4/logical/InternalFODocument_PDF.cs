@@ -12,5 +12,14 @@ namespace ibex4.logical
         /// </summary>
         public InternalFODocument_PDF() : base(new ibex4.fonts.XSLFOFontFactory(), new ibex4.destinations.DestinationManager_PDF()) {
         }
+
+        /// <summary>
+        /// Passes the font identifier on to the rendering context, once there is one.
+        /// </summary>
+        public void setNonRegistryFontIdentifier(string font_family, bool bold, bool italic, bool truetype, string identifier) {
+            if (_rc != null) {
+                _rc.setNonRegistryFontIdentifier(font_family, bold, italic, truetype, identifier);
+            }
+        }
     }
 }

@@ -255,11 +255,11 @@ namespace ibex4.parser2 {
             if (a.units==b.units) {
                 return;
             }
-            if (a.units==eUnits.UNKNOWN||a.units==eUnits.SCALAR) {
+            if (a.units==eUnits.NONE||a.units==eUnits.SCALAR) {
                 a.units=b.units;
                 return;
             }
-            if (b.units==eUnits.UNKNOWN||b.units==eUnits.SCALAR) {
+            if (b.units==eUnits.NONE||b.units==eUnits.SCALAR) {
                 b.units=a.units;
                 return;
             }
@@ -475,7 +475,7 @@ namespace ibex4.parser2 {
                 Array.Copy(c1,0,cc,0,i);
             }
             this._expression=cc;
-            if (StringHelper.empty(this._expression)) {
+            if (StringHelper.empty(new String(this._expression))) {
                 this._property_being_parsed.set(ePropertyType.strng,"");
                 return;
             }
@@ -498,7 +498,7 @@ namespace ibex4.parser2 {
                     if (_current.type==eTokenType.UNKNOWN) {
                         _current.type=eTokenType.STRING;
                         _current.is_operand=true;
-                    } else if (_current.type==eTokenType.LITERAL_INTEGER||_current.type==eTokenType.STRING) {
+                    } else if (_current.type==eTokenType.NUMBER||_current.type==eTokenType.STRING) {
                         _current.is_operand=true;
                     }
                     if (_current.is_operand) {
@@ -512,7 +512,7 @@ namespace ibex4.parser2 {
                             eOperatrClassifictn topClass=top.classification;
                             eOperatrClassifictn currentClass=current.classification;
                             eDecision d=_static_decision_table.get(topClass,currentClass);
-                            if (d==eDecision.none) {
+                            if (d==eDecision.undefined) {
                                 throw new ParseFailedException("unable to parse " + (new String(_expression)) +
                                                                " (decision table empty)");
                             }

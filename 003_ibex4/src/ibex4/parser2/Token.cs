@@ -340,14 +340,14 @@ namespace ibex4.parser2
             {
                 // A minus or plus seen at the start state has no left operand, so it is the prefix
                 // form. Anywhere else it is the infix form.
-                if( state == eStates.start )
+                if( state == eStates.pre_operand )
                     return new Operator_UnaryMinus();
 
                 return new Operator_BinaryMinus();
             }
             if ("+".Equals(str))
             {
-                if( state == eStates.start )
+                if( state == eStates.pre_operand )
                     return new Operator_UnaryPlus();
 
                 return new Operator_BinaryPlus();

@@ -6,6 +6,7 @@ namespace ibex4.renderer
     using System.IO;
     using System.Net;
     using System.Text;
+    using ICSharpCode.SharpZipLib.Zip.Compression;
     using ibex4.collections;
     using ibex4.constants;
     using ibex4.creation;
@@ -2655,6 +2656,15 @@ namespace ibex4.renderer
             return _logicalToPhysicalFontMap;
         }
 
+        /// <summary>
+        /// Whether a logical page is discarded once its page has been output. The PDF context
+        /// discards them; this base keeps them.
+        /// </summary>
+        public virtual bool getDeleteLogicalPageAtEndOfPage()
+        {
+            return false;
+        }
+
         public IPhysicalFont getPhysicalFontFromLogicalFont(RenderingContext rc, short font_handle)
         {
             ILogicalFont font = getFont(font_handle);
@@ -2662,7 +2672,7 @@ namespace ibex4.renderer
             return getPhysicalFontFromLogicalFont(rc, font);
         }
 
-        public IPhysicalFont getPhysicalFontFromLogicalFont(RenderingContext rc, ILogicalFontRO font)
+        public virtual IPhysicalFont getPhysicalFontFromLogicalFont(RenderingContext rc, ILogicalFontRO font)
         {
             // A bold shim resolves to its real font first, so a shim and its real font share one
             // physical font.

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 
+using ibex4.collections;
 using ibex4.logical;
 using ibex4.logging;
 using ibex4.renderer;

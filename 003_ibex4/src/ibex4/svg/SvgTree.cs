@@ -425,7 +425,7 @@ namespace ibex4.svg
 					return (TextNode)ptr;
 				}
 			}
-			foreach (var child in  ptr.getChildren()) {
+			foreach (Node child in  ptr.getChildren()) {
 				var text_node = findTextNodeRecursing(child, specified);
 				if (text_node != null) {
 					return text_node;
@@ -456,7 +456,7 @@ namespace ibex4.svg
 					return ptr;
 				}
 			}
-			foreach (var child in ptr.getChildren()) {
+			foreach (Node child in ptr.getChildren()) {
 				var gradient_node = findGradientRecursing(child, specified);
 				if (gradient_node != null) {
 					return gradient_node;
@@ -479,7 +479,7 @@ namespace ibex4.svg
 					return (ClipPathNode)ptr;
 				}
 			}
-			foreach (var child in ptr.getChildren()) {
+			foreach (Node child in ptr.getChildren()) {
 				var node = findClipPathRecursing(child, specified);
 				if (node != null) {
 					return node;
@@ -499,7 +499,7 @@ namespace ibex4.svg
 					return (MarkerNode)ptr;
 				}
 			}
-			foreach (var child in ptr.getChildren()) {
+			foreach (Node child in ptr.getChildren()) {
 				var node = findMarkerRecursing(child, specified);
 				if (node != null) {
 					return node;
@@ -517,7 +517,7 @@ namespace ibex4.svg
 			if (s != null && (s.Equals(specified))) {
 				return ptr;
 			}
-			foreach (var child in ptr.getChildren()) {
+			foreach (Node child in ptr.getChildren()) {
 				var node = findUsedNodeRecursing(child, specified);
 				if (node != null) {
 					return node;

@@ -3,6 +3,7 @@ using ibex4.layout;
 namespace ibex4.utils {
     internal class CacheEntry {
 
+        public ObjectWithAttributes source;
         public string field;
         public int value;
         public ObjectWithAttributes parent;

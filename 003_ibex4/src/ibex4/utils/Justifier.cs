@@ -12,6 +12,7 @@ namespace ibex4.utils
     internal class Justifier
     {
         private const short LEADER_LENGTH = 145;
+        private const short MAXIMUM = 284;
 
         private int expandAnyLeaders(FOLine line, int width_to_align_in, int space)
         {
@@ -29,7 +30,7 @@ namespace ibex4.utils
                     leader.recalculateWidth();
                     if (leader.getHasProperty(LEADER_LENGTH))
                     {
-                        int maxwidth = leader.@get(LEADER_LENGTH).@get(Property.MAXIMUM_284).getMps(leader);
+                        int maxwidth = leader.@get(LEADER_LENGTH).@get(MAXIMUM).getMps(leader);
                         if (maxwidth <= 0)
                         {
                             continue;
@@ -49,7 +50,7 @@ namespace ibex4.utils
                 cache2.store("permit_invalid_hierarchy").store("parent");
                 line.content_inline_progression_dimension = width_to_align_in;
                 leader.setPermitInvalidHierarchy(true).setParent(line);
-                int max_width = leaderLength.@get(Property.MAXIMUM_284).getMps(leader);
+                int max_width = leaderLength.@get(MAXIMUM).getMps(leader);
                 leader.setCalculatedMaxWidth(max_width);
                 cache1.rollback();
                 cache2.rollback();

@@ -17,6 +17,16 @@ namespace ibex4.visitors
             this._collection = collection;
         }
 
+        public override bool getVisitFormattedElements()
+        {
+            return true;
+        }
+
+        public override bool getVisitInlineContent()
+        {
+            return true;
+        }
+
         public override bool getFinished()
         {
             return this._finished;

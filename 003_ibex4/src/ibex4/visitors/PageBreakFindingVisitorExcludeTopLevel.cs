@@ -17,6 +17,16 @@ namespace ibex4.visitors
             this._base_object = base_object;
         }
 
+        public override bool getVisitFormattedElements()
+        {
+            return true;
+        }
+
+        public override bool getVisitInlineContent()
+        {
+            return false;
+        }
+
         public break_type getBreak()
         {
             return this._type_of_break_found;

@@ -17,6 +17,16 @@ namespace ibex4.visitors
             this._all_change_bars = all_change_bars;
         }
 
+        public override bool getVisitFormattedElements()
+        {
+            return true;
+        }
+
+        public override bool getVisitInlineContent()
+        {
+            return true;
+        }
+
         public override void visit(ObjectWithAttributes target)
         {
             GenericList prevailingChangeBars = target.getPrevailingChangeBars();

@@ -3,7 +3,7 @@ using Logger_ = ibex4.logging.Logger;
 using IntermediateFormat = ibex4.intermediateformat.IntermediateFormat;
 using FODocument_Implementation = ibex4.logical.FODocument_Implementation;
 using BasicLinkTag = ibex4.xml.tags.BasicLinkTag;
-using Constants = ibex4.constants.Constants;
+
 using BidiOverrideTag = ibex4.xml.tags.BidiOverrideTag;
 using BlockContainerTag = ibex4.xml.tags.BlockContainerTag;
 using BlockTag = ibex4.xml.tags.BlockTag;
@@ -58,7 +58,7 @@ using TableRowTag = ibex4.xml.tags.TableRowTag;
 using TableTag = ibex4.xml.tags.TableTag;
 using TitleTag = ibex4.xml.tags.TitleTag;
 using WrapperTag = ibex4.xml.tags.WrapperTag;
-using AssertionException = ibex4.utils.exceptions.AssertionException;
+
 /// <summary>
 /// Maps element local names to tag handlers. One table holds the XSL-FO namespace and a separate
 /// table holds the ibex namespace. The handlers are single shared instances, so each one is reused

@@ -1,3 +1,5 @@
+using ICSharpCode.SharpZipLib.Zip.Compression;
+
 namespace ibex4.zip {
 	class DeflaterPending : PendingBuffer {
 		/// <summary>

@@ -3,7 +3,6 @@ using ibex4.logical;
 using ibex4.utils;
 using ibex4.renderer;
 using ibex4.imageloaders;
-using ibex4.destinations.pdf.primitives.ColorSpace;
 using ibex4.interfaces;
 using ibex4.logging;
 using ibex4.destinations.pdf.writers;

@@ -9,9 +9,9 @@ namespace ibex4.destinations.pdf
 	    : base(group)
 	{
 	}
-	public ImageXObject getImageXObject()
+	public BitmapImageXObject getImageXObject()
 	{
-	    return (ImageXObject)_group.getDependendentObject();
+	    return (BitmapImageXObject)_group.getDependendentObject();
 	}
 	/// <summary>
 	/// A zero scaled size falls back to the group's own size, so an unscaled image draws at its

@@ -1,5 +1,7 @@
 using System.IO;
 using ibex4.zip;
+using ICSharpCode.SharpZipLib.Zip.Compression;
+using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
 
 namespace ibex4.destinations.pdf;
 
@@ -32,7 +34,7 @@ internal class Flate
         // stream.
         deflater.Reset();
         MemoryStream stream = new MemoryStream();
-        DeflaterOutputStream zip = new DeflaterOutputStream(deflater, stream);
+        DeflaterOutputStream zip = new DeflaterOutputStream(stream, deflater);
         zip.Write(data, 0, data.Length);
         // Closing the zip stream writes the rest of the compressed data before the buffer is read.
         zip.Close();

@@ -10,27 +10,38 @@ namespace ibex4.destinations.pdf
 
     internal class HyperlinkObject : Annotation, IWriteable, IHasSource
     {
+        private ObjectWithAttributes _source;
+
         public HyperlinkObject(int _number) : base(_number)
         {
+        }
+
+        public override void cachePropertiesOfSourceObject(RenderingContext rc, ObjectWithAttributes source)
+        {
+            _source = source;
+        }
+
+        public ObjectWithAttributes getSource()
+        {
+            return _source;
         }
 
         public override void makePDFObjects(RenderingContext rc, GenericList objs)
         {
             this.addEntry(Names.SUBTYPE, Names.LINK);
             int[] dst = new int[3];
-            float[] numArray2 = new float[4];
-            numArray2[0] = numArray2[1] = numArray2[2] = numArray2[3] = 0f;
-            GenericList textObjects = base.getTextObjects();
+            float[] numArray2 = getCorners();
+            GenericList textObjects = base.getPlacementRecords();
             if (textObjects != null)
             {
                 bool ignore_deferred_flag = true;
                 bool flag2 = true;
-                foreach (PlacementRecord record in textObjects)
+                foreach (TransformedPlacementRecord record in textObjects)
                 {
-                    float sourceWordX = record.getSourceWordX(ignore_deferred_flag);
-                    float num3 = sourceWordX + (record.getSourceAreaWidthMps() / 1000f);
-                    float sourceWordY = record.getSourceWordY(ignore_deferred_flag);
-                    float num5 = sourceWordY - (record.getSourceAreaHeightMps() / 1000f);
+                    float sourceWordX = Math.Min(record.getTopLeft().ax, record.getBottomRight().ax) / 1000f;
+                    float num3 = Math.Max(record.getTopLeft().ax, record.getBottomRight().ax) / 1000f;
+                    float sourceWordY = Math.Max(record.getTopLeft().ay, record.getBottomRight().ay) / 1000f;
+                    float num5 = Math.Min(record.getTopLeft().ay, record.getBottomRight().ay) / 1000f;
                     if (flag2)
                     {
                         flag2 = false;
@@ -50,7 +61,7 @@ namespace ibex4.destinations.pdf
             }
             PrimitiveArrayOfFloats val = new PrimitiveArrayOfFloats(numArray2);
             this.addEntry(Names.RECT, val);
-            ObjectWithAttributes source = base.getSource();
+            ObjectWithAttributes source = getSource();
             string str = "";
             bool flag3 = true;
             if (source != null)

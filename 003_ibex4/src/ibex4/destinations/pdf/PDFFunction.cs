@@ -4,7 +4,6 @@ namespace ibex4.destinations.pdf
 	using ibex4.interfaces;
 	using primitives;
 	using ibex4.collections;
-	using xml.tags.Document;
 	using xml;
 	using renderer;
 

@@ -10,6 +10,7 @@ using ibex4.renderer;
 using ibex4.color;
 using ibex4.collections;
 using ibex4.formattingobjects;
+using ibex4.formattingobjects.inline;
 using ibex4.utils;
 
 

@@ -2,9 +2,6 @@ using System;
 using ibex4.collections;
 using ibex4.interfaces;
 using ibex4.logical;
-using Attributes = ibex4.properties.Attributes;
-using Constants = ibex4.properties.Constants;
-using Utilities = ibex4.utils.Utilities;
 using NullPointerException = System.NullReferenceException;
 namespace ibex4.destinations.pdf
 {

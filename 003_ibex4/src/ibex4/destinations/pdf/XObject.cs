@@ -9,7 +9,6 @@ namespace ibex4.destinations.pdf
 	using logging;
 	using primitives;
 	using ibex4.collections;
-	using docs;
 	using renderer;
 	
 	/// <summary>

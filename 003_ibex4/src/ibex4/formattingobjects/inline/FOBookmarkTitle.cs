@@ -3,7 +3,6 @@ namespace ibex4.formattingobjects.inline;
 using System.Text;
 using collections;
 using constants;
-using dom.xsl_fo.doc;
 using logical;
 using renderer;
 using interfaces;

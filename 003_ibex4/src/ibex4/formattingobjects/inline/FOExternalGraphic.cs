@@ -83,11 +83,11 @@ namespace ibex4.formattingobjects.inline
         /// </summary>
         private void applyViewportHeightConstraints(SizingMPS_Height viewport_height)
         {
-            Property block_progression_dimension = get(PBlockProgressionDimension);
+            Property block_progression_dimension = get(Ids.BLOCK_PROGRESSION_DIMENSION);
 
-            Property ip_length = block_progression_dimension.get(PLength);
-            Property ip_min = block_progression_dimension.get(PMinimum);
-            Property ip_max = block_progression_dimension.get(PMaximum);
+            Property ip_length = block_progression_dimension.get(Ids.LENGTH);
+            Property ip_min = block_progression_dimension.get(Ids.MINIMUM);
+            Property ip_max = block_progression_dimension.get(Ids.MAXIMUM);
 
             if (!ip_length.getIsAuto(this))
             {
@@ -119,11 +119,11 @@ namespace ibex4.formattingobjects.inline
         /// </summary>
         private void applyViewportWidthConstraints(SizingMPS viewport_width)
         {
-            Property inline_progression_dimension = get(PInlineProgressionDimension);
+            Property inline_progression_dimension = get(Ids.INLINE_PROGRESSION_DIMENSION);
 
-            Property ip_length = inline_progression_dimension.get(PLength);
-            Property ip_min = inline_progression_dimension.get(PMinimum);
-            Property ip_max = inline_progression_dimension.get(PMaximum);
+            Property ip_length = inline_progression_dimension.get(Ids.LENGTH);
+            Property ip_min = inline_progression_dimension.get(Ids.MINIMUM);
+            Property ip_max = inline_progression_dimension.get(Ids.MAXIMUM);
 
             if (!ip_length.getIsAuto(this))
             {
@@ -159,7 +159,7 @@ namespace ibex4.formattingobjects.inline
                                                  SizingMPS image_width,
                                                  bool uniform)
         {
-            Property content_height = get(PContentHeight);
+            Property content_height = get(Ids.CONTENT_HEIGHT);
 
             if (content_height.getIsAuto(this))
             {
@@ -255,7 +255,7 @@ namespace ibex4.formattingobjects.inline
                                                 SizingMPS_Height image_height,
                                                 bool uniform)
         {
-            Property content_width = get(PContentWidth);
+            Property content_width = get(Ids.CONTENT_WIDTH);
 
             if (content_width.getIsAuto(this))
             {
@@ -425,12 +425,12 @@ namespace ibex4.formattingobjects.inline
                         bpc += node.getBorderAndPaddingBlock();
                         h -= node.getBorderAndPaddingBlock();
 
-                        if (node.getHasProperty(PBlockProgressionDimension))
+                        if (node.getHasProperty(Ids.BLOCK_PROGRESSION_DIMENSION))
                         {
-                            Property xx = node.get(PBlockProgressionDimension);
+                            Property xx = node.get(Ids.BLOCK_PROGRESSION_DIMENSION);
 
                             BlockProgressionDimensionProperty xx_bpd = (BlockProgressionDimensionProperty)xx;
-                            Property len = xx_bpd.get(PLength);
+                            Property len = xx_bpd.get(Ids.LENGTH);
                             if (!len.getIsAuto(node))
                             {
                                 int xx_h = len.getMps(node);
@@ -449,21 +449,21 @@ namespace ibex4.formattingobjects.inline
                 }
             }
 
-            string scaling_str = get(PScaling).getSpecifiedWithUnits();
+            string scaling_str = get(Ids.SCALING).getSpecifiedWithUnits();
             bool uniform = "uniform".Equals(scaling_str);
 
-            Property content_width = get(PContentWidth);
-            Property content_height = get(PContentHeight);
+            Property content_width = get(Ids.CONTENT_WIDTH);
+            Property content_height = get(Ids.CONTENT_HEIGHT);
 
-            Property viewport_width = get(PInlineProgressionDimension);
-            Property viewport_width_length = viewport_width.get(PLength);
-            Property viewport_width_min = viewport_width.get(PMinimum);
-            Property viewport_width_max = viewport_width.get(PMaximum);
+            Property viewport_width = get(Ids.INLINE_PROGRESSION_DIMENSION);
+            Property viewport_width_length = viewport_width.get(Ids.LENGTH);
+            Property viewport_width_min = viewport_width.get(Ids.MINIMUM);
+            Property viewport_width_max = viewport_width.get(Ids.MAXIMUM);
 
-            Property viewport_height = get(PBlockProgressionDimension);
-            Property viewport_height_length = viewport_height.get(PLength);
-            Property viewport_height_min = viewport_height.get(PMinimum);
-            Property viewport_height_max = viewport_height.get(PMaximum);
+            Property viewport_height = get(Ids.BLOCK_PROGRESSION_DIMENSION);
+            Property viewport_height_length = viewport_height.get(Ids.LENGTH);
+            Property viewport_height_min = viewport_height.get(Ids.MINIMUM);
+            Property viewport_height_max = viewport_height.get(Ids.MAXIMUM);
 
             // For scale-to-fit modes the frame must be settled before the picture is fitted to it;
             // for lengths the picture is sized first and the frame then clamped.
@@ -609,7 +609,7 @@ namespace ibex4.formattingobjects.inline
 
             if (extra_height > 0)
             {
-                String disparity_before = get(PDisplayAlign).getString(this); 
+                String disparity_before = get(Ids.DISPLAY_ALIGN).getString(this); 
 
                 if ("center".Equals(disparity_before))
                 {
@@ -655,7 +655,7 @@ namespace ibex4.formattingobjects.inline
         /// </summary>
         public override int recalculateBlockProgressionDimension()
         {
-            Property p_height = get(PBlockProgressionDimension).get(PMinimum);
+            Property p_height = get(Ids.BLOCK_PROGRESSION_DIMENSION).get(Ids.MINIMUM);
             if (!p_height.getIsAuto(this))
             {
                 allocation_block_progression_dimension = p_height.getMps(this);

@@ -17,7 +17,7 @@ namespace ibex4.formattingobjects.inline
 
         public int leading_alignment_offset=0;
 
-        eLeaderStyle _style=eLeaderStyle.none;
+        eLeaderStyle _style=eLeaderStyle.unknown;
 
         public FOLeader(ibex4.renderer.RenderingContext rc):base(rc)
         {
@@ -37,7 +37,7 @@ namespace ibex4.formattingobjects.inline
         {
             // The style is worked out once and cached; none marks it as not yet resolved, so later
             // property changes are not seen.
-            if (_style == eLeaderStyle.none)
+            if (_style == eLeaderStyle.unknown)
             {
                 string leader_pattern = @get((short)143).getString(this);
                 string rule_style = @get((short)146).getString(this);

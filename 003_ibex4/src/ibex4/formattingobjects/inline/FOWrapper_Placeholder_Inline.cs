@@ -24,12 +24,12 @@ namespace ibex4.formattingobjects.inline
         /// </summary>
         public override bool getRenderEvenIfEmpty()
         {
-            if (getHasProperty(top))
+            if (getHasProperty(Ids.TOP))
             {
                 return true;
             }
 
-            if (getHasProperty(bottom))
+            if (getHasProperty(Ids.BOTTOM))
             {
                 return true;
             }

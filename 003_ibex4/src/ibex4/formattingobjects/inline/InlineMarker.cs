@@ -1,7 +1,6 @@
 using System;
 using ibex4.renderer;
 using ibex4.collections;
-using ibex4.formattingobjects.BorderConversion;
 using ibex4.properties.generated;
 using ibex4.utils.columnwidthcalcs;
 

@@ -8,7 +8,6 @@ using ibex4.utils.helpers;
 using ibex4.collections;
 using ibex4.logical;
 using ibex4.utils.columnwidthcalcs;
-using ibex4.formattingobjects.BorderConversion;
 using ibex4.interfaces;
 using ibex4.logging;
 using ibex4.utils;

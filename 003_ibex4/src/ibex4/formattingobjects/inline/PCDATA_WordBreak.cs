@@ -14,7 +14,7 @@ namespace ibex4.formattingobjects.inline
 		/// <summary>
 		/// Cached answer: dunever means not yet computed, then tru or flse.
 		/// </summary>
-		TriState _needsToBeWritten = TriState.dunever;
+		TriState _needsToBeWritten = TriState.not_yet_evaluated;
 		public int space_count = 1;
 
 
@@ -34,7 +34,7 @@ namespace ibex4.formattingobjects.inline
 		/// </summary>
 		public override bool getShouldCreateTextObject(RenderingContext rc)
 		{
-			if(TriState.dunever == _needsToBeWritten)
+			if(TriState.not_yet_evaluated == _needsToBeWritten)
 			{
 				string td = get((short)118).getString(this);
 				if("underline".Equals(td))

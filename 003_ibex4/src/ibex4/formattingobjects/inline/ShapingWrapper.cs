@@ -17,7 +17,7 @@ namespace ibex4.formattingobjects.inline
 	internal class ShapingWrapper
     {
 		private static Assembly _shapingAssembly;
-		private installed _ibexShapingInstalled = installed.unknown;
+		private installed _ibexShapingInstalled = installed.dunno;
         private object _impl;
 		private MethodInfo _methodInfo = null;
         /// <summary>
@@ -29,7 +29,7 @@ namespace ibex4.formattingobjects.inline
 		{
             // After loading, the state is either yes or no, so this branch runs only while it is
             // still unknown.
-            if (_ibexShapingInstalled == installed.unknown)
+            if (_ibexShapingInstalled == installed.dunno)
             {
                 lock (_lock)
                 {
@@ -79,7 +79,7 @@ namespace ibex4.formattingobjects.inline
 				try {
 					String ltr = "LTR";
 					// Any embedding level other than RTL is passed as "LTR".
-					if (enbeddingLevel == eBaseEmbeddingLevel.RTL) {
+					if (enbeddingLevel == eBaseEmbeddingLevel.rightToLeft) {
 						ltr = "RTL";
 					}
 

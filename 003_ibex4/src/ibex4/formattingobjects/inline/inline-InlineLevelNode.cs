@@ -5,7 +5,6 @@ using ibex4.formattingobjects;
 using ibex4.interfaces;
 using ibex4.logical;
 using ibex4.renderer;
-using ibex4.text;
 using ibex4.utils;
 
 namespace ibex4.formattingobjects.inline
@@ -48,6 +47,9 @@ namespace ibex4.formattingobjects.inline
 
         float _fontsSize;
         short _font_handle;
+        long _containing_hyperlink_number;
+        string _hyperlink_internal_destination;
+        bool _hyperlink_has_been_written;
 
         public InlineLevelNode(RenderingContext rc) : base(rc){ }
         public virtual int getLetterCount() { return 0; } // only representative of letter count in FOWords & TextAreas
@@ -81,7 +83,7 @@ namespace ibex4.formattingobjects.inline
         /// </summary>
         public eBaseline calculateAlignmentBaseline()
         {
-            string align_baseline = get(Styles.alignment_baseline).getString(this);
+            string align_baseline = get(Ids.ALIGNMENT_BASELINE).getString(this);
             _alignment_baseline = eBaseline.dominant;
             if ("before-edge".Equals(align_baseline))
                 _alignment_baseline = eBaseline.before_edge;
@@ -104,11 +106,21 @@ namespace ibex4.formattingobjects.inline
         /// </summary>
         public virtual int recalculateBlockProgressionDimension()
         {
-            allocation_block_progression_dimension = get(Styles.line_height).getMps(this);
+            allocation_block_progression_dimension = get(Ids.LINE_HEIGHT).getMps(this);
             return allocation_block_progression_dimension;
         }
         public bool getPending() { return _pending; }
         public void setPending(bool pending) { _pending = pending; }
+        /// <summary>
+        /// The number of the basic link this node is inside; 0 when it is in none.
+        /// </summary>
+        public long getHyperlinkNumber() { return _containing_hyperlink_number; }
+        public void setHyperlinkNumber(long val) { _containing_hyperlink_number = val; }
+        public string getHyperlinkInternalDestination() { return _hyperlink_internal_destination; }
+        public void setHyperlinkInternalDestination(string dest) { _hyperlink_internal_destination = dest; }
+        public bool getHyperlinkAlreadyWritten() { return _hyperlink_has_been_written; }
+        public void setHyperlinkWritten(bool value) { _hyperlink_has_been_written = value; }
+        public bool getInsideABasicLink() { return _containing_hyperlink_number != 0; }
         public virtual int recalculateWidth() { return allocation_inline_progression_dimension; }
         public virtual int expandFirstCharBy(int increase) { return 0; } //returns the total increase in the length of the area
         public virtual int increaseWidthOfEachCharExceptFirst(int increase) { return 0; } //returns the total increase in the length of the area
@@ -147,7 +159,7 @@ namespace ibex4.formattingobjects.inline
             return base.setParent(new_parent);
         }
         public virtual bool getRenderEvenIfEmpty() {
-            if (getHasProperty(Styles.visibility))
+            if (getHasProperty(Ids.VISIBILITY))
                 return true;
             return false;
         }
@@ -167,13 +179,13 @@ namespace ibex4.formattingobjects.inline
         {
             if (_prevailing_inlines == null)
                 return;
-            if (getHasProperty(Styles.background_color))
+            if (getHasProperty(Ids.BACKGROUND_COLOR))
                 return;
             foreach (FOInline i in _prevailing_inlines.reversed())
             {
-                if (i.getHasProperty(Styles.background_color))
+                if (i.getHasProperty(Ids.BACKGROUND_COLOR))
                 {
-                    setAttribute(Styles.background_color, i.get(Styles.background_color).getColor(i));
+                    setAttribute(Ids.BACKGROUND_COLOR, i.get(Ids.BACKGROUND_COLOR).getColor(i));
                     calcBackgroundTraits();
                     break;
                 }

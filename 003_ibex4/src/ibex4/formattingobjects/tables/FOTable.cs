@@ -34,9 +34,10 @@ internal abstract class FOTable : BlockLevelNode,
     /// </summary>
     static int _table_id_seed = 677;
     private int _table_id;
+    private bool _borders_are_collapsed_to_cells;
 
-    private TriState _omitHeaderOnBreak = TriState.unset;
-    private TriState _omitFooterOnBreak = TriState.unset;
+    private TriState _omitHeaderOnBreak = TriState.not_yet_evaluated;
+    private TriState _omitFooterOnBreak = TriState.not_yet_evaluated;
 
     protected int _column_widths_calculation_table_width = 0;
 
@@ -180,8 +181,8 @@ internal abstract class FOTable : BlockLevelNode,
         // --------------
         foreach(FOTableColumn col in _columns) {
             int current = currColumn;
-            if(col.getHasProperty(Ids.column_number)) {
-                Property cnpr = col.get(Ids.column_number);
+            if(col.getHasProperty(Ids.COLUMN_NUMBER)) {
+                Property cnpr = col.get(Ids.COLUMN_NUMBER);
                 current = cnpr.getInteger(col);
                 // Numbers below 1 are logged and clamped to 1, so several bad columns can share
                 // index 0.
@@ -189,7 +190,7 @@ internal abstract class FOTable : BlockLevelNode,
                     StringBuilder erm = new StringBuilder();
                     erm.Append("table-column")
                        .Append(" element has invalid ")
-                       .Append(Ids.names[(int) Ids.column_number])
+                       .Append(Ids.names[(int) Ids.COLUMN_NUMBER])
                        .Append(" attribute '")
                        .Append(current)
                        .Append("'")
@@ -235,8 +236,8 @@ internal abstract class FOTable : BlockLevelNode,
             // Unnumbered columns follow the previous column; explicit numbers are taken as given
             // and may move the count backwards.
             int next = currColumn + 1;
-            if(col.getHasProperty(Ids.column_number)) {
-                next = col.get(Ids.column_number).getInteger(col);
+            if(col.getHasProperty(Ids.COLUMN_NUMBER)) {
+                next = col.get(Ids.COLUMN_NUMBER).getInteger(col);
             }
             _highest_column_number_discovered = Math.Max(_highest_column_number_discovered, 
                                                          next);
@@ -300,8 +301,8 @@ internal abstract class FOTable : BlockLevelNode,
     /// specified value of "true" counts.
     /// </summary>
     public bool getOmitHeaderOnBreak() {
-        if(_omitHeaderOnBreak == TriState.unset) {
-            if(get(Ids.table_omit_header_at_break).getSpecifiedEquals("true")) {
+        if(_omitHeaderOnBreak == TriState.not_yet_evaluated) {
+            if(get(Ids.TABLE_OMIT_HEADER_AT_BREAK).getSpecifiedEquals("true")) {
                 _omitHeaderOnBreak = TriState.tru;
             } else {
                 _omitHeaderOnBreak = TriState.flse;
@@ -311,8 +312,8 @@ internal abstract class FOTable : BlockLevelNode,
     }
 
     public bool getOmitFooterOnBreak() {
-        if(_omitFooterOnBreak == TriState.unset) {
-            if(get(Ids.table_omit_footer_at_break).getSpecifiedEquals("true")) {
+        if(_omitFooterOnBreak == TriState.not_yet_evaluated) {
+            if(get(Ids.TABLE_OMIT_FOOTER_AT_BREAK).getSpecifiedEquals("true")) {
                 _omitFooterOnBreak = TriState.tru;
             } else {
                 _omitFooterOnBreak = TriState.flse;
@@ -705,10 +706,10 @@ internal abstract class FOTable : BlockLevelNode,
 
         String wu;
         foreach(FOTableColumn col in _columns) {
-            if(!col.getHasProperty(Ids.column_width)) {
+            if(!col.getHasProperty(Ids.COLUMN_WIDTH)) {
                 return false;
             }
-            wu = col.get(Ids.column_width).getSpecifiedWithUnits();
+            wu = col.get(Ids.COLUMN_WIDTH).getSpecifiedWithUnits();
             if(StringHelper.empty(wu)) {
                 return false;
             }
@@ -717,7 +718,7 @@ internal abstract class FOTable : BlockLevelNode,
             if(wu.StartsWith("proportional")) {
                 return false;
             }
-            _own_width_from_columns += col.get(Ids.column_width).getMps(this);
+            _own_width_from_columns += col.get(Ids.COLUMN_WIDTH).getMps(this);
         }
 
         // check that numbers of columns agrees with number of columns found
@@ -743,7 +744,7 @@ internal abstract class FOTable : BlockLevelNode,
     }
 
     public bool getBordersAreCollapsed() {
-        String collapsed = get(Ids.border_collapse).getString(this);
+        String collapsed = get(Ids.BORDER_COLLAPSE).getString(this);
         return "collapse".Equals(collapsed);
     }
 
@@ -765,8 +766,8 @@ internal abstract class FOTable : BlockLevelNode,
                     // Only a value of exactly one character means alignment on that character;
                     // keyword values are longer and are skipped.
                     String align = ""; // do not care if defaulted
-                    String text_align = cell.get(Ids.text_align).getSpecifiedWithUnits();
-                    String text_align_last = cell.get(Ids.text_align_last).getSpecifiedWithUnits();
+                    String text_align = cell.get(Ids.TEXT_ALIGN).getSpecifiedWithUnits();
+                    String text_align_last = cell.get(Ids.TEXT_ALIGN_LAST).getSpecifiedWithUnits();
                     if(text_align != null
                     && text_align.Length == 1) {
                         align = text_align;
@@ -805,8 +806,8 @@ internal abstract class FOTable : BlockLevelNode,
                 continue;
             }
             foreach(FOTableCell cell in cols_for_this_column) {
-                String text_align = cell.get(Ids.text_align).getSpecifiedWithUnits();
-                String text_align_last = cell.get(Ids.text_align_last).getSpecifiedWithUnits();
+                String text_align = cell.get(Ids.TEXT_ALIGN).getSpecifiedWithUnits();
+                String text_align_last = cell.get(Ids.TEXT_ALIGN_LAST).getSpecifiedWithUnits();
                 String align = "";
                 if(text_align != null
                 && text_align.Length == 1) {

@@ -73,7 +73,7 @@ namespace ibex4.properties.bases
             {
                 // The optimum component of the containing block's width decides whether the
                 // percentage resolves.
-                Property p = containing_block.get(WIDTH_PROPERTY_ID).get(OPTIMUM);
+                Property p = containing_block.get(WIDTH_PROPERTY_ID).get(Ids.OPTIMUM);
 
                 // If the value of the containing block's width is auto, then return true, otherwise false.
 

@@ -6,6 +6,8 @@ namespace ibex4.properties.bases
 
     internal abstract class Precedence : Property
     {
+        private bool _boolean;
+
         public Precedence(RenderingContext rc) : base(rc)
         {
             this._type = ePropertyType.integer;

@@ -19,9 +19,9 @@ namespace ibex4.properties.compound
         {
             switch (id)
             {
-                case Ids.WITHINCOLUMN: return _withinColumn;
-                case Ids.WITHINLINE: return _withinLine;
-                case Ids.WITHINPAGE: return _withinPage;
+                case Ids.WITHIN_COLUMN: return _withinColumn;
+                case Ids.WITHIN_LINE: return _withinLine;
+                case Ids.WITHIN_PAGE: return _withinPage;
             }
             // Any other id is an error, including ids of other compound properties.
             throw new IbexException("No such attribute '" + id + "'");

@@ -26,7 +26,7 @@ namespace ibex4.properties.compound
         switch (id)
         {
 
-            case Ids.RETAIN: return _retain;
+            case Ids.CONDITIONALITY: return _retain;
             case Ids.LENGTH: return this;
 
             default:

@@ -53,15 +53,15 @@ namespace ibex4.properties.compound
 
             switch (id)
             {
-                case MINIMUM: return _minimum;
+                case Ids.MINIMUM: return _minimum;
 
-                case MAXIMUM: return _maximum;
+                case Ids.MAXIMUM: return _maximum;
 
-                case OPTIMUM: return _optimum;
+                case Ids.OPTIMUM: return _optimum;
 
-                case RETAIN: return _conditionality;
+                case Ids.CONDITIONALITY: return _conditionality;
 
-                case PRECEDENCE: return _precedence;
+                case Ids.PRECEDENCE: return _precedence;
             }
 
             // Any id other than the five component ids is an error.

@@ -26,10 +26,10 @@ namespace ibex4.properties.shorthand
         public
         override void createRealProperties( RenderingContext rc, ObjectWithAttributes container, string value )
         {
-            setAttributeIfNotAlreadySet( rc, container, PropertySet.BLOCK_BREAK_AFTER, value, PrecisionLevels.BORDER );
-            setAttributeIfNotAlreadySet( rc, container, PropertySet.BLOCK_BREAK_BEFORE, value, PrecisionLevels.BORDER );
-            setAttributeIfNotAlreadySet( rc, container, PropertySet.LINE_BREAK_AFTER, value, PrecisionLevels.BORDER );
-            setAttributeIfNotAlreadySet( rc, container, PropertySet.LINE_BREAK_BEFORE, value, PrecisionLevels.BORDER );
+            setAttributeIfNotAlreadySet( rc, container, Ids.BORDER_AFTER_BREAK, value, PrecisionLevels.BORDER );
+            setAttributeIfNotAlreadySet( rc, container, Ids.BORDER_BEFORE_BREAK, value, PrecisionLevels.BORDER );
+            setAttributeIfNotAlreadySet( rc, container, Ids.BORDER_END_BREAK, value, PrecisionLevels.BORDER );
+            setAttributeIfNotAlreadySet( rc, container, Ids.BORDER_START_BREAK, value, PrecisionLevels.BORDER );
         }
     }
 }

@@ -33,18 +33,18 @@ namespace ibex4.properties.shorthand
                 
                 // Reuses an existing border-spacing composite so repeated expansion updates one
                 // property instead of adding a second.
-                if ( container.getHasProperty( PropertySet.BORDER_SPACING ) )
+                if ( container.getHasProperty( Ids.BORDER_SPACING ) )
                 {
-                    composite = container.get(PropertySet.BORDER_SPACING);
+                    composite = container.get(Ids.BORDER_SPACING);
                 }
                 else
                 {
-                    composite = rc.getFactory().makeNew( PropertySet.BORDER_SPACING );
-                    container.addProperty( PropertySet.BORDER_SPACING, composite );
+                    composite = rc.getFactory().makeNew( Ids.BORDER_SPACING );
+                    container.addProperty( Ids.BORDER_SPACING, composite );
                 }
 
-                Property horizontal = composite.get( PropertySet.BLOCK_PROGRESSION_DIMENSION );
-                Property vertical = composite.get( PropertySet.INLINE_PROGRESSION_DIMENSION );
+                Property horizontal = composite.get( Ids.BLOCK_PROGRESSION_DIMENSION );
+                Property vertical = composite.get( Ids.INLINE_PROGRESSION_DIMENSION );
 
                 // With one value, both components receive the whole string, e.g. "3pt" sets both
                 // to "3pt".

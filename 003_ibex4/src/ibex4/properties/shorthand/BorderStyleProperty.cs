@@ -185,8 +185,8 @@ namespace ibex4.properties.shorthand
 
     class BorderBottomProperty : AnyBorderShorthandPropertyExpander
     {
-        public BorderBottomProperty() :base((short)StaticPropertyList.BORDER_BOTTOM_WIDTH,
-            (short)  StaticPropertyList.BORDER_BOTTOM_STYLE, (short)StaticPropertyList.BORDER_BOTTOM_COLOR, PrecisionLevels.BORDER_BOTTOM) { }
+        public BorderBottomProperty() :base((short)Ids.BORDER_BOTTOM_WIDTH,
+            (short)  Ids.BORDER_BOTTOM_STYLE, (short)Ids.BORDER_BOTTOM_COLOR, PrecisionLevels.BORDER_BOTTOM) { }
 
         /// <summary>
         /// Get our name

@@ -97,16 +97,16 @@ namespace ibex4.properties.shorthand
             return PropertyNames.BORDER_COLOR;
         }
 
-        public BorderColorProperty() :base((short)StaticPropertyList.BORDER_TOP_COLOR, (short)StaticPropertyList.BORDER_RIGHT_COLOR, (short)StaticPropertyList.BORDER_BOTTOM_COLOR, (short)StaticPropertyList.BORDER_LEFT_COLOR,
-            (short)StaticPropertyList.BORDER_BEFORE_COLOR, (short)StaticPropertyList.BORDER_END_COLOR, (short)StaticPropertyList.BORDER_AFTER_COLOR, (short)StaticPropertyList.BORDER_START_COLOR,
+        public BorderColorProperty() :base((short)Ids.BORDER_TOP_COLOR, (short)Ids.BORDER_RIGHT_COLOR, (short)Ids.BORDER_BOTTOM_COLOR, (short)Ids.BORDER_LEFT_COLOR,
+            (short)Ids.BORDER_BEFORE_COLOR, (short)Ids.BORDER_END_COLOR, (short)Ids.BORDER_AFTER_COLOR, (short)Ids.BORDER_START_COLOR,
             PrecisionLevels.BORDER_COLOR)
         { }
     }
 
     class BorderLeftProperty : AnyBorderShorthandPropertyExpander
     {
-        public BorderLeftProperty(): base((short)StaticPropertyList.BORDER_LEFT_WIDTH,
-            (short)StaticPropertyList.BORDER_LEFT_STYLE, (short)StaticPropertyList.BORDER_LEFT_COLOR, PrecisionLevels.BORDER_LEFT) { }
+        public BorderLeftProperty(): base((short)Ids.BORDER_LEFT_WIDTH,
+            (short)Ids.BORDER_LEFT_STYLE, (short)Ids.BORDER_LEFT_COLOR, PrecisionLevels.BORDER_LEFT) { }
 
         /// <summary>
         /// Get our name
@@ -127,8 +127,8 @@ namespace ibex4.properties.shorthand
 
     class BorderRightProperty : AnyBorderShorthandPropertyExpander
     {
-        public BorderRightProperty(): base((short)StaticPropertyList.BORDER_RIGHT_WIDTH,
-            (short)StaticPropertyList.BORDER_RIGHT_STYLE, (short)StaticPropertyList.BORDER_RIGHT_COLOR, PrecisionLevels.BORDER_RIGHT) { }
+        public BorderRightProperty(): base((short)Ids.BORDER_RIGHT_WIDTH,
+            (short)Ids.BORDER_RIGHT_STYLE, (short)Ids.BORDER_RIGHT_COLOR, PrecisionLevels.BORDER_RIGHT) { }
 
         /// <summary>
         /// Get our name
@@ -149,8 +149,8 @@ namespace ibex4.properties.shorthand
 
     class BorderStyleProperty : FourPartPropertyExpander
     {
-        public BorderStyleProperty() :base((short)StaticPropertyList.BORDER_TOP_STYLE, (short)StaticPropertyList.BORDER_RIGHT_STYLE, (short)StaticPropertyList.BORDER_BOTTOM_STYLE, (short)StaticPropertyList.BORDER_LEFT_STYLE,
-         (short)StaticPropertyList.BORDER_BEFORE_STYLE, (short)StaticPropertyList.BORDER_END_STYLE, (short)StaticPropertyList.BORDER_AFTER_STYLE, (short)StaticPropertyList.BORDER_START_STYLE,
+        public BorderStyleProperty() :base((short)Ids.BORDER_TOP_STYLE, (short)Ids.BORDER_RIGHT_STYLE, (short)Ids.BORDER_BOTTOM_STYLE, (short)Ids.BORDER_LEFT_STYLE,
+         (short)Ids.BORDER_BEFORE_STYLE, (short)Ids.BORDER_END_STYLE, (short)Ids.BORDER_AFTER_STYLE, (short)Ids.BORDER_START_STYLE,
          PrecisionLevels.BORDER_STYLE){}
 
         /// <summary>
@@ -172,8 +172,8 @@ namespace ibex4.properties.shorthand
 
     class BorderTopProperty : AnyBorderShorthandPropertyExpander
     {
-        public BorderTopProperty() :base((short)StaticPropertyList.BORDER_TOP_WIDTH,
-            (short)StaticPropertyList.BORDER_TOP_STYLE, (short)StaticPropertyList.BORDER_TOP_COLOR, PrecisionLevels.BORDER_TOP) { }
+        public BorderTopProperty() :base((short)Ids.BORDER_TOP_WIDTH,
+            (short)Ids.BORDER_TOP_STYLE, (short)Ids.BORDER_TOP_COLOR, PrecisionLevels.BORDER_TOP) { }
 
         /// <summary>
         /// Get our name
@@ -194,8 +194,8 @@ namespace ibex4.properties.shorthand
 
     class BorderWidthProperty : FourPartPropertyExpander
     {
-        public BorderWidthProperty() : base((short)StaticPropertyList.BORDER_TOP_WIDTH, (short)StaticPropertyList.BORDER_RIGHT_WIDTH, (short)StaticPropertyList.BORDER_BOTTOM_WIDTH, (short)StaticPropertyList.BORDER_LEFT_WIDTH,
-            (short)StaticPropertyList.BORDER_BEFORE_WIDTH, (short)StaticPropertyList.BORDER_END_WIDTH, (short)StaticPropertyList.BORDER_AFTER_WIDTH, (short)StaticPropertyList.BORDER_START_WIDTH,
+        public BorderWidthProperty() : base((short)Ids.BORDER_TOP_WIDTH, (short)Ids.BORDER_RIGHT_WIDTH, (short)Ids.BORDER_BOTTOM_WIDTH, (short)Ids.BORDER_LEFT_WIDTH,
+            (short)Ids.BORDER_BEFORE_WIDTH, (short)Ids.BORDER_END_WIDTH, (short)Ids.BORDER_AFTER_WIDTH, (short)Ids.BORDER_START_WIDTH,
             PrecisionLevels.BORDER_WIDTH){}
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace ibex4.properties.shorthand
         /// Margin passes 0 for all of the relative property ids, so only the physical sides are
         /// given.
         /// </summary>
-        public MarginProperty() : base((short)StaticPropertyList.MARGIN_TOP, (short)StaticPropertyList.MARGIN_RIGHT, (short)StaticPropertyList.MARGIN_BOTTOM, (short)StaticPropertyList.MARGIN_LEFT,
+        public MarginProperty() : base((short)Ids.MARGIN_TOP, (short)Ids.MARGIN_RIGHT, (short)Ids.MARGIN_BOTTOM, (short)Ids.MARGIN_LEFT,
             (short)0, (short)0, (short)0, (short)0,
             PrecisionLevels.MARGIN) { }
 
@@ -244,8 +244,8 @@ namespace ibex4.properties.shorthand
 
     class PaddingProperty : FourPartPropertyExpander
     {
-        public PaddingProperty() : base((short)StaticPropertyList.PADDING_TOP, (short)StaticPropertyList.PADDING_RIGHT, (short)StaticPropertyList.PADDING_BOTTOM, (short)StaticPropertyList.PADDING_LEFT,
-            (short)StaticPropertyList.PADDING_BEFORE, (short)StaticPropertyList.PADDING_END, (short)StaticPropertyList.PADDING_AFTER, (short)StaticPropertyList.PADDING_START,
+        public PaddingProperty() : base((short)Ids.PADDING_TOP, (short)Ids.PADDING_RIGHT, (short)Ids.PADDING_BOTTOM, (short)Ids.PADDING_LEFT,
+            (short)Ids.PADDING_BEFORE, (short)Ids.PADDING_END, (short)Ids.PADDING_AFTER, (short)Ids.PADDING_START,
             PrecisionLevels.PADDING) { }
 
         /// <summary>

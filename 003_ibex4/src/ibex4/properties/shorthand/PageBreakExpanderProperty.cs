@@ -64,8 +64,8 @@ namespace ibex4.properties.shorthand
 
     class PageBreakAfterProperty : PageBreakExpanderProperty
     {
-        public PageBreakAfterProperty() :base((short)StaticPropertyList.BREAK_AFTER,
-            (short)StaticPropertyList.KEEP_WITH_NEXT, PrecisionLevels.PAGE_BREAK_AFTER){}
+        public PageBreakAfterProperty() :base((short)Ids.BREAK_AFTER,
+            (short)Ids.KEEP_WITH_NEXT, PrecisionLevels.PAGE_BREAK_AFTER){}
 
         /// <summary>
         /// Get our name
@@ -89,8 +89,8 @@ namespace ibex4.properties.shorthand
         /// <summary>
         /// This writes keep-with-next just as page-break-after does.
         /// </summary>
-        public PageBreakBeforeProperty() :base((short)StaticPropertyList.BREAK_BEFORE,
-            (short)StaticPropertyList.KEEP_WITH_NEXT, PrecisionLevels.PAGE_BREAK_BEFORE){}
+        public PageBreakBeforeProperty() :base((short)Ids.BREAK_BEFORE,
+            (short)Ids.KEEP_WITH_NEXT, PrecisionLevels.PAGE_BREAK_BEFORE){}
 
         /// <summary>
         /// Get our name
@@ -140,11 +140,11 @@ namespace ibex4.properties.shorthand
         {
             if ("auto".Equals(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)StaticPropertyList.KEEP_WITH_NEXT, @"auto", PrecisionLevels.PAGE_BREAK_INSIDE);
+                setAttributeIfNotAlreadySet(rc, container, (short)Ids.KEEP_WITH_NEXT, @"auto", PrecisionLevels.PAGE_BREAK_INSIDE);
         }
             else if ("avoid".Equals(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)StaticPropertyList.KEEP_WITH_NEXT, @"always", PrecisionLevels.PAGE_BREAK_INSIDE);
+                setAttributeIfNotAlreadySet(rc, container, (short)Ids.KEEP_WITH_NEXT, @"always", PrecisionLevels.PAGE_BREAK_INSIDE);
         }
             else 
             {

@@ -40,32 +40,32 @@ namespace ibex4.properties.shorthand
             // as a substring. The same ordering applies to underline and line-through below.
             if ( s.IndexOf("no-overline") != - 1 )
             {
-                base.setAttributeIfNotAlreadySet( rc, container, PropertySet.OVERLINE, "no-overline", PrecisionLevels.NOT_FROM_SHORTHAND );
+                base.setAttributeIfNotAlreadySet( rc, container, Ids.TEXT_DECORATION_OVERLINE, "no-overline", PrecisionLevels.NOT_FROM_SHORTHAND );
             }
             else
             if ( s.IndexOf("overline") != - 1 )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.OVERLINE, "overline", PrecisionLevels.NOT_FROM_SHORTHAND );
+                setAttributeIfNotAlreadySet( rc, container, Ids.TEXT_DECORATION_OVERLINE, "overline", PrecisionLevels.NOT_FROM_SHORTHAND );
             }
 
             if ( s.IndexOf("no-underline") != - 1 )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.UNDERLINE, "no-underline", PrecisionLevels.NOT_FROM_SHORTHAND );
+                setAttributeIfNotAlreadySet( rc, container, Ids.TEXT_DECORATION_UNDERLINE, "no-underline", PrecisionLevels.NOT_FROM_SHORTHAND );
             }
             else
             if ( s.IndexOf("underline") != - 1 )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.UNDERLINE, "underline", PrecisionLevels.NOT_FROM_SHORTHAND );
+                setAttributeIfNotAlreadySet( rc, container, Ids.TEXT_DECORATION_UNDERLINE, "underline", PrecisionLevels.NOT_FROM_SHORTHAND );
             }
 
             if ( s.IndexOf("no-line-through") != - 1 )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.LINE_THROUGH, "no-line-through", PrecisionLevels.NOT_FROM_SHORTHAND );
+                setAttributeIfNotAlreadySet( rc, container, Ids.TEXT_DECORATION_LINE_THROUGH, "no-line-through", PrecisionLevels.NOT_FROM_SHORTHAND );
             }
             else
             if ( s.IndexOf("line-through") != - 1 )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.LINE_THROUGH, "line-through", PrecisionLevels.NOT_FROM_SHORTHAND );
+                setAttributeIfNotAlreadySet( rc, container, Ids.TEXT_DECORATION_LINE_THROUGH, "line-through", PrecisionLevels.NOT_FROM_SHORTHAND );
             }
         }
     }

@@ -32,75 +32,75 @@ namespace ibex4.properties.shorthand
             // "super" change baseline-shift.
             if ( "baseline".Equals(s) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.VERTICAL_ALIGN, "baseline", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.VERTICAL_ALIGN, "baseline", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
             }
             else
             if ( "top".Equals(s) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.VERTICAL_ALIGN, "before-edge", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.VERTICAL_ALIGN, "before-edge", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
             }
             else
             if ( "text-top".Equals(s) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.VERTICAL_ALIGN, "text-before-edge", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.VERTICAL_ALIGN, "text-before-edge", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
             }
             else
             if ( "middle".Equals(s) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.VERTICAL_ALIGN, "middle", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.VERTICAL_ALIGN, "middle", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
             }
             else
             if ( "bottom".Equals(s) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.VERTICAL_ALIGN, "after-edge", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.VERTICAL_ALIGN, "after-edge", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
             }
             else
             if ( "text-bottom".Equals(s) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.VERTICAL_ALIGN, "text-after-edge", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.VERTICAL_ALIGN, "text-after-edge", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.BASELINE_SHIFT, "baseline", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
             }
             else
             if ( "sub".Equals(s) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.VERTICAL_ALIGN, "baseline", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.BASELINE_SHIFT, "sub", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.VERTICAL_ALIGN, "baseline", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.BASELINE_SHIFT, "sub", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
             }
             else
             if ( "super".Equals(s) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.VERTICAL_ALIGN, "baseline", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.BASELINE_SHIFT, "super", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.VERTICAL_ALIGN, "baseline", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DISPLAY_ALIGN, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.BASELINE_SHIFT, "super", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
             }
             else
             {
                 // Any value not matched above is passed through unchanged as display-align, with
                 // baseline-shift set to "super". An empty or null s also lands here.
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.VERTICAL_ALIGN, "baseline", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DISPLAY_ALIGN, s, PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.BASELINE_SHIFT, "super", PrecisionLevels.VERTICAL_ALIGN );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.VERTICAL_ALIGN, "baseline", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DISPLAY_ALIGN, s, PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.BASELINE_SHIFT, "super", PrecisionLevels.VERTICAL_ALIGN );
+                setAttributeIfNotAlreadySet( rc, container, Ids.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN );
             }
         }
     }

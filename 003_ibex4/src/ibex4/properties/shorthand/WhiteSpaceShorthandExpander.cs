@@ -27,26 +27,26 @@ namespace ibex4.properties.shorthand
         {
             if ( "normal".Equals(white_space) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.LINEFEED_TREATMENT, "treat-as-space", PrecisionLevels.WHITE_SPACE );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.SUPPRESS_AT_LINE_BREAK, "true", PrecisionLevels.WHITE_SPACE );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.WHITE_SPACE_TREATMENT, "ignore-if-surrounding-linefeed", PrecisionLevels.WHITE_SPACE );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.WRAP_OPTION, "wrap", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.LINEFEED_TREATMENT, "treat-as-space", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.SUPPRESS_AT_LINE_BREAK, "true", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.WHITE_SPACE_TREATMENT, "ignore-if-surrounding-linefeed", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.WRAP_OPTION, "wrap", PrecisionLevels.WHITE_SPACE );
             }
             else
             if ( "pre".Equals(white_space) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.LINEFEED_TREATMENT, "preserve", PrecisionLevels.WHITE_SPACE );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.SUPPRESS_AT_LINE_BREAK, "false", PrecisionLevels.WHITE_SPACE );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.WHITE_SPACE_TREATMENT, "preserve", PrecisionLevels.WHITE_SPACE );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.WRAP_OPTION, "no-wrap", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.LINEFEED_TREATMENT, "preserve", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.SUPPRESS_AT_LINE_BREAK, "false", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.WHITE_SPACE_TREATMENT, "preserve", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.WRAP_OPTION, "no-wrap", PrecisionLevels.WHITE_SPACE );
             }
             else
             if ( "no-wrap".Equals(white_space) )
             {
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.LINEFEED_TREATMENT, "treat-as-space", PrecisionLevels.WHITE_SPACE );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.SUPPRESS_AT_LINE_BREAK, "true", PrecisionLevels.WHITE_SPACE );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.WHITE_SPACE_TREATMENT, "ignore-if-surrounding-linefeed", PrecisionLevels.WHITE_SPACE );
-                setAttributeIfNotAlreadySet( rc, container, PropertySet.WRAP_OPTION, "no-wrap", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.LINEFEED_TREATMENT, "treat-as-space", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.SUPPRESS_AT_LINE_BREAK, "true", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.WHITE_SPACE_TREATMENT, "ignore-if-surrounding-linefeed", PrecisionLevels.WHITE_SPACE );
+                setAttributeIfNotAlreadySet( rc, container, Ids.WRAP_OPTION, "no-wrap", PrecisionLevels.WHITE_SPACE );
             }
         }
     }

@@ -5,7 +5,6 @@ using ibex4.constants;
 using ibex4.utils;
 using ibex4.formattingobjects;
 
-using gd = ibex4.gui;
 
 namespace ibex4.properties.special
 {

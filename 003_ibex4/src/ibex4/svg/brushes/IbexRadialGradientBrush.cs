@@ -56,7 +56,7 @@ namespace ibex4.svg.brushes
 					float position = n.getOffset().getFloat();
 
 					StopNode stopn = (StopNode)n;
-					String opacity_str = stopn.getStopOpacity();
+					float opacity_str = stopn.getStopOpacity();
 
 					// Each offset is multiplied by 100, so 0.5 becomes 50. Stops are kept in
 					// document order.

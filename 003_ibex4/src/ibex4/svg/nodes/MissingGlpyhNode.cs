@@ -1,6 +1,6 @@
 namespace ibex4.svg.nodes
 {
-	internal class MissingGlpyhNode : ibex4.svg.Node
+	internal class MissingGlpyhNode : Node
 	{
 		public override string getTypeName()
 		{

@@ -4,8 +4,8 @@ using ibex4.exceptions;
 using ibex4.destinations.pdf.primitives;
 using ibex4.destinations.pdf;
 using ibex4.logical;
-using PixelFormat = ibex4.constants.PixelFormat;
 using ibex4.imageloaders;
+using ibex4.renderer;
 
 
 namespace ibex4.svg.nodewriters {

@@ -53,7 +53,7 @@ namespace ibex4.svg.properties
 			// 1pc is 12 x 1000 = 12000.
 			if(pair.str.EndsWith("in"))
 			{
-				pair.str = pair.str.removeLast("in");
+				pair.str = StringHelper.removeLast(pair.str, "in");
 				pair.multiplier = 72000.0f;
                 if (return_pixels)
                 {
@@ -65,7 +65,7 @@ namespace ibex4.svg.properties
 			}
 			else if(pair.str.EndsWith("cm"))
 			{
-				pair.str = pair.str.removeLast("cm");
+				pair.str = StringHelper.removeLast(pair.str, "cm");
 				// One centimetre is 72000 / 2.54, about 28346; the constant here is slightly
 				// lower, and mm uses one tenth of it.
 				pair.multiplier = 28344.67f;
@@ -77,7 +77,7 @@ namespace ibex4.svg.properties
 			}
 			else if(pair.str.EndsWith("pt"))
 			{
-				pair.str = pair.str.removeLast("pt");
+				pair.str = StringHelper.removeLast(pair.str, "pt");
 				pair.multiplier = 1000.0f;
                 if (return_pixels)
                 {
@@ -87,7 +87,7 @@ namespace ibex4.svg.properties
 			}
 			else if(pair.str.EndsWith("pc"))
 			{
-				pair.str = pair.str.removeLast("pc");
+				pair.str = StringHelper.removeLast(pair.str, "pc");
 				pair.multiplier = 12000.0f;
                 if (return_pixels)
                 {
@@ -97,7 +97,7 @@ namespace ibex4.svg.properties
 			}
 			else if(pair.str.EndsWith("mm"))
 			{
-				pair.str = pair.str.removeLast("mm");
+				pair.str = StringHelper.removeLast(pair.str, "mm");
 				pair.multiplier = 2834.467f;
                 if (return_pixels)
                 {
@@ -107,7 +107,7 @@ namespace ibex4.svg.properties
 			}
 			else if (pair.str.EndsWith("px"))
 			{
-				pair.str = pair.str.removeLast("px");
+				pair.str = StringHelper.removeLast(pair.str, "px");
 				// One pixel is 750 units (0.75pt); with return_pixels the multiplier collapses to
 				// exactly 1.
 				pair.multiplier = 750.0f;
@@ -163,7 +163,7 @@ namespace ibex4.svg.properties
             {
                 lowest_index = index_of_comma;
             }
-            val = val.sub(0, lowest_index);
+            val = StringHelper.sub(val, 0, lowest_index);
             return val;
         }
         //-------------------------------------------
@@ -202,7 +202,7 @@ namespace ibex4.svg.properties
                 {
                     // A percentage is kept as the bare number with multiplier 1, so "50%" gives
                     // 50, not 0.5.
-                    val = val.removeLast("%");
+                    val = StringHelper.removeLast(val, "%");
                     mult = 1.0f;
                 }
                 else

@@ -119,7 +119,7 @@ namespace ibex4.svg.properties
 					return adefault;
 				}
 				float full = fo.get(property_id).getMps(fo);
-				specified = specified.removeTrailing("%");
+				specified = StringHelper.removeTrailing(specified, "%");
 				float percent = SvgRect.parseToFloat(specified);
 				// Zero, negative or unparsable percentages fall back to the default.
 				if (percent <= 0)

@@ -8,7 +8,6 @@ namespace ibex4.utils.columnwidthcalcs
 	using ibex4.renderer;
 	using ibex4.collections;
 	using utils.helpers;
-	using factories;
 	using constants;
 	using formattingobjects.tables;
 	using xml;

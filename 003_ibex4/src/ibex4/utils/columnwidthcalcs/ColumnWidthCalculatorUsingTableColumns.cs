@@ -7,9 +7,7 @@ namespace ibex4.utils.columnwidthcalcs
 	using logging;
 	using ibex4.renderer;
 	using ibex4.collections;
-	using utils.plainwrappers;
 	using utils.helpers;
-	using factories;
 	using constants;
 	using formattingobjects.tables;
 	using regularex;

@@ -68,6 +68,17 @@ namespace ibex4.utils.helpers {
             }
         }
 
+        public static string getUTF8String (byte [] bytes) {
+            if (bytes==null) {
+                return null;
+            }
+            else {
+                char [] chars = System.Text.Encoding.UTF8.GetChars (bytes);
+                string str = new string (chars);
+                return str;
+            }
+        }
+
         public static int write (Stream os, System.Text.StringBuilder s) {
             return  write (os, s.ToString());
         }

@@ -35,15 +35,15 @@ namespace ibex4.utils.spaceresolvers
 				int precedence_summed = 0; // add up precedence if forced
 				// Precedence is recomputed on every call and cached on the nodes; with no
 				// space-start property it is 0 and not forced.
-				if ( word.getHasProperty( Ids.space_start ) == false )
+				if ( word.getHasProperty( Ids.SPACE_START ) == false )
 				{
 					word.inline_precedence_left = 0;
 					word.inline_precedence_left_is_forced = false;
 				}
 				else
 				{
-					Property prop_space_start = word.get( Ids.space_start );
-					SpacePrecedenceProperty space_precedence_prop = ( SpacePrecedenceProperty ) prop_space_start.get( PropertyGenerated.PROPERTY_PRECEDENCE );
+					Property prop_space_start = word.get( Ids.SPACE_START );
+					SpacePrecedenceProperty space_precedence_prop = ( SpacePrecedenceProperty ) prop_space_start.get( Ids.PRECEDENCE );
 					string rawvalue_space_precedence_prop = space_precedence_prop.getSpecifiedWithUnits();
 					if ( "force".Equals( rawvalue_space_precedence_prop ) )
 					{
@@ -58,15 +58,15 @@ namespace ibex4.utils.spaceresolvers
 
 				if ( prev != null )
 				{
-					if ( prev.getHasProperty( Ids.space_end ) == false )
+					if ( prev.getHasProperty( Ids.SPACE_END ) == false )
 					{
 						prev.textarea_precedence_right = 0;
 						prev.textarea_precedence_right_is_forced = false;
 					}
 					else
 					{
-						Property prop_space_end = prev.get( Ids.space_end );
-						SpacePrecedenceProperty space_precedence_prop = ( SpacePrecedenceProperty ) prop_space_end.get( PropertyGenerated.PROPERTY_PRECEDENCE );
+						Property prop_space_end = prev.get( Ids.SPACE_END );
+						SpacePrecedenceProperty space_precedence_prop = ( SpacePrecedenceProperty ) prop_space_end.get( Ids.PRECEDENCE );
 						string rawvalue_space_precedence_prop = space_precedence_prop.getSpecifiedWithUnits();
 						if ( "force".Equals( rawvalue_space_precedence_prop ) )
 						{

@@ -4,7 +4,6 @@ namespace ibex4.xml.tags
 	
 	using logging;
 	using properties;
-	using factories;
 	using xml;
 
 	using formattingobjects;

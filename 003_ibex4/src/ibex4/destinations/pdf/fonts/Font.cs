@@ -49,8 +49,8 @@ namespace ibex4.destinations.pdf.fonts {
 		/// For implementation of all classes that will deliver fonts
 		/// </summary>
 		/// <returns></returns>
-		public override object Clone(){
-			Font quick=(Font)base.Clone();
+		public object Clone(){
+			Font quick=(Font)MemberwiseClone();
 			return quick;
 			}
 		}

@@ -1,5 +1,5 @@
 namespace ibex4.destinations.pdf.leaderwriters{using RenderingContext = ibex4.renderer.RenderingContext;
-using FOLeader = ibex4.formattingobjects.inline.FOLeader;using FOText = ibex4.formattingobjects.inline.FOText;using FontInstance = ibex4.font.FontInstance;using FOColour = ibex4.color.FOColour;using Property = ibex4.properties.Property;using XY = ibex4.logical.XY;using Segment = ibex4.logical.Segment;using SegmentListWrapper = ibex4.utils.SegmentListWrapper;using ObjectWithAttributes=ibex4.logical.ObjectWithAttributes;
+using FOLeader = ibex4.formattingobjects.inline.FOLeader;using FOColour = ibex4.color.FOColour;using Property = ibex4.properties.Property;using XY = ibex4.logical.XY;using Segment = ibex4.logical.Segment;using SegmentListWrapper = ibex4.utils.SegmentListWrapper;using ObjectWithAttributes=ibex4.logical.ObjectWithAttributes;
 /// <summary>
 /// A leader with no block-progression size takes its parent's. The rule is drawn from the start
 /// point across the leader's inline width. A double rule draws two lines, each a third of the

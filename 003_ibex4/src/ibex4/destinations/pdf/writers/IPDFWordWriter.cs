@@ -1,5 +1,6 @@
 using ibex4.collections;
 using ibex4.formattingobjects;
+using ibex4.formattingobjects.inline;
 
 namespace ibex4.destinations.pdf.writers {
   /// <summary>

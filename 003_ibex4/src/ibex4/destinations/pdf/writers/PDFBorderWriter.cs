@@ -1,7 +1,6 @@
 using System;
 using System.Drawing.Imaging;
 using ibex4.logical;
-using ibex4.renderer.Backgrounds;
 using ibex4.renderer;
 using ibex4.fonts;
 using ibex4.constants;

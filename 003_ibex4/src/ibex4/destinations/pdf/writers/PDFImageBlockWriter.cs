@@ -1,6 +1,7 @@
 namespace ibex4.destinations.pdf.writers {
     using System;
     using ibex4.collections;
+    using ibex4.constants;
     using ibex4.exceptions;
     using ibex4.interfaces;
     using ibex4.logical;
@@ -8,7 +9,7 @@ namespace ibex4.destinations.pdf.writers {
     using ibex4.renderer;
 
     internal class PDFImageBlockWriter : IDCollector, IPDFWriter {
-        public void write(WriterAdapter adapter, AreaStack stack, TransformationStack tstack, Object obj, bool add_objects) {
+        public void write(WriterAdapter adapter, AreaStack stack, TransformationStack tstack, Object obj, bool add_objects, epass_type pass_type) {
             ImageBlock ib = obj as ImageBlock;
             if (ib == null) {
                 return;

@@ -1,6 +1,7 @@
 namespace ibex4.destinations.pdf.writers {
 
     using ibex4.collections;
+    using ibex4.imageloaders;
     using ibex4.interfaces;
     using ibex4.logical;
     using ibex4.logical.blocks;
@@ -14,11 +15,10 @@ namespace ibex4.destinations.pdf.writers {
                 PDFRenderingContext pdfRC = (PDFRenderingContext)adapter.getRC();
                 group = pdfRC.getTransparencyGroupForImage(image);
             }
-            BitmapImageInvocation invoker = new BitmapImageInvocation(group);
-            invoker.setAttributeSource(image_block);
+            BitmapInvocation invoker = new BitmapInvocation(image, getImageNamePointer(image, group), group, image_block.z_index, false);
             invoker.setScaledWidthAndHeight(image_block.getScaledWidth(), image_block.getScaledHeight());
             invoker.setClippingArea(image.getClippingArea());
-            addImageWithTransform(adapter, tstack, image_block, invoker, add_objects);
+            addImageWithTransform(adapter, tstack, invoker, image_block, add_objects);
         }
     }
     
@@ -42,12 +42,11 @@ namespace ibex4.destinations.pdf.writers {
                 PDFRenderingContext pdfRC = (PDFRenderingContext)adapter.getRC();
                 group = pdfRC.getTransparencyGroupForImage(image);
             }
-            VectorImageInvocation invoker = new VectorImageInvocation(group);
-            invoker.setAttributeSource(image_block);
+            VectorImageInvocation invoker = new VectorImageInvocation((VectorImage)image, getImageNamePointer(image, group), group, image_block.z_index, false);
             invoker.setScaledWidthAndHeight(image_block.getScaledWidth(), image_block.getScaledHeight());
             invoker.setRawToScaledRatios(image_block.getRawToScaledRatioWidth(), image_block.getRawToScaledRatioHeight());
             invoker.setClippingArea(image.getClippingArea());
-            addImageWithTransform(adapter, tstack, image_block, invoker, add_objects);
+            addImageWithTransform(adapter, tstack, invoker, image_block, add_objects);
         }
     }
 }

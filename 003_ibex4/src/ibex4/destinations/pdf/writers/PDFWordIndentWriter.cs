@@ -16,7 +16,7 @@ namespace ibex4.destinations.pdf.writers
 	class PDFWordIndentWriter : PDFFOWordWriter
 	{
 		//--------------------------------------------------------------------
-		public override void write(AreaStack stack, PDFPage page, Object obj)
+		public override void write(WriterAdapter adapter, AreaStack stack, TransformationStack tstack, Object obj, bool add_objects, epass_type pass_type)
 		{
 		}
 	}

@@ -4,6 +4,7 @@ using ibex4.constants;
 using ibex4.interfaces;
 using ibex4.logging;
 using ibex4.logical;
+using ibex4.imageloaders;
 
 namespace ibex4.destinations.pdf.writers
 {
@@ -133,6 +134,35 @@ namespace ibex4.destinations.pdf.writers
 		public static readonly IPDFWriter wordBreakWriter = new PDFFOWordBreakWriter();
 		public static readonly IPDFWriter inlineStartMarkerWriter = new PDFInlineStartMarkerWriter();
 		public static readonly IPDFWriter continuationStartMarkerWriter = new PDFInlineContinuationMarkerWriter();
+
+		public static IPDFImageInvocationWriter getImageInvocationWriter(LogicalImage image)
+		{
+			if(image is LogicalImageJPEG)
+			{
+				return new PDFImageInvocationJPEGWriter();
+			}
+			else
+			if(image is LogicalImagePNG)
+			{
+				return new PDFImageInvocationPNGWriter();
+			}
+			else
+			if(image is LogicalImageGIF)
+			{
+				return new PDFImageInvocationGIFWriter();
+			}
+			else
+			if(image is VectorImage)
+			{
+				return new PDFImageInvocationVectorWriter();
+			}
+			else
+			if(image is LogicalImageBMP)
+			{
+				return new PDFImageInvocationBMPWriter();
+			}
+			return null;
+		}
 
 	}
 }

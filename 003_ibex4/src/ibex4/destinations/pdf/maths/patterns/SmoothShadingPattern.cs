@@ -9,13 +9,10 @@ namespace ibex4.destinations.pdf.maths.patterns
 	using logging;
 	using primitives;
 	using ibex4.collections;
-	using docs;
 	using ibex4.renderer;
-	using formattingobjects.graphics.mathml;
 	using destinations;
 	using constants;
 	using properties;
-	using utils.plainwrappers;
 	using formattingobjects;
 
     /// <summary>

@@ -9,9 +9,7 @@ namespace ibex4.destinations.pdf.maths.shading
 	using logging;
 	using primitives;
 	using ibex4.collections;
-	using docs;
 	using ibex4.renderer;
-	using formattingobjects.graphics.mathml;
 	using destinations;
 	using constants;
     using ibex4.utils.helpers;

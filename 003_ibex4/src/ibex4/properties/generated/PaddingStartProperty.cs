@@ -1,0 +1,46 @@
+namespace ibex4.properties.generated
+{
+    using ibex4.properties.bases;
+    using ibex4.interfaces;
+    using ibex4.renderer;
+    using ibex4.properties;
+    
+    /// <summary>
+    ///Generated class for padding-start
+    /// </summary>
+    class PaddingStartProperty : ibex4.properties.compound.LengthPercentageConditionalProperty
+    {
+        public static string getPropertyName() 
+        {
+            return "padding-start";
+        }
+        
+        override public short getId()
+        {
+            return 58;
+        }
+        
+        override public void initialise(RenderingContext rc)
+        {
+            this.setSpecified(rc, "0pt");
+        }
+        
+        public static string getDefault(RenderingContext rc)
+        {
+            return "0pt";
+        }
+        
+        override public string getName()
+        {
+            return PaddingStartProperty.getPropertyName();
+        }
+
+
+        /* This is a normal property, so we want to inherit during construction. */
+        public PaddingStartProperty(RenderingContext rc): base(rc)
+        {
+            
+        }
+        
+    }
+}

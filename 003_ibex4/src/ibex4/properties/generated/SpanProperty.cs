@@ -1,0 +1,46 @@
+namespace ibex4.properties.generated
+{
+    using ibex4.properties.bases;
+    using ibex4.interfaces;
+    using ibex4.renderer;
+    using ibex4.properties;
+    
+    /// <summary>
+    ///Generated class for span
+    /// </summary>
+    class SpanProperty : StringProperty
+    {
+        public static string getPropertyName() 
+        {
+            return "span";
+        }
+        
+        override public short getId()
+        {
+            return 141;
+        }
+        
+        override public void initialise(RenderingContext rc)
+        {
+            this.setSpecified(rc, "none");
+        }
+        
+        public static string getDefault(RenderingContext rc)
+        {
+            return "none";
+        }
+        
+        override public string getName()
+        {
+            return SpanProperty.getPropertyName();
+        }
+
+
+        /* This is a normal property, so we want to inherit during construction. */
+        public SpanProperty(RenderingContext rc): base(rc)
+        {
+            
+        }
+        
+    }
+}

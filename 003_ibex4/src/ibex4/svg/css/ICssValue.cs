@@ -1,0 +1,8 @@
+namespace ibex4.svg.css{
+
+  /// <summary>
+  /// Represents a CSS Value.
+  /// </summary>
+  interface ICssValue{
+  }
+}
