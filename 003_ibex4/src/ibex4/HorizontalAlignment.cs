@@ -74,7 +74,7 @@ namespace ibex4
 			{
 				if (temp is LogicalPage)
 				{
-					int currentPageNumber = ((LogicalPage) temp).getLogicalPageNumber();
+					int currentPageNumber = ((LogicalPage) temp).getPageNumberLogical();
 					if (currentPageNumber % 2 == 0)
 					{
 						evenPage = true;

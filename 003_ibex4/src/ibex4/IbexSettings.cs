@@ -49,8 +49,14 @@ namespace ibex4
 		public bool LogXYOfIdentifiedBlocks = false;
 		public bool Verbose = false;
 		public bool Strict = false;
+		public bool SuppressUnknownAttributeError = false;
 		public bool KeepFOFile = false;
 		public bool ThrowExceptionOnXSTLException = false;
+
+		// Indents: PreferCSS measures from the containing area rather than its content, and
+		// region padding adds to indents only when AllowPaddingOnRegions is set.
+		public bool PreferCSS = false;
+		public bool AllowPaddingOnRegions = false;
 
 		// Images, in milliseconds for the timeout and points for the SVG defaults.
 		public int WebRequestTimeout = 100000;

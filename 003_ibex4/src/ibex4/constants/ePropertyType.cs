@@ -30,5 +30,6 @@ namespace ibex4.constants {
         , border_width_length_conditional
         , border_separation_compound
         , color
+        , aboolean
     }
 }

@@ -101,7 +101,7 @@ namespace ibex4.fonts
         {
             RenderingContext rc = source.getRC();
             string fontFamily;
-            fontFamily = source.get(Ident.FONT_FAMILY).getString(source);
+            fontFamily = source.get(Ids.FONT_FAMILY).getString(source);
 
             // Strings are split by comma.
             GenericList fonts = new GenericList();
@@ -192,8 +192,8 @@ namespace ibex4.fonts
                 }
             }
 
-            string fontWeight = source.get(Ident.FONT_WEIGHT).getString(source);
-            string fontStlyle = source.get(Ident.FONT_STYLE).getString(source);
+            string fontWeight = source.get(Ids.FONT_WEIGHT).getString(source);
+            string fontStlyle = source.get(Ids.FONT_STYLE).getString(source);
             // Weight and style form part of the key, so "Times" bold and "Times" normal are cached
             // separately; for example Courier, bold, italic gives courier+bold+italic after
             // ToLower.

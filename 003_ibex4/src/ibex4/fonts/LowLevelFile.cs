@@ -19,6 +19,11 @@ namespace ibex4.fonts
 			_offset = 0;
 		}
 
+		public byte[] getData()
+		{
+			return _data;
+		}
+
 		public int getOffset()
 		{
 			return _offset;

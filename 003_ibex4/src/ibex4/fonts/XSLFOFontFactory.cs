@@ -118,7 +118,7 @@ namespace ibex4.fonts {
     public ILogicalFont getFont(ObjectWithAttributes source) {
       RenderingContext rc = source.getRC();
 
-      String stringRepresentation = source.@get(FOPropertyKey.FONT_FAMILY).getString(source);
+      String stringRepresentation = source.@get(Ids.FONT_FAMILY).getString(source);
 
       // In general, if the list contains any font-family name that is not the name of a
       // font either that is known to the formatter user agent or is included within
@@ -170,8 +170,8 @@ namespace ibex4.fonts {
           if (fc == '"' || fc == '\'') font_name = font_name.Substring(0, font_name.Length - 1);
         }
       }
-      String fontWeight = source.@get(FOPropertyKey.FONT_WEIGHT).getString(source);
-      String fontStyle = source.@get(FOPropertyKey.FONT_STYLE).getString(source);
+      String fontWeight = source.@get(Ids.FONT_WEIGHT).getString(source);
+      String fontStyle = source.@get(Ids.FONT_STYLE).getString(source);
 
       // Cache key, e.g. Arial, bold, italic gives "arial+bold+italic" after lowercasing. Weights
       // and styles of one family are cached separately.
@@ -281,7 +281,7 @@ namespace ibex4.fonts {
 
       TTFFileReader ttf = new TTFFileReader();
       try {
-        ttf.load(filename);
+        ttf.load(rc, filename, TTFFileReader.TTC_NOT_A_COLLECTION);
         ILogicalFont loaded = ttf.makeUnicodeFont(rc);
         if (loaded != null) {
           loaded.canSubset(rc.Settings.SubsetFonts);
@@ -365,7 +365,7 @@ namespace ibex4.fonts {
 
       Type1FileReader t1 = new Type1FileReader();
       try {
-        t1.load(filename_pfb, filename_pfm);
+        t1.load(rc, filename_pfb, filename_pfm);
         ILogicalFont loaded = t1.makeUnicodeFont();
         if (loaded != null) {
           loaded.canSubset(rc.Settings.SubsetFonts);

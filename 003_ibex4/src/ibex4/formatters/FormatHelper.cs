@@ -196,7 +196,7 @@ namespace ibex4.formatters
 
 					if (nra_in_previous_sra != null)
 					{
-						IVisitableTreeNode z = nra_in_previous_sra.last();
+						ObjectWithAttributes z = nra_in_previous_sra.last();
 
 						if (z is BlockLevelNode)
 						{

@@ -518,7 +518,7 @@ namespace ibex4.formattingobjects
 			}
 
 			// Get the position setting - if "static" or "auto" return without doing anything:
-			Property pos_prop = get(Ids.POSITION);
+			Property pos_prop = get(Ids.RELATIVE_POSITION);
 			// Auto stands for static, so nothing moves.
 			if(pos_prop.getIsAuto(this))
 			{
@@ -573,6 +573,53 @@ namespace ibex4.formattingobjects
 			int current_column_number_zerobased)
 		{
 			return true;
+		}
+
+		/// <summary>
+		/// Caps a requested width at the content width of the parent. An absolutely positioned
+		/// block is out of the flow, and a parent without a width yet gives no cap.
+		/// </summary>
+		public int getMaxWidthFitsWithinParentWidth(bool is_absolutely_positioned, int requested_width)
+		{
+			if (is_absolutely_positioned)
+			{
+				return requested_width;
+			}
+			ObjectWithAttributes parent = getParent();
+			if (parent == null || parent.content_inline_progression_dimension <= 0)
+			{
+				return requested_width;
+			}
+			return Math.Min(requested_width, parent.content_inline_progression_dimension);
+		}
+
+		/// <summary>
+		/// After a split, floats whose anchors went to the part split off no longer belong to
+		/// this reference area, so only the floats anchored inside it are kept.
+		/// </summary>
+		public void removeFloatsForBlocksSplitOff()
+		{
+			if (_floats_contained_in_this_ref_area == null)
+			{
+				return;
+			}
+			GenericList kept = new GenericList();
+			foreach (ObjectWithAttributes o in _floats_contained_in_this_ref_area)
+			{
+				FOFloatBase f = o as FOFloatBase;
+				ObjectWithAttributes anchor = (f == null) ? null : f.getAnchor() as ObjectWithAttributes;
+				ObjectWithAttributes a = anchor;
+				while (a != null && !Object.ReferenceEquals(a, this))
+				{
+					a = a.getParent();
+				}
+				// A float with no anchor to follow stays where it is.
+				if (anchor == null || a != null)
+				{
+					kept.push_back(o);
+				}
+			}
+			_floats_contained_in_this_ref_area = kept;
 		}
 
 		private void setInlineProgressionDimensionIfSpecified_Optimum(bool is_absolutely_positioned,
@@ -646,6 +693,44 @@ namespace ibex4.formattingobjects
 						is_absolutely_positioned, min_prop);
 				}
 			}
+		}
+
+		/// <summary>
+		/// A specified minimum block-progression-dimension grows the block to that height, borders
+		/// and padding included; the block never shrinks. Only the leading part of a split block
+		/// grows, and a minimum taller than the region is ignored with a warning.
+		/// </summary>
+		public void setBlockProgressionDimensionIfSpecified(bool bParentIsReferenceArea)
+		{
+			if (getHasBeenSplit() && !getIsLeadingPart())
+			{
+				return;
+			}
+			if (!OrientationHelper.isHorizontal(this) || !getHasProperty(Ids.BLOCK_PROGRESSION_DIMENSION))
+			{
+				return;
+			}
+			Property min_prop = get(Ids.BLOCK_PROGRESSION_DIMENSION).get(Ids.MINIMUM);
+			if (min_prop.getIsAuto(this))
+			{
+				return;
+			}
+			int preferred_value = min_prop.getMps(this) + getBordersAndPaddingBlockProgressionDimension();
+			if (allocation_block_progression_dimension >= preferred_value)
+			{
+				return;
+			}
+			FORegion region = getContainingRegion();
+			if (region != null && preferred_value > region.content_block_progression_dimension)
+			{
+				Logger.getLogger().warning("minimum height specified on block at " + getXMLLocation()
+					+ " is greater than region size, will be ignored");
+				return;
+			}
+			allocation_block_progression_dimension = preferred_value;
+			content_block_progression_dimension
+				= allocation_block_progression_dimension
+				- getBordersAndPaddingBlockProgressionDimension();
 		}
 
 		public virtual void setSpaceAfterOnLastChild(RenderingContext rc, int requestedSpaceAfter) { }

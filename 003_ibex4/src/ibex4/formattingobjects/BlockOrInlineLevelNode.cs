@@ -127,6 +127,27 @@ namespace ibex4.formattingobjects
 		public virtual bool getMakesMarks() { return true; }
 
 		/// <summary>
+		/// The number of columns the span property asks for: 1 for none, int.MaxValue for all.
+		/// </summary>
+		public int getSpan()
+		{
+			if (!getHasProperty(Ids.SPAN))
+			{
+				return 1;
+			}
+			String prop = get(Ids.SPAN).getSpecifiedWithUnits();
+			if ("all".Equals(prop))
+			{
+				return int.MaxValue;
+			}
+			if ("none".Equals(prop))
+			{
+				return 1;
+			}
+			return Math.Max(1, IntHelper.intFromString(prop));
+		}
+
+		/// <summary>
 		/// Only the elements whose height property applies override this; for the rest
 		/// getBlockProgressionDimensionLimit gives no limit.
 		/// </summary>

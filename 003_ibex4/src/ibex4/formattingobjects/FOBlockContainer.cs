@@ -84,7 +84,7 @@ namespace ibex4.formattingobjects
         /// </summary>
         void positionAbsolutely(RenderingContext rc, AreaStack stack)
         {
-            string pos = get(Ids.POSITION).getSpecifiedWithUnits();
+            string pos = get(Ids.ABSOLUTE_POSITION).getSpecifiedWithUnits();
             if ("absolute".Equals(pos))
                 AbstractPositioner.positionAbsolute(stack, this, false, true);
             else if ("fixed".Equals(pos))

@@ -22,6 +22,11 @@ namespace ibex4.io
             Write(value);
         }
 
+        public void WriteBool(bool value)
+        {
+            Write(value);
+        }
+
         public void WriteString(string value)
         {
             Write(value != null);

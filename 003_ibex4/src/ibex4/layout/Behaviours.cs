@@ -20,6 +20,9 @@ namespace ibex4.layout
         public static PlacerBehaviour focharacter = new FOCharacterPlacerBehaviour();
         public static PlacerBehaviour wordbreak = new PCDATAWordBreakPlacerBehaviour();
 
+        public static PlacerBehaviour inline_start_marker = new InlineStartMarkerPlacerBehaviour();
+        public static PlacerBehaviour inline_continuation_marker = new InlineContinuationMarkerPlacerBehaviour();
+        public static PlacerBehaviour inline_end_marker = new InlineEndMarkerPlacerBehaviour();
         public static PlacerBehaviour inline_start_marker_footnote_anchor = new FootnoteAnchorPlacerBehaviour();
 
         public static PlacerBehaviour inline = new InlinePlacerBehaviour();

@@ -40,14 +40,14 @@ namespace ibex4.layout
 			// The raw space is stored whether or not it is later retained, so the resolver always
 			// has the specified value to work with.
 			start_marker.inline_raw_space_start = space_start; // no matter what, this is the raw space, according to the XSL spec
-			SpaceStartProperty space_start_prop = ( SpaceStartProperty ) inline.get( Ids.space_start );
+			SpaceStartProperty space_start_prop = ( SpaceStartProperty ) inline.get( Ids.SPACE_START );
 			// Either conditionality "retain" or precedence "force" keeps the start space, so both
 			// checks set the same flag.
-			if ( "retain".Equals( space_start_prop.get( PropertyGenerated.PROPERTY_CONDITIONALITY ).getSpecifiedWithUnits() ) )
+			if ( "retain".Equals( space_start_prop.get( Ids.CONDITIONALITY ).getSpecifiedWithUnits() ) )
 			{
 				start_marker.inline_retain_space_start = true;
 			}
-			if ( "force".Equals( space_start_prop.get( PropertyGenerated.PROPERTY_PRECEDENCE ).getSpecifiedWithUnits() ) )
+			if ( "force".Equals( space_start_prop.get( Ids.PRECEDENCE ).getSpecifiedWithUnits() ) )
 			{
 				start_marker.inline_retain_space_start = true;
 			}
@@ -60,12 +60,12 @@ namespace ibex4.layout
 		private void applySpaceEnd( InlineLevelNode end_marker, int space_end, FOInline inline )
 		{
 			end_marker.inline_raw_space_end = space_end; // no matter what, this is the raw space, according to the XSL spec
-			SpaceEndProperty space_end_prop = ( SpaceEndProperty ) inline.get( Ids.space_end );
-			if ( "retain".Equals( space_end_prop.get( PropertyGenerated.PROPERTY_CONDITIONALITY ).getSpecifiedWithUnits() ) )
+			SpaceEndProperty space_end_prop = ( SpaceEndProperty ) inline.get( Ids.SPACE_END );
+			if ( "retain".Equals( space_end_prop.get( Ids.CONDITIONALITY ).getSpecifiedWithUnits() ) )
 			{
 				end_marker.inline_retain_space_end = true;
 			}
-			if ( "force".Equals( space_end_prop.get( PropertyGenerated.PROPERTY_PRECEDENCE ).getSpecifiedWithUnits() ) )
+			if ( "force".Equals( space_end_prop.get( Ids.PRECEDENCE ).getSpecifiedWithUnits() ) )
 			{
 				end_marker.inline_retain_space_end = true;
 			}

@@ -7,7 +7,7 @@ namespace ibex4.layout
     /// </summary>
     class LineCreationTriggerPlacer : AbstractInlinePlacer
     {
-        public LineCreationTriggerPlacer():base(Placer.Behaviours.linebreak)
+        public LineCreationTriggerPlacer():base(Behaviours.linebreak)
         {
         }
 		

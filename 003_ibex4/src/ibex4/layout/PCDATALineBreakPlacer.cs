@@ -5,7 +5,7 @@ namespace ibex4.layout
 {
     class PCDATALineBreakPlacer : AbstractInlinePlacer
     {
-        public PCDATALineBreakPlacer() : base(Placer.Behaviours.linebreak)
+        public PCDATALineBreakPlacer() : base(Behaviours.linebreak)
         {
         }
     }

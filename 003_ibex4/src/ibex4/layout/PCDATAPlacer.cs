@@ -17,7 +17,7 @@ namespace ibex4.layout
         /// </summary>
         private const short PROPERTY_HYPHENATE = 75;
 
-        public PCDATAPlacer() : base(Placer.Behaviours.pcdata)
+        public PCDATAPlacer() : base(Behaviours.pcdata)
         {
         }
 
@@ -176,14 +176,14 @@ namespace ibex4.layout
 
     class PCDATAWordBreakPlacer : AbstractInlinePlacer
     {
-        public PCDATAWordBreakPlacer() : base(Placer.Behaviours.wordbreak)
+        public PCDATAWordBreakPlacer() : base(Behaviours.wordbreak)
         {
         }
     }
 
     class BidiControlCodePlacer : AbstractInlinePlacer
     {
-        public BidiControlCodePlacer() : base(Placer.Behaviours.bidi_control_code)
+        public BidiControlCodePlacer() : base(Behaviours.bidi_control_code)
         {
         }
     }

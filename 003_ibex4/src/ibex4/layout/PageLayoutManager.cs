@@ -7,6 +7,7 @@ using ibex4.renderer;
 using ibex4.exceptions;
 using ibex4.regions;
 using ibex4.visitors;
+using ibex4.interfaces;
 using ibex4.logging;
 
 namespace ibex4.layout;

@@ -217,7 +217,7 @@ namespace ibex4.layout
                 // A cell containing breaks gets only a solution with sub-solutions.
                 // addSolutionsForAcceptingPartOfThisBlockToPageBreak adds none, so no whole-cell
                 // solution is pushed in this case.
-                if (reason != break_type.NOTHING_TO_BREAK_NO_BREAK_IN_CHILDREN)
+                if (reason != break_type.none)
                 {
                     accepting_all_of_this_block_sol.keep_with_next_or_prev_strength = Math.Max(lastOKKeepWithNextStrength,
                                                     lastOKKeepWithPreviousStrength);

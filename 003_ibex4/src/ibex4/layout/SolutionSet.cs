@@ -53,7 +53,7 @@ namespace ibex4.layout
         public logical.ObjectWithAttributes object_with_attributes = null;
 
         public GenericList fully_accepted_blocks_collection = new GenericList();
-        public break_type terminating_break_type = break_type.BREAK_TYPE_AUTO;
+        public break_type terminating_break_type = break_type.none;
 
         // tree maintenance and evaluation data
         protected GenericList _sub_solutions = null;
@@ -434,7 +434,7 @@ namespace ibex4.layout
                 {
                     if (result_of_layout != null)
                     {
-                        if (result_of_layout.overflow || result_of_layout.terminating_break_type != constants.break_type.BREAK_TYPE_AUTO)
+                        if (result_of_layout.overflow || result_of_layout.terminating_break_type != constants.break_type.none)
                         {
                             can_collapse = false;
                         }

@@ -52,6 +52,11 @@ namespace ibex4.logical {
 		private FORegion _regionBefore;
 		private FORegion _regionAfter;
 		private FORegion _regionBody;
+		/// <summary>
+		/// All body regions of the master, in document order; _regionBody is the first.
+		/// </summary>
+		private GenericList _bodyRegions = new GenericList();
+		private bool _regionsDisposed = false;
 
 		private string _singlePageMasterName;
 
@@ -111,7 +116,7 @@ namespace ibex4.logical {
 		}
 
 
-		public int getLogicalPageNumber() {
+		public int getPageNumberLogical() {
 			return _logicalPageNumber;
 		}
 
@@ -119,7 +124,7 @@ namespace ibex4.logical {
 			this._logicalPageNumber = i;
 		}
 
-		public int getPhysicalPageNumber() {
+		public int getPageNumberPhysical() {
 			return _physicalPageNumber;
 		}
 
@@ -150,10 +155,10 @@ namespace ibex4.logical {
 			return ret;
 		}
 
-		public CrossReferenceAnnotation getOrCreateCrossReference(string key) {
+		public CrossReferenceAnnotation getOrCreateCrossReference(RenderingContext rc, string key) {
 			CrossReferenceAnnotation ret = (CrossReferenceAnnotation)_annotations[key];
 			if (ret == null) {
-				ret = new CrossReferenceAnnotation(_rc.getDocument(), 0);
+				ret = new CrossReferenceAnnotation(0);
 				_annotations[key] = ret;
 			}
 			return ret;
@@ -172,7 +177,7 @@ namespace ibex4.logical {
 		/// the two always disagree.
 		/// </summary>
 		public bool isOddPage() {
-			return getLogicalPageNumber() % 2 == 0;
+			return getPageNumberLogical() % 2 == 0;
 		}
 
 		public bool isEvenPage() {
@@ -201,46 +206,49 @@ namespace ibex4.logical {
 
 
 			if (master != null) {
-				regionColumnCount = master[PropertyIDs.column_count].getInteger();
+				regionColumnCount = master.get(Ids.COLUMN_COUNT).getInteger(master);
 			}
 
 
 			FORegion region = null;
 
 			if (limited) {
-				region = new LimitedRegion(_rc, this, name, type);
+				region = new LimitedRegion(_rc, name, type);
 			}
 			else // body
 			{
 				if (regionColumnCount == 1) {
-					region = new BodyRegion(_rc, this, name, type);
+					region = new FORegionBody(_rc, name, type, 1);
 				}
 				else // body
 				{
-					regionColumnGap = master[PropertyIDs.column_gap].getMps(this);
-					MultiColumnRegion mc = new MultiColumnRegion(_rc, this, name, regionColumnCount, type);
+					regionColumnGap = master.get(Ids.COLUMN_GAP).getMps(this);
+					MultiColumnRegion mc = new MultiColumnRegion(_rc, name, regionColumnCount, type);
 					mc.setGap(regionColumnGap);
 					region = mc;
 				}
 			}
+			region.setParent(this);
 			return region;
 		}
 
 		/**
-		 * Create the region objects on this logical page.
+		 * Size the page viewport area and the page reference area from the page master.
 		 */
-		public void createRegions(FOSimplePageMaster master) {
+		public LogicalPage setupViewportReferenceAreas(FOPageSequence ps, FOSimplePageMaster master) {
 
 			// clear array that remembers all the regions used so that we can
 			// traverse them for determining escapement etc.
 			_usedRegions.Clear();
+			_bodyRegions.Clear();
+			_containingPageSequence = ps;
 
 			// Resetting and re-reading every value from the master makes this safe to call again
 			// when a page switches masters; see recreateRegions.
-			_singlePageMasterName = master[PropertyIDs.page_master_name].getString(master);
+			_singlePageMasterName = master.get(Ids.MASTER_NAME).getString(master);
 
-			int pageHeightInMPS = master[PropertyIDs.page_height].getMps(this);
-			int pageWidthInMPS = master[PropertyIDs.page_width].getMps(this);
+			int pageHeightInMPS = master.get(Ids.PAGE_HEIGHT).getMps(this);
+			int pageWidthInMPS = master.get(Ids.PAGE_WIDTH).getMps(this);
 
 			nonrotateablearea.height = pageHeightInMPS;
 			nonrotateablearea.width = pageWidthInMPS;
@@ -249,11 +257,11 @@ namespace ibex4.logical {
 			// so the failure shows in the log as well.
 			if (nonrotateablearea.height <= 0) {
 				Logger.getLogger().severe("page height is zero");
-				throw new TORBERAException("page height is zero");
+				throw new IbexException("page height is zero");
 			}
 			if (nonrotateablearea.width <= 0) {
 				Logger.getLogger().severe("page width is zero");
-				throw new TORBERAException("page width is zero");
+				throw new IbexException("page width is zero");
 			}
 
 			//---------------------------------------------------------------
@@ -272,10 +280,10 @@ namespace ibex4.logical {
 
 
 
-			_marginLeft = master[PropertyIDs.margin_left].getMps(this);
-			_marginRight = master[PropertyIDs.margin_right].getMps(this);
-			_marginTop = master[PropertyIDs.margin_top].getMps(this);
-			_marginBottom = master[PropertyIDs.margin_bottom].getMps(this);
+			_marginLeft = master.get(Ids.MARGIN_LEFT).getMps(this);
+			_marginRight = master.get(Ids.MARGIN_RIGHT).getMps(this);
+			_marginTop = master.get(Ids.MARGIN_TOP).getMps(this);
+			_marginBottom = master.get(Ids.MARGIN_BOTTOM).getMps(this);
 
 
 
@@ -317,6 +325,28 @@ namespace ibex4.logical {
 				_pageReferenceArea.allocation_block_progression_dimension = _pageViewportArea.nonrotateablearea.width - _marginTop - _marginBottom;
 			}
 
+			// The areas are laid out by offsets: the viewport covers the page, and the reference
+			// area sits inside it at the margins. Neither has borders or padding, so content and
+			// allocation rectangles are the same.
+			_pageViewportArea.allocation_inline_progression_dimension = _pageViewportArea.content_inline_progression_dimension = nonrotateablearea.width;
+			_pageViewportArea.allocation_block_progression_dimension = _pageViewportArea.content_block_progression_dimension = nonrotateablearea.height;
+			_pageReferenceArea.allocation_offset_left_edge = _pageReferenceArea.x - _pageViewportArea.x;
+			_pageReferenceArea.allocation_offset_top_edge = _pageViewportArea.y - _pageReferenceArea.y;
+			_pageReferenceArea.content_inline_progression_dimension = _pageReferenceArea.allocation_inline_progression_dimension;
+			_pageReferenceArea.content_block_progression_dimension = _pageReferenceArea.allocation_block_progression_dimension;
+			_pageViewportArea.setParent(this);
+			_pageReferenceArea.setParent(_pageViewportArea);
+			this.allocation_inline_progression_dimension = nonrotateablearea.width;
+			this.allocation_block_progression_dimension = nonrotateablearea.height;
+			return this;
+		}
+
+		/**
+		 * Create the before, after, start and end regions of the page master and place them in
+		 * the page reference area.
+		 */
+		public LogicalPage createStaticRegions(RenderingContext rc, FOSimplePageMaster master) {
+
 
 
 
@@ -324,30 +354,28 @@ namespace ibex4.logical {
 			// The slot order is fixed: before, after, start, end, body. A null slot means the
 			// master has no such region, but its region object is still created with exists()
 			// false.
-			RegionTemplateInPageMaster[] regions = master.getRegionsArray();
+			RegionTemplateInPageMaster[] regions = master.getStaticRegions();
 
 			RegionTemplateInPageMaster before = regions[0];
 			RegionTemplateInPageMaster after = regions[1];
 			RegionTemplateInPageMaster start = regions[2];
 			RegionTemplateInPageMaster end = regions[3];
-			RegionTemplateInPageMaster body = regions[4];
 
 			_regionStart = createRegion(true, RegionNames.XSL_REGION_START, start, eRegionType.start);
 			_regionEnd = createRegion(true, RegionNames.XSL_REGION_END, end, eRegionType.end);
 			_regionBefore = createRegion(true, RegionNames.XSL_REGION_BEFORE, before, eRegionType.before);
 			_regionAfter = createRegion(true, RegionNames.XSL_REGION_AFTER, after, eRegionType.after);
-			_regionBody = createRegion(false, RegionNames.XSL_REGION_BODY, body, eRegionType.body);
 
 			// Must run before any extent or placement step, because placeRegion reads these flags.
 			_beforeRegionHasPrecedence = true;
 			_afterRegionHasPrecedence = true;
 
 
-			if ((before != null) && (before[PropertyIDs.precedence].getBool() == false)) {
+			if ((before != null) && !"true".Equals(before.get(Ids.PRECEDENCE).getString(before))) {
 				_beforeRegionHasPrecedence = false;
 			}
 
-			if ((after != null) && (after[PropertyIDs.precedence].getBool() == false)) {
+			if ((after != null) && !"true".Equals(after.get(Ids.PRECEDENCE).getString(after))) {
 				_afterRegionHasPrecedence = false;
 			}
 
@@ -364,13 +392,13 @@ namespace ibex4.logical {
 			Property p;
 
 			if (before != null) {
-				p = before[PropertyIDs.extent];
-				if (!p.isReadOnly()) {
+				p = before.get(Ids.EXTENT);
+				if (!p.getIsReadOnly()) {
 					percent = p.setRefersTo(ePercentRefersTo.nonrotatable_height);
 				}
 				_extentBefore = p.getMps(this);
 
-				if (!p.isReadOnly()) {
+				if (!p.getIsReadOnly()) {
 					p.setRefersTo(percent);
 				}
 
@@ -381,12 +409,12 @@ namespace ibex4.logical {
 			}
 
 			if (after != null) {
-				p = after[PropertyIDs.extent];
-				if (!p.isReadOnly()) {
+				p = after.get(Ids.EXTENT);
+				if (!p.getIsReadOnly()) {
 					percent = p.setRefersTo(ePercentRefersTo.nonrotatable_height);
 				}
 				_extentAfter = p.getMps(this);
-				if (!p.isReadOnly()) {
+				if (!p.getIsReadOnly()) {
 					p.setRefersTo(percent);
 				}
 
@@ -394,12 +422,12 @@ namespace ibex4.logical {
 			}
 
 			if (start != null) {
-				p = start[PropertyIDs.extent];
-				if (!p.isReadOnly()) {
+				p = start.get(Ids.EXTENT);
+				if (!p.getIsReadOnly()) {
 					percent = p.setRefersTo(ePercentRefersTo.nonrotatable_width);
 				}
 				_extentStart = p.getMps(this);
-				if (!p.isReadOnly()) {
+				if (!p.getIsReadOnly()) {
 					p.setRefersTo(percent);
 				}
 
@@ -407,12 +435,12 @@ namespace ibex4.logical {
 			}
 
 			if (end != null) {
-				p = end[PropertyIDs.extent];
-				if (!p.isReadOnly()) {
+				p = end.get(Ids.EXTENT);
+				if (!p.getIsReadOnly()) {
 					percent = p.setRefersTo(ePercentRefersTo.nonrotatable_width);
 				}
 				_extentEnd = p.getMps(this);
-				if (!p.isReadOnly()) {
+				if (!p.getIsReadOnly()) {
 					p.setRefersTo(percent);
 				}
 				_regionEnd.setExists(true);
@@ -426,7 +454,7 @@ namespace ibex4.logical {
 			if (before != null) {
 				_regionBefore.appendAttributesFrom(before);
 				_regionBefore.calcTraits(_pageReferenceArea.traits_orientation);
-				_regionBefore.setName(before[PropertyIDs.region_name].getString(before));
+				_regionBefore.setName(before.get(Ids.REGION_NAME).getString(before));
 				_usedRegions.Add(_regionBefore);
 				placeRegion(_regionBefore);
 			}
@@ -436,8 +464,8 @@ namespace ibex4.logical {
 				_regionAfter.calcTraits(_pageReferenceArea.traits_orientation);
 				_usedRegions.Add(_regionAfter);
 				// The result held in s is not used.
-				String s = after[PropertyIDs.region_name].getString(after);
-				_regionAfter.setName(after[PropertyIDs.region_name].getString(after));
+				String s = after.get(Ids.REGION_NAME).getString(after);
+				_regionAfter.setName(after.get(Ids.REGION_NAME).getString(after));
 				placeRegion(_regionAfter);
 			}
 
@@ -445,7 +473,7 @@ namespace ibex4.logical {
 				_regionStart.appendAttributesFrom(start);
 				_regionStart.calcTraits(_pageReferenceArea.traits_orientation);
 				_usedRegions.Add(_regionStart);
-				_regionStart.setName(start[PropertyIDs.region_name].getString(start));
+				_regionStart.setName(start.get(Ids.REGION_NAME).getString(start));
 				placeRegion(_regionStart);
 			}
 
@@ -453,42 +481,61 @@ namespace ibex4.logical {
 				_regionEnd.appendAttributesFrom(end);
 				_regionEnd.calcTraits(_pageReferenceArea.traits_orientation);
 				_usedRegions.Add(_regionEnd);
-				_regionEnd.setName(end[PropertyIDs.region_name].getString(end));
+				_regionEnd.setName(end.get(Ids.REGION_NAME).getString(end));
 				placeRegion(_regionEnd);
 			}
 
+			return this;
+		}
+
+		/**
+		 * Create the body regions of the page master and place them in the page reference area.
+		 */
+		public LogicalPage createBodyRegions(RenderingContext rc, FOSimplePageMaster master) {
+			foreach (RegionTemplateInPageMaster body in master.getBodyRegionTemplates()) {
+				FORegion region = createRegion(false, RegionNames.XSL_REGION_BODY, body, eRegionType.body);
+				placeBodyRegion(region, body);
+				_bodyRegions.push_back(region);
+				if (_regionBody == null) {
+					_regionBody = region;
+				}
+			}
+			return this;
+		}
+
+		private void placeBodyRegion(FORegion region, RegionTemplateInPageMaster body) {
 			// Body margins are applied in the body's own orientation. For ninety degrees the right
 			// margin shifts y and the top margin shifts x, and so on around the turn.
 			if (body != null) {
-				int bodyMarginLeft = body[PropertyIDs.margin_left].getMps(this);
-				int bodyMarginRight = body[PropertyIDs.margin_right].getMps(this);
-				int bodyMarginTop = body[PropertyIDs.margin_top].getMps(this);
-				int bodyMarginBottom = body[PropertyIDs.margin_bottom].getMps(this);
+				int bodyMarginLeft = body.get(Ids.MARGIN_LEFT).getMps(this);
+				int bodyMarginRight = body.get(Ids.MARGIN_RIGHT).getMps(this);
+				int bodyMarginTop = body.get(Ids.MARGIN_TOP).getMps(this);
+				int bodyMarginBottom = body.get(Ids.MARGIN_BOTTOM).getMps(this);
 
-                this._regionBody.setExists(true);
-                this._regionBody.appendAttributesFrom(body);
-                this._regionBody.calcTraits(this._pageReferenceArea.traits_orientation);
-                this._usedRegions.Add(_regionBody);
-                _regionBody.setName(body[PropertyIDs.region_name].getString(body));
+                region.setExists(true);
+                region.appendAttributesFrom(body);
+                region.calcTraits(this._pageReferenceArea.traits_orientation);
+                this._usedRegions.Add(region);
+                region.setName(body.get(Ids.REGION_NAME).getString(body));
 
                 // place the body region
-                switch (this._regionBody.traits_orientation) {
+                switch (region.traits_orientation) {
                     case ibex4.constants.eReferenceOrientation.zero:
                     default:
-                        this._regionBody.y = this._pageReferenceArea.y - bodyMarginTop;
-                        this._regionBody.x = this._pageReferenceArea.x + bodyMarginLeft;
+                        region.y = this._pageReferenceArea.y - bodyMarginTop;
+                        region.x = this._pageReferenceArea.x + bodyMarginLeft;
                         break;
                     case ibex4.constants.eReferenceOrientation.ninety:
-                        this._regionBody.y = this._pageReferenceArea.y - bodyMarginRight;
-                        this._regionBody.x = this._pageReferenceArea.x + bodyMarginTop;
+                        region.y = this._pageReferenceArea.y - bodyMarginRight;
+                        region.x = this._pageReferenceArea.x + bodyMarginTop;
                         break;
                     case ibex4.constants.eReferenceOrientation.one_eighty:
-                        this._regionBody.y = this._pageReferenceArea.y - bodyMarginBottom;
-                        this._regionBody.x = this._pageReferenceArea.x + bodyMarginRight;
+                        region.y = this._pageReferenceArea.y - bodyMarginBottom;
+                        region.x = this._pageReferenceArea.x + bodyMarginRight;
                         break;
                     case ibex4.constants.eReferenceOrientation.two_seventy:
-                        this._regionBody.y = this._pageReferenceArea.y - bodyMarginLeft;
-                        this._regionBody.x = this._pageReferenceArea.x + bodyMarginBottom;
+                        region.y = this._pageReferenceArea.y - bodyMarginLeft;
+                        region.x = this._pageReferenceArea.x + bodyMarginBottom;
                         break;
                 }
 
@@ -499,42 +546,67 @@ namespace ibex4.logical {
 				// body region
 				// first, we'll assume that it IS parallel, and then change this in
 				// necessary below
-				if (OrientationHelper.areParallel(_pageReferenceArea.traits_orientation, _regionBody.traits_orientation))
+				if (OrientationHelper.areParallel(_pageReferenceArea.traits_orientation, region.traits_orientation))
 				{
-					_regionBody.allocation_block_progression_dimension = _pageReferenceArea.allocation_block_progression_dimension - bodyMarginTop - bodyMarginBottom;
-					_regionBody.allocation_inline_progression_dimension = _pageReferenceArea.allocation_inline_progression_dimension - bodyMarginLeft - bodyMarginRight;
+					region.allocation_block_progression_dimension = _pageReferenceArea.allocation_block_progression_dimension - bodyMarginTop - bodyMarginBottom;
+					region.allocation_inline_progression_dimension = _pageReferenceArea.allocation_inline_progression_dimension - bodyMarginLeft - bodyMarginRight;
 				} 
                 else
 				{
-					_regionBody.allocation_inline_progression_dimension = _pageReferenceArea.allocation_block_progression_dimension - bodyMarginTop - bodyMarginBottom;
-					_regionBody.allocation_block_progression_dimension = _pageReferenceArea.allocation_inline_progression_dimension - bodyMarginLeft - bodyMarginRight;
+					region.allocation_inline_progression_dimension = _pageReferenceArea.allocation_block_progression_dimension - bodyMarginTop - bodyMarginBottom;
+					region.allocation_block_progression_dimension = _pageReferenceArea.allocation_inline_progression_dimension - bodyMarginLeft - bodyMarginRight;
 				}
 			}
 
+			setOffsetsFromPosition(region);
+		}
+
+		/// <summary>
+		/// Regions are placed by position on the page (x from the left, y from the bottom, at the
+		/// top edge); the layout reads their offsets inside the page reference area.
+		/// </summary>
+		private void setOffsetsFromPosition(FORegion region) {
+			region.allocation_offset_left_edge = region.x - _pageReferenceArea.x;
+			region.allocation_offset_top_edge = _pageReferenceArea.y - region.y;
+		}
+
+		/**
+		 * Work out the content rectangles of the regions (and of their main, footnote and
+		 * before-float areas), once every region has its dimensions.
+		 */
+		public LogicalPage calculateRegionContentRectangles() {
 			// This waits until every region has its dimensions, because content rectangles depend
 			// on them.
 			foreach (FORegion region in _usedRegions) {
+				region.constructChildAreas(_rc);
 				region.calculateContentRectangle();
 			}
 
             // A body with no master slot still has zero dimensions and fails here, so every master
             // must yield a positive body content area.
+            if (_regionBody == null) {
+                String s = "page master '" + _singlePageMasterName + "' has no region-body";
+                Logger.getLogger().severe(s);
+                throw new IbexException(s);
+            }
             if (_regionBody.content_block_progression_dimension <= 0) {
                 String s = "body region has block progression dimension <= 0";
                 Logger.getLogger().severe(s);
-                throw new TORBERAException(s);
+                throw new IbexException(s);
             }
             if (_regionBody.content_inline_progression_dimension <= 0) {
                 String s = "body region has inline progression dimension <= 0";
                 Logger.getLogger().severe(s);
-                throw new TORBERAException(s);
+                throw new IbexException(s);
             }
+			return this;
 		}
 
-		public void calculateRegionTraits() {
+		public LogicalPage calculateRegionTraits() {
 			foreach(FORegion region in _usedRegions) {
 				region.calcTraits(_pageReferenceArea.traits_orientation);
 			}
+			return this;
 		}
 
 		public FORegion getRegion(string name) {
@@ -544,39 +616,39 @@ namespace ibex4.logical {
 		public FORegion getRegion(string name, bool exceptionIfMissing) {
 			// Custom names are matched first, then the standard XSL region names as a fallback. A
 			// region is returned only if it exists, and the first match wins.
-			if (_regionBefore.exists() && _regionBefore.getName().Equals(name)) {
+			if (_regionBefore.getExists() && _regionBefore.getName().Equals(name)) {
 				return _regionBefore;
 			}
-			if (_regionAfter.exists() && _regionAfter.getName().Equals(name)) {
+			if (_regionAfter.getExists() && _regionAfter.getName().Equals(name)) {
 				return _regionAfter;
 			}
-			if (_regionStart.exists() && _regionStart.getName().Equals(name)) {
+			if (_regionStart.getExists() && _regionStart.getName().Equals(name)) {
 				return _regionStart;
 			}
-			if (_regionEnd.exists() && _regionEnd.getName().Equals(name)) {
+			if (_regionEnd.getExists() && _regionEnd.getName().Equals(name)) {
 				return _regionEnd;
 			}
-			if (_regionBody.exists() && _regionBody.getName().Equals(name)) {
+			if (_regionBody.getExists() && _regionBody.getName().Equals(name)) {
 				return _regionBody;
 			}
-			if (RegionNames.XSL_REGION_BODY.Equals(name) && _regionBody.exists()) {
+			if (RegionNames.XSL_REGION_BODY.Equals(name) && _regionBody.getExists()) {
 				return _regionBody;
 			}
-			if (RegionNames.XSL_REGION_AFTER.Equals(name) && _regionAfter.exists()) {
+			if (RegionNames.XSL_REGION_AFTER.Equals(name) && _regionAfter.getExists()) {
 				return _regionAfter;
 			}
-			if (RegionNames.XSL_REGION_BEFORE.Equals(name) && _regionBefore.exists()) {
+			if (RegionNames.XSL_REGION_BEFORE.Equals(name) && _regionBefore.getExists()) {
 				return _regionBefore;
 			}
-			if (RegionNames.XSL_REGION_END.Equals(name) && _regionEnd.exists()) {
+			if (RegionNames.XSL_REGION_END.Equals(name) && _regionEnd.getExists()) {
 				return _regionEnd;
 			}
-			if (RegionNames.XSL_REGION_START.Equals(name) && _regionStart.exists()) {
+			if (RegionNames.XSL_REGION_START.Equals(name) && _regionStart.getExists()) {
 				return _regionStart;
 			}
 			// With exceptionIfMissing false an unknown name yields null instead of throwing.
 			if (exceptionIfMissing) {
-				throw new TORBERAException(
+				throw new IbexException(
 					"an fo:flow references a page-master '" + _singlePageMasterName +
 					"' which does not have a region with region-name='" + name + "'");
 			}
@@ -594,8 +666,48 @@ namespace ibex4.logical {
 		 *
 		 * @return body region or null if it does not exist.
 		 */
+		public PageViewportArea getPageViewportArea() {
+			return _pageViewportArea;
+		}
+
+		public PageReferenceArea getPageReferenceArea() {
+			return _pageReferenceArea;
+		}
+
+		public GenericList getBodyRegions() {
+			return _bodyRegions;
+		}
+
+		public FORegion getBodyRegionFirst() {
+			return _regionBody;
+		}
+
+		/// <summary>
+		/// The body region with the given region-name, or null.
+		/// </summary>
+		public FORegion getBodyRegion(string name) {
+			foreach (FORegion region in _bodyRegions) {
+				if (name != null && name.Equals(region.getName())) {
+					return region;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// True while no body region has anything laid out in it.
+		/// </summary>
+		public bool getHasNothingInBodyRegions() {
+			foreach (FORegion region in _bodyRegions) {
+				if (!region.getHasNothingInIt()) {
+					return false;
+				}
+			}
+			return true;
+		}
+
 		public FORegion getBodyRegion() {
-			if (_regionBody.exists()) {
+			if (_regionBody.getExists()) {
 				return _regionBody;
 			}
 			else {
@@ -609,7 +721,7 @@ namespace ibex4.logical {
 		 * @return header region or null if it does not exist.
 		 */
 		public FORegion getHeaderRegion() {
-			if (_regionBefore.exists()) {
+			if (_regionBefore.getExists()) {
 				return _regionBefore;
 			}
 			else {
@@ -623,7 +735,7 @@ namespace ibex4.logical {
 		 * @return footer region or null if it does not exist.
 		 */
 		public FORegion getFooterRegion() {
-			if (_regionAfter.exists()) {
+			if (_regionAfter.getExists()) {
 				return _regionAfter;
 			}
 			else {
@@ -655,12 +767,24 @@ namespace ibex4.logical {
 			_annotations.Clear();
 
 			_rc = null;
-			_regionBefore.Dispose();
-			_regionAfter.Dispose();
-			_regionStart.Dispose();
-			_regionEnd.Dispose();
-			_regionBody.Dispose();
+			disposeOfCurrentPage();
 			_usedRegions.Clear();
+		}
+
+		/// <summary>
+		/// Releases the regions and what was laid out in them, once the page has been output. A
+		/// second call does nothing, so the page can then still be disposed.
+		/// </summary>
+		public void disposeOfCurrentPage() {
+			if (_regionsDisposed) {
+				return;
+			}
+			_regionsDisposed = true;
+			// Only the regions the master uses were given their child areas, so only they are
+			// disposed.
+			foreach (FORegion region in _usedRegions) {
+				region.Dispose();
+			}
 		}
 
 		#endregion
@@ -769,6 +893,7 @@ namespace ibex4.logical {
 						break;
 				}
 			}
+			setOffsetsFromPosition(region);
 		}
 
 
@@ -807,11 +932,11 @@ namespace ibex4.logical {
 			// subtract any other regions.
 			//---------------------------------------------------------------
 			if (_beforeRegionHasPrecedence == false) {
-				if (_regionStart.exists()) {
+				if (_regionStart.getExists()) {
 					_regionBefore.x += this._extentStart;
 					width -= this._extentStart;
 				}
-				if (_regionEnd.exists()) {
+				if (_regionEnd.getExists()) {
 					width -= this._extentEnd;
 				}
 			}
@@ -851,11 +976,11 @@ namespace ibex4.logical {
 			// subtract any other regions.
 			//---------------------------------------------------------------
 			if (_beforeRegionHasPrecedence == false) {
-				if (_regionStart.exists()) {
+				if (_regionStart.getExists()) {
 					_regionBefore.y -= this._extentStart;
 					height -= _extentStart;
 				}
-				if (_regionEnd.exists()) {
+				if (_regionEnd.getExists()) {
 					height -= this._extentEnd;
 				}
 			}
@@ -894,11 +1019,11 @@ namespace ibex4.logical {
 			// subtract any other regions.
 			//---------------------------------------------------------------
 			if (_afterRegionHasPrecedence == false) {
-				if (_regionStart.exists()) {
+				if (_regionStart.getExists()) {
 					_regionAfter.x += _extentStart;
 					width -= _extentStart;
 				}
-				if (_regionEnd.exists()) {
+				if (_regionEnd.getExists()) {
 					width -= _extentEnd;
 				}
 			}
@@ -934,11 +1059,11 @@ namespace ibex4.logical {
 			// subtract any other regions.
 			//---------------------------------------------------------------
 			if (_afterRegionHasPrecedence == false) {
-				if (_regionStart.exists()) {
+				if (_regionStart.getExists()) {
 					_regionAfter.y -= _extentStart;
 					height -= _extentStart;
 				}
-				if (_regionEnd.exists()) {
+				if (_regionEnd.getExists()) {
 					height -= _extentEnd;
 				}
 			}
@@ -967,11 +1092,11 @@ namespace ibex4.logical {
 			//---------------------------------------------------------------
 			// regions with precedence take their extent off the height
 			//---------------------------------------------------------------
-			if (_regionBefore.exists() && _beforeRegionHasPrecedence) {
+			if (_regionBefore.getExists() && _beforeRegionHasPrecedence) {
 				height -= _extentBefore;
 				_regionStart.y -= _extentBefore;
 			}
-			if (_regionAfter.exists() && _afterRegionHasPrecedence) {
+			if (_regionAfter.getExists() && _afterRegionHasPrecedence) {
 				height -= _extentAfter;
 			}
 
@@ -992,11 +1117,11 @@ namespace ibex4.logical {
 			int width = _extentStart;
 			int height = _pageViewportArea.nonrotateablearea.width - _marginLeft - _marginRight;
 
-			if (_regionBefore.exists() && _beforeRegionHasPrecedence) {
+			if (_regionBefore.getExists() && _beforeRegionHasPrecedence) {
 				height -= _extentBefore;
 				_regionStart.x += _extentBefore;
 			}
-			if (_regionAfter.exists() && _afterRegionHasPrecedence) {
+			if (_regionAfter.getExists() && _afterRegionHasPrecedence) {
 				height -= _extentAfter;
 			}
 
@@ -1023,11 +1148,11 @@ namespace ibex4.logical {
 			// then we set the width to the default and then
 			// subtract any other regions.
 			//---------------------------------------------------------------
-			 if (_regionBefore.exists() && _beforeRegionHasPrecedence) {
+			 if (_regionBefore.getExists() && _beforeRegionHasPrecedence) {
 				 height -= _extentBefore;
 				 _regionEnd.y -= this._extentBefore;
 			 }
-			 if (_regionAfter.exists() && _afterRegionHasPrecedence) {
+			 if (_regionAfter.getExists() && _afterRegionHasPrecedence) {
 				 height -= _extentAfter;
 			 }
 
@@ -1055,11 +1180,11 @@ namespace ibex4.logical {
 			// then we set the width to the default and then
 			// subtract any other regions.
 			//---------------------------------------------------------------
-			if (_regionBefore.exists() && _beforeRegionHasPrecedence) {
+			if (_regionBefore.getExists() && _beforeRegionHasPrecedence) {
 				height -= _extentBefore;
 				_regionEnd.x += _extentBefore;
 			}
-			if (_regionAfter.exists() && _afterRegionHasPrecedence) {
+			if (_regionAfter.getExists() && _afterRegionHasPrecedence) {
 				height -= _extentAfter;
 			}
 
@@ -1103,11 +1228,11 @@ namespace ibex4.logical {
 			// subtract any other regions.
 			//---------------------------------------------------------------
 			if (_beforeRegionHasPrecedence == false) {
-				if (_regionStart.exists()) {
+				if (_regionStart.getExists()) {
 					_regionBefore.x += _extentStart;
 					width -= _extentStart;
 				}
-				if (_regionEnd.exists()) {
+				if (_regionEnd.getExists()) {
 					width -= _extentEnd;
 				}
 			}
@@ -1148,11 +1273,11 @@ namespace ibex4.logical {
 			// subtract any other regions.
 			//---------------------------------------------------------------
 			if (_afterRegionHasPrecedence == false) {
-				if (_regionStart.exists()) {
+				if (_regionStart.getExists()) {
 					_regionAfter.x += _extentStart;
 					width -= _extentStart;
 				}
-				if (_regionEnd.exists()) {
+				if (_regionEnd.getExists()) {
 					width -= _extentEnd;
 				}
 			}
@@ -1179,12 +1304,12 @@ namespace ibex4.logical {
 			_regionStart.x = _pageViewportArea.nonrotateablearea.width - _marginRight - _extentStart;
 
 			
-			if(this._regionBefore.exists() && _beforeRegionHasPrecedence) {
+			if(this._regionBefore.getExists() && _beforeRegionHasPrecedence) {
 				height -= _extentBefore;
 			}
 
 
-			if (_regionAfter.exists() && _afterRegionHasPrecedence) {
+			if (_regionAfter.getExists() && _afterRegionHasPrecedence) {
 				_regionStart.y -= _extentBefore;
 				height -= _extentAfter;
 			}
@@ -1206,11 +1331,11 @@ namespace ibex4.logical {
 			int height = _pageViewportArea.nonrotateablearea.height - _marginTop - _marginBottom;
 			_regionEnd.y = _pageViewportArea.nonrotateablearea.height - _marginTop;
 
-		    if (_regionBefore.exists() && _beforeRegionHasPrecedence) {
+		    if (_regionBefore.getExists() && _beforeRegionHasPrecedence) {
 				 height -= _extentBefore;
 		    }
 
-		    if (_regionAfter.exists() && _afterRegionHasPrecedence) {
+		    if (_regionAfter.getExists() && _afterRegionHasPrecedence) {
 				 _regionEnd.y -= _extentBefore;
 				 height -= _extentAfter;
 		    }
@@ -1257,11 +1382,11 @@ namespace ibex4.logical {
 			// subtract any other regions.
 			//---------------------------------------------------------------
 			if (_beforeRegionHasPrecedence == false) {
-				if (_regionStart.exists()) {
+				if (_regionStart.getExists()) {
 					_regionBefore.y -= _extentStart;
 					height -= _extentStart;
 				}
-				if (_regionEnd.exists()) {
+				if (_regionEnd.getExists()) {
 					height -= _extentEnd;
 				}
 			}
@@ -1294,11 +1419,11 @@ namespace ibex4.logical {
 			// subtract any other regions.
 			//---------------------------------------------------------------
 			if (_afterRegionHasPrecedence == false) {
-				if (_regionStart.exists()) {
+				if (_regionStart.getExists()) {
 					_regionAfter.y -= _extentStart;
 					height -= _extentStart;
 				}
-				if (_regionEnd.exists()) {
+				if (_regionEnd.getExists()) {
 					height -= _extentEnd;
 				}
 			}
@@ -1324,12 +1449,12 @@ namespace ibex4.logical {
 			int width = _extentStart;
 			int height = _pageViewportArea.nonrotateablearea.width - _marginLeft - _marginRight;
 
-			if (_afterRegionHasPrecedence && _regionAfter.exists()) {
+			if (_afterRegionHasPrecedence && _regionAfter.getExists()) {
 				_regionStart.x += _extentAfter;
 				height -= _extentAfter;
 			}
 
-			if (_beforeRegionHasPrecedence && _regionBefore.exists()) {
+			if (_beforeRegionHasPrecedence && _regionBefore.getExists()) {
 				height -= _extentBefore;
 			}
 
@@ -1350,12 +1475,12 @@ namespace ibex4.logical {
 			int width = _extentEnd;
 			int height = _pageViewportArea.nonrotateablearea.width - _marginLeft - _marginRight;
 
-			if (_regionAfter.exists() && _afterRegionHasPrecedence) {
+			if (_regionAfter.getExists() && _afterRegionHasPrecedence) {
 				_regionEnd.x += _extentAfter;
 				height -= _extentAfter;
 			}
 
-			if (_regionBefore.exists() && _beforeRegionHasPrecedence) {
+			if (_regionBefore.getExists() && _beforeRegionHasPrecedence) {
 				height -= _extentBefore;
 			}
 
@@ -1400,22 +1525,21 @@ namespace ibex4.logical {
 		/// page master before.
 		/// </summary>
 		/// <param name="nameOfPageReferenceMaster">Name of the simple-page-master-reference in the page sequence.</param>
-		public void recreateRegions(string nameOfPageReferenceMaster) {
-			InternalFODocument doc = (InternalFODocument)getRC().getDocument();
+		public void recreateRegions(RenderingContext rc, FOPageSequence ps, string nameOfPageReferenceMaster) {
+			StringToPageMasterMap pagemasters = getRC().getLayoutMasterSet().getPageMasters();
 
-			GenericMap pagemasters = doc.getPageMasters();
-
-			FOSimplePageMaster spm = (FOSimplePageMaster)pagemasters[nameOfPageReferenceMaster];
+			FOSimplePageMaster spm = pagemasters[nameOfPageReferenceMaster] as FOSimplePageMaster;
 			// An unknown master name throws before any state is cleared, so the page keeps its
 			// previous layout.
 			if(spm == null)
-				throw new TORBERAException(" a fo:page-sequence uses " + PropertyIDs.master_reference + 
+				throw new IbexException(" a fo:page-sequence uses " + Ids.names[Ids.MASTER_REFERENCE] + 
 					" '" + nameOfPageReferenceMaster + "' which was not found");
 
 			this.clearAttributes();
 			this.appendAttributesFrom(spm);
-			this.createRegions(spm); //creates the regions again according to the settings.
-			this.calculateRegionTraits();
+			//creates the regions again according to the settings.
+			this.setupViewportReferenceAreas(ps, spm).createStaticRegions(rc, spm)
+				.createBodyRegions(rc, spm).calculateRegionContentRectangles().calculateRegionTraits();
 			this.initialiseOffset();
 		}
 		#endregion

@@ -6,6 +6,7 @@ using ibex4.formattingobjects;
 using ibex4.formattingobjects.inline;
 using ibex4.formattingobjects.tables;
 using ibex4.properties;
+using ibex4.properties.compound;
 using ibex4.regions;
 using ibex4.regularex;
 using ibex4.renderer;
@@ -25,8 +26,9 @@ namespace ibex4.logical
 
 		static long _sequenceMaster = 0;
 		private long _sequence;
-		private GenericList _markers;
-		private eSlice _part = eSlice.all;
+		private GenericMap _markers;
+		private int _change_bar_generation = -1;
+		private ePart _part = ePart.all;
 
 		// If a region or block is retained when it is split, its border will
 		// be printed, otherwise it won't be.  See eg. 7.7.33
@@ -44,7 +46,7 @@ namespace ibex4.logical
 		static GenericMap _shortHandAndCompoundPropertyList;
 		static GenericMap _shortHandPropertyList;
 
-		private int _location_line, _location_pos;
+		protected int _location_line, _location_pos;
 
 		///<summary>should be removed in future, replacement class
 		///is Traits</summary>
@@ -54,7 +56,7 @@ namespace ibex4.logical
 		public bool traits_rtl;
 
 
-		private eSlice _pushedSplitStatus;
+		private ePart _pushedSplitStatus;
 
 		public bool indentcache_startCached;
 
@@ -65,13 +67,13 @@ namespace ibex4.logical
 		public int indentcache_end;
 
 
-		public bool indentcache_beforeCached;
+		public bool _cached_before_indent_is_set;
 
-		public int indentcache_before;
+		public int _cached_before_indent;
 
-		public bool indentcache_afterCached;
+		public bool _cached_after_indent_is_set;
 
-		public int indentcache_after;
+		public int _cached_after_indent;
 
 		public bool textarea_controllingBaselineIsX;
 
@@ -158,7 +160,12 @@ namespace ibex4.logical
 		public int content_origin_offset_y = 0;
 		public float content_rotation_ccw_degrees = 0;
 		public transformation_basis transform_basis = transformation_basis.parent_object;
-		public eReferenceOrientation traits_cumulative_orientation;
+		///<summary>The orientation worked out by calcTraits, which already adds the parent's.</summary>
+		public eReferenceOrientation traits_cumulative_orientation
+		{
+			get { return traits_orientation; }
+			set { traits_orientation = value; }
+		}
 
 		///<summary>Height used so far by the children placed inside this object.</summary>
 		public int cumulative_block_progression_dimension = 0;
@@ -201,7 +208,7 @@ namespace ibex4.logical
 
 		///<summary>numbered from 0 to max int, matching indices
 		///in Ids array</summary>
-		private ibex4.properties.Property[] _properties;
+		private PropertyMap _properties;
 
 		// back to parent objects - meaning FOs
 		private ObjectWithAttributes _parent;
@@ -221,8 +228,12 @@ namespace ibex4.logical
 			// setOriginalBlock share it, while object numbers are unique per instance.
 			_sequence = _sequenceMaster++;
 			traits = new Traits();
-			_properties  = new ibex4.properties.Property[305];
+			_properties  = new PropertyMap();
 			_rc = rc;
+			if (rc != null)
+			{
+				_change_bar_generation = rc.getChangeBarPrevailingSetNumber();
+			}
 			this.getNewId();
             
 			this.initialiseBorderSet();
@@ -332,14 +343,15 @@ namespace ibex4.logical
 			return this;
 		}
 
-		public void clearParent()
+		public ObjectWithAttributes clearParent()
 		{
 			_parent = null;
+			return this;
 		}
 
 		public virtual void dumpAttributes()
 		{
-			foreach (Property p in _properties)
+			foreach (Property p in _properties.Values)
 			{
 				if (p != null)
 				{
@@ -398,7 +410,7 @@ namespace ibex4.logical
 		{
 			// cache the properties we are in charge of. ie. We 
 			// are not inheriting these
-			Property[] originals = (Property[])_properties.Clone();
+			PropertyMap originals = new PropertyMap(_properties);
 
 			// A source that is not a wrapper or inline is copied from alone, with the same
 			// protection of this object's own properties.
@@ -458,16 +470,16 @@ namespace ibex4.logical
 		///We need to give them access to the properties from the
 		///page-sequence.
 		///</summary>
-		public void appendPageSequenceAttributes()
+		public void appendPageSequenceAttributes(RenderingContext rc)
 		{
 			FOPageSequence q = null;
-			q = this.getContainingPageSequence();
+			q = rc.getCurrentPageSequence();
 			if (q != null)
 			{
-				// This copies one fixed slot from the page sequence, replacing any value this
-				// object had.
-				this._properties[174] =
-					q.get((short)174);
+				// This copies the page sequence's number format, replacing any value this object
+				// had.
+				this._properties[Ids.FORMAT] =
+					q.get(Ids.FORMAT);
 			}
 		}
 
@@ -481,13 +493,9 @@ namespace ibex4.logical
 			}
 			// Every slot set on the source overwrites this object's slot, whether or not the
 			// property is inheritable.
-			for (short i = 0; i < source._properties.Length; i++)
+			foreach (System.Collections.DictionaryEntry entry in source._properties)
 			{
-				Property p = source._properties[i];
-				if (p != null)
-				{
-					this._properties[i] = p;
-				}
+				this._properties[(int)entry.Key] = (Property)entry.Value;
 			}
 		}
 
@@ -515,7 +523,7 @@ namespace ibex4.logical
 		private void internalAppendInheritedAttributes(
 			ObjectWithAttributes source,
 			bool copyingFromNestedElements,
-			Property[] originals)
+			PropertyMap originals)
 		{
 			// Only ids flagged as inherited or appendEvenIfNotInherited are copied. With originals
 			// null, every such slot the source has overwrites ours. With originals given, any slot
@@ -719,10 +727,10 @@ namespace ibex4.logical
 
 			// these are various means of storing the property id numbers
 			{
-				// Collects, once, the ids that child objects may copy from ancestors. The 305
-				// bound matches the size of each object's property array.
+				// Collects, once, the ids that child objects may copy from ancestors, over every
+				// property id.
 				GenericList l = new GenericList();
-				for (short i = 0; i < 305; i++)
+				for (short i = 0; i < Ids.names.Length; i++)
 				{
 					if (Ids.inherited[i] ||
 					Ids.appendEvenIfNotInherited[i])
@@ -1049,16 +1057,19 @@ namespace ibex4.logical
 		}
 
 		
-		public void recalculate_own_block_progression_dimension(RenderingContext rc)
+		///<summary>Returns the height after recalculation, or the unchanged height when it is
+		///locked or cannot be recalculated.</summary>
+		public int recalculate_own_block_progression_dimension(RenderingContext rc)
 		{
 			//this should be implemented to calc block progression dimension for
 			//objects with variable bpds with various layouts (and move the contents if necessary)
 			if (this.bpd_locked || !this.getBDPCanBeRecalculated())
 			{
-				return;
+				return this.allocation_block_progression_dimension;
 			}
 			this.recalcOwnBPDAfterLockCheck(rc);
 			this.postBPDCalculation();
+			return this.allocation_block_progression_dimension;
 		}
 
 		///<summary>False for objects whose height is fixed once laid out, so
@@ -1154,8 +1165,8 @@ namespace ibex4.logical
 		public void invalidateIndentCaches()
 		{
 			this.indentcache_startCached = false;
-			this.indentcache_beforeCached = false;
-			this.indentcache_afterCached = false;
+			this._cached_before_indent_is_set = false;
+			this._cached_after_indent_is_set = false;
 			this.indentcache_endCached = false;
 		}
 
@@ -1200,9 +1211,9 @@ namespace ibex4.logical
 
 		public int getIndentBefore()
 		{
-			if (this.indentcache_beforeCached)
+			if (this._cached_before_indent_is_set)
 			{
-				return this.indentcache_before;
+				return this._cached_before_indent;
 			}
 			int indent = 0;
 			if (useCSS(Ids.START_INDENT, Ids.MARGIN_TOP))
@@ -1213,8 +1224,8 @@ namespace ibex4.logical
 			{
 				indent = getIndentNativeBefore();
 			}
-			this.indentcache_beforeCached = true;
-			this.indentcache_before = indent;
+			this._cached_before_indent_is_set = true;
+			this._cached_before_indent = indent;
 			return indent;
 		}
 
@@ -1251,9 +1262,9 @@ namespace ibex4.logical
 
 		public int getIndentAfter()
 		{
-			if (this.indentcache_afterCached)
+			if (this._cached_after_indent_is_set)
 			{
-				return this.indentcache_after;
+				return this._cached_after_indent;
 			}
 			int indent = 0;
 			if (useCSS(Ids.START_INDENT, Ids.MARGIN_BOTTOM))
@@ -1264,8 +1275,8 @@ namespace ibex4.logical
 			{
 				indent = getIndentNativeAfter();
 			}
-			this.indentcache_afterCached = true;
-			this.indentcache_after = indent;
+			this._cached_after_indent_is_set = true;
+			this._cached_after_indent = indent;
 			return indent;
 		}
 
@@ -1307,7 +1318,7 @@ namespace ibex4.logical
 				return this.get(Ids.START_INDENT).getMps(this);
 			}
 			int r = 0;
-			int pad = getPaddingStartEx();
+			int pad = getPaddingStart();
 			// Unless the user agent allows it, region padding never contributes to indents.
 			if (!_rc.Settings.AllowPaddingOnRegions)
 			{
@@ -1384,8 +1395,8 @@ namespace ibex4.logical
 				}
 				x = parentIndent + r + pad + border;
 			}
-			this.indentcache_before = x;
-			this.indentcache_beforeCached = true;
+			this._cached_before_indent = x;
+			this._cached_before_indent_is_set = true;
 			return x;
 		}
 
@@ -1428,15 +1439,15 @@ namespace ibex4.logical
 				}
 				x = parentIndent + r + pad + border;
 			}
-			this.indentcache_after = x;
-			this.indentcache_afterCached = true;
+			this._cached_after_indent = x;
+			this._cached_after_indent_is_set = true;
 			return x;
 		}
 
 		private int getIndentCSSStart()
 		{
 			int x = 0;
-			int pad = getPaddingStartEx();
+			int pad = getPaddingStart();
 			if (!_rc.Settings.AllowPaddingOnRegions)
 			{
 				if (this is FORegion)
@@ -1568,7 +1579,7 @@ namespace ibex4.logical
 		private int getIndentCSSEnd()
 		{
 			int x = 0;
-			int pad = getPaddingEndEx();
+			int pad = getPaddingEnd();
 			if (!_rc.Settings.AllowPaddingOnRegions)
 			{
 				if (this is FORegion)
@@ -1602,7 +1613,7 @@ namespace ibex4.logical
 		///padding and borders not concepts in same way in jni version
 		/// ie. might be variable and might be modifiable.
 		///</summary>
-		public int getPaddingStartEx()
+		public int getPaddingStart()
 		{
 			return this.traits.padding_start;
 		}
@@ -1611,7 +1622,7 @@ namespace ibex4.logical
 		///padding and borders not concepts in same way in jni version
 		/// ie. might be variable and might be modifiable.
 		///</summary>
-		public int getPaddingEndEx()
+		public int getPaddingEnd()
 		{
 			return this.traits.padding_end;
 		}
@@ -1623,7 +1634,7 @@ namespace ibex4.logical
 				return this.get(Ids.END_INDENT).getMps(this);
 			}
 			int r = 0;
-			int pad = this.getPaddingEndEx();
+			int pad = this.getPaddingEnd();
 			if (!_rc.Settings.AllowPaddingOnRegions)
 			{
 				if (this is FORegion)
@@ -1660,7 +1671,7 @@ namespace ibex4.logical
 
 		public int getBorderAndPaddingStart()
 		{
-			return getBorderStartWidth() + this.getPaddingStartEx();
+			return getBorderStartWidth() + this.getPaddingStart();
 		}
 
 		public int getBorderAndPaddingAfter()
@@ -1670,14 +1681,14 @@ namespace ibex4.logical
 
 		public int getBorderAndPaddingEnd()
 		{
-			return getBorderWidthEnd() + this.getPaddingEndEx();
+			return getBorderWidthEnd() + this.getPaddingEnd();
 		}
 
 		public int getBorderAndPaddingInline()
 		{
 			int x = this.getBorderAndPaddingStart();
 			x += this.getBorderWidthEnd();
-			x += this.getPaddingEndEx();
+			x += this.getPaddingEnd();
 			return x;
 		}
 
@@ -1690,7 +1701,7 @@ namespace ibex4.logical
 			return x;
 		}
 
-		public int amountOfBordersAndPaddingInlineDirection()
+		public int getTotalBordersAndPaddingInlineDirection()
 		{
 			int x = this.getBorderAndPaddingStart();
 			x += this.getBorderAndPaddingEnd();
@@ -1806,7 +1817,7 @@ namespace ibex4.logical
 
 
 		/// <summary>Should this element be kept together within page or column square brackets?.</summary>
-		public bool getKeepTogetherInPageOrColumn(int mps)
+		public bool getKeepTogetherInPageOrColumn(RenderingContext rc, int mps)
 		{
 			// A keep-with-next inside the page forces keeping together, unless the block is
 			// already taller than the region's content area, in which case splitting is allowed.
@@ -1829,20 +1840,20 @@ namespace ibex4.logical
 				}
 			}
 			Property p = this.get(Ids.KEEP_TOGETHER);
-			Property n = p.get(Ids.KEEP_TOGETHER_WITHIN_COLUMN);
-			if (!n.isAuto())
+			Property n = p.get(Ids.WITHIN_COLUMN);
+			if (!n.getIsAuto(this))
 			{
 				if ("always".Equals(n.getString(this)))
 				{
 					return true;
 				}
-				if (n.getInteger() > 0)
+				if (n.getInteger(this) > 0)
 				{
 					return true;
 				}
 			}
-			Property n2 = p.get(Ids.KEEP_TOGETHER_WITHIN_PAGE);
-			if (!n2.isAuto())
+			Property n2 = p.get(Ids.WITHIN_PAGE);
+			if (!n2.getIsAuto(this))
 			{
 				if ("always".Equals(n2.getString(this)))
 				{
@@ -1864,11 +1875,11 @@ namespace ibex4.logical
 				// example, bpd 20000 with "50" gives a limit of 10000. If that is at most mps, the
 				// keep is dropped. Values that do not parse as a plain number fall through to
 				// false.
-				if (n2.getInteger() > 0)
+				if (n2.getInteger(this) > 0)
 				{
 					const string RE = "^(-?\\d+(\\.\\d*)?|\\.\\d+)$";
-					RegexWrapper re = RegexFactory.make(RE);
-					if (re.IsMatch(n2.getString(this)))
+					RegexWrapper re = _rc.getRegexWrapperFactory().make(RE);
+					if (re.getIsMatch(n2.getString(this)))
 					{
 						try
 						{
@@ -1900,26 +1911,26 @@ namespace ibex4.logical
 				return true;
 			}
 			Property p = this.get(Ids.KEEP_TOGETHER);
-			Property n = p.get(Ids.KEEP_TOGETHER_WITHIN_COLUMN);
-			if (!n.isAuto())
+			Property n = p.get(Ids.WITHIN_COLUMN);
+			if (!n.getIsAuto(this))
 			{
 				if ("always".Equals(n.getString(this)))
 				{
 					return true;
 				}
-				if (n.getInteger() > 0)
+				if (n.getInteger(this) > 0)
 				{
 					return true;
 				}
 			}
-			Property n2 = p.get(Ids.KEEP_TOGETHER_WITHIN_PAGE);
-			if (!n2.isAuto())
+			Property n2 = p.get(Ids.WITHIN_PAGE);
+			if (!n2.getIsAuto(this))
 			{
 				if ("always".Equals(n2.getString(this)))
 				{
 					return true;
 				}
-				if (n2.getInteger() > 0)
+				if (n2.getInteger(this) > 0)
 				{
 					return true;
 				}
@@ -1928,30 +1939,30 @@ namespace ibex4.logical
 		}
 
 
-		public void setPart(eSlice sl)
+		public void setPart(ePart sl)
 		{
 			_part = sl;
 		}
 
 		public bool getIsTrailingPart()
 		{
-			return _part == eSlice.trailing;
+			return _part == ePart.tail;
 		}
 
 		public bool getIsLeadingPart()
 		{
-			return eSlice.leading == _part;
+			return ePart.head == _part;
 		}
 
 		public bool getHasNotBeenSplit()
 		{
-			return eSlice.all == _part;
+			return ePart.all == _part;
 		}
 
 
 		public bool getHasBeenSplit()
 		{
-			return eSlice.all != _part;
+			return ePart.all != _part;
 		}
 
 		/// <summary>
@@ -2066,6 +2077,18 @@ namespace ibex4.logical
 				return false;
 			}
 			return true;
+		}
+
+		///<summary>Traits with the orientation taken from the parent, or zero at the top.</summary>
+		public ObjectWithAttributes calcTraits()
+		{
+			eReferenceOrientation orientationOfParent = eReferenceOrientation.zero;
+			if (_parent != null)
+			{
+				orientationOfParent = _parent.traits_orientation;
+			}
+			calcTraits(orientationOfParent);
+			return this;
 		}
 
 		public void calcTraits(eReferenceOrientation orientationOfParent)
@@ -2185,9 +2208,9 @@ namespace ibex4.logical
 					);
 				traits.padding_start = 0;
 			}
-			// Variable border sets are built elsewhere. Only fixed ones are filled from the traits
-			// here.
-			if (!this._borders.areVariable())
+			// Variable border sets (one segment per spanned column, chained through next) are
+			// built elsewhere. Only fixed ones are filled from the traits here.
+			if (this._borders.next == null)
 			{
 				setFixedBorders();
 			}
@@ -2303,11 +2326,11 @@ namespace ibex4.logical
 		{
 			ObjectWithAttributes o = this;
 			// Stops in the debugger when the object is not under an FO document.
-			while (o != null && !(o is InternalFODocument))
+			while (o != null && !(o is FODocument_Implementation))
 			{
 				o = o.getParent();
 			}
-			if (!(o is InternalFODocument))
+			if (!(o is FODocument_Implementation))
 			{
 				System.Diagnostics.Debugger.Break();
 			}
@@ -2608,7 +2631,7 @@ namespace ibex4.logical
 		{
 			// Any value other than "auto" or "0", meaning "always" or a positive strength, counts
 			// as a keep.
-			Property p = keep.get(Ids.KEEP_WITH_WITHIN_COLUMN);
+			Property p = keep.get(Ids.WITHIN_COLUMN);
 			string s = p.getString(this);
 			if ("auto".Equals(s))
 			{
@@ -2629,7 +2652,7 @@ namespace ibex4.logical
 		///</summary>
 		public bool keepWithinPage(Property keep)
 		{
-			Property p = keep.get(Ids.KEEP_WITH_WITHIN_PAGE);
+			Property p = keep.get(Ids.WITHIN_PAGE);
 			string s = p.getString(this);
 			if ("auto".Equals(s))
 			{
@@ -2650,7 +2673,7 @@ namespace ibex4.logical
 		///</summary>
 		private bool keepWithinLine(Property keep)
 		{
-			Property p = keep.get(Ids.KEEP_WITH_WITHIN_LINE);
+			Property p = keep.get(Ids.WITHIN_LINE);
 			string s = p.getString(this);
 			if ("auto".Equals(s))
 			{
@@ -2678,7 +2701,7 @@ namespace ibex4.logical
 				}
 			}
 			Property r3 = this.get(Ids.KEEP_WITH_NEXT);
-			Property r4 = r3.get(Ids.KEEP_WITH_WITHIN_PAGE);
+			Property r4 = r3.get(Ids.WITHIN_PAGE);
 			string t = r4.getString(this);
 			if ("auto".Equals(t))
 			{
@@ -2691,7 +2714,7 @@ namespace ibex4.logical
 				return true;
 			}
 
-			Property r2 = r3.get(Ids.KEEP_WITH_WITHIN_COLUMN);
+			Property r2 = r3.get(Ids.WITHIN_COLUMN);
 			t = r2.getString(this);
 			if ("auto".Equals(t))
 			{
@@ -2720,7 +2743,7 @@ namespace ibex4.logical
 				}
 			}
 			Property r2 = this.get(Ids.KEEP_WITH_PREVIOUS);
-			Property r3 = r2.get(Ids.KEEP_WITH_WITHIN_LINE);
+			Property r3 = r2.get(Ids.WITHIN_LINE);
 			string t = r3.getString(this);
 			if ("auto".Equals(t))
 			{
@@ -2733,7 +2756,7 @@ namespace ibex4.logical
 				return true;
 			}
 
-			Property r1 = r2.get(Ids.KEEP_WITH_WITHIN_COLUMN);
+			Property r1 = r2.get(Ids.WITHIN_COLUMN);
 			t = r1.getString(this);
 			if ("auto".Equals(t))
 			{
@@ -2773,7 +2796,17 @@ namespace ibex4.logical
 		///<summary> simple since this deals with properties only</summary>
 		protected string getTextAlignConsideringWritingMode()
 		{
-			string r4 = this.get(Ids.TEXT_ALIGN).getString(this);
+			return getAlignConsideringWritingMode(Ids.TEXT_ALIGN);
+		}
+
+		protected string getTextAlignLastConsideringWritingMode()
+		{
+			return getAlignConsideringWritingMode(Ids.TEXT_ALIGN_LAST);
+		}
+
+		private string getAlignConsideringWritingMode(short id)
+		{
+			string r4 = this.get(id).getString(this);
 			bool rtl = traits_rtl;
 			// Objects that take properties from their parent also take its direction. In
 			// right-to-left text, start maps to right and end maps to left.
@@ -2813,7 +2846,7 @@ namespace ibex4.logical
 		///what it is.</summary>
 		protected void clearAttributes()
 		{
-			Array.Clear(_properties, 0, _properties.Length);
+			_properties.Clear();
 		}
 
 		public virtual void initialiseBorderSet()
@@ -2862,7 +2895,7 @@ namespace ibex4.logical
 			}
 			// The snapshot protects this object's own properties. Sources are applied from last
 			// (outermost) to first, so the nearest source wins.
-			Property[] originals = (Property[])this._properties.Clone();
+			PropertyMap originals = new PropertyMap(this._properties);
 			for (int i = sources.Count - 1; i >= 0; i--)
 			{
 				ObjectWithAttributes o = (ObjectWithAttributes)sources[i];
@@ -2874,7 +2907,8 @@ namespace ibex4.logical
 		{
 			if (this._borders != null)
 			{
-				this._borders.dump();
+				Logger.getLogger().info("borders top " + _borders.width_top + " bottom " + _borders.width_bottom +
+					" left " + _borders.width_left + " right " + _borders.width_right);
 			}
 		}
 
@@ -2949,7 +2983,7 @@ namespace ibex4.logical
 				ibex4.properties.compound.BorderWidthLengthConditionalProperty p =
 					(ibex4.properties.compound.BorderWidthLengthConditionalProperty)
 					this.get(Ids.BORDER_AFTER_WIDTH, Ids.BORDER_AFTER_WIDTH);
-				if (p.retain())
+				if (p.getRetain())
 				{
 					_retainAfterBorderWhenSplit = 1;
 				}
@@ -2970,7 +3004,7 @@ namespace ibex4.logical
 				ibex4.properties.compound.BorderWidthLengthConditionalProperty p =
 					(ibex4.properties.compound.BorderWidthLengthConditionalProperty)
 					this.get(Ids.BORDER_BEFORE_WIDTH, Ids.BORDER_BEFORE_WIDTH);
-				if (p.retain())
+				if (p.getRetain())
 				{
 					_retainBeforeBorderWhenSplit = 1;
 				}
@@ -3059,7 +3093,7 @@ namespace ibex4.logical
 
 		/// <summary>This is a nice version, the only one which might be called
 		/// more than once from parent objects is the one that does the work.</summary>
-		public void write(ibex4.destinations.pdf.PDFPage page)
+		public void write(ibex4.destinations.WriterAdapter adapter, AreaStack stack, TransformationStack tstack, bool add_objects, epass_type pass_type)
 		{
 			// Only objects that supply a writer are written. All others log a warning.
 			if (this is ibex4.interfaces.IPDFWritable)
@@ -3068,7 +3102,7 @@ namespace ibex4.logical
 				ibex4.interfaces.IPDFWriter w = writable.getWriter();
 				if (w != null)
 				{
-					w.write(page, this);
+					w.write(adapter, stack, tstack, this, add_objects, pass_type);
 					return;
 				}
 			}
@@ -3079,6 +3113,13 @@ namespace ibex4.logical
 		public long getObjectNumber()
 		{
 			return _objectNumber;
+		}
+
+		///<summary>Marks a disposed object: its number turns negative, so it no longer matches
+		///any live object.</summary>
+		public void negateObjectNumber()
+		{
+			_objectNumber = -_objectNumber;
 		}
 
 		public long getObjectNumberOfParent()
@@ -3152,16 +3193,23 @@ namespace ibex4.logical
 
 		public void addMarker(FOMarker marker)
 		{
-			// The list is created on first use, so getMarkers returns null until a marker is
-			// added.
+			// The map is created on first use, so getMarkers returns null until a marker is
+			// added. Markers are kept per marker-class-name, in document order.
 			if (_markers == null)
 			{
-				_markers = new GenericList();
+				_markers = new GenericMap();
 			}
-			_markers.push_back(marker);
+			string class_name = marker.get(Ids.MARKER_CLASS_NAME).getString(marker);
+			GenericList list = (GenericList)_markers.getObject(class_name);
+			if (list == null)
+			{
+				list = new GenericList();
+				_markers.setObject(class_name, list);
+			}
+			list.push_back(marker);
 		}
 
-		public GenericList getMarkers()
+		public GenericMap getMarkers()
 		{
 			return _markers;
 		}
@@ -3172,10 +3220,37 @@ namespace ibex4.logical
 			{
 				return;
 			}
-			foreach (FOMarker m in _markers)
+			foreach (System.Collections.DictionaryEntry entry in _markers)
 			{
-				m.updatePlacedPages(logicalPageNumber);
+				foreach (FOMarker m in (GenericList)entry.Value)
+				{
+					m.updatePlacedPages(logicalPageNumber);
+				}
 			}
+		}
+
+		public NormalFlowReferenceArea getContainingNFRA()
+		{
+			for (ObjectWithAttributes o = this._parent; o != null; o = o._parent)
+			{
+				if (o is NormalFlowReferenceArea)
+				{
+					return (NormalFlowReferenceArea)o;
+				}
+			}
+			return null;
+		}
+
+		///<summary>The change-bar generation in force when this object was read; -1 when
+		///there was no rendering context.</summary>
+		public int getChangeBarPrevailingGeneration()
+		{
+			return _change_bar_generation;
+		}
+
+		public bool getHasHeightProperty()
+		{
+			return hasHeightPropertyConsideringRotation();
 		}
 
 		public bool hasHeightPropertyConsideringRotation()
@@ -3186,18 +3261,13 @@ namespace ibex4.logical
 			{
 				/* no orientation problem */
 
-				// has height
-				if (this.getHasProperty(Ids.HEIGHT))
-				{
-					return true;
-				}
 				// has block-progression-dimension
 				if (this.getHasProperty(Ids.BLOCK_PROGRESSION_DIMENSION))
 				{
 					Property bpd =
 						this.get(Ids.BLOCK_PROGRESSION_DIMENSION);
 					// not auto - and we're sure that we've got the absolute one!
-					if (!bpd.get(Ids.BLOCK_PROGRESSION_DIMENSION_OPTIMUM).isAuto())
+					if (!bpd.get(Ids.OPTIMUM).getIsAuto(this))
 					{
 						return true;
 					}
@@ -3207,18 +3277,13 @@ namespace ibex4.logical
 			{ // rotated by 90 or 270 degrees (or more specifically not 0 || 180)
 				/* height is width */
 
-				// has width
-				if (this.getHasProperty(Ids.WIDTH))
-				{
-					return true;
-				}
 				// has inline-progression-dimension
 				if (this.getHasProperty(Ids.INLINE_PROGRESSION_DIMENSION))
 				{
 					Property ipd =
 						this.get(Ids.INLINE_PROGRESSION_DIMENSION);
 					// not auto - and we're sure that we've got the absolute one!
-					if (!ipd.get(Ids.INLINE_PROGRESSION_DIMENSION_OPTIMUM).isAuto())
+					if (!ipd.get(Ids.OPTIMUM).getIsAuto(this))
 					{
 						return true;
 					}
@@ -3310,7 +3375,7 @@ namespace ibex4.logical
 			return _cloneOf;
 		}
 
-		public void setLocation(int line, int pos)
+		public void setXMLLocation(int line, int pos)
 		{
             _location_line = line;
             _location_pos = pos;
@@ -3409,6 +3474,739 @@ namespace ibex4.logical
 		{
 			_properties[id] = null;
 			return this;
+		}
+
+		public bool getRTL()
+		{
+			return "rl-tb".Equals(get(Ids.WRITING_MODE).getString(this));
+		}
+
+		public int getXMLLocationLine()
+		{
+			return _location_line;
+		}
+
+		public int getXMLLocationPos()
+		{
+			return _location_pos;
+		}
+
+		public ePart getPart()
+		{
+			return _part;
+		}
+
+		///<summary>True for an object that was not split, or for the first part of one.</summary>
+		public bool getIsFirst()
+		{
+			return getHasNotBeenSplit() || getIsLeadingPart();
+		}
+
+		///<summary>True for an object that was not split, or for the last part of one.</summary>
+		public bool getIsLastPart()
+		{
+			return getHasNotBeenSplit() || getIsTrailingPart();
+		}
+
+		///<summary>Copies colours always, the sizes when set_size is true and the position
+		///offsets when set_position is true.</summary>
+		public ObjectWithAttributes setAreaFieldsAndColorsFrom(ObjectWithAttributes other, bool set_size, bool set_position)
+		{
+			if (other == null)
+			{
+				return this;
+			}
+			this.background_color = other.background_color;
+			this.traits.color = other.traits.color;
+			if (set_size)
+			{
+				this.allocation_inline_progression_dimension = other.allocation_inline_progression_dimension;
+				this.allocation_block_progression_dimension = other.allocation_block_progression_dimension;
+				this.content_inline_progression_dimension = other.content_inline_progression_dimension;
+				this.content_block_progression_dimension = other.content_block_progression_dimension;
+			}
+			if (set_position)
+			{
+				this.allocation_offset_left_edge = other.allocation_offset_left_edge;
+				this.allocation_offset_top_edge = other.allocation_offset_top_edge;
+				this.content_offset_left_edge = other.content_offset_left_edge;
+				this.content_offset_top_edge = other.content_offset_top_edge;
+				this.content_origin_offset_x = other.content_origin_offset_x;
+				this.content_origin_offset_y = other.content_origin_offset_y;
+				this.content_rotation_ccw_degrees = other.content_rotation_ccw_degrees;
+				this.x = other.x;
+				this.y = other.y;
+				this.content_x = other.content_x;
+				this.content_y = other.content_y;
+			}
+			return this;
+		}
+
+		private ePositionedByUser _positioned_by_user = ePositionedByUser.dunno;
+
+		///<summary>absolute-position absolute or fixed takes the object out of the normal
+		///flow. Worked out once and kept.</summary>
+		public ePositionedByUser getAbsolutelyPositioned()
+		{
+			if (_positioned_by_user == ePositionedByUser.dunno)
+			{
+				string ap = get(Ids.ABSOLUTE_POSITION).getString(this);
+				if ("absolute".Equals(ap) || "fixed".Equals(ap))
+				{
+					_positioned_by_user = ePositionedByUser.yes_absolutely;
+				}
+				else
+				{
+					_positioned_by_user = ePositionedByUser.no;
+				}
+			}
+			return _positioned_by_user;
+		}
+
+		public bool getIsAbsolutelyPositioned()
+		{
+			return getAbsolutelyPositioned() == ePositionedByUser.yes_absolutely;
+		}
+
+		private bool _permit_invalid_hierarchy = false;
+
+		///<summary>Lets an object take a parent that the FO tree would not allow, such as a
+		///leader moved into a line.</summary>
+		public ObjectWithAttributes setPermitInvalidHierarchy(bool value)
+		{
+			_permit_invalid_hierarchy = value;
+			return this;
+		}
+
+		public bool getPermitInvalidHierarchy()
+		{
+			return _permit_invalid_hierarchy;
+		}
+
+		private bool _completely_loaded = false;
+
+		///<summary>Set once the end of the element has been read, so all children are known.</summary>
+		public void setCompletelyLoaded(bool value)
+		{
+			_completely_loaded = value;
+		}
+
+		public bool getCompletelyLoaded()
+		{
+			return _completely_loaded;
+		}
+
+		public void setBPDLocked(bool value)
+		{
+			bpd_locked = value;
+		}
+
+		public bool getBPDLocked()
+		{
+			return bpd_locked;
+		}
+
+		public PropertyMap getProperties()
+		{
+			return _properties;
+		}
+
+		///<summary>The map is shared, not copied.</summary>
+		public void setProperties(PropertyMap properties)
+		{
+			_properties = properties;
+		}
+
+		///<summary>Whether the given property object is one of this object's own.</summary>
+		public bool getHasThisInstanceOfAProperty(Property p)
+		{
+			foreach (Property q in _properties.Values)
+			{
+				if (q != null && ReferenceEquals(q, p))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public ObjectWithAttributes setProperty(short id, string value)
+		{
+			createProperty(_rc, id, value);
+			return this;
+		}
+
+		public ObjectWithAttributes setProperty(short id, Property property)
+		{
+			addProperty(id, property);
+			return this;
+		}
+
+		public ObjectWithAttributes setProperty(string name, string value)
+		{
+			createProperty(_rc, name, value);
+			return this;
+		}
+
+		public int getWidows()
+		{
+			return get(Ids.WIDOWS).getInteger(this);
+		}
+
+		public int getOrphans()
+		{
+			return get(Ids.ORPHANS).getInteger(this);
+		}
+
+		///<summary>auto gives 0, always gives Strengths.ALWAYS, otherwise the integer value.</summary>
+		private int getKeepStrength(short keep_id, short component_id)
+		{
+			Property p = get(keep_id).get(component_id);
+			if (p == null || p.getIsAuto(this))
+			{
+				return Strengths.AUTO;
+			}
+			if ("always".Equals(p.getString(this)))
+			{
+				return Strengths.ALWAYS;
+			}
+			return p.getInteger(this);
+		}
+
+		///<summary>A part that is followed by another part of the same object keeps nothing
+		///with the next object.</summary>
+		public int getKeepWithNextStrength()
+		{
+			if (getHasBeenSplit() && !getIsTrailingPart())
+			{
+				return 0;
+			}
+			return Math.Max(getKeepStrength(Ids.KEEP_WITH_NEXT, Ids.WITHIN_PAGE), getKeepStrength(Ids.KEEP_WITH_NEXT, Ids.WITHIN_COLUMN));
+		}
+
+		public int getKeepWithPrevStrength()
+		{
+			if (getHasBeenSplit() && !getIsLeadingPart())
+			{
+				return 0;
+			}
+			return Math.Max(getKeepStrength(Ids.KEEP_WITH_PREVIOUS, Ids.WITHIN_PAGE), getKeepStrength(Ids.KEEP_WITH_PREVIOUS, Ids.WITHIN_COLUMN));
+		}
+
+		public int getKeepWithNextStrengthWithinLine()
+		{
+			return getKeepStrength(Ids.KEEP_WITH_NEXT, Ids.WITHIN_LINE);
+		}
+
+		public int getKeepWithPrevStrengthWithinLine()
+		{
+			return getKeepStrength(Ids.KEEP_WITH_PREVIOUS, Ids.WITHIN_LINE);
+		}
+
+		public bool getKeepWithNextOnPageOrColumn()
+		{
+			return getHasKeepWithNextWithinPageOrColumn();
+		}
+
+		public bool getHasKeepWithPrevWithinPageOrColumn()
+		{
+			return getKeepWithPrevStrength() != 0;
+		}
+
+		public bool getHasKeepWithPrevWithinPage()
+		{
+			if (getHasBeenSplit() && !getIsLeadingPart())
+			{
+				return false;
+			}
+			return getKeepStrength(Ids.KEEP_WITH_PREVIOUS, Ids.WITHIN_PAGE) != 0;
+		}
+
+		public bool getKeepWithPrevWithinColumn()
+		{
+			if (getHasBeenSplit() && !getIsLeadingPart())
+			{
+				return false;
+			}
+			return getKeepStrength(Ids.KEEP_WITH_PREVIOUS, Ids.WITHIN_COLUMN) != 0;
+		}
+
+		///<summary>A page break wins over a column break.</summary>
+		public break_type getPageOrColumnBreakBefore()
+		{
+			break_type b = getPageBreakBefore();
+			if (b == break_type.none)
+			{
+				b = getColumnBreakBefore();
+			}
+			return b;
+		}
+
+		public break_type getPageOrColumnBreakAfter()
+		{
+			if (getPageBreakAfter())
+			{
+				return break_type.page_after;
+			}
+			return getColumnBreakAfter();
+		}
+
+		///<summary>The side floats placed in this reference area.</summary>
+		public GenericList getFloatsDescendantFromThisRefArea()
+		{
+			return _floats_contained_in_this_ref_area;
+		}
+
+		///<summary>False when the float is already registered here.</summary>
+		public bool addFloatToReferenceArea(ObjectWithAttributes flot)
+		{
+			if (_floats_contained_in_this_ref_area == null)
+			{
+				_floats_contained_in_this_ref_area = new GenericList();
+			}
+			if (_floats_contained_in_this_ref_area.contains(flot))
+			{
+				return false;
+			}
+			_floats_contained_in_this_ref_area.push_back(flot);
+			return true;
+		}
+
+		public void clear_floats_contained_in_this_ref_area()
+		{
+			_floats_contained_in_this_ref_area = null;
+		}
+
+		///<summary>The lowest bottom edge, inside this reference area, of the floats on the given
+		///side (start, end, inside or outside). 0 when there are none.</summary>
+		public int getBottomOfLowestFloat(RenderingContext rc, string side)
+		{
+			int bottom = 0;
+			if (_floats_contained_in_this_ref_area == null)
+			{
+				return bottom;
+			}
+			foreach (ObjectWithAttributes o in _floats_contained_in_this_ref_area)
+			{
+				FOFloatBase f = o as FOFloatBase;
+				if (f == null)
+				{
+					continue;
+				}
+				bool on_side = false;
+				if ("start".Equals(side))
+				{
+					on_side = f.getIsStartFloat();
+				}
+				else if ("end".Equals(side))
+				{
+					on_side = f.getIsEndFloat();
+				}
+				else if ("inside".Equals(side))
+				{
+					on_side = f.getIsInsideFloat();
+				}
+				else if ("outside".Equals(side))
+				{
+					on_side = f.getIsOutsideFloat();
+				}
+				if (on_side)
+				{
+					bottom = Math.Max(bottom, f.allocation_offset_top_edge + f.allocation_block_progression_dimension);
+				}
+			}
+			return bottom;
+		}
+
+		///<summary>Offset of this object's allocation rectangle from the content rectangle of the
+		///nearest enclosing object of the given type. The enclosing objects are taken from the
+		///stack when there is one, otherwise from the parents. Rotation is not applied.</summary>
+		private int getCumulativeOffsetFrom(AreaStack stack, System.Type container_type, bool vertical)
+		{
+			int offset = vertical ? allocation_offset_top_edge : allocation_offset_left_edge;
+			if (stack != null)
+			{
+				GenericList areas = stack.getImplStackCopy();
+				int start = areas.size() - 1;
+				for (int i = areas.size() - 1; i >= 0; i--)
+				{
+					if (ReferenceEquals(areas.getAt(i), this))
+					{
+						start = i - 1;
+						break;
+					}
+				}
+				for (int i = start; i >= 0; i--)
+				{
+					ObjectWithAttributes o = (ObjectWithAttributes)areas.getAt(i);
+					if (container_type.IsInstanceOfType(o))
+					{
+						break;
+					}
+					offset += vertical ? o.allocation_offset_top_edge + o.content_offset_top_edge
+						: o.allocation_offset_left_edge + o.content_offset_left_edge;
+				}
+				return offset;
+			}
+			for (ObjectWithAttributes o = getParent(); o != null && !container_type.IsInstanceOfType(o); o = o.getParent())
+			{
+				offset += vertical ? o.allocation_offset_top_edge + o.content_offset_top_edge
+					: o.allocation_offset_left_edge + o.content_offset_left_edge;
+			}
+			return offset;
+		}
+
+		public int getCumulativeOffsetFromReferenceAreaH(AreaStack stack)
+		{
+			return getCumulativeOffsetFrom(stack, typeof(AReferenceArea), false);
+		}
+
+		public int getCumulativeOffsetFromReferenceAreaV(AreaStack stack)
+		{
+			return getCumulativeOffsetFrom(stack, typeof(AReferenceArea), true);
+		}
+
+		public int getCumulativeOffsetFromRegionH(AreaStack stack)
+		{
+			return getCumulativeOffsetFrom(stack, typeof(FORegion), false);
+		}
+
+		public int getCumulativeOffsetFromRegionV(AreaStack stack)
+		{
+			return getCumulativeOffsetFrom(stack, typeof(FORegion), true);
+		}
+
+		public int getCumulativeOffsetFromNFRA_V(AreaStack stack)
+		{
+			return getCumulativeOffsetFrom(stack, typeof(NormalFlowReferenceArea), true);
+		}
+
+		public int getCumulativeOffsetFromTableBody(AreaStack stack)
+		{
+			return getCumulativeOffsetFrom(stack, typeof(FOTableBody), true);
+		}
+
+		///<summary>Reference orientation of this object in degrees (0, 90, 180 or 270), from the
+		///orientation worked out by calcTraits.</summary>
+		public int getRotationDegreesChecked()
+		{
+			return OrientationHelper.translate(traits_orientation);
+		}
+
+		///<summary>The rotation of this object's content relative to its region, adding the
+		///reference orientations of the reference areas in between.</summary>
+		public int getCumulativeRotationDegreesFromRegion()
+		{
+			int degrees = 0;
+			for (ObjectWithAttributes o = this; o != null && !(o is FORegion); o = o.getParent())
+			{
+				if (o is AReferenceArea)
+				{
+					degrees += (int)o.content_rotation_ccw_degrees;
+				}
+			}
+			return ((degrees % 360) + 360) % 360;
+		}
+
+		public int getBordersAndPaddingBlockProgressionDimension()
+		{
+			return getBorderAndPaddingBlock();
+		}
+
+		///<summary>The class of the formatting object, see XSLClass.</summary>
+		public string xsl_class = XSLClass.UNDEFINED;
+
+		///<summary>The keep-with-next of an inline applies where the inline ends, so its last
+		///child takes it over.</summary>
+		public void setKeepOnLastChildOfInline(ObjectWithAttributes inline)
+		{
+			Property p = inline.internalGet(Ids.KEEP_WITH_NEXT);
+			if (p != null)
+			{
+				addProperty(Ids.KEEP_WITH_NEXT, p);
+			}
+		}
+
+		///<summary>Width of the after border before collapsing, 0 when a split removed it.</summary>
+		public int getHeightOfRetainedBottomBorderUncollapsed()
+		{
+			if (getIsLeadingPart() && !getRetainAfterBorderOnSplit())
+			{
+				return 0;
+			}
+			if (_borders == null)
+			{
+				return 0;
+			}
+			return _borders.getMaxBorderWidthAfterUncollapsed();
+		}
+
+		///<summary>Only block-level objects that lay children out side by side say yes.</summary>
+		public virtual bool getHasMoreThanOneBlockHorizontally()
+		{
+			return false;
+		}
+
+		///<summary>The ancestors from the region down to the parent of this object.</summary>
+		public GenericList getParentsToRegion()
+		{
+			GenericList parents = new GenericList();
+			for (ObjectWithAttributes o = this._parent; o != null; o = o._parent)
+			{
+				parents.push_front(o);
+				if (o is FORegion)
+				{
+					break;
+				}
+			}
+			return parents;
+		}
+
+		///<summary>Takes over the inherited properties of the ancestors up to and including the
+		///flow, nearest first, for an object that is laid out away from them (a footnote).</summary>
+		public void appendInheritedAttributesUpToFlow()
+		{
+			GenericList sources = new GenericList();
+			for (ObjectWithAttributes o = this._parent; o != null; o = o._parent)
+			{
+				sources.push_back(o);
+				if (o is AbstractFlowOrStaticContent)
+				{
+					break;
+				}
+			}
+			copyInheritedObjectsFrom(sources);
+		}
+
+		public BlockLevelNode getContainingBlockLevelNode()
+		{
+			for (ObjectWithAttributes o = this._parent; o != null; o = o._parent)
+			{
+				if (o is BlockLevelNode)
+				{
+					return (BlockLevelNode)o;
+				}
+			}
+			return null;
+		}
+
+		///<summary>Whether the vertical extents of this object and the other overlap, both
+		///measured in their containing reference area.</summary>
+		public bool getOverlapsVertically(AreaStack stack, ObjectWithAttributes other)
+		{
+			int top = getCumulativeOffsetFromReferenceAreaV(stack);
+			int other_top = other.getCumulativeOffsetFromReferenceAreaV(stack);
+			return top < other_top + other.allocation_block_progression_dimension
+				&& other_top < top + allocation_block_progression_dimension;
+		}
+
+		public bool getRetainStartBorderOnSplit()
+		{
+			BorderWidthLengthConditionalProperty p =
+				(BorderWidthLengthConditionalProperty)this.get(Ids.BORDER_START_WIDTH, Ids.BORDER_START_WIDTH);
+			return p.getRetain();
+		}
+
+		public bool getRetainEndBorderOnSplit()
+		{
+			BorderWidthLengthConditionalProperty p =
+				(BorderWidthLengthConditionalProperty)this.get(Ids.BORDER_END_WIDTH, Ids.BORDER_END_WIDTH);
+			return p.getRetain();
+		}
+
+		///<summary>The optimum of a length-range property, in millipoints.</summary>
+		public int getOpt(short id)
+		{
+			return get(id).get(Ids.OPTIMUM).getMps(this);
+		}
+
+		///<summary>Takes over the markers of another object (a part split off from this one).</summary>
+		public void moveMarkersFrom(ObjectWithAttributes source)
+		{
+			if (source == null || source._markers == null)
+			{
+				return;
+			}
+			foreach (System.Collections.DictionaryEntry entry in source._markers)
+			{
+				foreach (FOMarker m in (GenericList)entry.Value)
+				{
+					addMarker(m);
+				}
+			}
+			source._markers = null;
+		}
+
+		///<summary>Whether this object sets its own block-progression-dimension.</summary>
+		public bool getHasBPDProperty()
+		{
+			return getHasProperty(Ids.BLOCK_PROGRESSION_DIMENSION);
+		}
+
+		///<summary>The nearest enclosing list block, whose indents the list functions of the
+		///property being parsed refer to.</summary>
+		public ObjectWithAttributes getContainingListBlock(Property being_parsed)
+		{
+			for (ObjectWithAttributes o = this; o != null; o = o._parent)
+			{
+				if (o is FOListBlock)
+				{
+					return o;
+				}
+			}
+			return null;
+		}
+
+		private bool _disconnected_from_parents = false;
+
+		///<summary>Marks a helper object that only borrows a parent for resolving values and is
+		///not part of the tree.</summary>
+		public ObjectWithAttributes setDisconnectedFromParents(bool value)
+		{
+			_disconnected_from_parents = value;
+			return this;
+		}
+
+		public bool getDisconnectedFromParents()
+		{
+			return _disconnected_from_parents;
+		}
+
+		///<summary>Whether a point, in this object's content coordinates (y downwards), lies in
+		///its content rectangle.</summary>
+		public bool containsPoint(XY pt)
+		{
+			return pt.ax >= 0 && pt.ax <= content_inline_progression_dimension
+				&& pt.ay >= 0 && pt.ay <= content_block_progression_dimension;
+		}
+
+		///<summary>Translation from this object's origin to the content rectangle of its
+		///region, with y upwards as in the PDF output.</summary>
+		public ibex4.destinations.pdf.Transform getTransformToContainingRegion()
+		{
+			return new ibex4.destinations.pdf.Transform(1, 0, 0, 1,
+				getCumulativeOffsetFromRegionH(null), -getCumulativeOffsetFromRegionV(null));
+		}
+
+		public ibex4.destinations.pdf.Transform getTransformToContainingMainReferenceArea()
+		{
+			return new ibex4.destinations.pdf.Transform(1, 0, 0, 1,
+				getCumulativeOffsetFrom(null, typeof(MainReferenceArea), false),
+				-getCumulativeOffsetFrom(null, typeof(MainReferenceArea), true));
+		}
+
+		///<summary>Whether this object's reference orientation is one of the two given angles.</summary>
+		public bool getRotationDegrees(int degrees1, int degrees2)
+		{
+			int degrees = getRotationDegreesChecked();
+			return degrees == degrees1 || degrees == degrees2;
+		}
+
+		public bool getHasBackgroundColorOrImage()
+		{
+			if (background_color != null && !background_color.getIsTransparent())
+			{
+				return true;
+			}
+			return getHasProperty(Ids.BACKGROUND_IMAGE);
+		}
+
+		///<summary>The page this object has been laid out on, or null.</summary>
+		public LogicalPage getContainingPage()
+		{
+			for (ObjectWithAttributes o = this; o != null; o = o._parent)
+			{
+				if (o is LogicalPage)
+				{
+					return (LogicalPage)o;
+				}
+			}
+			return null;
+		}
+
+		public ObjectWithAttributes setBordersWidthsToZero()
+		{
+			if (_borders != null)
+			{
+				_borders.setBordersWidthsToZero();
+			}
+			return this;
+		}
+
+		///<summary>The foreground colour trait, under the name the writers use.</summary>
+		public ibex4.color.FOColour foreground_color
+		{
+			get { return traits.color; }
+			set { traits.color = value; }
+		}
+
+		///<summary>Own reference-orientation in degrees, 0 to 270.</summary>
+		public int getReferenceOrientation()
+		{
+			int degrees = get(Ids.REFERENCE_ORIENTATION).getInteger(this);
+			return ((degrees % 360) + 360) % 360;
+		}
+
+		public int getHeightOfBottomBorderUncollapsed()
+		{
+			return _borders == null ? 0 : _borders.getMaxBorderWidthAfterUncollapsed();
+		}
+
+		public int getHeightOfTopBorderUncollapsed()
+		{
+			return _borders == null ? 0 : _borders.getMaxBorderWidthBeforeUncollapsed();
+		}
+
+		///<summary>Which object's border won the end side when borders were collapsed.</summary>
+		public border_collapsed_from getBorderEndFrom()
+		{
+			return _borders.from_end;
+		}
+
+		///<summary>Sets one side of the border segment for the given spanned column (a cell
+		///spanning columns keeps one segment per column).</summary>
+		public void setBorder(border_side which, border_style style, int width, ibex4.color.FOColour color, int column_offset, bool rtl)
+		{
+			Borders b = _borders;
+			while (b.column_offset != column_offset && b.next != null)
+			{
+				b = b.next;
+			}
+			if (b.column_offset != column_offset)
+			{
+				b.next = new Borders();
+				b = b.next;
+				b.column_offset = column_offset;
+			}
+			if (style == border_style.none || style == border_style.hidden)
+			{
+				width = 0;
+			}
+			switch (which)
+			{
+				case border_side.top:
+					b.style_top = style;
+					b.width_top = width;
+					b.color_top = color;
+					break;
+				case border_side.bottom:
+					b.style_bottom = style;
+					b.width_bottom = width;
+					b.color_bottom = color;
+					break;
+				case border_side.left:
+					b.style_left = style;
+					b.width_left = width;
+					b.color_left = color;
+					if (rtl) b.width_end = width; else b.width_start = width;
+					break;
+				case border_side.right:
+					b.style_right = style;
+					b.width_right = width;
+					b.color_right = color;
+					if (rtl) b.width_start = width; else b.width_end = width;
+					break;
+			}
 		}
 	}
 }

@@ -87,19 +87,25 @@ namespace ibex4.logical
 
 		public static Segment absolute(RenderingContext rc, XY start, XY end, int lineWidth, int prior)
 		{
-			Segment ret = absolute(rc, start.x,start.y,end.x,end.y,lineWidth,prior);
+			Segment ret = absolute(rc, start.ax,start.ay,end.ax,end.ay,lineWidth,prior);
 			return ret;
 		}
 
 		public static Segment absolute(RenderingContext rc, XY start, XY end, int lineWidth, int prior, FOColour c)
 		{
-			Segment ret = absolute(rc, start.x,start.y,end.x,end.y,lineWidth,prior,c);
+			Segment ret = absolute(rc, start.ax,start.ay,end.ax,end.ay,lineWidth,prior,c);
+			return ret;
+		}
+
+		public static Segment absolute(RenderingContext rc, XY start, XY end, int lineWidth, FOColour c)
+		{
+			Segment ret = absolute(rc, start.ax,start.ay,end.ax,end.ay,lineWidth,0,c);
 			return ret;
 		}
 
 		public static Segment relative(RenderingContext rc, XY start, XY end, int lineWidth, int prior)
 		{
-			Segment ret = relative(rc,start.x,start.y,end.x,end.y,lineWidth,prior);
+			Segment ret = relative(rc,start.ax,start.ay,end.ax,end.ay,lineWidth,prior);
 			return ret;
 		}
 

@@ -30,7 +30,7 @@ namespace ibex4.parser2
 			{
 				RenderingContext rc = owa.getRC();
                 // Without a container, the offset stays 0.
-                yOff = owa.getCumulativeOffsetFromReferenceAreaV(false, true);
+                yOff = owa.getCumulativeOffsetFromReferenceAreaV(null);
 			}
 			// Integer division by 1000 converts MPS to whole points and truncates: 12500 gives 12.
 			Token ret = new Token(eTokenType.NUMBER, eUnits.PT, "", yOff / 1000);

@@ -96,6 +96,10 @@ namespace ibex4.reading {
                             if (evhandler != null) {
                                 evhandler.OnEnd(rc, context);
                             }
+                            else {
+                                // The placeholder pushed for an unhandled start is popped here.
+                                context.pop();
+                            }
                         }
                         break;
                     case node_type.characters:

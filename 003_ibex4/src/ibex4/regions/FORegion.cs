@@ -186,7 +186,7 @@ namespace ibex4.regions {
 		/// or 270 the allocation block and inline dimensions swap roles before subtracting.
 		/// </summary>
 		public void calculateContentRectangle() {
-			String reference_orientation = (string)get((short) Trait.reference_orientation).getSpecifiedWithUnits();
+			String reference_orientation = (string)get(Ids.REFERENCE_ORIENTATION).getSpecifiedWithUnits();
 			bool rotated = "90".Equals(reference_orientation) || "270".Equals(reference_orientation) ;
 			if (rotated) {
 				content_inline_progression_dimension = allocation_block_progression_dimension - getBordersAndPaddingBlockProgressionDimension();
@@ -341,9 +341,9 @@ namespace ibex4.regions {
 		/// </summary>
 		public Visibility getVisibility(RenderingContext rc) {
 			Visibility visibility = new Visibility();
-			get((short) Trait.overflow);
+			get(Ids.OVERFLOW);
 			visibility.visible = rc.Settings.OverflowIsVisible;
-			string s = get((short) Trait.overflow).getString( this);
+			string s = get(Ids.OVERFLOW).getString( this);
 			if ("auto".Equals( s) ) {
 				visibility.visible = rc.Settings.OverflowIsVisible;
 			} else
@@ -462,7 +462,8 @@ namespace ibex4.regions {
 			LayoutManager lm = new LayoutManager();
 			FORegion region = stack.getRegion();
 			FootnoteReferenceArea fnra = region.getFootnoteReferenceArea();
-			AreaStack layoutStack = new AreaStack(stack, Trait.FootnoteRegion);
+			// The bottom three entries: page viewport, page reference area and this region.
+			AreaStack layoutStack = new AreaStack(stack, 3);
 			GenericList notYetPositionedFootnotes = region.getUnpositionedFootnoteBlocks();
 			GenericList footnotesAndSeparators = new GenericList(notYetPositionedFootnotes);
 
@@ -494,7 +495,9 @@ namespace ibex4.regions {
 			}
 
 			FORegion region = stack.getRegion();
-			AreaStack stk = new AreaStack(stack, Trait.FootnoteBody);
+			// The footnote is split against the region, so the stack is cut back to the region
+			// (page viewport, page reference area, region).
+			AreaStack stk = new AreaStack(stack, 3);
 			Solution solution = new RegionSplittingSolution(region);
 			GetAreaContext context = new GetAreaContext();
 
@@ -730,7 +733,7 @@ namespace ibex4.regions {
 		/// </summary>
 		public virtual void addUnpositionedMarginaliaBlock(FOMarginalia block) {
 			if (block == null) return;
-			string position = (string) block.get((short) Trait.marginalia_disposition).getSpecifiedWithUnits();
+			string position = (string) block.get(Ids.MARGINALIA_DESTINATION_AREA).getSpecifiedWithUnits();
 			if ("start".Equals(position)) {
 				if (_extension_region_start == null) {
 					Logger.getLogger().warning("marginalia at " + block.getXMLLocation() + " assigned to non-existent start region");

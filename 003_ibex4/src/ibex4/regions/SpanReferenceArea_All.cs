@@ -1,6 +1,7 @@
 using System;
 
 using ibex4.renderer;
+using ibex4.constants;
 using ibex4.formattingobjects;
 using ibex4.interfaces;
 using ibex4.layout;

@@ -1,6 +1,7 @@
 using System;
 
 using ibex4.logging;
+using ibex4.constants;
 
 using ibex4.logical;
 using ibex4.regions;
@@ -102,12 +103,12 @@ namespace ibex4.renderer {
 				return;
 			}
 
-			var bar_name = end.get(ATTRIBUTE.CHANGE_BAR);
+			var bar_name = end.get(Ids.CHANGE_BAR_CLASS);
 			var search_to_end_bar_with_this_bar_name = bar_name.getSpecifiedWithUnits();
 
 			for (var i = _bars.size() - 1; i >= 0; i--) {
 				var bar = (ChangeBar)_bars.getAt(i);
-				var this_bars_name = bar.get(ATTRIBUTE.CHANGE_BAR).getSpecifiedWithUnits();
+				var this_bars_name = bar.get(Ids.CHANGE_BAR_CLASS).getSpecifiedWithUnits();
 
 				if (search_to_end_bar_with_this_bar_name.Equals(this_bars_name)) {
 					_bars.remove(bar);

@@ -127,21 +127,21 @@ namespace ibex4.renderer {
                 // Entries already loaded from metadata are skipped so the info dictionary does not
                 // override them.
                 if (rc.getSubjectLoadedFromMetadata() == false) {
-                    string subject = doc.@get(Ids.DC_SUBJECT).getString(doc);
+                    string subject = doc.@get(Ids.SUBJECT).getString(doc);
                     if (!StringHelper.empty(subject)) {
                         infoBlock.addEntry(Names.SUBJECT, PrimitiveFactory.makeStringUnicode(subject, doc, infoBlock));
                     }
                 }
 
                 if (rc.getAuthorLoadedFromMetadata() == false) {
-                    string author = doc.@get(Ids.DC_CREATOR).getSpecifiedWithUnits();
+                    string author = doc.@get(Ids.AUTHOR).getSpecifiedWithUnits();
                     if (!StringHelper.empty(author)) {
                         infoBlock.addEntry(Names.AUTHOR, PrimitiveFactory.makeStringUnicode(author, doc, infoBlock));
                     }
                 }
 
                 if (rc.getTitleLoadedFromMetadata() == false) {
-                    string title = doc.@get(Ids.DC_TITLE).getSpecifiedWithUnits();
+                    string title = doc.@get(Ids.TITLE).getSpecifiedWithUnits();
                     if (!StringHelper.empty(title)) {
                         infoBlock.addEntry(Names.TITLE, PrimitiveFactory.makeStringUnicode(title, doc, infoBlock));
                     } else {
@@ -156,13 +156,13 @@ namespace ibex4.renderer {
 
                 // The creator entry is always filled from the contributor and is not checked
                 // against metadata, unlike the others.
-                string creator = doc.@get(Ids.DC_CONTRIBUTOR).getString(doc);
+                string creator = doc.@get(Ids.CREATOR).getString(doc);
                 if (!StringHelper.empty(creator)) {
                     infoBlock.addEntry(Names.CREATOR, PrimitiveFactory.makeStringUnicode(creator, doc, infoBlock));
                 }
 
                 if (rc.getKeywordsLoadedFromMetadata() == false) {
-                    string keywords = doc.@get(Ids.DC_DESCRIPTION).getString(doc);
+                    string keywords = doc.@get(Ids.KEYWORDS).getString(doc);
                     if (!StringHelper.empty(keywords)) {
                         infoBlock.addEntry(Names.KEYWORDS, PrimitiveFactory.makeStringUnicode(keywords, doc, infoBlock));
                     }

@@ -928,7 +928,7 @@ namespace ibex4.renderer
             // pages.
             foreach (Occurrence occurrence in markers_on_this_page)
             {
-                if (ePart.none == occurrence.part || ePart.head == occurrence.part)
+                if (ePart.all == occurrence.part || ePart.head == occurrence.part)
                 {
                     return occurrence.marker;
                 }
@@ -977,7 +977,7 @@ namespace ibex4.renderer
             // last occurrence on this page, then on prior pages.
             foreach (Occurrence occurrence in markers_on_this_page.reversed())
             {
-                if (ePart.none == occurrence.part || ePart.head == occurrence.part)
+                if (ePart.all == occurrence.part || ePart.head == occurrence.part)
                 {
                     return occurrence.marker;
                 }
@@ -1005,7 +1005,7 @@ namespace ibex4.renderer
             // getLastStartingWithinPage.
             foreach (Occurrence occurrence in markers_on_this_page.reversed())
             {
-                if (ePart.none == occurrence.part || ePart.tail == occurrence.part)
+                if (ePart.all == occurrence.part || ePart.tail == occurrence.part)
                 {
                     return occurrence.marker;
                 }

@@ -1,3 +1,4 @@
+using ibex4.constants;
 using ibex4.properties.shorthand;
 
 namespace ibex4.renderer
@@ -13,31 +14,31 @@ namespace ibex4.renderer
 			// The array is indexed by property id, so its size must exceed every id stored in it
 			// or the constructor throws.
 			_expanders = new ShortHandPropertyExpander[341];
-			_expanders[Property.BACKGROUND_ALIAS] = new BackgroundProperty();
-			_expanders[Property.BACKGROUND_POSITION_ALIAS] = new BackgroundPositionProperty();	
-			_expanders[Property.BORDER_ALIAS] = new BorderProperty();
-			_expanders[Property.BORDER_BOTTOM_ALIAS] = new BorderBottomProperty();
-			_expanders[Property.BORDER_LEFT_ALIAS] = new BorderLeftProperty();
-			_expanders[Property.BORDER_RIGHT_ALIAS] = new BorderRightProperty();
-			_expanders[Property.BORDER_STYLE_ALIAS] = new BorderStyleProperty();
-			_expanders[Property.BORDER_COLOR_ALIAS] = new BorderColorProperty();
-			_expanders[Property.BORDER_SPACING_ALIAS] = new BorderSpacingProperty();
-			_expanders[Property.BORDER_TOP_ALIAS] = new BorderTopProperty();				
-			_expanders[Property.BORDER_WIDTH_ALIAS] = new BorderWidthProperty();
-			_expanders[Property.BORDER_BREAK_ALIAS] = new BorderBreakProperty();
-			_expanders[Property.FONT_ALIAS] = new FontProperty();
-			_expanders[Property.MARGIN_ALIAS] = new MarginProperty();
-			_expanders[Property.PADDING_ALIAS] = new PaddingProperty();
-			_expanders[Property.PAGE_BREAK_AFTER_ALIAS] = new PageBreakAfterProperty();				
-			_expanders[Property.PAGE_BREAK_BEFORE_ALIAS] = new PageBreakBeforeProperty();
-			_expanders[Property.PAGE_BREAK_INSIDE_ALIAS] = new PageBreakInsideProperty();				
-			_expanders[Property.POSITION_ALIAS] = new PositionProperty();
-			_expanders[Property.SIZE_ALIAS] = new SizeProperty();
-			_expanders[Property.VERTICAL_ALIGN_ALIAS] = new VerticalAlignProperty();
-			_expanders[Property.WHITE_SPACE_ALIAS] = new WhiteSpaceShorthandExpander();
-			_expanders[Property.TEXT_DECORATION_ALIAS] = new TextDecorationProperty();
-			_expanders[Property.BLEED_WIDTH_ALIAS] = new BleedWidthProperty();
-			_expanders[Property.TRIM_WIDTH_ALIAS] = new TrimWidthProperty();				
+			_expanders[Ids.BACKGROUND] = new BackgroundProperty();
+			_expanders[Ids.BACKGROUND_POSITION] = new BackgroundPositionProperty();	
+			_expanders[Ids.BORDER] = new BorderProperty();
+			_expanders[Ids.BORDER_BOTTOM] = new BorderBottomProperty();
+			_expanders[Ids.BORDER_LEFT] = new BorderLeftProperty();
+			_expanders[Ids.BORDER_RIGHT] = new BorderRightProperty();
+			_expanders[Ids.BORDER_STYLE] = new BorderStyleProperty();
+			_expanders[Ids.BORDER_COLOR] = new BorderColorProperty();
+			_expanders[Ids.BORDER_SPACING] = new BorderSpacingProperty();
+			_expanders[Ids.BORDER_TOP] = new BorderTopProperty();				
+			_expanders[Ids.BORDER_WIDTH] = new BorderWidthProperty();
+			_expanders[Ids.BORDER_BREAK] = new BorderBreakProperty();
+			_expanders[Ids.FONT] = new FontProperty();
+			_expanders[Ids.MARGIN] = new MarginProperty();
+			_expanders[Ids.PADDING] = new PaddingProperty();
+			_expanders[Ids.PAGE_BREAK_AFTER] = new PageBreakAfterProperty();				
+			_expanders[Ids.PAGE_BREAK_BEFORE] = new PageBreakBeforeProperty();
+			_expanders[Ids.PAGE_BREAK_INSIDE] = new PageBreakInsideProperty();				
+			_expanders[Ids.POSITION] = new PositionProperty();
+			_expanders[Ids.SIZE] = new SizeProperty();
+			_expanders[Ids.VERTICAL_ALIGN] = new VerticalAlignProperty();
+			_expanders[Ids.WHITE_SPACE] = new WhiteSpaceShorthandExpander();
+			_expanders[Ids.TEXT_DECORATION] = new TextDecorationProperty();
+			_expanders[Ids.IBEX_BLEED_WIDTH] = new BleedWidthProperty();
+			_expanders[Ids.IBEX_TRIM_WIDTH] = new TrimWidthProperty();				
 		}
 		public ShortHandPropertyExpander get(int id)
 		{

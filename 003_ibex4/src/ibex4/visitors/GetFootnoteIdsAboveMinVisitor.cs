@@ -2,6 +2,7 @@ namespace ibex4.visitors
 {
     using ibex4.collections;
     using ibex4.formattingobjects;
+    using ibex4.formattingobjects.inline;
     using ibex4.interfaces;
     using ibex4.logical;
 

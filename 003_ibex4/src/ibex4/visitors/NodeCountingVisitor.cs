@@ -1,5 +1,6 @@
 using ibex4.logical;
 using ibex4.formattingobjects;
+using ibex4.formattingobjects.inline;
 
 namespace ibex4.visitors {
 	/// <summary>

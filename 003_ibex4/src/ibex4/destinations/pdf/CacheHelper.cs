@@ -119,7 +119,7 @@ namespace ibex4.destinations.pdf {
 
             // Only the specified background-colour text is kept. On reading, it is set back as a
             // property rather than as a computed value.
-            string colour = word.get(KnownPropertyIds.BACKGROUND_COLOR).getSpecifiedWithUnits();
+            string colour = word.get(Ids.BACKGROUND_COLOR).getSpecifiedWithUnits();
 
             if (colour == null) {
                 writer.WriteInt32(0);
@@ -148,7 +148,7 @@ namespace ibex4.destinations.pdf {
 
             if (hasColour != 0) {
                 string colour = reader.ReadString();
-                word.setProperty(KnownPropertyIds.BACKGROUND_COLOR, colour);
+                word.setProperty(Ids.BACKGROUND_COLOR, colour);
             }
         }
 
@@ -173,19 +173,19 @@ namespace ibex4.destinations.pdf {
         private static void writeAlignment (IbexBinaryWriter bw, FOLine line) {
             // Both alignments are stored as resolved strings and restored as plain property
             // values, so the rebuilt line does not depend on how they were originally specified.
-            string align = line.get (KnownPropertyIds.TEXT_ALIGN).getString (line);
+            string align = line.get (Ids.TEXT_ALIGN).getString (line);
             bw.WriteString (align);            
 
-            align = line.get (KnownPropertyIds.TEXT_ALIGN_LAST).getString (line);
+            align = line.get (Ids.TEXT_ALIGN_LAST).getString (line);
             bw.WriteString (align);
         }
 
         private static void readAlignment (IbexBinaryReader r, FOLine line) {
             string align = r.ReadString ();
-            line.setProperty (KnownPropertyIds.TEXT_ALIGN, align);
+            line.setProperty (Ids.TEXT_ALIGN, align);
 
             align = r.ReadString ();
-            line.setProperty (KnownPropertyIds.TEXT_ALIGN_LAST, align);
+            line.setProperty (Ids.TEXT_ALIGN_LAST, align);
         }
 
         /// <summary>
@@ -287,8 +287,8 @@ namespace ibex4.destinations.pdf {
                     // finds a string for these types.
                     string refId= "";
 
-                    if (word.getHasProperty (KnownPropertyIds.ID_REF)) {
-                        refId = word.get (KnownPropertyIds.ID_REF).getSpecifiedWithUnits ();
+                    if (word.getHasProperty (Ids.REF_ID)) {
+                        refId = word.get (Ids.REF_ID).getSpecifiedWithUnits ();
 
                         if (refId == null) {
                             refId = "";
@@ -389,7 +389,7 @@ namespace ibex4.destinations.pdf {
 
                     if (getStoreRefId (node)) {
                         string refId = reader.ReadString();
-                        node.setProperty (KnownPropertyIds.ID_REF, refId);
+                        node.setProperty (Ids.REF_ID, refId);
                     }
 
                     if (node is FOLeader) {

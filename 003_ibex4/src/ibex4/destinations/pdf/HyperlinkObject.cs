@@ -3,6 +3,7 @@ namespace ibex4.destinations.pdf
     using ibex4.collections;
     using ibex4.destinations.pdf.primitives;
     using ibex4.formattingobjects;
+    using ibex4.formattingobjects.inline;
     using ibex4.interfaces;
     using ibex4.logical;
     using ibex4.renderer;

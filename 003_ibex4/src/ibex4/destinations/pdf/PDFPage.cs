@@ -77,7 +77,7 @@ namespace ibex4.destinations.pdf
 
             // Ids on the page reference area have to be registered before anything is drawn, so
             // cross references can resolve against them.
-            if (pageReferenceArea != null && pageReferenceArea.getHasProperty(Properties._id) == true)
+            if (pageReferenceArea != null && pageReferenceArea.getHasProperty(Ids.ID) == true)
             {
                 RegionWriter region_writer = new RegionWriter();
                 region_writer.collectIdsAndIndexKeys(root_adapter, area_stack, transformations, pageReferenceArea, add_objects);
@@ -107,7 +107,7 @@ namespace ibex4.destinations.pdf
                 transformations.push(allocation_of_page_viewport_area);
             }
 
-            if (logical_page.getHasProperty(Properties._background_color) == true)
+            if (logical_page.getHasProperty(Ids.BACKGROUND_COLOR) == true)
             {
                 // A page background is never painted with the white-image-background removal.
                 bool remove_white_image_bg = false;
@@ -197,10 +197,10 @@ namespace ibex4.destinations.pdf
                     // gives a bleed box x1 of 9.
                     float[] boxes = (float[])mediabox.Clone();
                     int default_amount = 0;
-                    int left = logical_page.get(Properties._bleed_left).getMps(logical_page);
-                    int right = logical_page.get(Properties._bleed_right).getMps(logical_page);
-                    int top = logical_page.get(Properties._bleed_top).getMps(logical_page);
-                    int bottom = logical_page.get(Properties._bleed_bottom).getMps(logical_page);
+                    int left = logical_page.get(Ids.IBEX_BLEED_LEFT_WIDTH).getMps(logical_page);
+                    int right = logical_page.get(Ids.IBEX_BLEED_RIGHT_WIDTH).getMps(logical_page);
+                    int top = logical_page.get(Ids.IBEX_BLEED_TOP_WIDTH).getMps(logical_page);
+                    int bottom = logical_page.get(Ids.IBEX_BLEED_BOTTOM_WIDTH).getMps(logical_page);
 
                     // A zero value leaves that edge where it is, so a page with no bleed set gets
                     // a bleed box equal to the media box.
@@ -230,10 +230,10 @@ namespace ibex4.destinations.pdf
                     // The trim box is measured inward from the bleed box, not from the media box.
                     // For example, a bleed of 9 plus a trim of 9 leaves the left edge at 18.
                     float[] trim_box = (float[])boxes.Clone();
-                    left = logical_page.get(Properties._trim_left).getMps(logical_page);
-                    right = logical_page.get(Properties._trim_right).getMps(logical_page);
-                    top = logical_page.get(Properties._trim_top).getMps(logical_page);
-                    bottom = logical_page.get(Properties._trim_bottom).getMps(logical_page);
+                    left = logical_page.get(Ids.IBEX_TRIM_LEFT_WIDTH).getMps(logical_page);
+                    right = logical_page.get(Ids.IBEX_TRIM_RIGHT_WIDTH).getMps(logical_page);
+                    top = logical_page.get(Ids.IBEX_TRIM_TOP_WIDTH).getMps(logical_page);
+                    bottom = logical_page.get(Ids.IBEX_TRIM_BOTTOM_WIDTH).getMps(logical_page);
 
                     if (left != default_amount)
                     {
@@ -741,7 +741,7 @@ namespace ibex4.destinations.pdf
         private bool pdfxOverprintStroking(RenderingContext rc)
         {
             LogicalPage lp = rc.getLogicalPage();
-            string value = lp.get(Properties._pdfx_overprint_stroking).getString(lp);
+            string value = lp.get(Ids.IBEX_OVERPRINT_STROKING).getString(lp);
 
             // Only the exact lowercase string "true" turns overprint on. Any other value,
             // including null, turns it off.
@@ -751,7 +751,7 @@ namespace ibex4.destinations.pdf
         private bool pdfxOverprintNonStroking(RenderingContext rc)
         {
             LogicalPage lp = rc.getLogicalPage();
-            string value = lp.get(Properties._pdfx_overprint_non_stroking).getString(lp);
+            string value = lp.get(Ids.IBEX_OVERPRINT_NONSTROKING).getString(lp);
 
             return "true".Equals(value);
         }

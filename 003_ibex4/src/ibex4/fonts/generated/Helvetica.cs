@@ -1,7 +1,8 @@
 namespace ibex4.fonts.generated
 {
 	/// <summary>
-	/// Built-in metrics for the standard "Helvetica" base font.
+	/// Built-in metrics for the standard "Helvetica" base font: widths by code page 1252 code and the kerning pairs
+	/// of the unaccented characters, from the font's AFM metrics.
 	/// </summary>
 	internal class Helvetica : LogicalStandardFont
 	{
@@ -113,7 +114,6 @@ namespace ibex4.fonts.generated
 			setKerningX('L', 'Y', -140);
 			setKerningX('L', '\u0094', -140);
 			setKerningX('L', '\u0092', -160);
-			setKerningX('L', '\u0092', -160);
 			setKerningX('L', 'y', -30);
 			setKerningX('O', 'A', -20);
 			setKerningX('O', 'T', -40);
@@ -145,7 +145,6 @@ namespace ibex4.fonts.generated
 			setKerningX('T', ',', -120);
 			setKerningX('T', 'e', -120);
 			setKerningX('T', '-', -140);
-			setKerningX('T', '-', -140);
 			setKerningX('T', 'o', -120);
 			setKerningX('T', '.', -120);
 			setKerningX('T', 'r', -120);
@@ -164,7 +163,6 @@ namespace ibex4.fonts.generated
 			setKerningX('V', ',', -125);
 			setKerningX('V', 'e', -80);
 			setKerningX('V', '-', -80);
-			setKerningX('V', '-', -80);
 			setKerningX('V', 'o', -80);
 			setKerningX('V', '.', -125);
 			setKerningX('V', ';', -40);
@@ -174,7 +172,6 @@ namespace ibex4.fonts.generated
 			setKerningX('W', 'a', -40);
 			setKerningX('W', ',', -80);
 			setKerningX('W', 'e', -30);
-			setKerningX('W', '-', -40);
 			setKerningX('W', '-', -40);
 			setKerningX('W', 'o', -30);
 			setKerningX('W', '.', -80);
@@ -186,7 +183,6 @@ namespace ibex4.fonts.generated
 			setKerningX('Y', ':', -60);
 			setKerningX('Y', ',', -140);
 			setKerningX('Y', 'e', -140);
-			setKerningX('Y', '-', -140);
 			setKerningX('Y', '-', -140);
 			setKerningX('Y', 'i', -20);
 			setKerningX('Y', 'o', -140);
@@ -207,7 +203,6 @@ namespace ibex4.fonts.generated
 			setKerningX('c', 'k', -20);
 			setKerningX(',', '\u0094', -100);
 			setKerningX(',', '\u0092', -100);
-			setKerningX(',', '\u0092', -100);
 			setKerningX('e', ',', -15);
 			setKerningX('e', '.', -15);
 			setKerningX('e', 'v', -30);
@@ -220,7 +215,6 @@ namespace ibex4.fonts.generated
 			setKerningX('f', 'o', -30);
 			setKerningX('f', '.', -30);
 			setKerningX('f', '\u0094', 60);
-			setKerningX('f', '\u0092', 50);
 			setKerningX('f', '\u0092', 50);
 			setKerningX('g', 'r', -10);
 			setKerningX('h', 'y', -30);
@@ -242,20 +236,10 @@ namespace ibex4.fonts.generated
 			setKerningX('p', 'y', -30);
 			setKerningX('.', '\u0094', -100);
 			setKerningX('.', '\u0092', -100);
-			setKerningX('.', '\u0092', -100);
-			setKerningX('\u0091', '\u0091', -57);
-			setKerningX('\u0091', '\u0091', -57);
-			setKerningX('\u0091', '\u0091', -57);
 			setKerningX('\u0091', '\u0091', -57);
 			setKerningX('\u0092', 'd', -50);
-			setKerningX('\u0092', 'd', -50);
-			setKerningX('\u0092', '\u0092', -57);
-			setKerningX('\u0092', '\u0092', -57);
-			setKerningX('\u0092', '\u0092', -57);
 			setKerningX('\u0092', '\u0092', -57);
 			setKerningX('\u0092', 'r', -50);
-			setKerningX('\u0092', 'r', -50);
-			setKerningX('\u0092', 's', -50);
 			setKerningX('\u0092', 's', -50);
 			setKerningX('r', 'a', -10);
 			setKerningX('r', ':', 30);

@@ -1,7 +1,8 @@
 namespace ibex4.fonts.generated
 {
 	/// <summary>
-	/// Built-in metrics for the standard "Helvetica-Bold" base font.
+	/// Built-in metrics for the standard "Helvetica-Bold" base font: widths by code page 1252 code and the kerning pairs
+	/// of the unaccented characters, from the font's AFM metrics.
 	/// </summary>
 	internal class HelveticaBold : LogicalStandardFont
 	{
@@ -106,7 +107,6 @@ namespace ibex4.fonts.generated
 			setKerningX('L', 'Y', -120);
 			setKerningX('L', '\u0094', -140);
 			setKerningX('L', '\u0092', -140);
-			setKerningX('L', '\u0092', -140);
 			setKerningX('L', 'y', -30);
 			setKerningX('O', 'A', -50);
 			setKerningX('O', 'T', -40);
@@ -138,7 +138,6 @@ namespace ibex4.fonts.generated
 			setKerningX('T', ',', -80);
 			setKerningX('T', 'e', -60);
 			setKerningX('T', '-', -120);
-			setKerningX('T', '-', -120);
 			setKerningX('T', 'o', -80);
 			setKerningX('T', '.', -80);
 			setKerningX('T', 'r', -80);
@@ -157,7 +156,6 @@ namespace ibex4.fonts.generated
 			setKerningX('V', ',', -120);
 			setKerningX('V', 'e', -50);
 			setKerningX('V', '-', -80);
-			setKerningX('V', '-', -80);
 			setKerningX('V', 'o', -90);
 			setKerningX('V', '.', -120);
 			setKerningX('V', ';', -40);
@@ -168,7 +166,6 @@ namespace ibex4.fonts.generated
 			setKerningX('W', ':', -10);
 			setKerningX('W', ',', -80);
 			setKerningX('W', 'e', -35);
-			setKerningX('W', '-', -40);
 			setKerningX('W', '-', -40);
 			setKerningX('W', 'o', -60);
 			setKerningX('W', '.', -80);
@@ -199,7 +196,6 @@ namespace ibex4.fonts.generated
 			setKerningX('c', 'y', -10);
 			setKerningX(',', '\u0094', -120);
 			setKerningX(',', '\u0092', -120);
-			setKerningX(',', '\u0092', -120);
 			setKerningX('d', 'd', -10);
 			setKerningX('d', 'v', -15);
 			setKerningX('d', 'w', -15);
@@ -215,7 +211,6 @@ namespace ibex4.fonts.generated
 			setKerningX('f', 'o', -20);
 			setKerningX('f', '.', -10);
 			setKerningX('f', '\u0094', 30);
-			setKerningX('f', '\u0092', 30);
 			setKerningX('f', '\u0092', 30);
 			setKerningX('g', 'e', 10);
 			setKerningX('g', 'g', -10);
@@ -235,30 +230,17 @@ namespace ibex4.fonts.generated
 			setKerningX('p', 'y', -15);
 			setKerningX('.', '\u0094', -120);
 			setKerningX('.', '\u0092', -120);
-			setKerningX('.', '\u0092', -120);
-			setKerningX('\u0091', '\u0091', -46);
-			setKerningX('\u0091', '\u0091', -46);
-			setKerningX('\u0091', '\u0091', -46);
 			setKerningX('\u0091', '\u0091', -46);
 			setKerningX('\u0092', 'd', -80);
-			setKerningX('\u0092', 'd', -80);
-			setKerningX('\u0092', 'l', -20);
 			setKerningX('\u0092', 'l', -20);
 			setKerningX('\u0092', '\u0092', -46);
-			setKerningX('\u0092', '\u0092', -46);
-			setKerningX('\u0092', '\u0092', -46);
-			setKerningX('\u0092', '\u0092', -46);
-			setKerningX('\u0092', 'r', -40);
 			setKerningX('\u0092', 'r', -40);
 			setKerningX('\u0092', 's', -60);
-			setKerningX('\u0092', 's', -60);
-			setKerningX('\u0092', 'v', -20);
 			setKerningX('\u0092', 'v', -20);
 			setKerningX('r', 'c', -20);
 			setKerningX('r', ',', -60);
 			setKerningX('r', 'd', -20);
 			setKerningX('r', 'g', -15);
-			setKerningX('r', '-', -20);
 			setKerningX('r', '-', -20);
 			setKerningX('r', 'o', -20);
 			setKerningX('r', '.', -60);

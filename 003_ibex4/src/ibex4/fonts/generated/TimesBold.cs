@@ -1,7 +1,8 @@
 namespace ibex4.fonts.generated
 {
 	/// <summary>
-	/// Built-in metrics for the standard "Times-Bold" base font.
+	/// Built-in metrics for the standard "Times-Bold" base font: widths by code page 1252 code and the kerning pairs
+	/// of the unaccented characters, from the font's AFM metrics.
 	/// </summary>
 	internal class TimesBold : LogicalStandardFont
 	{
@@ -77,7 +78,6 @@ namespace ibex4.fonts.generated
 			setKerningX('A', 'Y', -100);
 			setKerningX('A', 'p', -25);
 			setKerningX('A', '\u0092', -74);
-			setKerningX('A', '\u0092', -74);
 			setKerningX('A', 'u', -50);
 			setKerningX('A', 'v', -100);
 			setKerningX('A', 'w', -90);
@@ -112,7 +112,6 @@ namespace ibex4.fonts.generated
 			setKerningX('L', 'Y', -92);
 			setKerningX('L', '\u0094', -20);
 			setKerningX('L', '\u0092', -110);
-			setKerningX('L', '\u0092', -110);
 			setKerningX('L', 'y', -55);
 			setKerningX('N', 'A', -20);
 			setKerningX('O', 'A', -40);
@@ -142,7 +141,6 @@ namespace ibex4.fonts.generated
 			setKerningX('T', ',', -74);
 			setKerningX('T', 'e', -92);
 			setKerningX('T', '-', -92);
-			setKerningX('T', '-', -92);
 			setKerningX('T', 'i', -18);
 			setKerningX('T', 'o', -92);
 			setKerningX('T', '.', -90);
@@ -162,7 +160,6 @@ namespace ibex4.fonts.generated
 			setKerningX('V', ',', -129);
 			setKerningX('V', 'e', -100);
 			setKerningX('V', '-', -74);
-			setKerningX('V', '-', -74);
 			setKerningX('V', 'i', -37);
 			setKerningX('V', 'o', -100);
 			setKerningX('V', '.', -145);
@@ -174,7 +171,6 @@ namespace ibex4.fonts.generated
 			setKerningX('W', ':', -55);
 			setKerningX('W', ',', -92);
 			setKerningX('W', 'e', -65);
-			setKerningX('W', '-', -37);
 			setKerningX('W', '-', -37);
 			setKerningX('W', 'i', -18);
 			setKerningX('W', 'o', -75);
@@ -189,7 +185,6 @@ namespace ibex4.fonts.generated
 			setKerningX('Y', ',', -92);
 			setKerningX('Y', 'e', -111);
 			setKerningX('Y', '-', -92);
-			setKerningX('Y', '-', -92);
 			setKerningX('Y', 'i', -37);
 			setKerningX('Y', 'o', -111);
 			setKerningX('Y', '.', -92);
@@ -202,7 +197,6 @@ namespace ibex4.fonts.generated
 			setKerningX('b', 'v', -15);
 			setKerningX(',', '\u0094', -45);
 			setKerningX(',', '\u0092', -55);
-			setKerningX(',', '\u0092', -55);
 			setKerningX('d', 'w', -15);
 			setKerningX('e', 'v', -15);
 			setKerningX('f', ',', -15);
@@ -210,7 +204,6 @@ namespace ibex4.fonts.generated
 			setKerningX('f', 'o', -25);
 			setKerningX('f', '.', -15);
 			setKerningX('f', '\u0094', 50);
-			setKerningX('f', '\u0092', 55);
 			setKerningX('f', '\u0092', 55);
 			setKerningX('g', '.', -15);
 			setKerningX('h', 'y', -15);
@@ -223,31 +216,18 @@ namespace ibex4.fonts.generated
 			setKerningX('o', 'w', -10);
 			setKerningX('.', '\u0094', -55);
 			setKerningX('.', '\u0092', -55);
-			setKerningX('.', '\u0092', -55);
 			setKerningX('\u0093', 'A', -10);
 			setKerningX('\u0091', 'A', -10);
-			setKerningX('\u0091', 'A', -10);
-			setKerningX('\u0091', '\u0091', -63);
-			setKerningX('\u0091', '\u0091', -63);
-			setKerningX('\u0091', '\u0091', -63);
 			setKerningX('\u0091', '\u0091', -63);
 			setKerningX('\u0092', 'd', -20);
-			setKerningX('\u0092', 'd', -20);
-			setKerningX('\u0092', '\u0092', -63);
-			setKerningX('\u0092', '\u0092', -63);
-			setKerningX('\u0092', '\u0092', -63);
 			setKerningX('\u0092', '\u0092', -63);
 			setKerningX('\u0092', 'r', -20);
-			setKerningX('\u0092', 'r', -20);
 			setKerningX('\u0092', 's', -37);
-			setKerningX('\u0092', 's', -37);
-			setKerningX('\u0092', 'v', -20);
 			setKerningX('\u0092', 'v', -20);
 			setKerningX('r', 'c', -18);
 			setKerningX('r', ',', -92);
 			setKerningX('r', 'e', -18);
 			setKerningX('r', 'g', -10);
-			setKerningX('r', '-', -37);
 			setKerningX('r', '-', -37);
 			setKerningX('r', 'n', -15);
 			setKerningX('r', 'o', -18);

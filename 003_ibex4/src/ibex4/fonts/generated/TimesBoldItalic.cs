@@ -1,7 +1,8 @@
 namespace ibex4.fonts.generated
 {
 	/// <summary>
-	/// Built-in metrics for the standard "Times-BoldItalic" base font.
+	/// Built-in metrics for the standard "Times-BoldItalic" base font: widths by code page 1252 code and the kerning pairs
+	/// of the unaccented characters, from the font's AFM metrics.
 	/// </summary>
 	internal class TimesBoldItalic : LogicalStandardFont
 	{
@@ -76,7 +77,6 @@ namespace ibex4.fonts.generated
 			setKerningX('A', 'W', -100);
 			setKerningX('A', 'Y', -70);
 			setKerningX('A', '\u0092', -74);
-			setKerningX('A', '\u0092', -74);
 			setKerningX('A', 'u', -30);
 			setKerningX('A', 'v', -74);
 			setKerningX('A', 'w', -74);
@@ -112,7 +112,6 @@ namespace ibex4.fonts.generated
 			setKerningX('L', 'W', -37);
 			setKerningX('L', 'Y', -37);
 			setKerningX('L', '\u0092', -55);
-			setKerningX('L', '\u0092', -55);
 			setKerningX('L', 'y', -37);
 			setKerningX('N', 'A', -30);
 			setKerningX('O', 'A', -40);
@@ -141,7 +140,6 @@ namespace ibex4.fonts.generated
 			setKerningX('T', ',', -92);
 			setKerningX('T', 'e', -92);
 			setKerningX('T', '-', -92);
-			setKerningX('T', '-', -92);
 			setKerningX('T', 'i', -37);
 			setKerningX('T', 'o', -95);
 			setKerningX('T', '.', -92);
@@ -159,7 +157,6 @@ namespace ibex4.fonts.generated
 			setKerningX('V', ',', -129);
 			setKerningX('V', 'e', -111);
 			setKerningX('V', '-', -70);
-			setKerningX('V', '-', -70);
 			setKerningX('V', 'i', -55);
 			setKerningX('V', 'o', -111);
 			setKerningX('V', '.', -129);
@@ -171,7 +168,6 @@ namespace ibex4.fonts.generated
 			setKerningX('W', ':', -55);
 			setKerningX('W', ',', -74);
 			setKerningX('W', 'e', -90);
-			setKerningX('W', '-', -50);
 			setKerningX('W', '-', -50);
 			setKerningX('W', 'i', -37);
 			setKerningX('W', 'o', -80);
@@ -186,7 +182,6 @@ namespace ibex4.fonts.generated
 			setKerningX('Y', ',', -92);
 			setKerningX('Y', 'e', -111);
 			setKerningX('Y', '-', -92);
-			setKerningX('Y', '-', -92);
 			setKerningX('Y', 'i', -55);
 			setKerningX('Y', 'o', -111);
 			setKerningX('Y', '.', -74);
@@ -199,14 +194,12 @@ namespace ibex4.fonts.generated
 			setKerningX('c', 'k', -10);
 			setKerningX(',', '\u0094', -95);
 			setKerningX(',', '\u0092', -95);
-			setKerningX(',', '\u0092', -95);
 			setKerningX('e', 'b', -10);
 			setKerningX('f', ',', -10);
 			setKerningX('f', 'e', -10);
 			setKerningX('f', 'f', -18);
 			setKerningX('f', 'o', -10);
 			setKerningX('f', '.', -10);
-			setKerningX('f', '\u0092', 55);
 			setKerningX('f', '\u0092', 55);
 			setKerningX('k', 'e', -30);
 			setKerningX('k', 'o', -10);
@@ -217,24 +210,12 @@ namespace ibex4.fonts.generated
 			setKerningX('o', 'y', -10);
 			setKerningX('.', '\u0094', -95);
 			setKerningX('.', '\u0092', -95);
-			setKerningX('.', '\u0092', -95);
-			setKerningX('\u0091', '\u0091', -74);
-			setKerningX('\u0091', '\u0091', -74);
-			setKerningX('\u0091', '\u0091', -74);
 			setKerningX('\u0091', '\u0091', -74);
 			setKerningX('\u0092', 'd', -15);
-			setKerningX('\u0092', 'd', -15);
-			setKerningX('\u0092', '\u0092', -74);
-			setKerningX('\u0092', '\u0092', -74);
-			setKerningX('\u0092', '\u0092', -74);
 			setKerningX('\u0092', '\u0092', -74);
 			setKerningX('\u0092', 'r', -15);
-			setKerningX('\u0092', 'r', -15);
-			setKerningX('\u0092', 's', -74);
 			setKerningX('\u0092', 's', -74);
 			setKerningX('\u0092', 't', -37);
-			setKerningX('\u0092', 't', -37);
-			setKerningX('\u0092', 'v', -15);
 			setKerningX('\u0092', 'v', -15);
 			setKerningX('r', ',', -65);
 			setKerningX('r', '.', -65);

@@ -1,7 +1,8 @@
 namespace ibex4.fonts.generated
 {
 	/// <summary>
-	/// Built-in metrics for the standard "Times-Italic" base font.
+	/// Built-in metrics for the standard "Times-Italic" base font: widths by code page 1252 code and the kerning pairs
+	/// of the unaccented characters, from the font's AFM metrics.
 	/// </summary>
 	internal class TimesItalic : LogicalStandardFont
 	{
@@ -76,7 +77,6 @@ namespace ibex4.fonts.generated
 			setKerningX('A', 'W', -95);
 			setKerningX('A', 'Y', -55);
 			setKerningX('A', '\u0092', -37);
-			setKerningX('A', '\u0092', -37);
 			setKerningX('A', 'u', -20);
 			setKerningX('A', 'v', -55);
 			setKerningX('A', 'w', -55);
@@ -112,7 +112,6 @@ namespace ibex4.fonts.generated
 			setKerningX('L', 'W', -55);
 			setKerningX('L', 'Y', -20);
 			setKerningX('L', '\u0092', -37);
-			setKerningX('L', '\u0092', -37);
 			setKerningX('L', 'y', -30);
 			setKerningX('N', 'A', -27);
 			setKerningX('O', 'A', -55);
@@ -140,7 +139,6 @@ namespace ibex4.fonts.generated
 			setKerningX('T', ',', -74);
 			setKerningX('T', 'e', -92);
 			setKerningX('T', '-', -74);
-			setKerningX('T', '-', -74);
 			setKerningX('T', 'i', -55);
 			setKerningX('T', 'o', -92);
 			setKerningX('T', '.', -74);
@@ -159,7 +157,6 @@ namespace ibex4.fonts.generated
 			setKerningX('V', ',', -129);
 			setKerningX('V', 'e', -111);
 			setKerningX('V', '-', -55);
-			setKerningX('V', '-', -55);
 			setKerningX('V', 'i', -74);
 			setKerningX('V', 'o', -111);
 			setKerningX('V', '.', -129);
@@ -171,7 +168,6 @@ namespace ibex4.fonts.generated
 			setKerningX('W', ':', -65);
 			setKerningX('W', ',', -92);
 			setKerningX('W', 'e', -92);
-			setKerningX('W', '-', -37);
 			setKerningX('W', '-', -37);
 			setKerningX('W', 'i', -55);
 			setKerningX('W', 'o', -92);
@@ -186,7 +182,6 @@ namespace ibex4.fonts.generated
 			setKerningX('Y', ',', -92);
 			setKerningX('Y', 'e', -92);
 			setKerningX('Y', '-', -74);
-			setKerningX('Y', '-', -74);
 			setKerningX('Y', 'i', -74);
 			setKerningX('Y', 'o', -92);
 			setKerningX('Y', '.', -92);
@@ -198,7 +193,6 @@ namespace ibex4.fonts.generated
 			setKerningX('c', 'h', -15);
 			setKerningX('c', 'k', -20);
 			setKerningX(',', '\u0094', -140);
-			setKerningX(',', '\u0092', -140);
 			setKerningX(',', '\u0092', -140);
 			setKerningX('e', ',', -10);
 			setKerningX('e', 'g', -40);
@@ -212,7 +206,6 @@ namespace ibex4.fonts.generated
 			setKerningX('f', 'i', -20);
 			setKerningX('f', '.', -15);
 			setKerningX('f', '\u0092', 92);
-			setKerningX('f', '\u0092', 92);
 			setKerningX('g', ',', -10);
 			setKerningX('g', 'e', -10);
 			setKerningX('g', 'g', -10);
@@ -225,24 +218,12 @@ namespace ibex4.fonts.generated
 			setKerningX('o', 'v', -10);
 			setKerningX('.', '\u0094', -140);
 			setKerningX('.', '\u0092', -140);
-			setKerningX('.', '\u0092', -140);
-			setKerningX('\u0091', '\u0091', -111);
-			setKerningX('\u0091', '\u0091', -111);
-			setKerningX('\u0091', '\u0091', -111);
 			setKerningX('\u0091', '\u0091', -111);
 			setKerningX('\u0092', 'd', -25);
-			setKerningX('\u0092', 'd', -25);
-			setKerningX('\u0092', '\u0092', -111);
-			setKerningX('\u0092', '\u0092', -111);
-			setKerningX('\u0092', '\u0092', -111);
 			setKerningX('\u0092', '\u0092', -111);
 			setKerningX('\u0092', 'r', -25);
-			setKerningX('\u0092', 'r', -25);
-			setKerningX('\u0092', 's', -40);
 			setKerningX('\u0092', 's', -40);
 			setKerningX('\u0092', 't', -30);
-			setKerningX('\u0092', 't', -30);
-			setKerningX('\u0092', 'v', -10);
 			setKerningX('\u0092', 'v', -10);
 			setKerningX('r', 'a', -15);
 			setKerningX('r', 'c', -37);
@@ -250,7 +231,6 @@ namespace ibex4.fonts.generated
 			setKerningX('r', 'd', -37);
 			setKerningX('r', 'e', -37);
 			setKerningX('r', 'g', -37);
-			setKerningX('r', '-', -20);
 			setKerningX('r', '-', -20);
 			setKerningX('r', 'o', -45);
 			setKerningX('r', '.', -111);

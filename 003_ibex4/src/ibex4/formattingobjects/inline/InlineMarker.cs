@@ -120,6 +120,14 @@ namespace ibex4.formattingobjects.inline
 			return _parent_inline_id;
 		}
 
+		/// <summary>
+		/// The inline whose borders this marker carries, or null when it has none.
+		/// </summary>
+		public FOInline getContainingInlineOrNull()
+		{
+			return _owner;
+		}
+
 		#region Visitor Pattern
 		public override void accept(ibex4.interfaces.IVisitor visitor)
 		{

@@ -11,6 +11,7 @@ using ibex4.logging;
 using ibex4.logical;
 using ibex4.properties;
 using ibex4.regions;
+using ibex4.regularex;
 using ibex4.renderer;
 using ibex4.utils.columnwidthcalcs;
 using ibex4.utils.helpers;
@@ -20,7 +21,7 @@ namespace ibex4.formattingobjects.inline {
     /// A run of text held as a list of Letter objects, each carrying its own code point, font
     /// handle, width and spacing adjustments; the run's width is the sum of its letters' widths.
     /// </summary>
-    class PCDATA : WordBase, ICloneable, IExtractable, System.Collections.IEnumerable
+    class PCDATA : WordBase, ICloneable, IPDFWritable, IExtractable, System.Collections.IEnumerable
     {
         /// <summary>
         /// Property identifiers passed to get(); the numbers are keys into the property table and
@@ -40,6 +41,7 @@ namespace ibex4.formattingobjects.inline {
         /// </summary>
         private bool _in_shaping_recalculation;
         private bool _needs_shaping;
+        private string _destination;
 
         private GListBase<Letter> _children = new GListBase<Letter>();
         private eWhitespaceCollapse _whiteSpaceCollapse = eWhitespaceCollapse.unknown;
@@ -888,6 +890,59 @@ namespace ibex4.formattingobjects.inline {
         
         public override string getDescriptionForErrorMessages() {
             return "pcdata";
+        }
+
+        /// <summary>
+        /// The external destination is used first, then the internal one, and the result is cached
+        /// trimmed. A null result is not cached, so it is looked up again each call.
+        /// </summary>
+        public string getDestination() {
+            if (_destination == null) {
+                _destination = get(Ids.EXTERNAL_DESTINATION).getString(this);
+                if (_destination == null) {
+                    _destination = get(Ids.INTERNAL_DESTINATION).getString(this);
+                }
+                if (_destination != null) {
+                    _destination = _destination.Trim();
+                }
+            }
+            return _destination;
+        }
+
+        public bool isRemote() {
+            if (_destination == null) {
+                getDestination();
+            }
+            if (_destination == null) {
+                return false;
+            }
+            RegexWrapper regex = new RegexWrapper("http://|https://|ftp://");
+            return regex.getIsMatch(_destination);
+        }
+
+        /// <summary>
+        /// Tries double-quoted, then single-quoted, then bare url(); the quoted forms must come
+        /// first or the bare pattern would keep the quotes. Returns "x" when there is no
+        /// destination and " " when the format is wrong.
+        /// </summary>
+        public string getUrl() {
+            string dest = getDestination();
+            if (dest == null) {
+                return "x";
+            }
+            string[] patterns = { @"(url\(\""(.+)\""\))", @"(url\(\'(.+)\'\))", @"(url\((.+)\))" };
+            foreach (string pattern in patterns) {
+                RegexWrapper url_format = new RegexWrapper(pattern);
+                if (url_format.getIsMatch(dest)) {
+                    RegexResult url = url_format.execute(dest);
+                    if (url.nomatch() || url.groupCount(0) < 3) {
+                        break;
+                    }
+                    return url.value(0, 2);
+                }
+            }
+            Logger.getLogger().warning("external-destination has value '" + dest + "' which is not in the required format url()");
+            return " ";
         }
        
         public virtual string extractTextFromChildElements() {

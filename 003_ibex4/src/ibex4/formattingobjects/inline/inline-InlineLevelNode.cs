@@ -6,6 +6,7 @@ using ibex4.interfaces;
 using ibex4.logical;
 using ibex4.renderer;
 using ibex4.utils;
+using ibex4.utils.helpers;
 
 namespace ibex4.formattingobjects.inline
 {
@@ -44,11 +45,10 @@ namespace ibex4.formattingobjects.inline
         public bool consider_baseline_shift;
         public GenericList leading_edges = new GenericList(); // of Edge, leading inlines 
         public GenericList trailing_edges = new GenericList(); // of Edge, trailing inlines 
+        public GenericList _prevailing_inlines; // of FOInline, the inlines this node was read inside, outermost first
 
         float _fontsSize;
         short _font_handle;
-        long _containing_hyperlink_number;
-        string _hyperlink_internal_destination;
         bool _hyperlink_has_been_written;
 
         public InlineLevelNode(RenderingContext rc) : base(rc){ }
@@ -112,15 +112,19 @@ namespace ibex4.formattingobjects.inline
         public bool getPending() { return _pending; }
         public void setPending(bool pending) { _pending = pending; }
         /// <summary>
-        /// The number of the basic link this node is inside; 0 when it is in none.
+        /// The number of the basic link this node is inside; 0 when it is in none. It is held in
+        /// the inherited hyperlinknumber property, so the words of a link take it from the link.
         /// </summary>
-        public long getHyperlinkNumber() { return _containing_hyperlink_number; }
-        public void setHyperlinkNumber(long val) { _containing_hyperlink_number = val; }
-        public string getHyperlinkInternalDestination() { return _hyperlink_internal_destination; }
-        public void setHyperlinkInternalDestination(string dest) { _hyperlink_internal_destination = dest; }
+        public long getHyperlinkNumber() { return getHasProperty(Ids.HYPERLINKNUMBER) ? IntHelper.intFromString(get(Ids.HYPERLINKNUMBER).getString(this)) : 0; }
+        public void setHyperlinkNumber(long val) { setAttribute(Ids.HYPERLINKNUMBER, IntHelper.stringFromLong(val)); }
+        /// <summary>
+        /// The internal-destination of the link this node is inside, or null when there is none.
+        /// </summary>
+        public string getHyperlinkInternalDestination() { return getHasProperty(Ids.INTERNAL_DESTINATION) ? get(Ids.INTERNAL_DESTINATION).getString(this) : null; }
+        public void setHyperlinkInternalDestination(string dest) { setAttribute(Ids.INTERNAL_DESTINATION, dest); }
         public bool getHyperlinkAlreadyWritten() { return _hyperlink_has_been_written; }
         public void setHyperlinkWritten(bool value) { _hyperlink_has_been_written = value; }
-        public bool getInsideABasicLink() { return _containing_hyperlink_number != 0; }
+        public bool getInsideABasicLink() { return getHyperlinkNumber() != 0; }
         public virtual int recalculateWidth() { return allocation_inline_progression_dimension; }
         public virtual int expandFirstCharBy(int increase) { return 0; } //returns the total increase in the length of the area
         public virtual int increaseWidthOfEachCharExceptFirst(int increase) { return 0; } //returns the total increase in the length of the area
@@ -157,6 +161,18 @@ namespace ibex4.formattingobjects.inline
                 }
             }
             return base.setParent(new_parent);
+        }
+        /// <summary>
+        /// Takes the inherited properties of the former parent, keeping the ones this node set
+        /// itself. The walk in setParent stops at a block, so this also covers a block parent.
+        /// </summary>
+        void copyOneLevelAboveFrom(ObjectWithAttributes parent)
+        {
+            if (parent == null)
+                return;
+            GenericList one_level = new GenericList();
+            one_level.push_back(parent);
+            copyInheritedObjectsFrom(one_level);
         }
         public virtual bool getRenderEvenIfEmpty() {
             if (getHasProperty(Ids.VISIBILITY))
@@ -213,6 +229,19 @@ namespace ibex4.formattingobjects.inline
                     return true;
             }
             return false;
+        }
+
+        /// <summary>
+        /// A node placed again gets new, activated edges for the same inlines and markers, so it
+        /// shares no edge state with the part placed before.
+        /// </summary>
+        public void generateNewEdges(RenderingContext rc)
+        {
+            GenericList old_leading = leading_edges, old_trailing = trailing_edges;
+            leading_edges = new GenericList();
+            trailing_edges = new GenericList();
+            foreach (Edge e in old_leading) leading_edges.push_back(new Edge(e.inline, e.start_marker));
+            foreach (Edge e in old_trailing) trailing_edges.push_back(new Edge(e.inline, e.start_marker));
         }
 
         public int getSumOfActiveEdges() { return getSumOfLeadingEdges() + getSumOfTrailingEdges(); }

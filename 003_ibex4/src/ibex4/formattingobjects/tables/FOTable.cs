@@ -34,7 +34,6 @@ internal abstract class FOTable : BlockLevelNode,
     /// </summary>
     static int _table_id_seed = 677;
     private int _table_id;
-    private bool _borders_are_collapsed_to_cells;
 
     private TriState _omitHeaderOnBreak = TriState.not_yet_evaluated;
     private TriState _omitFooterOnBreak = TriState.not_yet_evaluated;
@@ -288,6 +287,11 @@ internal abstract class FOTable : BlockLevelNode,
 
     protected override int getSizeOfTrailer() {
         return getPrevailingFooterHeight();
+    }
+    public void clearExpansionToRowSize() {
+        // Clears extra height added to bring the table up to the row size before it is laid out
+        // again.
+        _expansion_to_row_size = 0;
     }
     public void expandLastRowToMeetTableHeight(RenderingContext rc, int expansion) {
         if(_bodies != null && _bodies.size() > 0) {
@@ -925,7 +929,7 @@ internal abstract class FOTable : BlockLevelNode,
     /// </summary>
     public override void initialiseHead(ObjectWithAttributes source) {
         FOTable ft = (FOTable)source;
-	_borders_are_collapsed_to_cells = ft._borders_are_collapsed_to_cells;
+	_bordersCollapsedToCells = ft._bordersCollapsedToCells;
 	_columns = ft._columns;
 	_column_widths_mps = ft._column_widths_mps;
 	_expansion_to_row_size = ft._expansion_to_row_size;

@@ -21,6 +21,7 @@ namespace ibex4.formattingobjects.tables {
         public bool formatted;
         public bool is_first_row;
         public bool is_last_row;
+        public int row_number; // set by the table writer as it walks the rows
         private FOTableHeader _applicable_header;
         private FOTableFooter _applicable_footer;
         private bool _is_last_row_in_table;

@@ -287,6 +287,11 @@ namespace ibex4.formattingobjects.tables {
 		_expansion_to_row_size = 0;
 	}
 	
+	public FOTableRow getParentAsRowOrNull() {
+		// Null when the cell sits directly in a body, without a row.
+		return getParent() as FOTableRow;
+	}
+	
 	public void setRowspan(short value) {
 		_rowspan = value;
 	}

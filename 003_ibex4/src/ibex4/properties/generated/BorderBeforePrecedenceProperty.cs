@@ -20,16 +20,6 @@ namespace ibex4.properties.generated
             return 191;
         }
         
-        override public void initialise(RenderingContext rc)
-        {
-            this.setSpecified(rc, "0");
-        }
-        
-        public static string getDefault(RenderingContext rc)
-        {
-            return "0";
-        }
-        
         override public string getName()
         {
             return BorderBeforePrecedenceProperty.getPropertyName();

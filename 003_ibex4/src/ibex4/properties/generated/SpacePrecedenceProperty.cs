@@ -13,7 +13,7 @@ namespace ibex4.properties.generated
 	/// </summary>
 
 	// SpacePrecedenceProperty
-	internal class SpacePrecedenceProperty : ibex4.properties.bases.Precedence
+	internal class SpacePrecedenceProperty : ibex4.properties.bases.PrecedenceBaseProperty
 	{
 
 		public static string getPropertyName() {

@@ -84,7 +84,7 @@ namespace ibex4.reading.pdfa
                     IOHelper.FileExists(info.color_profile_file_name);
                 }
 
-                string document_color_space = rc.getDocumentColorSpace();
+                eDocumentColorSpace document_color_space = rc.getDocumentColorSpace();
 
                 string registryName = evnt.attrs.getString("registry-name");
                 if (registryName == null || registryName.Length == 0)

@@ -235,12 +235,12 @@ namespace ibex4.utils.absolute
 
         private void setValues()
         {
-            this._left_exists = this._block.has((short) 7);
-            this._right_exists = this._block.has((short) 5);
-            this._width_exists = this._block.has((short) 100);
-            this._height_exists = this._block.has((short) 0x61);
-            this._top_exists = this._block.has((short) 4);
-            this._bottom_exists = this._block.has((short) 6);
+            this._left_exists = this._block.getHasProperty((short) 7);
+            this._right_exists = this._block.getHasProperty((short) 5);
+            this._width_exists = this._block.getHasProperty((short) 100);
+            this._height_exists = this._block.getHasProperty((short) 0x61);
+            this._top_exists = this._block.getHasProperty((short) 4);
+            this._bottom_exists = this._block.getHasProperty((short) 6);
             if (this._left_exists)
             {
                 this._left = this._block.get((short) 7).getMps(this._block);
@@ -260,7 +260,7 @@ namespace ibex4.utils.absolute
             if (this._height_exists)
             {
                 Property property = this._block.get((short) 0x61).get(0x11a);
-                if (property.isAuto())
+                if (property.getIsAuto(this._block))
                 {
                     this._height_exists = false;
                 }
@@ -272,7 +272,7 @@ namespace ibex4.utils.absolute
             if (this._width_exists)
             {
                 Property property2 = this._block.get((short) 100).get(0x11a);
-                if (property2.isAuto())
+                if (property2.getIsAuto(this._block))
                 {
                     this._width_exists = false;
                 }

@@ -1,5 +1,6 @@
 using System;
 using ibex4.utils;
+using ibex4.constants;
 using ibex4.formattingobjects;
 using ibex4.logical;
 using ibex4.collections;
@@ -19,8 +20,8 @@ namespace ibex4.xml.tags
     /// </summary>
     abstract class AbstractBlockTag : Tag
     {
-        private const short BLOCK_PROGRESSION_UNIT = 147;
-        private const int FLOW_NAME = 182;
+        private const short BLOCK_PROGRESSION_UNIT = Ids.SPAN;
+        private const short FLOW_NAME = Ids.FLOW_NAME;
 
         /// <summary>
         /// make the block which we are concerned with
@@ -71,8 +72,16 @@ namespace ibex4.xml.tags
         public virtual void attachChildObjectToParent(XMLContext context, BlockLevelNode block)
         {
             ObjectWithAttributes parent = block.getParent();
-            // Only a block whose direct parent is a flow or static content is marked top level;
-            // deeper blocks keep the default.
+            // A block whose direct parent is a flow or static content is top level: it is handed
+            // to the containing region, which lays it out.
+            if (parent is AbstractFlowOrStaticContent)
+            {
+                ibex4.regions.FORegion region = context.getContainingRegion();
+                if (region != null)
+                {
+                    region.addUnpositionedNormalBlock(block);
+                }
+            }
             // The walk goes up past ancestors that cannot hold blocks until it finds one that can,
             // and it stops at the first flow so a block is never attached above its own flow.
             while (parent != null)
@@ -84,19 +93,9 @@ namespace ibex4.xml.tags
                 }
                 else if (parent is FOFlow)
                 {
-                    break;
+                    return;
                 }
                 parent = parent.getParent();
-            }
-            // A block directly in a flow or static content is handed to the containing region,
-            // which lays it out.
-            if (block.getParent() is AbstractFlowOrStaticContent)
-            {
-                ibex4.regions.FORegion region = context.getContainingRegion();
-                if (region != null)
-                {
-                    region.addUnpositionedNormalBlock(block);
-                }
             }
         }
 

@@ -17,7 +17,7 @@ namespace ibex4.xml.tags
 			// The change bar gets its own properties from the same attributes.
 			ObjectWithAttributes fob = new ObjectWithAttributes(rc);
 			fob.setProperties_ZOrder_Parent(attrs, context, false);
-			ChangeBar changeBar = new ChangeBar(rc);
+			ibex4.renderer.ChangeBar changeBar = new ibex4.renderer.ChangeBar(rc);
 			changeBar.setProperties_ZOrder_Parent(attrs, context, false);
 			// The bar is added to the context's list of change bars in effect until a matching end
 			// tag removes it.

@@ -21,10 +21,10 @@ namespace ibex4.xml.tags
 
 			// Only the first character of the attribute is used; an empty or missing one gives a
 			// warning and an empty node that is still added.
-			string character = fochild.get( Ids.character ).getString( fochild );
+			string character = fochild.get( Ids.CHARACTER ).getString( fochild );
 			if ( character == null || character.Length == 0 )
 			{
-				Logger.getLogger().warning( "A character element at " + fochild.getXMLLocation() + " has no " + Ids.names[Ids.character] + " attribute" );
+				Logger.getLogger().warning( "A character element at " + fochild.getXMLLocation() + " has no " + Ids.names[Ids.CHARACTER] + " attribute" );
 			}
 			else
 			{

@@ -1,3 +1,4 @@
+using ibex4.constants;
 using ibex4.collections;
 using ibex4.formattingobjects;
 using ibex4.formattingobjects.inline;
@@ -14,7 +15,7 @@ namespace ibex4.xml.tags
             FOLeader fol = new FOLeader(rc);
             fol.setProperties_ZOrder_Parent(attrs, context, true);
 
-            Property prop = fol.@get(Property.PATTERN_143);
+            Property prop = fol.@get(Ids.LEADER_PATTERN);
             string patternValue = prop.getString(fol);
             if ("use-content".Equals(patternValue))
             {

@@ -1,3 +1,4 @@
+using ibex4.constants;
 using System;
 using ibex4.collections;
 using ibex4.exceptions;
@@ -63,20 +64,20 @@ namespace ibex4.xml.tags
 			if (rc.Settings.RowKeepImpliesCellKeep && 
 			    cell.getRowspan() > 1 && 
 			    currentRow != null &&
-			    currentRow.getHasProperty(Property.KEEP_ALIAS) &&
-			    !cell.getHasProperty(Property.KEEP_ALIAS))
+			    currentRow.getHasProperty(Ids.KEEP_TOGETHER) &&
+			    !cell.getHasProperty(Ids.KEEP_TOGETHER))
 			{
-				cell.setProperty(Property.KEEP_ALIAS,currentRow.get(Property.KEEP_ALIAS));
+				cell.setProperty(Ids.KEEP_TOGETHER,currentRow.get(Ids.KEEP_TOGETHER));
 			}
 			// starts-row on a cell that did not just open a row closes the current row and opens a
 			// fresh one; a cell that just opened a row is already first, so no second row is made.
-			if (cell.get(Property.STARTS_ROW_ALIAS).getSpecifiedEquals("true") && !startedNewRow)
+			if (cell.get(Ids.STARTS_ROW).getSpecifiedEquals("true") && !startedNewRow)
 			{				
 				context.pop();
 				currentRow = startNewRow(rc, context, currentBody);
 				context.push(currentRow);
 			}
-			else if (cell.get(Property.ENDS_ROW_ALIAS).getSpecifiedEquals("true"))
+			else if (cell.get(Ids.ENDS_ROW).getSpecifiedEquals("true"))
 			{
 				// The flag tells end() to pop the row after this cell.
 				cell.setCellEndedRow(true);

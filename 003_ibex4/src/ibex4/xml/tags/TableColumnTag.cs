@@ -1,3 +1,4 @@
+using ibex4.constants;
 using ibex4.collections;
 using ibex4.exceptions;
 using ibex4.formattingobjects.tables;
@@ -29,20 +30,20 @@ namespace ibex4.xml.tags
 			}
 			ObjectWithAttributes tmp = new ObjectWithAttributes(rc);
 			tmp.createProperties(context,attrs);
-			int repeat = tmp.get(Property.NUMBER_COLUMNS_REPEATED_ALIAS).getInteger(tmp);
+			int repeat = tmp.get(Ids.NUMBER_COLUMNS_REPEATED).getInteger(tmp);
 			// A repeat count below 1 is forced to 1 so at least one column is always added.
 			if (repeat < 1)
 			{
-				Logger.getLogger().warning("The attribute "+Property.NUMBER_COLUMNS_REPEATED_ALIAS+" cannot be less than 1, using 1");
+				Logger.getLogger().warning("The attribute "+Ids.NUMBER_COLUMNS_REPEATED+" cannot be less than 1, using 1");
 				repeat = 1;
 			}
 			FOTableColumn col = null;
 			bool found_column_number = false;
 			int column_number = 0;
-			if (tmp.getHasProperty(Property.COLUMN_NUMBER_ALIAS))
+			if (tmp.getHasProperty(Ids.COLUMN_NUMBER))
 			{
 				found_column_number = true;
-				column_number = tmp.get(Property.COLUMN_NUMBER_ALIAS).getInteger(tmp);
+				column_number = tmp.get(Ids.COLUMN_NUMBER).getInteger(tmp);
 			}
 			
 			// With an explicit column-number, each repeat gets the next number, e.g. column-number
@@ -53,7 +54,7 @@ namespace ibex4.xml.tags
 				col.setProperties_ZOrder_Parent(attrs, context, true);
 				if (found_column_number)
 				{
-					ColumnNumberProperty prop = (ColumnNumberProperty)col.get(Property.COLUMN_NUMBER_ALIAS);
+					ColumnNumberProperty prop = (ColumnNumberProperty)col.get(Ids.COLUMN_NUMBER);
 					prop.setSpecified(rc,System.Convert.ToString(column_number++));
 				}
 				t.addColumn(col);

@@ -16,8 +16,8 @@ namespace ibex4.xml.tags
 		/// </summary>
 		protected void insertBidiStartCharacters( RenderingContext rc, XMLContext context, FOInline node )
 		{
-			string unicode_bidi = node.get( Ids.unicode_bidi ).getSpecifiedWithUnits();
-			string direction = node.get( Ids.direction ).getSpecifiedWithUnits();
+			string unicode_bidi = node.get( Ids.UNICODE_BIDI ).getSpecifiedWithUnits();
+			string direction = node.get( Ids.DIRECTION ).getSpecifiedWithUnits();
 			if ( "normal".Equals( unicode_bidi ) )
 			{
 				return;
@@ -58,7 +58,7 @@ namespace ibex4.xml.tags
 			// reach the text.
 			if ( functional )
 			{
-				node_bidi.setParent( ( FOObject ) node );
+				node_bidi.setParent( ( ObjectWithAttributes ) node );
 				Tag.appendInlineToCurrentTextDestination( context, node_bidi );
 			}
 		}
@@ -69,13 +69,13 @@ namespace ibex4.xml.tags
 		/// </summary>
 		protected void insertBidiEndCharacters( RenderingContext rc, XMLContext context, FOInline node )
 		{
-			string unicode_bidi = node.get( Ids.unicode_bidi ).getSpecifiedWithUnits();
+			string unicode_bidi = node.get( Ids.UNICODE_BIDI ).getSpecifiedWithUnits();
 			if ( "embed".Equals( unicode_bidi ) || "bidi-override".Equals( unicode_bidi ) )
 			{
-				node.get( Ids.direction ).getSpecifiedWithUnits();
+				node.get( Ids.DIRECTION ).getSpecifiedWithUnits();
 				PCDATA_BidiControlCode node_bidi = new PCDATA_BidiControlCode( rc );
 				node_bidi.appendCharacter( '\u202C', rc.getBidiTypeResolver() ); // BidiConstants.PDF
-				node_bidi.setParent( ( FOObject ) node );
+				node_bidi.setParent( ( ObjectWithAttributes ) node );
 				Tag.appendInlineToCurrentTextDestination( context, node_bidi );
 			}
 		}

@@ -1,5 +1,6 @@
 using ibex4.logical;
 using ibex4.collections;
+using ibex4.constants;
 using ibex4.renderer;
 using ibex4.logging;
 using ibex4.formattingobjects;
@@ -28,10 +29,10 @@ namespace ibex4.destinations.pdf.writers
 
 		protected void collectIndexKeyAttributes( WriterAdapter adapter, ObjectWithAttributes source )
 		{
-			if ( source.getHasProperty( Ids.index_key ) )
+			if ( source.getHasProperty( Ids.INDEX_KEY ) )
 			{
-				string indexKeyName = ( source.get( Ids.index_key ) ).getString( ( ObjectWithAttributes ) source );
-				string indexKeyRefID = ( source.get( Ids.index_key_ref ) ).getString( source );
+				string indexKeyName = ( source.get( Ids.INDEX_KEY ) ).getString( ( ObjectWithAttributes ) source );
+				string indexKeyRefID = ( source.get( Ids.REF_INDEX_KEY ) ).getString( source );
 
 				// An index entry records only the physical page number. An empty key adds nothing.
 				if ( !StringHelper.empty( indexKeyName ) )
@@ -48,9 +49,9 @@ namespace ibex4.destinations.pdf.writers
 
 		protected void logIdAttributes( WriterAdapter adapter, AreaStack stack, ObjectWithAttributes source )
 		{
-			if ( source.getHasProperty( Ids.id ) )
+			if ( source.getHasProperty( Ids.ID ) )
 			{
-				string id = ( source.get( Ids.id ) ).getString( source );
+				string id = ( source.get( Ids.ID ) ).getString( source );
 
 				if ( id != null && id.Length > 0 )
 				{
@@ -78,9 +79,9 @@ namespace ibex4.destinations.pdf.writers
 		protected void collectIdAttributes( WriterAdapter adapter, TransformationStack tstack, ObjectWithAttributes source, bool add_objects )
 		{
 			string id = null;
-			if ( source.getHasProperty( Ids.id ) )
+			if ( source.getHasProperty( Ids.ID ) )
 			{
-				id = ( source.get( Ids.id ) ).getString( ( ObjectWithAttributes ) source );
+				id = ( source.get( Ids.ID ) ).getString( ( ObjectWithAttributes ) source );
 			}
 			if ( !StringHelper.empty( id ) )
 			{
@@ -101,7 +102,7 @@ namespace ibex4.destinations.pdf.writers
 					{
 						Run to = createDummyRun( adapter.getRC() );
 						to.setOffsets( 0, 0, 0 );
-						to.uid = source.get( Ids.id ).getString( source );
+						to.uid = source.get( Ids.ID ).getString( source );
 						to.source_was_root = source is FODocument_Implementation;
 						adapter.addEmptyTextObject( tstack.peek(), id, to, source.z_index, add_objects );
 						if ( source is PageReferenceArea )

@@ -83,23 +83,23 @@ namespace ibex4.destinations.pdf.writers {
          */
         private void renderChangeBar(WriterAdapter adapter, AreaStack stack, TransformationStack tstack, NormalFlowReferenceArea nfra, ChangeBar bar, bool add_objects) {
             // A bar of zero width is skipped, and its colour is not set.
-            int thickness = bar.get(FO.CHANGE_BAR_WIDTH).getMps(bar);
+            int thickness = bar.get(Ids.CHANGE_BAR_WIDTH).getMps(bar);
             if (thickness == 0) {
                 return; // Don't bother
             }
-            String col_str = bar.get(FO.CHANGE_BAR_COLOR).getSpecifiedWithUnits();
+            String col_str = bar.get(Ids.CHANGE_BAR_COLOR).getSpecifiedWithUnits();
             bar.background_color = ibex4.color.ColorFactory.make(col_str);
             // Represents the offset into the margin far from the text margin:
-            int offset = bar.get(FO.CHANGE_BAR_OFFSET).getMps(bar);
+            int offset = bar.get(Ids.CHANGE_BAR_OFFSET).getMps(bar);
 
             bar.allocation_inline_progression_dimension = thickness;
             bar.content_inline_progression_dimension = thickness;
-            String barPlacement = bar.get(FO.CHANGE_BAR_PLACEMENT).getSpecifiedWithUnits();
+            String barPlacement = bar.get(Ids.CHANGE_BAR_PLACEMENT).getSpecifiedWithUnits();
             String side = "left";
             bool ltr = true;
             // Even logical pages count as ro, which swaps the inside and outside sides.
             bool ro = !adapter.getRC().getLogicalPageNumberIsOdd();
-            String dir = bar.get(FO.DIRECTION).getSpecifiedWithUnits();
+            String dir = bar.get(Ids.DIRECTION).getSpecifiedWithUnits();
             // Any direction other than lr-tb is treated as right to left for start and end.
             if (!dir.Equals("lr-tb")) {
                 ltr = false;
@@ -149,7 +149,7 @@ namespace ibex4.destinations.pdf.writers {
                 // The bar is not inside...
                 bar.allocation_offset_left_edge = -offset - (thickness / 2);
             }
-            String length = bar.get(FO.CHANGE_BAR_STYLE).getSpecifiedWithUnits();
+            String length = bar.get(Ids.CHANGE_BAR_STYLE).getSpecifiedWithUnits();
             // The bar is placed relative to the containing reference area. It is drawn as a
             // background only.
             bar.transform_basis =  transformation_basis.containing_reference_area_including_normals;

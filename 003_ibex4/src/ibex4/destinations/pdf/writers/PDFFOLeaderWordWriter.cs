@@ -4,6 +4,7 @@ namespace ibex4.destinations.pdf.writers
 	using ibex4.constants;
 	using ibex4.formattingobjects.inline;
 	using ibex4.interfaces;
+	using ibex4.logical;
 	using ibex4.renderer;
 
 	class PDFFOLeaderWordWriter:WordWithBorderWriter

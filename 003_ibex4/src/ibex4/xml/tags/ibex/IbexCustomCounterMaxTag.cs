@@ -1,3 +1,4 @@
+using ibex4.constants;
 using ibex4.collections;
 using ibex4.formattingobjects.inline;
 using ibex4.logging;
@@ -19,7 +20,7 @@ namespace ibex4.xml.tags.ibex {
       public override void start(RenderingContext rc, XMLContext context, GenericMap attrs) {
          InlineLevelNode node = new FOCustomPageNumberCitation_InsertMaxValue(rc);
          node.setProperties_ZOrder_Parent(attrs, context, true);
-         if(!node.getHasProperty(Property.COUNTER_NAME)){
+         if(!node.getHasProperty(Ids.COUNTER_NAME)){
             Logger.getLogger().warning("ibex:custom-counter-max element is missing the counter-name attribute");
          }
          // The append-then-push order matches the other inline ibex tags.
