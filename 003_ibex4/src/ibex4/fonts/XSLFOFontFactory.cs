@@ -129,7 +129,7 @@ namespace ibex4.fonts {
       if (stringRepresentation.IndexOf(",") > 0) {
         // Each match is a bare token, a double-quoted name or a single-quoted name. Capture groups
         // from 1 upward are tried in order.
-        RegexWrapper re = RegexFactory.make("(/?[a-z_\\-A-Z0-9]+%?)\\s*|(?:\"([\\w+|\\s]*)\")|(?:'([\\w+|\\s]*)')");
+        RegexWrapper re = rc.getRegexWrapperFactory().make("(/?[a-z_\\-A-Z0-9]+%?)\\s*|(?:\"([\\w+|\\s]*)\")|(?:'([\\w+|\\s]*)')");
         RegexResult match = re.execute(stringRepresentation);
         for (int i = 0; i < match.matchCount(); i++) {
           int m = match.groupCount(i);

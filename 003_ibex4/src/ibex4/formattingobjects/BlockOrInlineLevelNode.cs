@@ -94,7 +94,7 @@ namespace ibex4.formattingobjects
 				}
 				if (getHasProperty(Ids.BLOCK_PROGRESSION_DIMENSION))
 				{
-					Property height = get(Ids.BLOCK_PROGRESSION_DIMENSION).get(Ids.LENGTH);
+					Property height = get(Ids.BLOCK_PROGRESSION_DIMENSION).get(Ids.OPTIMUM);
 					if (!height.getIsAuto(this)&&!getApplyTableHeightAlgorithms())
 					{
 						// For example, height="100pt" gives 100000, since lengths are in

@@ -217,15 +217,11 @@ namespace ibex4.logical {
 			}
 			else // body
 			{
-				if (regionColumnCount == 1) {
-					region = new FORegionBody(_rc, name, type, 1);
-				}
-				else // body
+				region = new FORegionBody(_rc, name, type, regionColumnCount);
+				if (regionColumnCount != 1) // the region splits its width into the columns
 				{
 					regionColumnGap = master.get(Ids.COLUMN_GAP).getMps(this);
-					MultiColumnRegion mc = new MultiColumnRegion(_rc, name, regionColumnCount, type);
-					mc.setGap(regionColumnGap);
-					region = mc;
+					region.setGap(regionColumnGap);
 				}
 			}
 			region.setParent(this);

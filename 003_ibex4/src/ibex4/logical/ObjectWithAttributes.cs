@@ -395,7 +395,8 @@ namespace ibex4.logical
 				p = _rc.getFactory().makeNew(id);
 				this.addProperty(id, p);
 			}
-			p.setColor(color);
+			// The colour's own specification is parsed back by the property.
+			p.setSpecified(_rc, color.value);
 		}
 
 
@@ -1775,6 +1776,11 @@ namespace ibex4.logical
 				if (o is FOPageSequence)
 				{
 					return o as FOPageSequence;
+				}
+				// Content hangs below its page, and the page knows the sequence it belongs to.
+				if (o is LogicalPage)
+				{
+					return ((LogicalPage)o).getPageSequence();
 				}
 			}
 			// Reaching the top without finding a page sequence logs a warning as well as returning

@@ -85,7 +85,7 @@ namespace ibex4.formattingobjects.inline
         {
             Property block_progression_dimension = get(Ids.BLOCK_PROGRESSION_DIMENSION);
 
-            Property ip_length = block_progression_dimension.get(Ids.LENGTH);
+            Property ip_length = block_progression_dimension.get(Ids.OPTIMUM);
             Property ip_min = block_progression_dimension.get(Ids.MINIMUM);
             Property ip_max = block_progression_dimension.get(Ids.MAXIMUM);
 
@@ -121,7 +121,7 @@ namespace ibex4.formattingobjects.inline
         {
             Property inline_progression_dimension = get(Ids.INLINE_PROGRESSION_DIMENSION);
 
-            Property ip_length = inline_progression_dimension.get(Ids.LENGTH);
+            Property ip_length = inline_progression_dimension.get(Ids.OPTIMUM);
             Property ip_min = inline_progression_dimension.get(Ids.MINIMUM);
             Property ip_max = inline_progression_dimension.get(Ids.MAXIMUM);
 
@@ -430,7 +430,7 @@ namespace ibex4.formattingobjects.inline
                             Property xx = node.get(Ids.BLOCK_PROGRESSION_DIMENSION);
 
                             BlockProgressionDimensionProperty xx_bpd = (BlockProgressionDimensionProperty)xx;
-                            Property len = xx_bpd.get(Ids.LENGTH);
+                            Property len = xx_bpd.get(Ids.OPTIMUM);
                             if (!len.getIsAuto(node))
                             {
                                 int xx_h = len.getMps(node);
@@ -456,12 +456,12 @@ namespace ibex4.formattingobjects.inline
             Property content_height = get(Ids.CONTENT_HEIGHT);
 
             Property viewport_width = get(Ids.INLINE_PROGRESSION_DIMENSION);
-            Property viewport_width_length = viewport_width.get(Ids.LENGTH);
+            Property viewport_width_length = viewport_width.get(Ids.OPTIMUM);
             Property viewport_width_min = viewport_width.get(Ids.MINIMUM);
             Property viewport_width_max = viewport_width.get(Ids.MAXIMUM);
 
             Property viewport_height = get(Ids.BLOCK_PROGRESSION_DIMENSION);
-            Property viewport_height_length = viewport_height.get(Ids.LENGTH);
+            Property viewport_height_length = viewport_height.get(Ids.OPTIMUM);
             Property viewport_height_min = viewport_height.get(Ids.MINIMUM);
             Property viewport_height_max = viewport_height.get(Ids.MAXIMUM);
 

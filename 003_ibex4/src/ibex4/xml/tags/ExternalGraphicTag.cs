@@ -58,13 +58,14 @@ namespace ibex4.xml.tags
                 //default is -1 to select all images
                 int page=-1;
 
-                if(eg.getHasProperty(ibex4.constants.Ids.PAGE))
+                // There is no property for page, so it is read from the element's attributes.
+                if(!GenericMap.empty(attrs) && attrs.ContainsKey("page"))
                 {
                     // A PAGE value that cannot be read as an integer is ignored, and page stays
                     // -1.
                     try
                     {
-                        page=eg.get(ibex4.constants.Ids.PAGE).getInteger(eg);
+                        page=System.Convert.ToInt32(attrs.getString("page"));
                     }
                     catch(System.Exception)
                     {

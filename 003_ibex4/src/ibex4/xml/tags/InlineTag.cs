@@ -21,6 +21,8 @@ namespace ibex4.xml.tags
 			{
 				FOFootnote fobnote = (FOFootnote)obj;
 				child = new FOInlineFootnoteAnchor(rc, fobnote.getFootnoteNumber());
+				// FootnoteTag drops a footnote whose anchor was never read.
+				fobnote.setAnchorExists(true);
 			}
 			else
 			{

@@ -6,6 +6,7 @@ using ibex4.formattingobjects;
 using ibex4.formattingobjects.inline;
 using ibex4.logical;
 using ibex4.constants;
+using ibex4.interfaces;
 
 namespace ibex4.destinations.pdf.writers {
 	/// <summary>
