@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -62,6 +63,48 @@ namespace ibex4.Tests
                         sb.Append(Unescape(m.Value.Substring(1, m.Value.Length - 2)));
                 return sb.ToString();
             }
+        }
+
+        /// <summary>The body of object n (between "n 0 obj" and its endobj).</summary>
+        public string Object(int n)
+        {
+            Match m = Regex.Match(Raw, @"(?<!\d)" + n + @" 0 obj\b");
+            int start = m.Index + m.Length, end = Raw.IndexOf("endobj", start, StringComparison.Ordinal);
+            int stream = Raw.IndexOf("stream", start, StringComparison.Ordinal);
+            if (stream >= 0 && stream < end) end = Raw.IndexOf("endobj", Raw.IndexOf("endstream", stream, StringComparison.Ordinal), StringComparison.Ordinal);
+            return Raw.Substring(start, end - start);
+        }
+
+        /// <summary>For each page in page-tree order, the literal strings its content stream and its
+        /// form XObjects show, in the order they are written.</summary>
+        public List<List<string>> PageStrings()
+        {
+            var pages = new List<List<string>>();
+            var todo = new List<int> { int.Parse(Regex.Match(Object(int.Parse(Regex.Match(Raw, @"/Root (\d+) 0 R").Groups[1].Value)), @"/Pages (\d+) 0 R").Groups[1].Value) };
+            while (todo.Count > 0)
+            {
+                string o = Object(todo[0]);
+                todo.RemoveAt(0);
+                Match kids = Regex.Match(o, @"/Kids\s*\[([^\]]*)\]");
+                if (kids.Success) { todo.InsertRange(0, Regex.Matches(kids.Groups[1].Value, @"(\d+) 0 R").Cast<Match>().Select(k => int.Parse(k.Groups[1].Value))); continue; }
+                var refs = Regex.Matches(Regex.Match(o, @"/Contents\s*(\[[^\]]*\]|\d+ 0 R)").Value + Regex.Match(o, @"/XObject\s*<<[^>]*>>").Value, @"(\d+) 0 R");
+                var shown = new List<string>();
+                foreach (Match r in refs)
+                    foreach (Match m in Regex.Matches(StreamOf(Object(int.Parse(r.Groups[1].Value))), @"\((?:\\.|[^\\)])*\)"))
+                        shown.Add(Unescape(m.Value.Substring(1, m.Value.Length - 2)));
+                pages.Add(shown);
+            }
+            return pages;
+        }
+
+        /// <summary>The (inflated) data of a stream object's body.</summary>
+        public static string StreamOf(string body)
+        {
+            Match m = Regex.Match(body, @"stream\r?\n");
+            if (!m.Success) return "";
+            var enc = Encoding.GetEncoding("ISO-8859-1");
+            byte[] data = enc.GetBytes(body.Substring(m.Index + m.Length, body.LastIndexOf("endstream", StringComparison.Ordinal) - m.Index - m.Length));
+            return enc.GetString(body.Contains("/FlateDecode") ? Inflate(data) : data);
         }
 
         static string Unescape(string s) => Regex.Replace(s, @"\\([0-7]{1,3}|.)", m =>

@@ -256,7 +256,7 @@ namespace ibex4.fonts
 
             // Have font match, so now attempt to locate resource
             // At this point we may need to load
-            if (entry.type == font_type.truetype)
+            if (entry.type == font_type.truetype || entry.type == font_type.callback_truetype)
             {
                 font = loadTrueTypeFont(rc, result, entry, font_name, fontStlyle, combined, fontName, combinedBeforeSubstitution);
             }

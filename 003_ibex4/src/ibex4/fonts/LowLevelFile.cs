@@ -15,7 +15,9 @@ namespace ibex4.fonts
 
 		protected void loadData(RenderingContext rc, string fileName)
 		{
-			_data = System.IO.File.ReadAllBytes(fileName);
+			// With a font callback set, the name is the identifier the callback turns into bytes.
+			IFontCallback callback = rc == null ? null : rc.getFontCallback();
+			_data = callback != null ? callback.getFont(fileName) : System.IO.File.ReadAllBytes(fileName);
 			_offset = 0;
 		}
 

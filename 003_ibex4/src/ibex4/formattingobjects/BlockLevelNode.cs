@@ -52,7 +52,7 @@ namespace ibex4.formattingobjects
 		/// <summary>
 		/// Rows, list items and side-by-side captions place their children across the page.
 		/// </summary>
-		public virtual bool getHasMoreThanOneBlockHorizontally() { return false; }
+		public override bool getHasMoreThanOneBlockHorizontally() { return false; }
 
 		public abstract BlockLevelNode splitImpl(RenderingContext rc,
 			AreaStack stack,

@@ -382,6 +382,8 @@ namespace ibex4.formattingobjects
             if (m_label != null)
             {
                 m_label.calcTraits();
+                // Label and body are both placed at offset 0, so they start level with each other.
+                LayoutManager.position_child_block(rc, stack, m_label, 0, current_column_number_zerobased);
                 int bpdLimit = m_label.getBlockProgressionDimensionLimit();
                 bool overflowDiscarded = m_label.getDiscardOverflow(rc);
                 m_label.position_child_blocks(rc, stack, bpdLimit, overflowDiscarded, s2,
@@ -391,6 +393,7 @@ namespace ibex4.formattingobjects
             if (m_body != null)
             {
                 m_body.calcTraits();
+                LayoutManager.position_child_block(rc, stack, m_body, 0, current_column_number_zerobased);
                 int bpdLimit = m_body.getBlockProgressionDimensionLimit();
                 bool overflowDiscarded = m_body.getDiscardOverflow(rc);
                 m_body.position_child_blocks(rc, stack, bpdLimit, overflowDiscarded, s3,

@@ -3,12 +3,12 @@ using System;
 namespace ibex4.intermediateformat
 {
     /// <summary>
-    /// Halts on an ibex "javascript" element, while the header processor uses "script".
+    /// Stops at the end of the ibex script element, the name the header processor uses.
     /// </summary>
     class JavascriptIterator : SubsetIterator
     {
         public JavascriptIterator(IntermediateFormat inter, long offset, String temp_file_name)
-            : base(inter, offset, temp_file_name, halting_namespace_enum.ibex, "javascript")
+            : base(inter, offset, temp_file_name, halting_namespace_enum.ibex, "script")
         {
         }
     }

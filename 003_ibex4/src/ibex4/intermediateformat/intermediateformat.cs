@@ -1344,14 +1344,15 @@ class IntermediateFormat
 	}
 	
 	/// <summary>
-	/// An attach header is read back with a PropertiesIterator.
+	/// An attach header is read back with an AttachIterator, which stops at the end of the
+	/// attachments element.
 	/// </summary>
 	public IFIterator getAttachIterator()
 	{
 		IntermediateFormatHeader header = getFirstHeader(header_type.attach);
 		if (header != null)
 		{
-			return new PropertiesIterator(this, header.byte_offset, _temp_file_name);
+			return new AttachIterator(this, header.byte_offset, _temp_file_name);
 		}
 		return null;
 	}

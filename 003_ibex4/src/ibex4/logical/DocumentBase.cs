@@ -181,8 +181,8 @@ namespace ibex4.logical
 			greaterthanzero = greaterthanzero || "true".Equals(attributes.getString("deny-modify-annotations"));
 			greaterthanzero = greaterthanzero || "true".Equals(attributes.getString("deny-print"));
 			greaterthanzero = greaterthanzero || "true".Equals(attributes.getString("deny-print-high-resolution"));
-			greaterthanzero = greaterthanzero || "true".Equals(attributes.getString("user-password"));
-			greaterthanzero = greaterthanzero || "true".Equals(attributes.getString("owner-password"));
+			greaterthanzero = greaterthanzero || !StringHelper.empty(attributes.getString("user-password"));
+			greaterthanzero = greaterthanzero || !StringHelper.empty(attributes.getString("owner-password"));
 
 			_rc.setUsing40BitEncryptor(true);
 

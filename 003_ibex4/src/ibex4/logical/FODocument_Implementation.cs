@@ -211,6 +211,7 @@ namespace ibex4.logical
 		private void generateStreams(System.IO.Stream xml_stream, System.IO.Stream xsl_stream, System.IO.Stream output_stream, bool closeOutputStream, System.Collections.Hashtable xsltParams)
 		{
 			RenderingContext rc = getRC();
+			setProperty("font-family", rc.Settings.DefaultFontFamily);
 			if (output_stream != null)
 			{
                 rc.setDestinationStream(output_stream);

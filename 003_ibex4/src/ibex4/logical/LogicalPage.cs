@@ -326,6 +326,7 @@ namespace ibex4.logical {
 			// allocation rectangles are the same.
 			_pageViewportArea.allocation_inline_progression_dimension = _pageViewportArea.content_inline_progression_dimension = nonrotateablearea.width;
 			_pageViewportArea.allocation_block_progression_dimension = _pageViewportArea.content_block_progression_dimension = nonrotateablearea.height;
+			_pageViewportArea.allocation_offset_top_edge = this.y - _pageViewportArea.y;
 			_pageReferenceArea.allocation_offset_left_edge = _pageReferenceArea.x - _pageViewportArea.x;
 			_pageReferenceArea.allocation_offset_top_edge = _pageViewportArea.y - _pageReferenceArea.y;
 			_pageReferenceArea.content_inline_progression_dimension = _pageReferenceArea.allocation_inline_progression_dimension;

@@ -2515,7 +2515,7 @@ namespace ibex4.logical
 			// set_parent false.
 			if (set_parent)
 			{
-				setParent(context.peek());
+				setParent(context.peekWrapperStack());
 				this.copyInheritedPropertiesFromContainingWrapper();
 			}
 			if (attrs != null)
@@ -4050,10 +4050,11 @@ namespace ibex4.logical
 		}
 
 		///<summary>The nearest enclosing list block, whose indents the list functions of the
-		///property being parsed refer to.</summary>
+		///property being parsed refer to. A list block is not its own container: one that inherits
+		///start-indent="body-start()" takes it from the list block around it.</summary>
 		public ObjectWithAttributes getContainingListBlock(Property being_parsed)
 		{
-			for (ObjectWithAttributes o = this; o != null; o = o._parent)
+			for (ObjectWithAttributes o = this._parent; o != null; o = o._parent)
 			{
 				if (o is FOListBlock)
 				{

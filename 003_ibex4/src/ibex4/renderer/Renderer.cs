@@ -127,7 +127,7 @@ namespace ibex4.renderer {
                 // Entries already loaded from metadata are skipped so the info dictionary does not
                 // override them.
                 if (rc.getSubjectLoadedFromMetadata() == false) {
-                    string subject = doc.@get(Ids.SUBJECT).getString(doc);
+                    string subject = doc.@get(Ids.SUBJECT).getSpecifiedWithUnits();
                     if (!StringHelper.empty(subject)) {
                         infoBlock.addEntry(Names.SUBJECT, PrimitiveFactory.makeStringUnicode(subject, doc, infoBlock));
                     }
@@ -156,13 +156,13 @@ namespace ibex4.renderer {
 
                 // The creator entry is always filled from the contributor and is not checked
                 // against metadata, unlike the others.
-                string creator = doc.@get(Ids.CREATOR).getString(doc);
+                string creator = doc.@get(Ids.CREATOR).getSpecifiedWithUnits();
                 if (!StringHelper.empty(creator)) {
                     infoBlock.addEntry(Names.CREATOR, PrimitiveFactory.makeStringUnicode(creator, doc, infoBlock));
                 }
 
                 if (rc.getKeywordsLoadedFromMetadata() == false) {
-                    string keywords = doc.@get(Ids.KEYWORDS).getString(doc);
+                    string keywords = doc.@get(Ids.KEYWORDS).getSpecifiedWithUnits();
                     if (!StringHelper.empty(keywords)) {
                         infoBlock.addEntry(Names.KEYWORDS, PrimitiveFactory.makeStringUnicode(keywords, doc, infoBlock));
                     }

@@ -2539,7 +2539,9 @@ namespace ibex4.renderer
 
             FontDatabaseEntry entry = new FontDatabaseEntry(type);
 
-            entry.name = font_family;
+            entry.name = font_family.ToLower();
+
+            entry.filename = identifier;
 
             if (true_type)
             {

@@ -1224,7 +1224,7 @@ class Catalog : PDFDictionary
 	    continue;
 	  }
 	PDFDictionaryWithStream file_dict = new PDFDictionaryWithStream(
-	  _rc.getNext());
+	  _rc.getNext(), true);
 	bool compress = true;
 	// The uncompressed length is kept for DL and Params Size. Length holds the compressed size.
 	int l = arr.Length;

@@ -727,12 +727,11 @@ namespace ibex4.destinations.pdf
                     flushPendingText(rc, page_text_state, texts);
                 }
                 page_text_state.endTextIfRequired(rc);
-                // In deferred mode the graphics state is popped once per z-index, although it was
-                // pushed only once before the loop.
-                if (writing_a_deferred_object == true)
-                {
-                    page_text_state.popGraphicsState(rc);
-                }
+            }
+
+            if (writing_a_deferred_object == true)
+            {
+                page_text_state.popGraphicsState(rc);
             }
 
             rcContainer.popStream();

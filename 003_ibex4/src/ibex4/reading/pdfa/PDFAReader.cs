@@ -27,8 +27,8 @@ namespace ibex4.reading.pdfa
 
         protected override bool finished(ibex4.logical.ObjectWithAttributes node)
         {
-            // Reading stops once a PDFXNode is reached.
-            return node is PDFXNode;
+            // Reading stops once a PDFANode is reached.
+            return node is PDFANode;
         }
     }
 
@@ -45,9 +45,6 @@ namespace ibex4.reading.pdfa
             long offset = evnt.context.current_itr.getOffsetOfCurrentElement();
             string value = readMetadata(iform, offset);
             node.setMetadata(value);
-
-            // Skip the input over the entire <pdfa>...</pdfa> element
-            evnt.context.current_itr.skipRestOfCurrentElement();
 
             rc.setPDFANode(node);
 
@@ -125,6 +122,10 @@ namespace ibex4.reading.pdfa
                 Logger.getLogger().warning(exc.Message + " - Cannot create PDF/A file", exc);
                 rc.setCreatingPDFAFile(false);
             }
+
+            // Skip the input over the entire <pdfa>...</pdfa> element. This comes last, because
+            // skipping reads the child elements into the same attribute map as evnt.attrs.
+            evnt.context.current_itr.skipRestOfCurrentElement();
         }
 
         public override void OnEnd(RenderingContext rc, ibex4.xml.XMLContext context)

@@ -687,8 +687,7 @@ namespace ibex4.utils.creators
                     move = startNewPath(_left_width);
                     current_width = _left_width;
                 }
-                // The left side is given half its width here, unlike the other sides.
-                move.setWidth(_left_width / 2).moveTo(corners.inner_left - _left_width / 2, corners.inner_bottom + corners.radius_bottom_left).lineY(corners.inner_top - corners.radius_top_left);
+                move.setWidth(_left_width).moveTo(corners.inner_left - _left_width / 2, corners.inner_bottom + corners.radius_bottom_left).lineY(corners.inner_top - corners.radius_top_left);
             }
             if (_top_width > 0 && corners.radius_top_left > 0)
             {

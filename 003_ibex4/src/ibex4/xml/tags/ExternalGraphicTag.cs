@@ -86,33 +86,45 @@ namespace ibex4.xml.tags
                     image.setLogicalName(whatinbrackets);
                     image.setFileName(whatinbrackets);
                     
-                    //I'm writing out the image here so that images are output last.
-                    //This ruins my chance to do the same with RenderedGraphicsState objects that need to be written for each image used,
-                    //but we can live with that until we have a better way to keep a list of rendered graphics states that need to be
-                    //written out
-                    rc.createImageXObjectIfNeeded(image);
-                    Catalog cat = rc.getCatalog();
-                    if (cat != null)
-                    {
-                        GenericList rendered_objects = new GenericList();
-
-
-                        XObject xobj = image.getXObject();
-                        if (xobj != null)
-                        {
-                            //image write
-                            PageTree.writeUnwrittenImageOrTransparencyGroup(rc, rendered_objects, xobj);
-                            PageTree.writeUnwrittenImageOrTransparencyGroup(rc, rendered_objects, xobj);
-
-                            cat.write_rendered_objects_and_remember_them(rendered_objects);
-                        }
-                    }
-
                     appendInlineToCurrentTextDestination(context, eg);
                 }
             }
 
             context.push(eg);
+        }
+
+        /// <summary>
+        /// The image XObject is made at the end of the element, so that an ibex:mask inside the
+        /// element has already been set on the image.
+        /// </summary>
+        public override void end(RenderingContext rc, XMLContext context)
+        {
+            LogicalImage image = ((ibex4.formattingobjects.inline.FOExternalGraphic)context.peek()).getImage();
+            if (image != null)
+            {
+                //I'm writing out the image here so that images are output last.
+                //This ruins my chance to do the same with RenderedGraphicsState objects that need to be written for each image used,
+                //but we can live with that until we have a better way to keep a list of rendered graphics states that need to be
+                //written out
+                rc.createImageXObjectIfNeeded(image);
+                Catalog cat = rc.getCatalog();
+                if (cat != null)
+                {
+                    GenericList rendered_objects = new GenericList();
+
+
+                    XObject xobj = image.getXObject();
+                    if (xobj != null)
+                    {
+                        //image write
+                        PageTree.writeUnwrittenImageOrTransparencyGroup(rc, rendered_objects, xobj);
+                        PageTree.writeUnwrittenImageOrTransparencyGroup(rc, rendered_objects, xobj);
+
+                        cat.write_rendered_objects_and_remember_them(rendered_objects);
+                    }
+                }
+            }
+            base.end(rc, context);
         }
     }
 }

@@ -273,6 +273,14 @@ namespace ibex4.destinations.pdf.fonts {
 
 				_usedWidths[o] = width;
 
+				// The ToUnicode CMap is built from the mappings, keyed here by the font's own index.
+				if (!_mappings.containsOldGlyph(o)) {
+					var um = new Mapping();
+					um.unicode = letter.getUnicodeSurrogatedCodePoint();
+					um.originalGlyphIndex = um.newGlyphIndex = o;
+					_mappings.add(um);
+				}
+
 				return o;
 			}
 

@@ -1,0 +1,83 @@
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using ibex4.destinations.pdf;
+using ibex4.fonts;
+using ibex4.interfaces;
+using Xunit;
+
+namespace ibex4.Tests
+{
+    /// <summary>Part 5: Flate streams, the cross-reference table, TrueType files and the built-in font metrics.</summary>
+    public class PdfOutputTests
+    {
+        [Fact]
+        public void FlateStreamsAreZlibThatInflatesBack()
+        {
+            byte[] data = Encoding.ASCII.GetBytes(string.Concat(Enumerable.Range(0, 500).Select(i => "BT " + i + " Tj ET\n")));
+            byte[] z = Flate.compress(data);
+            Assert.Equal(0x78, z[0]);
+            Assert.Equal(0, (z[0] * 256 + z[1]) % 31);
+            var output = new MemoryStream();
+            using (var d = new DeflateStream(new MemoryStream(z, 2, z.Length - 6), CompressionMode.Decompress)) d.CopyTo(output);
+            Assert.Equal(data, output.ToArray());
+            uint a = 1, b = 0;
+            foreach (byte x in data) { a = (a + x) % 65521; b = (b + a) % 65521; }
+            Assert.Equal(b << 16 | a, (uint)(z[z.Length - 4] << 24 | z[z.Length - 3] << 16 | z[z.Length - 2] << 8 | z[z.Length - 1]));
+        }
+
+        [Fact]
+        public void CrossReferenceOffsetsPointAtTheirObjects()
+        {
+            string fo = "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='200pt' page-height='300pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set>"
+                + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block>One</fo:block><fo:block break-before='page'>Two</fo:block></fo:flow></fo:page-sequence></fo:root>";
+            var pdf = new MemoryStream();
+            new FODocument().generate(new MemoryStream(Encoding.UTF8.GetBytes(fo)), pdf, false);
+            string raw = new Pdf(pdf.ToArray()).Raw;
+            int xref = int.Parse(Regex.Match(raw, @"startxref\s+(\d+)\s+%%EOF\s*$").Groups[1].Value);
+            Match table = Regex.Match(raw.Substring(xref), @"^xref\r?\n0 (\d+)\s*\r?\n((?:\d{10} \d{5} [fn]\s?\r?\n)+)trailer");
+            Assert.True(table.Success);
+            var entries = Regex.Matches(table.Groups[2].Value, @"(\d{10}) \d{5} ([fn])").Cast<Match>().ToList();
+            Assert.Equal(int.Parse(table.Groups[1].Value), entries.Count);
+            Assert.Contains("/Size " + entries.Count, raw.Substring(xref));
+            Assert.Equal("f", entries[0].Groups[2].Value);
+            for (int i = 1; i < entries.Count; i++)
+                Assert.StartsWith(i + " 0 obj", raw.Substring(int.Parse(entries[i].Groups[1].Value)));
+        }
+
+        [Fact]
+        public void TrueTypeFileGivesNameUnitsAndGlyphWidths()
+        {
+            var reader = new TTFFileReader();
+            reader.load(null, "/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", TTFFileReader.TTC_NOT_A_COLLECTION);
+            LogicalCompositeFont f = reader.makeUnicodeFont(null);
+            Assert.Equal("DejaVuSans", f.getBaseFont());
+            Assert.Equal(1000, f.getSource().getHeadTable().convertTTFToPDF(2048));
+            Assert.Equal(684, f.getWidthOf('A', 0, 1)); // advance 1401 of 2048
+            Assert.Equal(6840, f.getWidthOf('A', 0, 10));
+            Assert.True(f.getSupportsCodePoint('€'));
+        }
+
+        [Theory]
+        [InlineData("HELVETICA", 'A', 667)]
+        [InlineData("HELVETICABOLD", 'A', 722)]
+        [InlineData("COURIER", 'i', 600)]
+        [InlineData("COURIER", 'W', 600)]
+        [InlineData("HELVETICA", 'i', 222)]
+        public void BuiltInFontsMeasureByTheirMetrics(string font, char c, int width)
+        {
+            var f = (ILogicalFont)typeof(FontFactory).GetField(font).GetValue(null);
+            Assert.Equal(width, f.getWidthOf(c, 0, 1));
+            Assert.Equal(width * 12, f.getWidthOf(c, 0, 12));
+        }
+
+        [Fact]
+        public void BuiltInHelveticaKernsPairs()
+        {
+            Assert.Equal(-70, FontFactory.HELVETICA.getKerningX('A', 'V'));
+            Assert.Equal(0, FontFactory.HELVETICA.getKerningX('A', 'B'));
+        }
+    }
+}
