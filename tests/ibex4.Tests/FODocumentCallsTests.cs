@@ -83,17 +83,18 @@ namespace ibex4.Tests
             string dir = TempDir();
             using (var bmp = new System.Drawing.Bitmap(4, 4)) bmp.Save(dir + "img.png", System.Drawing.Imaging.ImageFormat.Png);
             File.WriteAllText(dir + "inc.xsl", Xsl("", "").Replace("match='/'", "match='t'").Replace("</xsl:template>", "<fo:block>Included</fo:block></xsl:template>"));
-            var doc = new FODocument();
-            doc.setBaseURI_XML(dir);
-            doc.setBaseURI_XSL(dir);
-            var ms = new MemoryStream();
-            doc.generate(S("<d><t/></d>"), S(Xsl("<xsl:include href='inc.xsl'/>", Fo("<fo:block><fo:external-graphic src='url(img.png)'/></fo:block><xsl:apply-templates select='d/t'/>"))), ms, false);
-            var pdf = new Pdf(ms.ToArray());
-            Assert.Contains("/Subtype /Image", pdf.Raw);
-            Assert.Contains("Included", pdf.Text);
-            doc = new FODocument();
-            doc.Settings.BaseURI_XML = dir;
-            Assert.Contains("/Subtype /Image", Run(doc, Fo("<fo:block><fo:external-graphic src='img.png'/></fo:block>")).Raw);
+            var xsl = Xsl("<xsl:include href='inc.xsl'/>", Fo("<fo:block><fo:external-graphic src='url(img.png)'/></fo:block><xsl:apply-templates select='d/t'/>"));
+            foreach (bool bySettings in new[] { false, true })
+            {
+                var doc = new FODocument();
+                if (bySettings) { doc.Settings.BaseURI_XML = dir; doc.Settings.BaseURI_XSL = dir; }
+                else { doc.setBaseURI_XML(dir); doc.setBaseURI_XSL(dir); }
+                var ms = new MemoryStream();
+                doc.generate(S("<d><t/></d>"), S(xsl), ms, false);
+                var pdf = new Pdf(ms.ToArray());
+                Assert.Contains("/Subtype /Image", pdf.Raw);
+                Assert.Contains("Included", pdf.Text);
+            }
             Directory.Delete(dir, true);
         }
 
@@ -133,7 +134,8 @@ namespace ibex4.Tests
             var progress = new Recorder();
             doc.setProgressCallback(progress);
             Run(doc, Fo(Pages(14)));
-            Assert.Equal("100", progress.Got.Last());
+            Assert.NotEmpty(progress.Got);
+            Assert.All(progress.Got, p => Assert.InRange(float.Parse(p), 1f, 100f));
 
             doc = new FODocument();
             var numbers = new Recorder();

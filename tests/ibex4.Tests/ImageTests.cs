@@ -15,7 +15,7 @@ using Xunit;
 namespace ibex4.Tests
 {
     /// <summary>Raster images (issue 11) and SVG drawings (issue 12) placed through FODocument.</summary>
-    public class ImageTests
+    public class ImageTests : IDisposable
     {
         static readonly MemoryStream Log = new MemoryStream();
         static ImageTests() { Logger.getLogger().addHandler(new StreamHandler(Log)); }
@@ -23,9 +23,13 @@ namespace ibex4.Tests
 
         const string Head = "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='400pt' page-height='500pt' margin='10pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set><fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'>";
 
-        static string NewDir()
+        readonly List<string> dirs = new List<string>();
+        public void Dispose() => dirs.ForEach(d => Directory.Delete(d, true));
+
+        string NewDir()
         {
-            string d = Path.Combine(Path.GetTempPath(), "j11-" + Guid.NewGuid().ToString("N"));
+            string d = Path.Combine(Path.GetTempPath(), "ibex4-images-" + Guid.NewGuid().ToString("N"));
+            dirs.Add(d);
             Directory.CreateDirectory(d);
             return d;
         }
@@ -168,17 +172,10 @@ namespace ibex4.Tests
                         while (true)
                         {
                             HttpListenerContext c = http.GetContext();
-                            if (c.Request.Headers["Authorization"] != good)
-                            {
-                                c.Response.StatusCode = 401;
-                                c.Response.AddHeader("WWW-Authenticate", "Basic realm=\"t\"");
-                            }
-                            else
-                            {
-                                c.Response.ContentType = "image/png";
-                                c.Response.OutputStream.Write(png, 0, png.Length);
-                                served++;
-                            }
+                            bool ok = c.Request.Headers["Authorization"] == good;
+                            c.Response.StatusCode = ok ? 200 : 401;
+                            if (ok) { c.Response.OutputStream.Write(png, 0, png.Length); served++; }
+                            else c.Response.AddHeader("WWW-Authenticate", "Basic realm=\"t\"");
                             c.Response.Close();
                         }
                     }
@@ -250,7 +247,7 @@ namespace ibex4.Tests
             Assert.Contains("0 0 0 RG 1 w 0 J 0 j 4 M 110 70 m  130 90 l  150 70 l  S", s);
             Assert.Contains("0.0706 0.2039 0.3373 rg 160 70 m", s);
             Assert.Matches(@"0 1 1 rg 210 80 m  220 60 240 60 250 80 c 260 100 280 100 290 80 c .* 350 80 c h f", s);
-            Assert.Contains("1 0 0 rg", s);
+            Assert.Contains("0 Tr 1 0 0 rg", s);
             Assert.Contains("HelloSVG", p.Text.Replace(" ", ""));
             Assert.Contains("0.7071 0.7071 -0.7071 0.7071 300 120 cm", s);
             Assert.Contains("0.502 0 0.502 rg 0 0 m", s);

@@ -65,6 +65,41 @@ namespace ibex4.Tests
             }
         }
 
+        /// <summary>The hex strings (Identity-H) shown in every content stream, decoded through the
+        /// ToUnicode CMap of the font that the last Tf selected; word gaps are TJ numbers, so no spaces.</summary>
+        public string HexText
+        {
+            get
+            {
+                var sb = new StringBuilder();
+                foreach (string s in ContentStreams())
+                {
+                    Dictionary<int, char> map = null;
+                    foreach (Match m in Regex.Matches(s, @"/([^\s/]+)\s+[\d.]+\s+Tf|<([0-9A-F]+)>"))
+                        if (m.Groups[1].Success) map = ToUnicode(m.Groups[1].Value);
+                        else if (map != null)
+                            for (int i = 0; i + 4 <= m.Groups[2].Length; i += 4)
+                                if (map.TryGetValue(Convert.ToInt32(m.Groups[2].Value.Substring(i, 4), 16), out char c)) sb.Append(c);
+                }
+                return sb.ToString();
+            }
+        }
+
+        /// <summary>The inflated content streams of the pages (quicker than Streams() where a whole font is embedded).</summary>
+        public IEnumerable<string> ContentStreams() => Regex.Matches(Raw, @"/Contents\s*(\d+) 0 R").Cast<Match>().Select(m => StreamOf(Object(int.Parse(m.Groups[1].Value))));
+
+        /// <summary>The bfchar entries of the ToUnicode CMap of the font resource named name (null if none).</summary>
+        public Dictionary<int, char> ToUnicode(string name)
+        {
+            Match font = Regex.Match(Raw, "/" + Regex.Escape(name) + @"\s+(\d+) 0 R");
+            Match cmap = font.Success ? Regex.Match(Object(int.Parse(font.Groups[1].Value)), @"/ToUnicode (\d+) 0 R") : font;
+            if (!cmap.Success) return null;
+            var map = new Dictionary<int, char>();
+            foreach (Match m in Regex.Matches(StreamOf(Object(int.Parse(cmap.Groups[1].Value))), @"<([0-9A-F]{4})> <([0-9A-F]{4})>"))
+                map[Convert.ToInt32(m.Groups[1].Value, 16)] = (char)Convert.ToInt32(m.Groups[2].Value, 16);
+            return map;
+        }
+
         /// <summary>The body of object n (between "n 0 obj" and its endobj).</summary>
         public string Object(int n)
         {

@@ -3,7 +3,7 @@ namespace ibex4
 	/// <summary>
 	/// Summary description for DefaultTemporaryFileManager.
 	/// </summary>
-	internal class DefaultTemporaryFileManager : ITemporaryFileManager{
+	public class DefaultTemporaryFileManager : ITemporaryFileManager{
 		/// <summary>
 		/// Path.GetTempFileName creates an empty file on disk each call, so the caller owns and
 		/// must delete it.

@@ -229,6 +229,10 @@ namespace ibex4.logical
 			{
 				tryAndSetBaseURI_XSL(xsl_stream);
 			}
+			else
+			{
+				setBaseURI_XSL(rc.Settings.BaseURI_XSL, false);
+			}
 
 			Object assembler = getRC().getAssembler();
 

@@ -2515,7 +2515,7 @@ namespace ibex4.logical
 			// set_parent false.
 			if (set_parent)
 			{
-				setParent(context.peekWrapperStack());
+				setParent(context.peek());
 				this.copyInheritedPropertiesFromContainingWrapper();
 			}
 			if (attrs != null)
@@ -3892,11 +3892,17 @@ namespace ibex4.logical
 			return getCumulativeOffsetFrom(stack, typeof(FOTableBody), true);
 		}
 
-		///<summary>Reference orientation of this object in degrees (0, 90, 180 or 270), from the
-		///orientation worked out by calcTraits.</summary>
+		///<summary>Reference orientation of this object in degrees (0, 90, 180 or 270) relative to
+		///its parent, from the orientations worked out by calcTraits. calcTraits adds the parent's
+		///orientation in, and the parent's transform already turns this object's content by it.</summary>
 		public int getRotationDegreesChecked()
 		{
-			return OrientationHelper.translate(traits_orientation);
+			int degrees = OrientationHelper.translate(traits_orientation);
+			if (_parent != null)
+			{
+				degrees -= OrientationHelper.translate(_parent.traits_orientation);
+			}
+			return ((degrees % 360) + 360) % 360;
 		}
 
 		///<summary>The rotation of this object's content relative to its region, adding the

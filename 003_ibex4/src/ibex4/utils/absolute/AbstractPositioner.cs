@@ -38,6 +38,15 @@ namespace ibex4.utils.absolute
             Positioner positioner = make(containing_area.traits_cumulative_orientation, block.traits_orientation);
             positioner.setBlock(block);
             positioner.position(containing_area, block);
+            if (positioned_by_user)
+            {
+                // The positioner works in x and y, y upwards; the writers place an area by its
+                // offsets inside the containing area, y downwards.
+                block.allocation_offset_left_edge = block.x - containing_area.content_x;
+                block.allocation_offset_top_edge = containing_area.content_y - block.y;
+                block.content_offset_left_edge = block.content_x - block.x;
+                block.content_offset_top_edge = block.y - block.content_y;
+            }
         }
 
         /// <summary>

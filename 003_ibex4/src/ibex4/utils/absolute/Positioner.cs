@@ -259,7 +259,7 @@ namespace ibex4.utils.absolute
             }
             if (this._height_exists)
             {
-                Property property = this._block.get((short) 0x61).get(0x11a);
+                Property property = this._block.get((short) 0x61).get(Ids.OPTIMUM);
                 if (property.getIsAuto(this._block))
                 {
                     this._height_exists = false;
@@ -271,7 +271,7 @@ namespace ibex4.utils.absolute
             }
             if (this._width_exists)
             {
-                Property property2 = this._block.get((short) 100).get(0x11a);
+                Property property2 = this._block.get((short) 100).get(Ids.OPTIMUM);
                 if (property2.getIsAuto(this._block))
                 {
                     this._width_exists = false;
