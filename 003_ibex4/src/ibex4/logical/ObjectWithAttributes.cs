@@ -2515,7 +2515,7 @@ namespace ibex4.logical
 			// set_parent false.
 			if (set_parent)
 			{
-				setParent(context.peek());
+				setParent(context.peekWrapperStack());
 				this.copyInheritedPropertiesFromContainingWrapper();
 			}
 			if (attrs != null)
@@ -4056,11 +4056,20 @@ namespace ibex4.logical
 		}
 
 		///<summary>The nearest enclosing list block, whose indents the list functions of the
-		///property being parsed refer to. A list block is not its own container: one that inherits
-		///start-indent="body-start()" takes it from the list block around it.</summary>
+		///property being parsed refer to: the list block around the object that specified the
+		///property, so an inherited start-indent="body-start()" keeps the value of its list.</summary>
 		public ObjectWithAttributes getContainingListBlock(Property being_parsed)
 		{
-			for (ObjectWithAttributes o = this._parent; o != null; o = o._parent)
+			ObjectWithAttributes from = this;
+			for (ObjectWithAttributes o = this; being_parsed != null && o != null; o = o._parent)
+			{
+				if (ReferenceEquals(o._properties[being_parsed.getId()], being_parsed))
+				{
+					from = o;
+					break;
+				}
+			}
+			for (ObjectWithAttributes o = from._parent; o != null; o = o._parent)
 			{
 				if (o is FOListBlock)
 				{
