@@ -6,6 +6,9 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
+// The library keeps process-wide state (fonts, licence, logger), so tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ibex4.Tests
 {
     /// <summary>Reads what a test needs from a PDF: its objects, pages and the text in its content streams.</summary>

@@ -226,7 +226,7 @@ namespace ibex4.formatters
 				// A new working region per attempt keeps one attempt's layout from leaking into
 				// the next.
 				FORegion working_region = new FORegionBody(rc, "working-set", eRegionType.body, region.getColumnCount());
-				working_region.setParent(region.getParent()).setAreaFieldsAndColorsFrom(region, false, true);
+				working_region.setParent(region.getParent()).setAreaFieldsAndColorsFrom(region, true, true);
 
 				//	redefine
 				working_region.constructChildAreas(rc);
@@ -237,7 +237,7 @@ namespace ibex4.formatters
 				working_region.getUnpositionedFootnoteBlocks().add_range(region.getUnpositionedFootnoteBlocks());
 
 				MainReferenceArea work_mra = working_region.getMainReferenceArea();
-				work_mra.setAreaFieldsAndColorsFrom(region.getMainReferenceArea(), false, true);
+				work_mra.setAreaFieldsAndColorsFrom(region.getMainReferenceArea(), true, true);
 				// The working main area is limited to the reduced height so the 2-col run breaks
 				// where the real page would.
 				work_mra.allocation_block_progression_dimension = av_ss;

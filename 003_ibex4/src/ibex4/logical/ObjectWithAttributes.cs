@@ -3841,6 +3841,13 @@ namespace ibex4.logical
 						start = i - 1;
 						break;
 					}
+					// An area that is not on the stack, such as a placed float, counts from its
+					// parent rather than from the top of the stack.
+					if (ReferenceEquals(areas.getAt(i), _parent))
+					{
+						start = i;
+						break;
+					}
 				}
 				for (int i = start; i >= 0; i--)
 				{
@@ -4003,13 +4010,14 @@ namespace ibex4.logical
 		}
 
 		///<summary>Whether the vertical extents of this object and the other overlap, both
-		///measured in their containing reference area.</summary>
+		///measured in their containing reference area. An area not sized yet (a new line) still
+		///covers its top.</summary>
 		public bool getOverlapsVertically(AreaStack stack, ObjectWithAttributes other)
 		{
 			int top = getCumulativeOffsetFromReferenceAreaV(stack);
 			int other_top = other.getCumulativeOffsetFromReferenceAreaV(stack);
-			return top < other_top + other.allocation_block_progression_dimension
-				&& other_top < top + allocation_block_progression_dimension;
+			return top < other_top + Math.Max(1, other.allocation_block_progression_dimension)
+				&& other_top < top + Math.Max(1, allocation_block_progression_dimension);
 		}
 
 		public bool getRetainStartBorderOnSplit()

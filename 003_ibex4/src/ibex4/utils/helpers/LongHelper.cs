@@ -1,0 +1,9 @@
+using System;
+
+namespace ibex4.utils.helpers
+{
+	class LongHelper
+	{
+		public const Int64 MaxValue = Int64.MaxValue;
+	} // LongHelper
+}
