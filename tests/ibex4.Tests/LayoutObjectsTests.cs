@@ -10,24 +10,22 @@ namespace ibex4.Tests
     /// <summary>Issue 10: tables, lists and page-level objects, rendered through FODocument.</summary>
     public class LayoutObjectsTests
     {
-        const string Master = "<fo:layout-master-set><fo:simple-page-master master-name='p' page-width='210mm' page-height='297mm' margin='15mm'>"
-            + "<fo:region-body margin-top='20mm'/><fo:region-before extent='15mm'/></fo:simple-page-master></fo:layout-master-set>";
-
-        static Pdf Render(string flow, string statics = "", string tree = "", string more = "")
+        static Pdf Render(string flow, string statics = "", string tree = "", string more = "", string body = "margin-top='20mm'")
         {
-            string fo = "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'>" + Master + tree + "<fo:page-sequence master-reference='p'>" + statics
+            string fo = "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='210mm'"
+                + " page-height='297mm' margin='15mm'><fo:region-body " + body + "/><fo:region-before extent='15mm'/></fo:simple-page-master></fo:layout-master-set>" + tree + "<fo:page-sequence master-reference='p'>" + statics
                 + "<fo:flow flow-name='xsl-region-body'>" + flow + "</fo:flow></fo:page-sequence>" + more + "</fo:root>";
             var pdf = new MemoryStream();
             new FODocument().generate(new MemoryStream(Encoding.UTF8.GetBytes(fo)), pdf, false);
             return new Pdf(pdf.ToArray());
         }
 
-        /// <summary>The translation (x, y) of the text object that shows s first.</summary>
+        /// <summary>Where the text object that shows s first starts: its translation plus its Tm x.</summary>
         static double[] At(Pdf pdf, string s)
         {
-            Match m = Regex.Match(string.Concat(pdf.Streams()), @"q ([-\d. ]+) cm BT[^\]]*?\[\(" + Regex.Escape(s) + @"\)");
-            string[] n = m.Groups[1].Value.Split(' ');
-            return new[] { double.Parse(n[4], CultureInfo.InvariantCulture), double.Parse(n[5], CultureInfo.InvariantCulture) };
+            Match m = Regex.Match(string.Concat(pdf.Streams()), @"q ([-\d. ]+) cm BT[^\]]*? ([-\d.]+) [-\d.]+ Tm\[\(" + Regex.Escape(s) + @"\)");
+            double[] n = m.Groups[1].Value.Split(' ').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+            return new[] { n[4] + double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture), n[5] };
         }
 
         static string Cell(string s, string a = "") => "<fo:table-cell" + a + "><fo:block>" + s + "</fo:block></fo:table-cell>";
@@ -36,7 +34,7 @@ namespace ibex4.Tests
         public void TableRepeatsItsHeaderAndPlacesColumnsAndSpans()
         {
             string rows = string.Concat(Enumerable.Range(0, 120).Select(i => "<fo:table-row>" + Cell("r" + i) + Cell("x") + Cell("y") + "</fo:table-row>"));
-            var pdf = Render("<fo:table border-collapse='collapse'><fo:table-column column-width='30mm'/><fo:table-column column-width='proportional-column-width(1)'/>"
+            var pdf = Render("<fo:table border-collapse='collapse' border='2pt solid blue'><fo:table-column column-width='30mm'/><fo:table-column column-width='proportional-column-width(1)'/>"
                 + "<fo:table-column column-width='proportional-column-width(3)'/><fo:table-header><fo:table-row>" + Cell("Head") + "</fo:table-row></fo:table-header><fo:table-body>"
                 + "<fo:table-row>" + Cell("RS", " number-rows-spanned='2' border='1pt solid red'") + Cell("CS", " number-columns-spanned='2'") + "</fo:table-row>"
                 + "<fo:table-row>" + Cell("B2") + Cell("C2") + "</fo:table-row>" + rows + "</fo:table-body></fo:table>");
@@ -49,7 +47,9 @@ namespace ibex4.Tests
             Assert.Equal(At(pdf, "B2")[1], At(pdf, "C2")[1]);
             Assert.Equal(b, At(pdf, "CS")[0]);
             Assert.True(At(pdf, "RS")[1] > At(pdf, "B2")[1]);
-            Assert.Contains("1 0 0 RG", pdf.Streams().First(s => s.Contains("(RS)")));
+            string page1 = pdf.Streams().First(s => s.Contains("(RS)"));
+            Assert.Contains("1 0 0 RG", page1); // the cell's own border
+            Assert.Contains("0 0 1 RG", page1); // the table's border, collapsed onto the outer cells
         }
 
         [Fact]
@@ -61,6 +61,103 @@ namespace ibex4.Tests
             double x = At(pdf, "*")[0];
             Assert.Equal(new[] { x + 24, x + 24, x + 48 }, new[] { At(pdf, "Outer")[0], At(pdf, "1.")[0], At(pdf, "Inner")[0] });
             Assert.True(At(pdf, "1.")[1] < At(pdf, "Outer")[1]);
+        }
+
+        [Fact]
+        public void FootnoteFloatMarkerAndLeaderLandWhereTheyBelong()
+        {
+            string text = string.Concat(Enumerable.Repeat("Body text beside the float. ", 12));
+            var pdf = Render("<fo:block><fo:marker marker-class-name='m'>MarkOne</fo:marker>Cite<fo:footnote><fo:inline>1</fo:inline><fo:footnote-body><fo:block>Note</fo:block></fo:footnote-body></fo:footnote></fo:block>"
+                + "<fo:block text-align-last='justify'>Entry<fo:leader leader-pattern='dots'/>7</fo:block>"
+                + "<fo:block><fo:float float='start'><fo:block-container inline-progression-dimension='30mm'><fo:block>F1</fo:block><fo:block>F2</fo:block></fo:block-container></fo:float>" + text + "</fo:block>"
+                + "<fo:block break-before='page'><fo:marker marker-class-name='m'>MarkTwo</fo:marker>Two</fo:block>",
+                "<fo:static-content flow-name='xsl-region-before'><fo:block><fo:retrieve-marker retrieve-class-name='m'/></fo:block></fo:static-content>");
+            var pages = pdf.PageStrings().Select(p => string.Concat(p)).ToList();
+            Assert.Equal(2, pages.Count);
+            Assert.Contains("MarkOne", pages[0]);
+            Assert.Contains("MarkTwo", pages[1]);
+            Assert.Contains("Note", pages[0]);
+            Assert.InRange(At(pdf, "Note")[1], 0, 100); // at the foot of page 1
+            Assert.Equal(At(pdf, "Entr")[1], At(pdf, ".")[1]); // the dots on the entry's line
+            Assert.True(Regex.Matches(string.Concat(pdf.Streams()), @"\(\.\)").Count >= 20);
+            Assert.Equal(At(pdf, "F1")[0] + 85.04, At(pdf, "Body")[0], 1); // lines beside the float start after its 30mm
+            Assert.Contains(At(pdf, "F2")[1].ToString(CultureInfo.InvariantCulture) + " cm BT 0 0 0 rg /Helv 12 Tf 1 0 0 1 85.034 ", string.Concat(pdf.Streams())); // and the next
+        }
+
+        [Fact]
+        public void LinksBecomeAnnotationsAndBookmarksTheOutline()
+        {
+            var pdf = Render("<fo:block id='a'>Go <fo:basic-link internal-destination='b'>In</fo:basic-link> <fo:basic-link external-destination=\"url('http://example.com/x')\">Out</fo:basic-link>"
+                + " <fo:inline font-weight='bold'>Bold</fo:inline></fo:block><fo:block id='b' break-before='page'>Two</fo:block>", "",
+                "<fo:bookmark-tree><fo:bookmark internal-destination='a'><fo:bookmark-title>BmOne</fo:bookmark-title><fo:bookmark internal-destination='b'>"
+                + "<fo:bookmark-title>BmTwo</fo:bookmark-title></fo:bookmark></fo:bookmark></fo:bookmark-tree>");
+            string raw = pdf.Raw;
+            Assert.Matches(@"/Subtype /Link[^>]*/Dest \(b\)|/Dest \(b\)[^>]*/Subtype /Link", raw);
+            Assert.Matches(@"/S /URI\s*/URI \(http://example.com/x\)|/URI \(http://example.com/x\)\s*/S /URI", raw);
+            string dest = pdf.Object(int.Parse(Regex.Match(raw, @"\(b\) (\d+) 0 R").Groups[1].Value));
+            Assert.Contains("/D [" + Regex.Matches(raw, @"/Kids \[(\d+) 0 R (\d+) 0 R\]").Cast<Match>().Last().Groups[2].Value + " 0 R", dest); // page 2
+            Assert.Contains("/HeBo", pdf.Streams().First(st => st.Contains("(Bold)")).Split(new[] { "(Bold)" }, 2, System.StringSplitOptions.None)[0]);
+            string outlines = pdf.Object(int.Parse(Regex.Match(raw, @"/Outlines (\d+) 0 R").Groups[1].Value));
+            string first = pdf.Object(int.Parse(Regex.Match(outlines, @"/First (\d+) 0 R").Groups[1].Value));
+            Assert.Contains("/Dest (a)", first);
+            Assert.Contains(Hex("BmOne"), first);
+            Assert.Contains("/Dest (b)", pdf.Object(int.Parse(Regex.Match(first, @"/First (\d+) 0 R").Groups[1].Value)));
+        }
+
+        static string Hex(string s) => "<FEFF" + string.Concat(s.Select(c => ((int)c).ToString("X4"))) + ">";
+
+        [Fact]
+        public void IndexListsThePagesOfItsKeys()
+        {
+            var pdf = Render("<fo:block index-key='apple'>A</fo:block><fo:block break-before='page' index-key='pear'>P</fo:block><fo:block break-before='page' index-key='apple'>A</fo:block>",
+                more: "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block>apple <fo:index-page-citation-list>"
+                + "<fo:index-key-reference ref-index-key='apple'/></fo:index-page-citation-list></fo:block></fo:flow></fo:page-sequence>");
+            Assert.Equal(4, pdf.PageCount);
+            var last = pdf.PageStrings()[3];
+            Assert.Contains("1", last);
+            Assert.Contains("3", last);
+            Assert.DoesNotContain("2", last); // the page of "pear"
+            Assert.True(At(pdf, "apple")[0] < At(pdf, "1")[0]);
+        }
+
+        [Fact]
+        public void BlockContainersArePlacedAbsolutelyAndRotated()
+        {
+            var pdf = Render("<fo:block>Before</fo:block><fo:block-container absolute-position='absolute' top='100mm' left='50mm' inline-progression-dimension='40mm'"
+                + " block-progression-dimension='20mm'><fo:block>Abs</fo:block></fo:block-container><fo:block-container reference-orientation='90'"
+                + " inline-progression-dimension='60mm' block-progression-dimension='40mm'><fo:block>Rot</fo:block></fo:block-container>");
+            double[] before = At(pdf, "Bef"), abs = At(pdf, "Abs");
+            Assert.Equal(before[0] + 141.73, abs[0], 1); // left 50mm of the region
+            Assert.Equal(before[1] - 283.46, abs[1], 1); // top 100mm below it
+            Assert.Matches(@"q 0 1 -1 0 [-\d.]+ [-\d.]+ cm BT[^\]]*\(Rot\)", string.Concat(pdf.Streams())); // turned 90 degrees anticlockwise
+        }
+
+        [Fact]
+        public void KeepsWidowsAndOrphansMoveLinesToTheNextPage()
+        {
+            string fill(int n) => string.Concat(Enumerable.Range(0, n).Select(i => "<fo:block>f" + i + "</fo:block>"));
+            string para(string a) => "<fo:block linefeed-treatment='preserve' " + a + ">" + string.Join("&#10;", Enumerable.Range(1, 6).Select(i => "L" + i)) + "</fo:block>";
+            int onPage2(string flow) => Render(flow).PageStrings()[1].Count(t => Regex.IsMatch(t, "^L\\d$"));
+            var keep = Render(fill(47) + "<fo:block keep-with-next='always'>Heading</fo:block><fo:block>Para</fo:block>").PageStrings();
+            Assert.Contains("Heading", keep[1]);
+            Assert.DoesNotContain("Heading", keep[0]);
+            Assert.Equal(2, onPage2(fill(44) + para("")));  // 4 of the 6 lines fit on page 1
+            Assert.Equal(4, onPage2(fill(44) + para("widows='4'")));
+            Assert.Equal(6, onPage2(fill(45) + para("orphans='4'"))); // only 3 would fit
+            Assert.Equal(6, onPage2(fill(45) + para("keep-together='always'")));
+        }
+
+        [Fact]
+        public void TwoColumnPageFillsBothColumnsAndKeepsItsFootnote()
+        {
+            string para = string.Concat(Enumerable.Repeat("Words in a column. ", 30));
+            var pdf = Render("<fo:block>Anchor<fo:footnote><fo:inline>1</fo:inline><fo:footnote-body><fo:block>Note</fo:block></fo:footnote-body></fo:footnote></fo:block>"
+                + string.Concat(Enumerable.Range(0, 12).Select(i => "<fo:block>P" + i + " " + para + "</fo:block>")), body: "column-count='2' column-gap='10mm'");
+            Assert.Contains("Note", pdf.PageStrings()[0]);
+            Assert.InRange(At(pdf, "Note")[1], 0, 100);
+            double left = At(pdf, "Anchor")[0];
+            Assert.Equal(left + (510.24 + 28.35) / 2, Regex.Matches(string.Concat(pdf.Streams()), @"q 1 0 0 1 ([\d.]+) [\d.]+ cm BT").Cast<Match>()
+                .Select(m => double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).Max(), 1); // the second column
         }
     }
 }

@@ -36,6 +36,8 @@ namespace ibex4.logical
 		private short _retainBeforeBorderWhenSplit = 0;
 
 		protected bool _bordersCollapsedToCells = false;
+		// Set once a collapsed-border resolver has written this cell's borders.
+		private bool _bordersResolved = false;
 		protected static short[] _inheritedOrShouldBeInheritedProperties;
 
 		/* protected because the derived object which contains the lines etc.
@@ -2214,9 +2216,10 @@ namespace ibex4.logical
 					);
 				traits.padding_start = 0;
 			}
-			// Variable border sets (one segment per spanned column, chained through next) are
-			// built elsewhere. Only fixed ones are filled from the traits here.
-			if (this._borders.next == null)
+			// Variable border sets (one segment per spanned column, chained through next) and
+			// borders resolved by a collapsed-border resolver are built elsewhere. Only fixed ones
+			// are filled from the traits here.
+			if (this._borders.next == null && !_bordersResolved)
 			{
 				setFixedBorders();
 			}
@@ -4197,6 +4200,7 @@ namespace ibex4.logical
 		///spanning columns keeps one segment per column).</summary>
 		public void setBorder(border_side which, border_style style, int width, ibex4.color.FOColour color, int column_offset, bool rtl)
 		{
+			_bordersResolved = true;
 			Borders b = _borders;
 			while (b.column_offset != column_offset && b.next != null)
 			{

@@ -1,18 +1,16 @@
-using xslfo.renderer;
-using xslfo.interfaces;
-using xslfo.constants;
-using xslfo.logging;
-using xslfo.exception;
-using xslfo.fonts;
-using xslfo.utils;
-using xslfo.layout.areas;
-using xslfo.destinations.pdf.writers;
-using xslfo.collections;
-using xslfo.regions;
+using ibex4.renderer;
+using ibex4.interfaces;
+using ibex4.constants;
+using ibex4.logging;
+using ibex4.fonts;
+using ibex4.utils;
+using ibex4.destinations.pdf.writers;
+using ibex4.collections;
+using ibex4.regions;
 
-namespace xslfo.formattingobjects
+namespace ibex4.formattingobjects
 {
-	class FORetrieveTableMarkerBlock : FOCompositeBlock, ABlockWhichNeedsToKnowThePageItIsOn, IPDFWritable{
+	class FORetrieveTableMarkerBlock : FOBlock, ABlockWhichNeedsToKnowThePageItIsOn, IPDFWritable{
 		/// <summary>
 		/// _logicalPage is never initialised, so getLogicalPage returns this value until a page is
 		/// set.

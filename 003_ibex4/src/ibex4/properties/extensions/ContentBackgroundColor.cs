@@ -1,16 +1,14 @@
 using System;
 
-using xslfo.properties.bases;
-using xslfo.renderer;
+using ibex4.properties.bases;
+using ibex4.renderer;
 
 
-using xslfo.utils.helpers;
-using xslfo.constants;
-using xslfo.values;
-using xslfo.properties.validation;
+using ibex4.utils.helpers;
+using ibex4.constants;
 
 // Automatically generated from property_template.cs.txt by redgen
-namespace xslfo.properties.extensions
+namespace ibex4.properties.extensions
 {
 	/// <summary>
 	/// The extension property tx:content-background-color. Its initial value is "transparent".

@@ -1,7 +1,8 @@
-using xslfo.collections;
-using xslfo.utils;
+using ibex4.collections;
+using ibex4.utils;
+using ibex4.renderer;
 
-namespace xslfo.xml.tags
+namespace ibex4.xml.tags
 {
     ///<summary>
     ///a fo:layout-master-set tag. when we reach a start tag none of our tagstack objects exits
@@ -11,9 +12,9 @@ namespace xslfo.xml.tags
     ///</remarks>
     internal class LayoutMasterSetTag : Tag
     {
-        public override void start(XMLContext context, GenericMap attrs)
+        public override void start(RenderingContext rc, XMLContext context, GenericMap attrs)
         {
-            LayoutMasterSet lms = new LayoutMasterSet(context.rc);
+            LayoutMasterSet lms = new LayoutMasterSet(rc);
             context.push(lms);
         }
     }

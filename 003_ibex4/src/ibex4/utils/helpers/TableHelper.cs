@@ -1,10 +1,11 @@
-namespace xslfo.utils.helpers
+namespace ibex4.utils.helpers
 {
 	using System;
-	using xslfo.formattingobjects;
-	using xslfo.logical;
+	using ibex4.formattingobjects;
+	using ibex4.formattingobjects.tables;
+	using ibex4.logical;
 
-	using torbera.logging;
+	using ibex4.logging;
 
 	/// <summary>
 	/// Workhorse for this tag

@@ -1,8 +1,8 @@
 using System;
 
-using xslfo.constants;
-using xslfo.color;
-namespace xslfo.utils
+using ibex4.constants;
+using ibex4.color;
+namespace ibex4.utils
 {
 	
 	/// <summary>
@@ -11,10 +11,10 @@ namespace xslfo.utils
 	class Border:ICloneable
 	{
 		public int _width;
-		public eBorderStyle _style;
+		public border_style _style;
 		public FOColour _color;
 
-		public Border(eBorderStyle style, int width, FOColour color)
+		public Border(border_style style, int width, FOColour color)
 		{
 			this._style = style;
 			this._width = width;
@@ -24,16 +24,13 @@ namespace xslfo.utils
 		public object Clone()
 		{
 			Border b = null;
-			// The shallow copy shares nothing mutable except the colour, which is cloned so that
-			// changing a copy's colour leaves the original unchanged.
+			// The shallow copy shares the colour; FOColour has no setters, so changing a copy
+			// cannot change the original.
 			b = (Border) this.MemberwiseClone();
-			if (this._color != null) {
-				b._color = (FOColour) this._color.Clone();
-			}
 			return b;
 		}
 
-		public void dump(torbera.logging.Logger l, int colno)
+		public void dump(ibex4.logging.Logger l, int colno)
 		{
 			l.debug(" col=" + colno + " width=" + this._width + " style=" + this._style);
 		}

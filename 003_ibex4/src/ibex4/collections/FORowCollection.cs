@@ -1,12 +1,11 @@
 using System;
 using System.Collections;
 
-using Compatibility.Java.Lang;
+using ibex4.interfaces;
+using ibex4.formattingobjects;
+using ibex4.formattingobjects.tables;
 
-using xslfo.interfaces;
-using xslfo.formattingobjects;
-
-namespace xslfo.collections
+namespace ibex4.collections
 {
 	/// <summary>
 	/// Doubly linked list of table rows; _start and _end are both null exactly when the list is
@@ -41,7 +40,7 @@ namespace xslfo.collections
 			// Only the upper bound is checked; index 3 on a list of size 3 throws, and the walk
 			// from the start costs index steps.
 			if ( _count <= index )
-				throw new torbera.exceptions.TORBERAException( "rowcollection index out of range, requested index " + index + " size is " + _count );
+				throw new ibex4.exceptions.IbexException( "rowcollection index out of range, requested index " + index + " size is " + _count );
 
 			FORowCollectionNode ptr = _start;
 			for ( int i = 0; i < index; i++ )

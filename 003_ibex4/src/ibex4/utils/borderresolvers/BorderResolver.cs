@@ -1,9 +1,10 @@
-using xslfo.renderer;
-using xslfo.constants;
-using xslfo.formattingobjects;
+using ibex4.renderer;
+using ibex4.constants;
+using ibex4.formattingobjects;
+using ibex4.formattingobjects.tables;
 
 
-namespace xslfo.utils.borderresolvers
+namespace ibex4.utils.borderresolvers
 {
 	/// <summary>
 	/// Implementations receive the table through init before resolve is called, and resolve then

@@ -1,8 +1,8 @@
-using xslfo.logical;
-using xslfo.renderer;
+using ibex4.logical;
+using ibex4.renderer;
 
 
-namespace xslfo.formattingobjects
+namespace ibex4.formattingobjects
 {
 	/// <summary>
 	/// Defines a FO index item.

@@ -1,7 +1,6 @@
-using Compatibility.Java.Lang;
-using xslfo.collections;
+using ibex4.collections;
 
-namespace xslfo.formattingobjects
+namespace ibex4.formattingobjects
 {
 	/// <summary>
 	/// Table state that holds the markers carried over from earlier pages.

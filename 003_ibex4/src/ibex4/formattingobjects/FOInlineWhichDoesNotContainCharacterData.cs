@@ -1,6 +1,7 @@
-using xslfo.renderer;
+using ibex4.renderer;
+using ibex4.formattingobjects.inline;
 
-namespace xslfo.formattingobjects
+namespace ibex4.formattingobjects
 {
 	/// <summary>
 	/// Non-empty placeholder text lets the base text checks treat these inlines as having content
@@ -8,9 +9,9 @@ namespace xslfo.formattingobjects
 	/// </summary>
 	abstract class FOInlineWhichDoesNotContainCharacterData : FOInline
 	{
-		public FOInlineWhichDoesNotContainCharacterData(RenderingContext rc) : base(rc,"xxx")
+		public FOInlineWhichDoesNotContainCharacterData(RenderingContext rc) : base(rc)
 		{		}
-		public override bool canContainCharacterData()
+		public virtual bool canContainCharacterData()
 		{
 			return false;
 		}

@@ -1,7 +1,7 @@
-using xslfo.logical;
-using xslfo.renderer;
+using ibex4.logical;
+using ibex4.renderer;
 
-namespace xslfo.formattingobjects
+namespace ibex4.formattingobjects
 {
 	/// Defines a XSL-FO page index.
 	internal class FOPageIndex:ObjectWithAttributes

@@ -1,6 +1,7 @@
-namespace xslfo.collections
+namespace ibex4.collections
 {
-	using xslfo.formattingobjects;
+	using ibex4.formattingobjects;
+	using ibex4.formattingobjects.tables;
 
 	/// <summary>
 	/// Node of a doubly linked list of table rows; a null next or prev marks an end of the list.

@@ -1,8 +1,8 @@
-namespace xslfo.regions
+namespace ibex4.regions
 {
-    using xslfo.constants;
-    using xslfo.logical;
-    using xslfo.renderer;
+    using ibex4.constants;
+    using ibex4.logical;
+    using ibex4.renderer;
 
     /// <summary>
     /// Holds the footnote separator. Because isLimited returns true, this region is kept when
@@ -15,7 +15,7 @@ namespace xslfo.regions
         /// Creates a footnote separator region with a given name
         /// </summary>
         public FootnoteSeparatorRegion(RenderingContext rc, LogicalPage page, string name, eRegionType type)
-            : base(rc, page, name, type)
+            : base(rc, name, type, 1)
         {
         }
 
@@ -25,7 +25,7 @@ namespace xslfo.regions
         /// usually applies to the footnote separator and before float separator
         /// </summary>
         /// <returns>a <code>boolean</code> value</returns>
-        public override bool isLimited()
+        public bool isLimited()
         {
             return true;
         }

@@ -1,18 +1,15 @@
-using xslfo.renderer;
-using xslfo.interfaces;
-using xslfo.constants;
-using xslfo.logging;
-using xslfo.exception;
-using xslfo.fonts;
-using xslfo.utils;
-using xslfo.destinations.pdf.writers;
-using xslfo.regions;
-using xslfo.layout.breaking.alignment;
-using xslfo.collections;
-using xslfo.layout.areas;
-using xslfo.properties;
+using ibex4.renderer;
+using ibex4.interfaces;
+using ibex4.constants;
+using ibex4.logging;
+using ibex4.fonts;
+using ibex4.utils;
+using ibex4.destinations.pdf.writers;
+using ibex4.regions;
+using ibex4.collections;
+using ibex4.properties;
 
-namespace xslfo.formattingobjects
+namespace ibex4.formattingobjects
 {
 	/// <summary>
 	/// Writes nothing itself (NullWriter); it only counts the blocks inserted after the retrieved
@@ -42,7 +39,7 @@ namespace xslfo.formattingobjects
 		/// <summary>
 		/// Null means no children have to split for this block to split.
 		/// </summary>
-		protected override GenericList getChildrenWhichWouldNeedToSplitForThisToSplit()
+		protected GenericList getChildrenWhichWouldNeedToSplitForThisToSplit()
 		{
 			return null;
 		}
