@@ -123,13 +123,17 @@ namespace ibex4.Tests
         [Fact]
         public void BlockContainersArePlacedAbsolutelyAndRotated()
         {
-            var pdf = Render("<fo:block>Before</fo:block><fo:block-container absolute-position='absolute' top='100mm' left='50mm' inline-progression-dimension='40mm'"
-                + " block-progression-dimension='20mm'><fo:block>Abs</fo:block></fo:block-container><fo:block-container reference-orientation='90'"
-                + " inline-progression-dimension='60mm' block-progression-dimension='40mm'><fo:block>Rot</fo:block></fo:block-container>");
+            var pdf = Render("<fo:block>Before</fo:block><fo:block start-indent='20mm' space-before='30mm'>Outer<fo:block-container absolute-position='absolute' top='100mm'"
+                + " left='50mm' inline-progression-dimension='40mm' block-progression-dimension='20mm'><fo:block start-indent='0mm'>Abs</fo:block></fo:block-container></fo:block>"
+                + "<fo:block-container reference-orientation='90'"
+                + " inline-progression-dimension='60mm' block-progression-dimension='40mm'><fo:block>Rot</fo:block></fo:block-container><fo:block>After</fo:block>");
             double[] before = At(pdf, "Bef"), abs = At(pdf, "Abs");
-            Assert.Equal(before[0] + 141.73, abs[0], 1); // left 50mm of the region
+            Assert.Equal(before[0] + 141.73, abs[0], 1); // left 50mm of the region, not of the block around it
             Assert.Equal(before[1] - 283.46, abs[1], 1); // top 100mm below it
-            Assert.Matches(@"q 0 1 -1 0 [-\d.]+ [-\d.]+ cm BT[^\]]*\(Rot\)", string.Concat(pdf.Streams())); // turned 90 degrees anticlockwise
+            Match rot = Regex.Match(string.Concat(pdf.Streams()), @"q 0 1 -1 0 ([-\d.]+) ([-\d.]+) cm BT[^\]]*\(Rot\)"); // turned 90 degrees anticlockwise
+            double after = At(pdf, "After")[1], top = At(pdf, "Outer")[1] - 14.4;
+            Assert.Equal(top - 170.08, after, 0); // the container is 60mm (its inline-progression-dimension) high
+            Assert.InRange(double.Parse(rot.Groups[2].Value, CultureInfo.InvariantCulture), after, top); // and its text inside it
         }
 
         [Fact]
@@ -158,6 +162,14 @@ namespace ibex4.Tests
             double left = At(pdf, "Anchor")[0];
             Assert.Equal(left + (510.24 + 28.35) / 2, Regex.Matches(string.Concat(pdf.Streams()), @"q 1 0 0 1 ([\d.]+) [\d.]+ cm BT").Cast<Match>()
                 .Select(m => double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).Max(), 1); // the second column
+        }
+
+        [Fact]
+        public void PositionShorthandMovesABlockRelatively()
+        {
+            var pdf = Render("<fo:block>Before</fo:block><fo:block>Still</fo:block><fo:block position='relative' left='20pt' top='10pt'>Moved</fo:block>");
+            Assert.Equal(At(pdf, "Bef")[0] + 20, At(pdf, "Mo")[0], 1);
+            Assert.Equal(At(pdf, "Still")[1] - 14.4 - 10, At(pdf, "Mo")[1], 1); // its own line, then 10pt down
         }
     }
 }

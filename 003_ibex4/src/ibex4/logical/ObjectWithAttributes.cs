@@ -2550,6 +2550,7 @@ namespace ibex4.logical
 			{
 				this.x += x;
 				this.content_x += x;
+				this.allocation_offset_left_edge += x;
 				if (this.textarea_controllingBaselineIsX)
 				{
 					this.area_baseline += x;
@@ -2559,6 +2560,7 @@ namespace ibex4.logical
 			{
 				this.y += y;
 				this.content_y = content_y + y;
+				this.allocation_offset_top_edge += y;
 				if (!this.textarea_controllingBaselineIsX)
 				{
 					this.area_baseline += y;

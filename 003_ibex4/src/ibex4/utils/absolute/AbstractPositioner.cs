@@ -46,6 +46,13 @@ namespace ibex4.utils.absolute
                 block.allocation_offset_top_edge = containing_area.content_y - block.y;
                 block.content_offset_left_edge = block.content_x - block.x;
                 block.content_offset_top_edge = block.y - block.content_y;
+                // Those offsets are drawn from the parent's content, which may lie inside the area.
+                ObjectWithAttributes parent = block.getParent();
+                if (parent != null && !ReferenceEquals(parent, containing_area))
+                {
+                    block.allocation_offset_left_edge -= parent.getCumulativeOffsetFromReferenceAreaH(stack) + parent.content_offset_left_edge;
+                    block.allocation_offset_top_edge -= parent.getCumulativeOffsetFromReferenceAreaV(stack) + parent.content_offset_top_edge;
+                }
             }
         }
 
