@@ -38,6 +38,14 @@ namespace ibex4.utils.absolute
             Positioner positioner = make(containing_area.traits_cumulative_orientation, block.traits_orientation);
             positioner.setBlock(block);
             positioner.position(containing_area, block);
+            // The positioner leaves the sizes of an area turned against its container in the
+            // area's own directions; the writers read them in the container's.
+            if (positioner is IAreasAreNotParallel)
+            {
+                int t = block.allocation_inline_progression_dimension;
+                block.allocation_inline_progression_dimension = block.allocation_block_progression_dimension;
+                block.allocation_block_progression_dimension = t;
+            }
             if (positioned_by_user)
             {
                 // The positioner works in x and y, y upwards; the writers place an area by its
