@@ -20,12 +20,7 @@ namespace ibex4.Tests
         static Stream S(string s) => new MemoryStream(Encoding.UTF8.GetBytes(s));
         static string TempDir() { var d = Path.Combine(Path.GetTempPath(), "fodoc-" + Guid.NewGuid().ToString("N")); Directory.CreateDirectory(d); return d + "/"; }
 
-        static Pdf Run(FODocument doc, string fo)
-        {
-            var ms = new MemoryStream();
-            doc.generate(S(fo), ms, false);
-            return new Pdf(ms.ToArray());
-        }
+        static Pdf Run(FODocument doc, string fo) => Pdf.Generate(fo, doc);
 
         class Recorder : ITemporaryFileManager, IProgressCallback, IPageNumberFormatCallback, IFontCallback
         {

@@ -19,12 +19,7 @@ namespace ibex4.Tests
             "><fo:region-body margin='20pt'/></fo:simple-page-master></fo:layout-master-set><fo:page-sequence master-reference='p'>" +
             "<fo:flow flow-name='xsl-region-body'>" + body + "</fo:flow></fo:page-sequence></fo:root>";
 
-        static Pdf Run(string fo)
-        {
-            var ms = new MemoryStream();
-            new FODocument().generate(new MemoryStream(Encoding.UTF8.GetBytes(fo)), ms, false);
-            return new Pdf(ms.ToArray());
-        }
+        static Pdf Run(string fo) => Pdf.Generate(fo);
 
         static string Temp(string ext, byte[] data)
         {

@@ -15,9 +15,7 @@ namespace ibex4.Tests
             string fo = "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='210mm'"
                 + " page-height='297mm' margin='15mm'><fo:region-body " + body + "/><fo:region-before extent='15mm'/></fo:simple-page-master></fo:layout-master-set>" + tree + "<fo:page-sequence master-reference='p'>" + statics
                 + "<fo:flow flow-name='xsl-region-body'>" + flow + "</fo:flow></fo:page-sequence>" + more + "</fo:root>";
-            var pdf = new MemoryStream();
-            new FODocument().generate(new MemoryStream(Encoding.UTF8.GetBytes(fo)), pdf, false);
-            return new Pdf(pdf.ToArray());
+            return Pdf.Generate(fo);
         }
 
         /// <summary>Where the text object that shows s first starts: its translation plus its Tm x.</summary>

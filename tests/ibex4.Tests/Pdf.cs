@@ -25,6 +25,14 @@ namespace ibex4.Tests
 
         public static Pdf Load(string path) => new Pdf(File.ReadAllBytes(path));
 
+        /// <summary>Generates fo through doc (a new FODocument by default) into memory and reads the PDF.</summary>
+        public static Pdf Generate(string fo, ibex4.FODocument doc = null)
+        {
+            var pdf = new MemoryStream();
+            (doc ?? new ibex4.FODocument()).generate(new MemoryStream(Encoding.UTF8.GetBytes(fo)), pdf, false);
+            return new Pdf(pdf.ToArray());
+        }
+
         public int PageCount => Regex.Matches(Raw, @"/Type\s*/Page(?![s\w])").Count;
 
         /// <summary>Each stream's data, inflated where it is FlateDecode.</summary>
@@ -62,8 +70,8 @@ namespace ibex4.Tests
             {
                 var sb = new StringBuilder();
                 foreach (string s in Streams())
-                    foreach (Match m in Regex.Matches(s, @"\((?:\\.|[^\\)])*\)"))
-                        sb.Append(Unescape(m.Value.Substring(1, m.Value.Length - 2)));
+                    foreach (string shown in Shown(s))
+                        sb.Append(shown);
                 return sb.ToString();
             }
         }
@@ -128,8 +136,7 @@ namespace ibex4.Tests
                 var refs = Regex.Matches(Regex.Match(o, @"/Contents\s*(\[[^\]]*\]|\d+ 0 R)").Value + Regex.Match(o, @"/XObject\s*<<[^>]*>>").Value, @"(\d+) 0 R");
                 var shown = new List<string>();
                 foreach (Match r in refs)
-                    foreach (Match m in Regex.Matches(StreamOf(Object(int.Parse(r.Groups[1].Value))), @"\((?:\\.|[^\\)])*\)"))
-                        shown.Add(Unescape(m.Value.Substring(1, m.Value.Length - 2)));
+                    shown.AddRange(Shown(StreamOf(Object(int.Parse(r.Groups[1].Value)))));
                 pages.Add(shown);
             }
             return pages;
@@ -144,6 +151,10 @@ namespace ibex4.Tests
             byte[] data = enc.GetBytes(body.Substring(m.Index + m.Length, body.LastIndexOf("endstream", StringComparison.Ordinal) - m.Index - m.Length));
             return enc.GetString(body.Contains("/FlateDecode") ? Inflate(data) : data);
         }
+
+        /// <summary>The literal strings of a content stream, unescaped, in order.</summary>
+        static IEnumerable<string> Shown(string stream) =>
+            Regex.Matches(stream, @"\((?:\\.|[^\\)])*\)").Cast<Match>().Select(m => Unescape(m.Value.Substring(1, m.Value.Length - 2)));
 
         static string Unescape(string s) => Regex.Replace(s, @"\\([0-7]{1,3}|.)", m =>
             char.IsDigit(m.Groups[1].Value[0]) ? ((char)Convert.ToInt32(m.Groups[1].Value, 8)).ToString()

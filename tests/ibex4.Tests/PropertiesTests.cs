@@ -27,9 +27,7 @@ namespace ibex4.Tests
         {
             string fo = "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='200pt' page-height='300pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set>"
                 + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body' font-family='Helvetica' font-size='10pt'>" + flow + "</fo:flow></fo:page-sequence></fo:root>";
-            var pdf = new MemoryStream();
-            new FODocument().generate(new MemoryStream(Encoding.UTF8.GetBytes(fo)), pdf, false);
-            return string.Join("\n", new Pdf(pdf.ToArray()).Streams());
+            return string.Join("\n", Pdf.Generate(fo).Streams());
         }
 
         /// <summary>Where each shown word is placed: "x depth-below-page-top font size word".</summary>

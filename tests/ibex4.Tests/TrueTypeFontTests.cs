@@ -25,9 +25,7 @@ namespace ibex4.Tests
         {
             string fo = "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='300pt' page-height='400pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set><fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body' font-family='" + family + "' font-size='12pt'>"
                 + (body ?? "<fo:block text-align='justify'>" + Latin + "</fo:block><fo:block font-weight='bold'>" + Greek + "</fo:block><fo:block>" + Cyrillic + "</fo:block>") + "</fo:flow></fo:page-sequence></fo:root>";
-            var ms = new MemoryStream();
-            doc.generate(new MemoryStream(Encoding.UTF8.GetBytes(fo)), ms, false);
-            return new Pdf(ms.ToArray());
+            return Pdf.Generate(fo, doc);
         }
 
         static string NoSpaces(string s) => s.Replace(" ", "");
