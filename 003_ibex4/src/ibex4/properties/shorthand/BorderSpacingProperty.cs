@@ -33,18 +33,18 @@ namespace ibex4.properties.shorthand
                 
                 // Reuses an existing border-spacing composite so repeated expansion updates one
                 // property instead of adding a second.
-                if ( container.getHasProperty( Ids.BORDER_SPACING ) )
+                if ( container.getHasProperty( Ids.BORDER_SEPARATION ) )
                 {
-                    composite = container.get(Ids.BORDER_SPACING);
+                    composite = container.get(Ids.BORDER_SEPARATION);
                 }
                 else
                 {
-                    composite = rc.getFactory().makeNew( Ids.BORDER_SPACING );
-                    container.addProperty( Ids.BORDER_SPACING, composite );
+                    composite = rc.getFactory().makeNew( Ids.BORDER_SEPARATION );
+                    container.addProperty( Ids.BORDER_SEPARATION, composite );
                 }
 
-                Property horizontal = composite.get( Ids.BLOCK_PROGRESSION_DIMENSION );
-                Property vertical = composite.get( Ids.INLINE_PROGRESSION_DIMENSION );
+                Property horizontal = composite.get( Ids.BLOCK_PROGRESSION_DIRECTION );
+                Property vertical = composite.get( Ids.INLINE_PROGRESSION_DIRECTION );
 
                 // With one value, both components receive the whole string, e.g. "3pt" sets both
                 // to "3pt".

@@ -1,6 +1,7 @@
 namespace ibex4.utils.helpers
 {
 	using System;
+	using ibex4.constants;
 	using ibex4.formattingobjects;
 	using ibex4.logical;
 	using ibex4.properties.generated;
@@ -20,7 +21,7 @@ namespace ibex4.utils.helpers
 		/// </summary>
 		public static bool getIsSeparate(ObjectWithAttributes source)
 		{
-            string type = source.get((short)197).getString(source);
+            string type = source.get(Ids.BORDER_COLLAPSE).getString(source);
 			if ("separate".Equals(type))
 			{
 				return true;
@@ -39,14 +40,14 @@ namespace ibex4.utils.helpers
 		/// </summary>
 		public static int getBlockProgressionDimension(ObjectWithAttributes source)
 		{
-			BorderSeparationProperty dims = (BorderSeparationProperty)source.get((short)199);
-			return dims.get(260/*BLOCKPROGRESSIONDIMENSION*/).getMps(source);
+			BorderSeparationProperty dims = (BorderSeparationProperty)source.get(Ids.BORDER_SEPARATION);
+			return dims.get(Ids.BLOCK_PROGRESSION_DIRECTION).getMps(source);
 		}
 		
 		public static int getInlineProgressionDimension(ObjectWithAttributes source)
 		{
-			BorderSeparationProperty dims = (BorderSeparationProperty)source.get((short)199);
-            ibex4.properties.Property ipd = dims.get(259);
+			BorderSeparationProperty dims = (BorderSeparationProperty)source.get(Ids.BORDER_SEPARATION);
+            ibex4.properties.Property ipd = dims.get(Ids.INLINE_PROGRESSION_DIRECTION);
 			return ipd.getMps(source);
 		}
 	}
