@@ -169,5 +169,14 @@ namespace ibex4.Tests
             Assert.Equal(At(pdf, "Bef")[0] + 20, At(pdf, "Mo")[0], 1);
             Assert.Equal(At(pdf, "Still")[1] - 14.4 - 10, At(pdf, "Mo")[1], 1); // its own line, then 10pt down
         }
+
+        [Fact]
+        public void InlineDrawsItsBackgroundAndBorderOnBothLines()
+        {
+            string run = string.Concat(Enumerable.Repeat("marked words ", 10));
+            string page = string.Concat(Render("<fo:block>Plain <fo:inline background-color='yellow' border='1pt solid red'>" + run + "</fo:inline> end.</fo:block>").Streams());
+            Assert.Equal(2, Regex.Matches(page, @"1 1 0 rg [-\d. ]+ re f").Count); // one fill on each line of the run
+            Assert.Matches(@"1 0 0 RG [-\d. ]+ m [-\d. ]+ l 1 w S", page);
+        }
     }
 }

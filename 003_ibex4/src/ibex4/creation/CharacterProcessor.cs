@@ -294,6 +294,12 @@ namespace ibex4.creation {
 				}
 				if (new_child != null) {
 					new_child.setProperties_ZOrder_Parent(null, context, true);
+					// Each piece gets the start and end edges of every inline it is read inside,
+					// outermost first; the placers keep the first on a line and the last.
+					foreach (FOInline i in context.getPrevailingInlines().getImplStackCopy()) {
+						new_child.addLeadingEdge(i, InlineStartMarker.create(rc, i.getContainingBlockLevelNode(), i));
+						new_child.addTrailingEdge(i, InlineEndMarker.create(rc, i.getContainingBlockLevelNode(), i));
+					}
 					dest.push_back(new_child);
 				}
 			}
