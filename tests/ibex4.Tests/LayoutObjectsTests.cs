@@ -179,5 +179,14 @@ namespace ibex4.Tests
             Assert.Equal(141.73 + 3, At(pdf, "B1")[0] - At(pdf, "A1")[0], 1); // 50mm, and half the gap into the second column
             Assert.Equal(2 + 14.4 + 6, At(pdf, "A1")[1] - At(pdf, "A2")[1], 1); // borders and a 14.4pt line, then the gap
         }
+
+        [Fact]
+        public void InlineDrawsItsBackgroundAndBorderOnBothLines()
+        {
+            string run = string.Concat(Enumerable.Repeat("marked words ", 10));
+            string page = string.Concat(Render("<fo:block>Plain <fo:inline background-color='yellow' border='1pt solid red'>" + run + "</fo:inline> end.</fo:block>").Streams());
+            Assert.Equal(2, Regex.Matches(page, @"1 1 0 rg [-\d. ]+ re f").Count); // one fill on each line of the run
+            Assert.Matches(@"1 0 0 RG [-\d. ]+ m [-\d. ]+ l 1 w S", page);
+        }
     }
 }
