@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -10,9 +11,13 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Part 5: Flate streams, the cross-reference table, TrueType files and the built-in font metrics.</summary>
+    /// <summary>Part 5: Flate streams, the cross-reference table, TrueType files, the built-in font metrics and change bars.</summary>
     public class PdfOutputTests
     {
+        /// <summary>The streams of a 200pt wide page whose body runs from x 50 to 150.</summary>
+        static string Render(string flow) => string.Join("\n", Pdf.Generate("<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='200pt' page-height='300pt'><fo:region-body margin-left='50pt' margin-right='50pt'/></fo:simple-page-master></fo:layout-master-set>"
+            + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body' font-family='Helvetica'>" + flow + "</fo:flow></fo:page-sequence></fo:root>").Streams());
+
         [Fact]
         public void FlateStreamsAreZlibThatInflatesBack()
         {
@@ -76,6 +81,15 @@ namespace ibex4.Tests
         {
             Assert.Equal(-70, FontFactory.HELVETICA.getKerningX('A', 'V'));
             Assert.Equal(0, FontFactory.HELVETICA.getKerningX('A', 'B'));
+        }
+
+        [Fact]
+        public void ChangeBarsStandOnTheStartAndEndSidesOfLrTbText()
+        {
+            string bar = "<fo:block><fo:change-bar-begin change-bar-class='{0}' change-bar-style='solid' change-bar-color='{0}' change-bar-width='2pt' change-bar-offset='4pt' change-bar-placement='{1}'/>A<fo:change-bar-end change-bar-class='{0}'/></fo:block>";
+            string s = Render(string.Format(bar, "red", "start") + string.Format(bar, "blue", "end"));
+            Assert.InRange(double.Parse(Regex.Match(s, @"([-\d.]+) [-\d.]+ cm q 1 0 0 rg").Groups[1].Value, CultureInfo.InvariantCulture), 0, 50);
+            Assert.InRange(double.Parse(Regex.Match(s, @"([-\d.]+) [-\d.]+ cm q 0 0 1 rg").Groups[1].Value, CultureInfo.InvariantCulture), 150, 200);
         }
     }
 }

@@ -99,8 +99,8 @@ namespace ibex4.destinations.pdf.writers {
             bool ltr = true;
             // Even logical pages count as ro, which swaps the inside and outside sides.
             bool ro = !adapter.getRC().getLogicalPageNumberIsOdd();
-            String dir = bar.get(Ids.DIRECTION).getSpecifiedWithUnits();
-            // Any direction other than lr-tb is treated as right to left for start and end.
+            String dir = bar.get(Ids.WRITING_MODE).getSpecifiedWithUnits();
+            // Any writing-mode other than lr-tb is treated as right to left for start and end.
             if (!dir.Equals("lr-tb")) {
                 ltr = false;
             }
