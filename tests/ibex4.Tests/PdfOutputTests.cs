@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Part 5: Flate streams, the cross-reference table, TrueType files, the built-in font metrics and change bars.</summary>
+    /// <summary>Part 5: Flate streams, the cross-reference table, TrueType files, the built-in font metrics, change bars and colours.</summary>
     public class PdfOutputTests
     {
         /// <summary>The streams of a 200pt wide page whose body runs from x 50 to 150.</summary>
@@ -90,6 +90,14 @@ namespace ibex4.Tests
             string s = Render(string.Format(bar, "red", "start") + string.Format(bar, "blue", "end"));
             Assert.InRange(double.Parse(Regex.Match(s, @"([-\d.]+) [-\d.]+ cm q 1 0 0 rg").Groups[1].Value, CultureInfo.InvariantCulture), 0, 50);
             Assert.InRange(double.Parse(Regex.Match(s, @"([-\d.]+) [-\d.]+ cm q 0 0 1 rg").Groups[1].Value, CultureInfo.InvariantCulture), 150, 200);
+        }
+
+        [Fact]
+        public void RgbIccColoursUseTheirRgbFallbackInAnRgbDocument()
+        {
+            string s = Render("<fo:block color='rgb-icc(0,128,0,rgb,0,0.5,0)'>A<fo:instream-foreign-object><svg xmlns='http://www.w3.org/2000/svg' width='9' height='9'><rect width='9' height='9' fill='rgb-icc(255,0,255,rgb,1,0,1)'/></svg></fo:instream-foreign-object></fo:block>");
+            Assert.Contains("0 0.502 0 rg /Helv", s);
+            Assert.Contains("1 0 1 rg 0 0 m", s);
         }
     }
 }

@@ -385,7 +385,7 @@ namespace ibex4.color
 				
 				rc.write(instruction);
 			}
-			else if(value.StartsWith("rgb("))
+			else if(value.StartsWith("rgb(") || value.StartsWith("rgb-icc("))
 			{
 				int length = value.Length;
 				string prefix = "rgb(";
@@ -695,7 +695,7 @@ namespace ibex4.color
 				ret_value [1]= g/RGB_RANGE;
 				ret_value[2] = b/RGB_RANGE;
 			}
-			else if(value.StartsWith("rgb("))
+			else if(value.StartsWith("rgb(") || value.StartsWith("rgb-icc("))
 			{
 				// white space is allowed such as rgb(233 , 1, 10)
 				string[] parts = getNumbersUsingRegexWithPercentages(value,3);
