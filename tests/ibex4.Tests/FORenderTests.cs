@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -93,6 +94,19 @@ namespace ibex4.Tests
             string log = Encoding.UTF8.GetString(Log.ToArray());
             Assert.Contains("XML Exception ", log);
             Assert.Contains("element 'bogus-thing' is not a supported XSL-FO element and will be skipped", log);
+        }
+
+        [Fact]
+        public void TraceHandlerWritesEachRecordToTheTraceListeners()
+        {
+            var trace = new StringWriter();
+            var listener = new TextWriterTraceListener(trace);
+            Trace.Listeners.Add(listener);
+            Logger.getLogger().addHandler(new TraceHandler());
+            try { Pdf.Generate("<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p'><fo:region-body/></fo:simple-page-master></fo:layout-master-set>"
+                + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block><fo:traced-thing/></fo:block></fo:flow></fo:page-sequence></fo:root>"); }
+            finally { Trace.Listeners.Remove(listener); }
+            Assert.Contains("element 'traced-thing' is not a supported XSL-FO element", trace.ToString());
         }
     }
 }

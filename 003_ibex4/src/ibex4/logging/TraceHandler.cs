@@ -13,7 +13,7 @@ namespace ibex4.logging
 
 			try
 			{
-				_formatter.format(lr);
+				System.Diagnostics.Trace.WriteLine(_formatter.format(lr));
 			}
 			catch (System.Exception x)
 			{
