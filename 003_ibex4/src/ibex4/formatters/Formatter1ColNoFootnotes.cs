@@ -264,7 +264,7 @@ namespace ibex4.formatters
 		//
 		public void formatExtensionReferenceAreas(
 			RenderingContext rc,
-			FORegion region, AreaStack stack, GenericList blocks,
+			FORegion region, AreaStack stack,
 			int availableInBlockProgressionDimension, Spacing spacing,
 			GenericList overflow)
 		{
@@ -282,30 +282,34 @@ namespace ibex4.formatters
 			int current_column_number = 0;
 			if (x1 != null)
 			{
+				int[] tops = x1.getTopsOfHoldingBlocks();
 				// The extension region and its main reference area are pushed so the helper
 				// creates its span and flow areas under the extension, not under the body.
 				stack.push(x1);
 				stack.push(x1.getMainReferenceArea());
 				formatWithSubregionOnStack(
 					rc,
-					 x1, stack, blocks,
+					 x1, stack, x1.getUnpositionedMarginaliaBlocks(),
 					 availableInBlockProgressionDimension,
 					 spacing, overflow, false, at_top_of_page, at_top_of_column, sra_number, current_column_number);
 				stack.pop();
 				stack.pop();
+				x1.moveNotesBesideHoldingBlocks(tops);
 			}
 
 			if (x2 != null)
 			{
+				int[] tops = x2.getTopsOfHoldingBlocks();
 				stack.push(x2);
 				stack.push(x2.getMainReferenceArea());
 				formatWithSubregionOnStack(
 					rc,
-					 x2, stack, blocks,
+					 x2, stack, x2.getUnpositionedMarginaliaBlocks(),
 					 availableInBlockProgressionDimension,
 					 spacing, overflow, false, at_top_of_page, at_top_of_column, sra_number, current_column_number);
 				stack.pop();
 				stack.pop();
+				x2.moveNotesBesideHoldingBlocks(tops);
 			}
 
 			// Restores the entry popped at the start so the caller's stack is the same on return.

@@ -24,11 +24,12 @@ namespace ibex4.layout {
 					blockContainer2.placeBlockPositionedByUser(rc, stack);
 				}
 			}
-			// Footnotes are copied only after the block has been placed, using the region captured
-			// before placement.
+			// Footnotes and marginalia are copied only after the block has been placed, using the
+			// region captured before placement.
 			if (block is IContainFootnotesOrMarginalia) {
 				IContainFootnotesOrMarginalia tmpIContainFootnotesOrMarginalia1 =  (IContainFootnotesOrMarginalia)block;
 				tmpIContainFootnotesOrMarginalia1.copyFootnotesToFootnoteRegion(rc, region1);
+				tmpIContainFootnotesOrMarginalia1.copyMarginaliaToMarginaliaRegion(rc, region1);
 			}
 			// Floats themselves are not cleared or narrowed around other floats; other blocks are
 			// first moved down for clear, then narrowed, since narrowing depends on the vertical

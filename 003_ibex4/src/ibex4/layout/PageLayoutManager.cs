@@ -78,6 +78,10 @@ internal class PageLayoutManager {
 
     region.performPostLayoutExpansionAndAlignment(rc);
 
+    // The marginalia copied while the body was laid out go into its extension regions.
+    new Formatter1ColNoFootnotes(region.allocation_block_progression_dimension).formatExtensionReferenceAreas(rc, region, stack,
+      region.content_block_progression_dimension, new Spacing(true), new GenericList());
+
     // The footnote area is placed only when it has content with a positive height.
     if (!region.getFootnoteReferenceArea().empty()
         && region.getHeightOfFootnotes() > 0) {

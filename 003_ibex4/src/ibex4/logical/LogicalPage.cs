@@ -492,6 +492,8 @@ namespace ibex4.logical {
 			foreach (RegionTemplateInPageMaster body in master.getBodyRegionTemplates()) {
 				FORegion region = createRegion(false, RegionNames.XSL_REGION_BODY, body, eRegionType.body);
 				placeBodyRegion(region, body);
+				region.setExtensionRegionStart((FOExtensionRegionStart)placeExtensionRegion(new FOExtensionRegionStart(_rc, ElementNames.EXTENSION_REGION_START, eRegionType.extension_start), body.getExtensionRegionTemplateStart(), region, true));
+				region.setExtensionRegionEnd((FOExtensionRegionEnd)placeExtensionRegion(new FOExtensionRegionEnd(_rc, ElementNames.EXTENSION_REGION_END, eRegionType.extension_end), body.getExtensionRegionTemplateEnd(), region, false));
 				_bodyRegions.push_back(region);
 				if (_regionBody == null) {
 					_regionBody = region;
@@ -556,6 +558,38 @@ namespace ibex4.logical {
 			}
 
 			setOffsetsFromPosition(region);
+		}
+
+		/// <summary>
+		/// An extension region is as wide as its extent, like the side regions, and stands beside
+		/// the body (before it for start, after it for end) at the body's height. The body writes
+		/// it, so it is not one of the used regions.
+		/// </summary>
+		private FORegion placeExtensionRegion(FORegion x, RegionTemplateInPageMaster template, FORegion body, bool start) {
+			if (template == null) {
+				return null;
+			}
+			Property p = template.get(Ids.EXTENT);
+			ePercentRefersTo percent = ePercentRefersTo.width;
+			if (!p.getIsReadOnly()) {
+				percent = p.setRefersTo(ePercentRefersTo.nonrotatable_width);
+			}
+			int extent = p.getMps(this);
+			if (!p.getIsReadOnly()) {
+				p.setRefersTo(percent);
+			}
+			x.setExists(true);
+			x.appendAttributesFrom(template);
+			x.calcTraits(_pageReferenceArea.traits_orientation);
+			x.setParent(this);
+			x.x = start ? body.x - extent : body.x + body.allocation_inline_progression_dimension;
+			x.y = body.y;
+			x.allocation_inline_progression_dimension = extent;
+			x.allocation_block_progression_dimension = body.allocation_block_progression_dimension;
+			setOffsetsFromPosition(x);
+			x.constructChildAreas(_rc);
+			x.calculateContentRectangle();
+			return x;
 		}
 
 		/// <summary>

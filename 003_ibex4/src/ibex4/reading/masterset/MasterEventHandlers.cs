@@ -65,6 +65,40 @@ namespace ibex4.reading.masterset
 	}
 
 	/// <summary>
+	/// extension-region-start and extension-region-end: a region template set as the start or end
+	/// extension of the region template (the fo:region-body) on top of the stack.
+	/// </summary>
+	class ExtensionRegionEventHandler : XMLEventHandler
+	{
+		private bool _start;
+
+		public ExtensionRegionEventHandler(bool start)
+		{
+			_start = start;
+		}
+
+		public override void OnStart(RenderingContext rc, XMLEvent ev)
+		{
+			ObjectWithAttributes o = ev.context.peek();
+			if (!(o is RegionTemplateInPageMaster))
+			{
+				throw new IbexException(ev.context.getXMLLocation() + " found fo:" + ev.iterator.getName() + " not inside a fo:region-body element");
+			}
+			RegionTemplateInPageMaster region = new RegionTemplateInPageMaster(rc);
+			region.setProperties_ZOrder_Parent(ev.attrs, ev.context, true);
+			if (_start)
+			{
+				((RegionTemplateInPageMaster)o).setExtensionRegionStartTemplate(region);
+			}
+			else
+			{
+				((RegionTemplateInPageMaster)o).setExtensionRegionEndTemplate(region);
+			}
+			ev.context.push(region);
+		}
+	}
+
+	/// <summary>
 	/// fo:page-sequence-master: registered in the layout master set and pushed, so that its
 	/// sub-sequences find it.
 	/// </summary>

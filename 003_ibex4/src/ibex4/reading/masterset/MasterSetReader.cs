@@ -22,6 +22,9 @@ namespace ibex4.reading.masterset
 			_eventMap.Add("region-start", new RegionEventHandler(RegionNames.XSL_REGION_START, 2));
 			_eventMap.Add("region-end", new RegionEventHandler(RegionNames.XSL_REGION_END, 3));
 			_eventMap.Add("region-body", new RegionEventHandler(RegionNames.XSL_REGION_BODY, -1));
+			// The extension regions of a body stand inside its fo:region-body.
+			_eventMap.Add(ElementNames.EXTENSION_REGION_START, new ExtensionRegionEventHandler(true));
+			_eventMap.Add(ElementNames.EXTENSION_REGION_END, new ExtensionRegionEventHandler(false));
 			_eventMap.Add("page-sequence-master", new PageSequenceMasterEventHandler());
 			_eventMap.Add("single-page-master-reference", new SubsequenceEventHandler());
 			_eventMap.Add("repeatable-page-master-reference", new SubsequenceEventHandler());
