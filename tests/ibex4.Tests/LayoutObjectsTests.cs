@@ -169,5 +169,17 @@ namespace ibex4.Tests
             Assert.Equal(At(pdf, "Bef")[0] + 20, At(pdf, "Mo")[0], 1);
             Assert.Equal(At(pdf, "Still")[1] - 14.4 - 10, At(pdf, "Mo")[1], 1); // its own line, then 10pt down
         }
+
+        [Fact]
+        public void MarginaliaStandInTheExtensionRegionsBesideTheirLines()
+        {
+            string note(string side, string s) => "<fo:marginalia marginalia-destination-area='" + side + "'><fo:marginalia-body><fo:block>" + s + "</fo:block></fo:marginalia-body></fo:marginalia>";
+            var pdf = Pdf.Generate("<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='300pt' page-height='200pt'>"
+                + "<fo:region-body margin='20pt 90pt'><fo:extension-region-start extent='80pt'/><fo:extension-region-end extent='80pt'/></fo:region-body></fo:simple-page-master></fo:layout-master-set>"
+                + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block>Body" + note("start", "Left") + "</fo:block>"
+                + "<fo:block space-before='20pt'>Again" + note("end", "Right") + "</fo:block></fo:flow></fo:page-sequence></fo:root>");
+            Assert.Equal(new[] { 10, At(pdf, "Body")[1] }, At(pdf, "Left")); // in the start margin, beside its line
+            Assert.Equal(new[] { 210, At(pdf, "Again")[1] }, At(pdf, "Right"));
+        }
     }
 }
