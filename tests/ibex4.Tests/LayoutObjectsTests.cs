@@ -188,5 +188,17 @@ namespace ibex4.Tests
             Assert.Equal(2, Regex.Matches(page, @"1 1 0 rg [-\d. ]+ re f").Count); // one fill on each line of the run
             Assert.Matches(@"1 0 0 RG [-\d. ]+ m [-\d. ]+ l 1 w S", page);
         }
+
+        [Fact]
+        public void MarginaliaStandInTheExtensionRegionsBesideTheirLines()
+        {
+            string note(string side, string s) => "<fo:marginalia marginalia-destination-area='" + side + "'><fo:marginalia-body><fo:block>" + s + "</fo:block></fo:marginalia-body></fo:marginalia>";
+            var pdf = Pdf.Generate("<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='300pt' page-height='200pt'>"
+                + "<fo:region-body margin='20pt 90pt'><fo:extension-region-start extent='80pt'/><fo:extension-region-end extent='80pt'/></fo:region-body></fo:simple-page-master></fo:layout-master-set>"
+                + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block>Body" + note("start", "Left") + "</fo:block>"
+                + "<fo:block space-before='20pt'>Again" + note("end", "Right") + "</fo:block></fo:flow></fo:page-sequence></fo:root>");
+            Assert.Equal(new[] { 10, At(pdf, "Body")[1] }, At(pdf, "Left")); // in the start margin, beside its line
+            Assert.Equal(new[] { 210, At(pdf, "Again")[1] }, At(pdf, "Right"));
+        }
     }
 }
