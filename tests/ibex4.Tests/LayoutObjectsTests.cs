@@ -169,5 +169,14 @@ namespace ibex4.Tests
             Assert.Equal(At(pdf, "Bef")[0] + 20, At(pdf, "Mo")[0], 1);
             Assert.Equal(At(pdf, "Still")[1] - 14.4 - 10, At(pdf, "Mo")[1], 1); // its own line, then 10pt down
         }
+
+        [Fact]
+        public void SideFloatOnALaterPageSitsBesideItsParagraph()
+        {
+            var pdf = Render("<fo:block>One</fo:block><fo:block break-before='page'>Two</fo:block><fo:block space-before='12pt'><fo:float float='start'>"
+                + "<fo:block-container inline-progression-dimension='30mm'><fo:block>Box</fo:block></fo:block-container></fo:float>Beside it</fo:block>");
+            Assert.Equal(At(pdf, "Beside")[1], At(pdf, "Bo")[1]); // on its paragraph's first line, not over "Two"
+            Assert.Equal(At(pdf, "Bo")[0] + 85.04, At(pdf, "Beside")[0], 1); // and the line starts after its 30mm
+        }
     }
 }

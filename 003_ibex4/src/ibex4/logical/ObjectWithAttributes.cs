@@ -3838,7 +3838,9 @@ namespace ibex4.logical
 			if (stack != null)
 			{
 				GenericList areas = stack.getImplStackCopy();
-				int start = areas.size() - 1;
+				// An area whose parent is itself of the container type (a float placed on an
+				// earlier page keeps that page's reference area) counts from that parent alone.
+				int start = container_type.IsInstanceOfType(_parent) ? -1 : areas.size() - 1;
 				for (int i = areas.size() - 1; i >= 0; i--)
 				{
 					if (ReferenceEquals(areas.getAt(i), this))
