@@ -178,5 +178,12 @@ namespace ibex4.Tests
             Assert.Equal(At(pdf, "Beside")[1], At(pdf, "Bo")[1]); // on its paragraph's first line, not over "Two"
             Assert.Equal(At(pdf, "Bo")[0] + 85.04, At(pdf, "Beside")[0], 1); // and the line starts after its 30mm
         }
+
+        [Fact]
+        public void InFlowBlockContainerKeepsItsBlockProgressionDimension()
+        {
+            var pdf = Render("<fo:block-container block-progression-dimension='20mm'><fo:block>Inside</fo:block></fo:block-container><fo:block>Below</fo:block>");
+            Assert.Equal(56.69, At(pdf, "Inside")[1] - At(pdf, "Belo")[1], 1);
+        }
     }
 }

@@ -718,6 +718,10 @@ namespace ibex4.formattingobjects
 			int preferred_value = min_prop.getMps(this) + getBordersAndPaddingBlockProgressionDimension();
 			if (allocation_block_progression_dimension >= preferred_value)
 			{
+				// A block container sums its children into the content size and adds borders and
+				// padding only after this call, so the content size is raised too.
+				content_block_progression_dimension = Math.Max(content_block_progression_dimension,
+					preferred_value - getBordersAndPaddingBlockProgressionDimension());
 				return;
 			}
 			FORegion region = getContainingRegion();
