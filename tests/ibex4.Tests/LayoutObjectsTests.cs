@@ -185,5 +185,13 @@ namespace ibex4.Tests
             var pdf = Render("<fo:block-container block-progression-dimension='20mm'><fo:block>Inside</fo:block></fo:block-container><fo:block>Below</fo:block>");
             Assert.Equal(56.69, At(pdf, "Inside")[1] - At(pdf, "Belo")[1], 1);
         }
+
+        [Fact]
+        public void InlineContainerBorderSurroundsItsWidth()
+        {
+            var pdf = Render("<fo:block>Text <fo:inline-container inline-progression-dimension='25mm' border='1pt solid red'><fo:block>In</fo:block></fo:inline-container></fo:block>");
+            Match top = Regex.Match(string.Concat(pdf.Streams()), @"1 0 0 RG 0 -0.5 m ([\d.]+) -0.5 l");
+            Assert.Equal(70.87 + 2, double.Parse(top.Groups[1].Value, CultureInfo.InvariantCulture), 1); // 25mm and the two 1pt borders
+        }
     }
 }

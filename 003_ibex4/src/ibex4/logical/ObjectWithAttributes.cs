@@ -3519,8 +3519,9 @@ namespace ibex4.logical
 			return getHasNotBeenSplit() || getIsTrailingPart();
 		}
 
-		///<summary>Copies colours always, the sizes when set_size is true and the position
-		///offsets when set_position is true.</summary>
+		///<summary>Copies colours and the inline sizes always (an inline container's block aspect
+		///takes its width so), the block sizes when set_size is true and the position offsets when
+		///set_position is true.</summary>
 		public ObjectWithAttributes setAreaFieldsAndColorsFrom(ObjectWithAttributes other, bool set_size, bool set_position)
 		{
 			if (other == null)
@@ -3529,11 +3530,11 @@ namespace ibex4.logical
 			}
 			this.background_color = other.background_color;
 			this.traits.color = other.traits.color;
+			this.allocation_inline_progression_dimension = other.allocation_inline_progression_dimension;
+			this.content_inline_progression_dimension = other.content_inline_progression_dimension;
 			if (set_size)
 			{
-				this.allocation_inline_progression_dimension = other.allocation_inline_progression_dimension;
 				this.allocation_block_progression_dimension = other.allocation_block_progression_dimension;
-				this.content_inline_progression_dimension = other.content_inline_progression_dimension;
 				this.content_block_progression_dimension = other.content_block_progression_dimension;
 			}
 			if (set_position)
