@@ -200,5 +200,29 @@ namespace ibex4.Tests
             Assert.Equal(new[] { 10, At(pdf, "Body")[1] }, At(pdf, "Left")); // in the start margin, beside its line
             Assert.Equal(new[] { 210, At(pdf, "Again")[1] }, At(pdf, "Right"));
         }
+
+        [Fact]
+        public void SideFloatOnALaterPageSitsBesideItsParagraph()
+        {
+            var pdf = Render("<fo:block>One</fo:block><fo:block break-before='page'>Two</fo:block><fo:block space-before='12pt'><fo:float float='start'>"
+                + "<fo:block-container inline-progression-dimension='30mm'><fo:block>Box</fo:block></fo:block-container></fo:float>Beside it</fo:block>");
+            Assert.Equal(At(pdf, "Beside")[1], At(pdf, "Bo")[1]); // on its paragraph's first line, not over "Two"
+            Assert.Equal(At(pdf, "Bo")[0] + 85.04, At(pdf, "Beside")[0], 1); // and the line starts after its 30mm
+        }
+
+        [Fact]
+        public void InFlowBlockContainerKeepsItsBlockProgressionDimension()
+        {
+            var pdf = Render("<fo:block-container block-progression-dimension='20mm'><fo:block>Inside</fo:block></fo:block-container><fo:block>Below</fo:block>");
+            Assert.Equal(56.69, At(pdf, "Inside")[1] - At(pdf, "Belo")[1], 1);
+        }
+
+        [Fact]
+        public void InlineContainerBorderSurroundsItsWidth()
+        {
+            var pdf = Render("<fo:block>Text <fo:inline-container inline-progression-dimension='25mm' border='1pt solid red'><fo:block>In</fo:block></fo:inline-container></fo:block>");
+            Match top = Regex.Match(string.Concat(pdf.Streams()), @"1 0 0 RG 0 -0.5 m ([\d.]+) -0.5 l");
+            Assert.Equal(70.87 + 2, double.Parse(top.Groups[1].Value, CultureInfo.InvariantCulture), 1); // 25mm and the two 1pt borders
+        }
     }
 }
