@@ -378,26 +378,13 @@ namespace ibex4.logical {
 
 
 			// Percentages for before and after extents resolve against the page height, and those
-			// for start and end against the page width, regardless of rotation. The previous
-			// refers-to is restored afterwards so the shared property is not left changed.
-			// Read-only properties are left as they are.
-			ePercentRefersTo percent = ePercentRefersTo.width;
+			// for start and end against the page width, regardless of rotation (see getExtent).
 
 			// if the total document is rotated, extents should be interpreteted in document terms
 			// so for example - the before and after regions use their width to determine the extent
 
-			Property p;
-
 			if (before != null) {
-				p = before.get(Ids.EXTENT);
-				if (!p.getIsReadOnly()) {
-					percent = p.setRefersTo(ePercentRefersTo.nonrotatable_height);
-				}
-				_extentBefore = p.getMps(this);
-
-				if (!p.getIsReadOnly()) {
-					p.setRefersTo(percent);
-				}
+				_extentBefore = getExtent(before, ePercentRefersTo.nonrotatable_height);
 
 
 				// exists() gates both lookups and the mutual extent subtraction during placement,
@@ -406,40 +393,19 @@ namespace ibex4.logical {
 			}
 
 			if (after != null) {
-				p = after.get(Ids.EXTENT);
-				if (!p.getIsReadOnly()) {
-					percent = p.setRefersTo(ePercentRefersTo.nonrotatable_height);
-				}
-				_extentAfter = p.getMps(this);
-				if (!p.getIsReadOnly()) {
-					p.setRefersTo(percent);
-				}
+				_extentAfter = getExtent(after, ePercentRefersTo.nonrotatable_height);
 
 				_regionAfter.setExists(true);
 			}
 
 			if (start != null) {
-				p = start.get(Ids.EXTENT);
-				if (!p.getIsReadOnly()) {
-					percent = p.setRefersTo(ePercentRefersTo.nonrotatable_width);
-				}
-				_extentStart = p.getMps(this);
-				if (!p.getIsReadOnly()) {
-					p.setRefersTo(percent);
-				}
+				_extentStart = getExtent(start, ePercentRefersTo.nonrotatable_width);
 
 				_regionStart.setExists(true);
 			}
 
 			if (end != null) {
-				p = end.get(Ids.EXTENT);
-				if (!p.getIsReadOnly()) {
-					percent = p.setRefersTo(ePercentRefersTo.nonrotatable_width);
-				}
-				_extentEnd = p.getMps(this);
-				if (!p.getIsReadOnly()) {
-					p.setRefersTo(percent);
-				}
+				_extentEnd = getExtent(end, ePercentRefersTo.nonrotatable_width);
 				_regionEnd.setExists(true);
 			}
 
@@ -561,6 +527,22 @@ namespace ibex4.logical {
 		}
 
 		/// <summary>
+		/// The extent of a region, with percentages referring to refers_to; the property's own
+		/// refers-to is restored afterwards so the shared property is not left changed, and a
+		/// read-only property is read as it is.
+		/// </summary>
+		private int getExtent(RegionTemplateInPageMaster region, ePercentRefersTo refers_to) {
+			Property p = region.get(Ids.EXTENT);
+			if (p.getIsReadOnly()) {
+				return p.getMps(this);
+			}
+			ePercentRefersTo previous = p.setRefersTo(refers_to);
+			int extent = p.getMps(this);
+			p.setRefersTo(previous);
+			return extent;
+		}
+
+		/// <summary>
 		/// An extension region is as wide as its extent, like the side regions, and stands beside
 		/// the body (before it for start, after it for end) at the body's height. The body writes
 		/// it, so it is not one of the used regions.
@@ -569,15 +551,7 @@ namespace ibex4.logical {
 			if (template == null) {
 				return null;
 			}
-			Property p = template.get(Ids.EXTENT);
-			ePercentRefersTo percent = ePercentRefersTo.width;
-			if (!p.getIsReadOnly()) {
-				percent = p.setRefersTo(ePercentRefersTo.nonrotatable_width);
-			}
-			int extent = p.getMps(this);
-			if (!p.getIsReadOnly()) {
-				p.setRefersTo(percent);
-			}
+			int extent = getExtent(template, ePercentRefersTo.nonrotatable_width);
 			x.setExists(true);
 			x.appendAttributesFrom(template);
 			x.calcTraits(_pageReferenceArea.traits_orientation);
