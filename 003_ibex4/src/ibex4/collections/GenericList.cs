@@ -42,11 +42,11 @@ namespace ibex4.collections
 		public override Object Clone()
 		{
 			// The copy comes from ClassHelper.createObjectOfSameClass and is then filled one
-			// element at a time. Each element is cast to ICloneable, so a non-cloneable element
-			// throws InvalidCastException and a null element throws NullReferenceException.
+			// element at a time. An ICloneable element is cloned; any other element, null
+			// included, is added to the copy as it is.
 			GenericList copy = ( GenericList ) utils.helpers.ClassHelper.createObjectOfSameClass( this );
-			foreach ( ICloneable obj in this )
-				copy.push_back( obj.Clone() );
+			foreach ( Object obj in this )
+				copy.push_back( obj is ICloneable ? ( ( ICloneable ) obj ).Clone() : obj );
 			return copy;
 		}
 		
