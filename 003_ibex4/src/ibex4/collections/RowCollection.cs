@@ -289,7 +289,10 @@ namespace ibex4.collections
 
 		  if (_count == 1)
 		  {
-			  remove_first();
+			  if ((System.Object) _start.row_ptr == (System.Object) row)
+			  {
+				  remove_first();
+			  }
 			  return ;
 		  }
 
