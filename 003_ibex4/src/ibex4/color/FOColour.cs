@@ -122,7 +122,7 @@ namespace ibex4.color
 		{
 			// Throws on a null value; hashes ignore modifier, so a colour and its shades share a
 			// hash code.
-			return value.GetHashCode() ;
+			return ("#000000".Equals(value) ? "black" : value).GetHashCode() ;
 		}
 
 
