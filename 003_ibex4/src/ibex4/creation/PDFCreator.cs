@@ -335,7 +335,7 @@ namespace ibex4.creation
 
 					foreach(string flow_name in temp)
 					{
-						if (!ArrayHelper.contains(FlowMapRegionNames.names, flow_name))
+						if (!ArrayHelper.contains(FlowMapRegionNames.names, flow_name) && !flow_map.getMapsThisFlowName(flow_name))
 						{
 							FOFlowAssignment a = new FOFlowAssignment(rc);
 							FOFlowSourceList ss = new FOFlowSourceList(rc);
@@ -874,6 +874,8 @@ namespace ibex4.creation
 
 			psObj.setProperties_ZOrder_Parent(attribs, xmlcontext, true);
 			psObj.setAbstractPageMaster(pm);
+
+			contentIterator.close();
 
 		}
 
