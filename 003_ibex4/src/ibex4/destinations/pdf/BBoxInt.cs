@@ -72,10 +72,10 @@ internal struct BBoxInt{
 	///</summary>
 	/// <param name="decimals"></param>
 	public void round(int decimals){
-		this.urx = (int)(Math.Round((double)(this.urx/1000), decimals))*1000;
-		this.llx = (int)(Math.Round((double)(this.llx/1000), decimals))*1000;
-		this.lly = (int)(Math.Round((double)(this.lly/1000), decimals))*1000;
-		this.ury = (int)(Math.Round((double)(this.ury/1000), decimals))*1000;
+		this.urx = (int)Math.Round(Math.Round((double)this.urx/1000, decimals)*1000);
+		this.llx = (int)Math.Round(Math.Round((double)this.llx/1000, decimals)*1000);
+		this.lly = (int)Math.Round(Math.Round((double)this.lly/1000, decimals)*1000);
+		this.ury = (int)Math.Round(Math.Round((double)this.ury/1000, decimals)*1000);
 	}
 	/// <summary>
 	/// convert from mos thou 12.345678 to floats
