@@ -45,9 +45,8 @@ internal class Flate
     public static byte[] uncompress(byte[] data)
     {
         MemoryStream stream = new MemoryStream();
-        DeflaterOutputStream zip = new DeflaterOutputStream(stream);
-        zip.Write(data, 0, data.Length);
-        zip.Flush();
+        InflaterInputStream zip = new InflaterInputStream(new MemoryStream(data));
+        zip.CopyTo(stream);
         zip.Close();
         zip = null;
         return stream.ToArray();
