@@ -54,12 +54,16 @@ namespace ibex4.destinations.pdf {
 
             // When a palette is used the device colour space is named and the ICC object is
             // attached; with colour but no palette the document's default ICC colour space is
-            // used; otherwise the image is gray.
+            // used, except for CMYK data, which names the device colour space; otherwise the
+            // image is gray.
             if (image.getPaletteUsed()) {
                 xo.addEntry(Names.COLORSPACE, cspace);
                 xo.addAdditionalObject(imageColorSpace);
             } else if (image.getColorUsed()) {
-                xo.setColorSpaceToICCDefaultColorSpace(rc);
+                if (image.getColorSpace() == eColorSpace.DEVICECMYK)
+                    xo.addEntry(Names.COLORSPACE, cspace);
+                else
+                    xo.setColorSpaceToICCDefaultColorSpace(rc);
             } else if (!image.getPaletteUsed() && !image.getColorUsed()) {
                 xo.addEntry(Names.COLORSPACE, Names.DEVICEGRAY);
             }
