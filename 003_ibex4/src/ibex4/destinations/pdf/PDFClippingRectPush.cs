@@ -38,6 +38,7 @@ namespace ibex4.destinations.pdf
 			int inverter;
 			XY clip_top_left;
 			XY clip_bottom_right;
+			ClipRect clip_rect = _clip_rect;
 
 			// We need to transcribe the clipping rectangle's coordinates from its element's region's coordinate
 			// system into the reference area's (relatively) arbitrary coordinate system.
@@ -59,14 +60,15 @@ namespace ibex4.destinations.pdf
 				_transform.transformPoint(clip_top_left);
 				_transform.transformPoint(clip_bottom_right);
 
-				// The transformed corners are written back into the stored rectangle.
-				_clip_rect.left = clip_top_left.ax;
-				_clip_rect.top = clip_top_left.ay;
-				_clip_rect.inline_progression_dimension =
+				// The transformed corners are written into a new rectangle; the stored one is kept.
+				clip_rect = new ClipRect();
+				clip_rect.left = clip_top_left.ax;
+				clip_rect.top = clip_top_left.ay;
+				clip_rect.inline_progression_dimension =
 					clip_bottom_right.ax - clip_top_left.ax;
 				// The top y is minus the bottom y, so the height stays positive while the
 				// transform keeps the y axis upwards.
-				_clip_rect.block_progression_dimension =
+				clip_rect.block_progression_dimension =
 					clip_top_left.ay - clip_bottom_right.ay;
 			}
 
@@ -74,9 +76,9 @@ namespace ibex4.destinations.pdf
 
 			// The clip path does not push a state itself; the explicit push just below provides
 			// the one that the pop removes.
-			cp.dontPushGraphicsState().rect(_clip_rect.left,
-				_clip_rect.top, _clip_rect.inline_progression_dimension,
-				_clip_rect.block_progression_dimension).clip();
+			cp.dontPushGraphicsState().rect(clip_rect.left,
+				clip_rect.top, clip_rect.inline_progression_dimension,
+				clip_rect.block_progression_dimension).clip();
 
 			pts.pushGraphicsState(rc);
 			pts.renderGraphicsPath(rc, cp, null);
