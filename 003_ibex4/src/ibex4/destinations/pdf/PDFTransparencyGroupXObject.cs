@@ -52,6 +52,7 @@ namespace ibex4.destinations.pdf
 			if (_child_image is BitmapImageXObject) {
 				BitmapImageXObject bi = (BitmapImageXObject)_child_image;
 				int iheight = bi.getHeightMps ();
+				return iheight;
 			}
 			return 0;
 		}
@@ -64,6 +65,7 @@ namespace ibex4.destinations.pdf
 			if (_child_image is BitmapImageXObject) {
 				BitmapImageXObject bi = (BitmapImageXObject)_child_image;
 				int iwidth = bi.getWidthMps ();
+				return iwidth;
 			}
 			return 0;
 		}
