@@ -575,7 +575,7 @@ namespace ibex4.destinations.pdf {
       if (isoverline) {
         overline_line_width_thousandths = 200;
         if (logicalFont != null) {
-          float line_thickness = logicalFont.getOverlineOffset();
+          float line_thickness = logicalFont.getUnderlineThickness();
           if (line_thickness > 0) {
             overline_line_width_thousandths = (int)(line_thickness * _font_size);
           }
