@@ -651,7 +651,7 @@ namespace ibex4.destinations.pdf
 				overlineThickness = 200;
                 if (lf != null)
                 {
-					float tmpThick = lf.getOverlineOffset();
+					float tmpThick = lf.getUnderlineThickness();
 
                     if (tmpThick > 0)
                     {
