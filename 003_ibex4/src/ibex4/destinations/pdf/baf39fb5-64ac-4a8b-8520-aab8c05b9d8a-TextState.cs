@@ -589,7 +589,9 @@ namespace ibex4.destinations.pdf
             {
                 return;
             }
-            bool reopen_text = pushGraphicsState(rc);
+            // No q here: the caller has already started the path with moveTo, and only path
+            // operators may follow until it is painted.
+            FOColour previous_color = _current_stroking_color;
             
             rc.space();
             PDFReal.getBytesFromMps(rc, xMps);
@@ -602,11 +604,8 @@ namespace ibex4.destinations.pdf
             rc.space();
             rc.write(ColorIndependentCodes.DRAW_STROKE_BYTES);
 
-            popGraphicsState(rc);
-            if (reopen_text)
-            {
-                reopenText(rc);
-            }
+            // The previous stroke colour is set again so the line colour does not carry over.
+            setStrokingColor(rc, previous_color);
 
         }
 
