@@ -342,8 +342,12 @@ namespace ibex4.destinations.pdf.fonts
 			// directory
 			short summaryTables = (short)dest_.getTableCount();
 			dest_.putUShort(summaryTables);
-			short entrySelector = 3;
-			short searchRange = (short)(entrySelector*16);
+			short entrySelector = 0;
+			while( (1 << (entrySelector+1)) <= summaryTables )
+			{
+				entrySelector++;
+			}
+			short searchRange = (short)((1 << entrySelector)*16);
 			dest_.putUShort(searchRange);
 			short rangeShift = entrySelector;
 			dest_.putUShort(rangeShift);
