@@ -13,9 +13,11 @@ namespace ibex4.destinations.pdf.fonts {
             string bs = pf.getBaseFont();
             if (bs != null) {
                 bs = bs.ToLower();
-                // Unlike the standard fonts, every Type 1 font whose base font is known gets
-                // WinAnsiEncoding, with no exception for symbol fonts.
-                pf.addEntry(Names.ENCODING, Names.WINANSIENCODING);
+                // As with the standard fonts, a Type 1 font whose base font is known gets
+                // WinAnsiEncoding, except symbol and dingbat fonts, which keep their built-in encoding.
+                if (!bs.Contains("symbol") && !bs.Contains("dingbat")) {
+                    pf.addEntry(Names.ENCODING, Names.WINANSIENCODING);
+                }
             }
             pf.addEntry(Names.NAME, new Name(logical.getUniqueName()));
 
