@@ -44,7 +44,8 @@ namespace ibex4.destinations.pdf.maths.functions
             if (_size != null)
                 appendArray(Names.SIZE, _size);
 
-            appendEncode();
+            if (_encode != null)
+                appendEncode();
 
             addEntry(Names.BITS_PER_SAMPLE, new PrimitiveInteger(_bitsPerSample));
 
@@ -72,7 +73,7 @@ namespace ibex4.destinations.pdf.maths.functions
                     PrimitiveArrayExpandable pa = new PrimitiveArrayExpandable();
                     foreach(string filter in _filter)
                     {
-                        pa.add(new PrimitiveString(this, filter));
+                        pa.add(new Name(filter));
                     }
                     addEntry(Names.FILTER, pa);
                 }
