@@ -49,7 +49,7 @@ namespace ibex4.destinations.pdf.writers
 			
 			
 			
-			Transform t = TransformationHelper.makeTransform(tstack, writee, writee.allocation_offset_left_edge + writee.content_offset_top_edge, writee.offset_to_bottom_of_text - writee.getBorderAndPaddingAfter());
+			Transform t = TransformationHelper.makeTransform(tstack, writee, writee.allocation_offset_left_edge + writee.content_offset_start_edge, writee.offset_to_bottom_of_text - writee.getBorderAndPaddingAfter());
 			tstack.push(t);
 			//this tranform has correct baseline and writable start position, 
 			//we need to add x offset related to end-indents and y offset realted to alignment
