@@ -368,8 +368,8 @@ namespace ibex4.destinations.pdf.writers
 		}
         /// <summary>
         /// Same grid and downward links as updateAdjacentCellPointers. The neighbour link instead
-        /// starts from the cell's lowest column, and the next slot's cell must have its highest
-        /// column one above that.
+        /// starts from the cell's lowest column, and the slot just past the cell's highest column
+        /// must hold a cell whose lowest column is that slot.
         /// </summary>
         private void updateAdjacentCellPointersRTL(FOTable table, FOTableHeader header, FOTableFooter footer)
         {
@@ -463,13 +463,13 @@ namespace ibex4.destinations.pdf.writers
                                 c.setCellBelow(offset, cell_arr[row_ctr + number_of_rows, col_ctr]);
                         }
 
-                        if (col_ctr == c.getColumnNumberLowestZeroBased() && (col_ctr + 1) < maxNoOfCols)
+                        if (col_ctr == c.getColumnNumberLowestZeroBased() && (c.getColumnNumberHighestZeroBased() + 1) < maxNoOfCols)
                         {
-                            FOTableCell r = cell_arr[row_ctr, col_ctr + 1];
+                            FOTableCell r = cell_arr[row_ctr, c.getColumnNumberHighestZeroBased() + 1];
 
                             if (r != null)
                             {
-                                if (c.getColumnNumberLowestZeroBased() + 1 == r.getColumnNumberHighestZeroBased())
+                                if (c.getColumnNumberHighestZeroBased() + 1 == r.getColumnNumberLowestZeroBased())
                                     c.setCellOnRight(r);
                             }
                         }
