@@ -15,8 +15,8 @@ namespace ibex4.fonts
         public static readonly int FLAGS_SCRIPT = 8;
         public static readonly int FLAGS_ABOBEROMAN = 32;
         public static readonly int FLAGS_ITALIC = 64;
-        public static readonly int FLAGS_ALLCAPS = 131072;
-        public static readonly int FLAGS_SMALLCAPS = 262144;
-        public static readonly int FLAGS_FORCEBOLDATSMALLSIZES = 424288;
+        public static readonly int FLAGS_ALLCAPS = 65536;
+        public static readonly int FLAGS_SMALLCAPS = 131072;
+        public static readonly int FLAGS_FORCEBOLDATSMALLSIZES = 262144;
 	}
 }
