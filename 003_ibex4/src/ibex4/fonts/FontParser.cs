@@ -126,10 +126,11 @@ namespace ibex4.fonts {
             _style = FontStyleProperty.getDefault(rc);
             _variant = FontVariantProperty.getDefault(rc);
             _weight = FontWeightProperty.getDefault(rc);
+            _lineHeight = null;
 
-            // A token is a bare word, which may end in %, or a double- or single-quoted string
-            // whose quotes are removed.
-            regularex.RegexWrapper lexer = rc.getRegexWrapperFactory().make("([a-z_\\.\\-A-Z0-9]+%?)|(?:\"(.*)\")|(?:'(.*)')");
+            // A token is a bare word, which may start with / and end in %, or a double- or
+            // single-quoted string whose quotes are removed.
+            regularex.RegexWrapper lexer = rc.getRegexWrapperFactory().make("(/?[a-z_\\.\\-A-Z0-9]+%?)|(?:\"([^\"]*)\")|(?:'([^']*)')");
             regularex.RegexWrapper sfReg = rc.getRegexWrapperFactory().make("^xx\\-small$|^x\\-small$|^small$|^medium$|^large$|^x\\-large$|^xx\\-large$|^larger$|^smaller$|^\\d+em$|^\\d+pt$|^\\d+pc$|^\\d+%|^\\d+$|^[\\d|\\.]+pt$");
             regularex.RegexWrapper linePropReg = rc.getRegexWrapperFactory().make("^/\\d+pt|^/\\d+%");
             regularex.RegexWrapper styleReg = rc.getRegexWrapperFactory().make("^oblique$|^italic$|^backslant$|^roman$");
@@ -202,10 +203,10 @@ namespace ibex4.fonts {
 
             for (int i = sindex + 1; i < validWords.Length; i++) {
                 string candidate = validWords[i];
-                // In practice this branch rarely matches, because the lexer splits off "/" and the
-                // pattern requires it.
+                // The lexer keeps a leading "/" on the word, which the pattern requires; the line
+                // height is stored without it.
                 if (linePropReg.getIsMatch(candidate)) {
-                    _lineHeight = candidate;
+                    _lineHeight = candidate.Substring(1);
                 } else {
                     illegals.push_back(candidate);
                 }
