@@ -341,7 +341,7 @@ namespace ibex4.fonts
 			{
 				case CodePages.ANSI_CHARSET      :
 				case CodePages.DEFAULT_CHARSET   :
-					return CodePage1250.getGlyphIndex(code_point);
+					return CodePage1252.getGlyphIndex(code_point);
 				case CodePages.SYMBOL_CHARSET    :
 					return CodePage42.getGlyphIndex(code_point);
 				case CodePages.HEBREW_CHARSET:
