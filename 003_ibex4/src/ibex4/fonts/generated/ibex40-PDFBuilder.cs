@@ -871,15 +871,16 @@ namespace ibex4.formattingobjects.tableandcaption {
 
 			if (_caption != null) {
 				// Only the width left beside the already positioned table is given to the caption.
-				// For example, content 10000 with a table of 7000 leaves 3000. This reads _table
-				// without a null check, so a caption with no table reaches a null dereference
-				// here.
-				_caption.end_encroachment = this.content_inline_progression_dimension - _table.allocation_inline_progression_dimension;
+				// For example, content 10000 with a table of 7000 leaves 3000. With no table, the
+				// caption gets the full width.
+				_caption.end_encroachment = (_table != null) ? _table.allocation_inline_progression_dimension : 0;
 				this.positionTableOrCaption(rc, _caption, stack, bpd_limit, discardOverflow, spacing, 0, current_column_number_zerobased);
 				// The caption is laid out from the left edge and then moved past the table, so it
 				// sits to the end side. The shift uses the table's actual allocated width, not
 				// captionWidth.
-				_caption.allocation_offset_left_edge += _table.allocation_inline_progression_dimension;
+				if (_table != null) {
+					_caption.allocation_offset_left_edge += _table.allocation_inline_progression_dimension;
+				}
 			}
 
 			this.recalculate_own_block_progression_dimension(rc);
