@@ -706,7 +706,7 @@ namespace ibex4.formatters
 
             GenericList columnConstraints = new GenericList();
 
-            // Each column starts with one constraint at offset 0 for the full region height.
+            // Each column starts with one constraint at offset 0 for the requested height.
             // Reshaping may later split or remove constraints, so the loop below rereads the list
             // size.
             for (int g = 0; g < column_count; g++)
@@ -714,7 +714,7 @@ namespace ibex4.formatters
                 SubRegionConstraint sc = new SubRegionConstraint();
                 sc.column_number = g;
                 sc.allocation_offset_top_edge = 0;
-                sc.allocation_block_progression_dimension = FORegion.allocation_block_progression_dimension;
+                sc.allocation_block_progression_dimension = available_b_p_d;
                 columnConstraints.push_back(sc);
             }
 
@@ -761,6 +761,7 @@ namespace ibex4.formatters
                 {
                     fr.terminating_break_type = score_cut_result.terminating_break_type;
                     fr.keep_with_next_blocks_count = score_cut_result.keep_with_next_blocks_count;
+                    stack.pop();
                     break;
                 }
                 else
@@ -775,6 +776,7 @@ namespace ibex4.formatters
                         overflow.add_range(loverflow);
                         fr.terminating_break_type = score_cut_result.terminating_break_type;
                         fr.keep_with_next_blocks_count = score_cut_result.keep_with_next_blocks_count;
+                        stack.pop();
                         break;
                     }
 
@@ -791,6 +793,7 @@ namespace ibex4.formatters
                         overflow.add_range(loverflow);
                         fr.terminating_break_type = score_cut_result.terminating_break_type;
                         fr.keep_with_next_blocks_count = score_cut_result.keep_with_next_blocks_count;
+                        stack.pop();
                         break;
                     }
                 }
@@ -940,9 +943,9 @@ namespace ibex4.formatters
                     }
 
                     // constraint is above image
-                    if (to_bottom < c_reduce_top)
+                    if (from_offset_top <= c_reduce_top)
                     {
-                        int bottom = c_reduce_top - to_bottom;
+                        int bottom = to_bottom - c_reduce_top;
                         c.allocation_block_progression_dimension -= bottom;
                         c.allocation_offset_top_edge += bottom;
 
