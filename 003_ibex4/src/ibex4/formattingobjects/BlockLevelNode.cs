@@ -629,7 +629,7 @@ namespace ibex4.formattingobjects
 			preferred_value = opt_prop.getMps(this);
 			// Border and padding are added to the specified width before it is compared with the
 			// current allocation, and the width only grows, never shrinks.
-			preferred_value += getBorderAndPaddingBlock();
+			preferred_value += getBorderAndPaddingInline();
 			if (allocation_inline_progression_dimension
 				< preferred_value) 
 			{
