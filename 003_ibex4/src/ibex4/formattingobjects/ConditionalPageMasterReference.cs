@@ -65,8 +65,8 @@ namespace ibex4.formattingobjects
                 }
             }
             
-            // A page-position of "only" never matches, even when the other conditions pass.
-            if ("only".Equals(page_position))
+            // A page-position of "only" matches only a page that is both first and last.
+            if ("only".Equals(page_position) && !(state.isFirstPageInPageSequence() && state.isLastPageInPageSequence()))
             {
                 return false;
             }
