@@ -1360,11 +1360,10 @@ namespace ibex4.formattingobjects
             shapeOneLine(rc, bidi_start_embedding_level, temp);
         }
 
-        // The last-line flag here compares against the original last line, which is never one of
-        // the newly created lines.
+        // The last-line flag here is set for the final newly created line.
         temp.deleteTrailingSpaces().expandLeadersThenAlignThenPositionWords(rc,
           this.content_inline_progression_dimension,
-          Object.ReferenceEquals(temp, last_line));
+          (i + 1) == sz);
       }
     }
 
