@@ -162,6 +162,7 @@ namespace ibex4.formattingobjects {
 			// Explicit widths win, and children are not examined at all.
 			bool explicitly=checkForSpecifiedWidths(ret);
 			if(explicitly){return ret;}//#######################################
+			if(GenericList.empty(_children)){return ret;}
 			bool no_wrap = "no-wrap".Equals(get(114).getSpecifiedWithUnits());
 			foreach(BlockOrInlineLevelNode child in _children){
 				if(child is InlineLevelNode){
