@@ -112,9 +112,8 @@ namespace ibex4.formattingobjects
         {
             allocation_block_progression_dimension = getBordersAndPaddingBlockProgressionDimension();
 
-            // The cast to FOListItem throws if a wrapper child is present, even though
-            // getIsAValidChild accepts wrappers.
-            foreach (FOListItem item in _children)
+            // Every block-level child counts, including the wrappers that getIsAValidChild accepts.
+            foreach (BlockLevelNode item in _children)
             {
                 allocation_block_progression_dimension += item.space_before;
                 allocation_block_progression_dimension += item.space_after;
@@ -140,7 +139,7 @@ namespace ibex4.formattingobjects
             applyAnyRelativePositioning();
             if (_children != null)
             {
-                foreach (FOListItem item in _children)
+                foreach (BlockLevelNode item in _children)
                 {
                     item.performPostLayoutExpansionAndAlignment(rc);
                 }
