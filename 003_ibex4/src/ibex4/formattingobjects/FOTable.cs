@@ -58,8 +58,9 @@ namespace ibex4.formattingobjects
 			foreach(FOTableColumn existingCol in _columns)
 			{
 				FOTableColumn newCol = (FOTableColumn) existingCol.Clone();
-				// addColumn makes the new table the parent of the copied column.
-				newfotable.addColumn(newCol);
+				// The copied column keeps the stored order and gets the new table as its parent.
+				newCol.setParent(newfotable);
+				newfotable._columns.push_back(newCol);
 			}
 			return newfotable;
 		}
@@ -165,8 +166,8 @@ namespace ibex4.formattingobjects
 		public bool getIsNoRoomConsideringHeaderAndFooter(ibex4.utils.GetAreaContext context)
 		{
 			int maxbpd = context.getMps();
-			// Only the remaining space in the context is tested; zero or negative means no room.
-			if (maxbpd <= 0)
+			// No room when the remaining space does not exceed the prevailing header and footer heights.
+			if (maxbpd <= getPrevailingHeaderHeight() + getPrevailingFooterHeight())
 			{
 				return true;
 			}
