@@ -398,23 +398,30 @@ namespace ibex4.formattingobjects
         /// <summary>
         /// Adds the borders and padding to each child's block size and its space before and after.
         /// For example, 2 + (3 + caption 20 + 3) + (0 + table 100 + 5) = 133.
+        /// When the caption and table sit side by side, only the larger of the two is added.
         /// </summary>
         public override void recalcOwnBPDAfterLockCheck(RenderingContext rc)
         {
             allocation_block_progression_dimension = getBordersAndPaddingBlockProgressionDimension();
+            int captionBPD = 0;
+            int tableBPD = 0;
 
             if (_caption != null)
             {
-                allocation_block_progression_dimension += _caption.space_before;
-                allocation_block_progression_dimension += _caption.space_after;
-                allocation_block_progression_dimension += _caption.allocation_block_progression_dimension;
+                captionBPD += _caption.space_before;
+                captionBPD += _caption.space_after;
+                captionBPD += _caption.allocation_block_progression_dimension;
             }
             if (_table != null)
             {
-                allocation_block_progression_dimension += _table.space_before;
-                allocation_block_progression_dimension += _table.space_after;
-                allocation_block_progression_dimension += _table.allocation_block_progression_dimension;
+                tableBPD += _table.space_before;
+                tableBPD += _table.space_after;
+                tableBPD += _table.allocation_block_progression_dimension;
             }
+            if (getHasMoreThanOneBlockHorizontally())
+                allocation_block_progression_dimension += Math.Max(captionBPD, tableBPD);
+            else
+                allocation_block_progression_dimension += captionBPD + tableBPD;
             setBlockProgressionDimensionIfSpecified(false);
         }
 
