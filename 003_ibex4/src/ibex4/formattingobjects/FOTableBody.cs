@@ -509,7 +509,7 @@ namespace ibex4.formattingobjects {
 			{
 				for (int i=0; i<count; i++)
 				{
-					if (i < _rows.size())
+					if (after < _rows.size())
 					{
 						_rows.RemoveAt(after);
 					}
