@@ -182,7 +182,7 @@ namespace ibex4.formattingobjects
 							// Going right to left, a pending span starting at the free column
 							// moves the cursor below the span.
 							if (span.start_column == _nextFreeColumn) {
-								_nextFreeColumn = (short)((span.end_column-1));
+								_nextFreeColumn = (short)((span.start_column-1));
 							}
 						}
 					}
