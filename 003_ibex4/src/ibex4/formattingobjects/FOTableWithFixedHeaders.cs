@@ -134,7 +134,7 @@ namespace ibex4.formattingobjects
 			// depends on the one before it after the border width changes.
 			lastRow.recalcOwnBPD(rc);
 			aTableBody.recalcOwnBPD(rc);
-			_fixed_table.recalcOwnBPD(rc);
+			head.recalcOwnBPD(rc);
 		}
 
 		/// <summary>
