@@ -43,7 +43,8 @@ namespace ibex4.formattingobjects {
             }
             if (_methodInfo == null) {
                 _ibexShapingInstalled = installed.no;
-                throw new System.Exception("Cannot locate Shape() method in IbexShaping, shaping will be disabled");
+                Logger.getLogger().info("Cannot locate Shape() method in IbexShaping, shaping will be disabled");
+                return false;
             }
             if (_methodInfo != null) {
                 try {
@@ -57,6 +58,7 @@ namespace ibex4.formattingobjects {
                 }
                 catch (Exception e) {
                     Logger.getLogger().warning(e.GetType().Name + " executing method implementation in IbexShaping, shaping will be disabled", e);
+                    return false;
                 }
             }
             return true;
