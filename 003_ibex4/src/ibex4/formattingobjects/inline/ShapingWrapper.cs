@@ -36,8 +36,7 @@ namespace ibex4.formattingobjects.inline
                     loadShaping();
                 }
             }
-            // Returns false only when the plug-in is unavailable; later failures are logged
-            // instead.
+            // Returns false when the plug-in is unavailable or its shaper cannot be created.
             if (_ibexShapingInstalled == installed.no) {
 				return false;  // failure
 			}
@@ -63,6 +62,7 @@ namespace ibex4.formattingobjects.inline
 				catch (Exception e) {
 					Logger.getLogger().warning(e.GetType().Name + " finding method implementation in IbexShaping, shaping will be disabled", e);
 					_ibexShapingInstalled = installed.no;
+					return false;  // failure
 				}
 			}
 
