@@ -42,9 +42,8 @@ namespace ibex4.formattingobjects.tables
 		{
 			if ( _list != null ) 
 				return _list.GetEnumerator();
-			// With no list this returns null, not an empty enumerator, so foreach over this
-			// instance throws NullReferenceException.
-			return null;
+			// With no list this returns an empty enumerator, matching size and empty.
+			return new Object[ 0 ].GetEnumerator();
 		}
 		
 		public IReadOnlyList subset( ibex4.collections.ListSelector selector )
