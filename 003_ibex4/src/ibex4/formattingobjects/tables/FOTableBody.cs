@@ -1531,8 +1531,8 @@ internal class FOTableBody : BlockLevelNode, AnObjectWithBorders, ICloneable, Su
             c.assignCellsToColumns(table);
         }
 
-        // The row index advances by two on each pass.
-        for (int current_row = 0; current_row < size(); current_row++, current_row++)
+        // The row index advances by one on each pass.
+        for (int current_row = 0; current_row < size(); current_row++)
         {
             cbr.collapse(_rows, current_row, null, null, true, true);
         }
