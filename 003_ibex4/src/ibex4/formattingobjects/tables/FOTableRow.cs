@@ -456,7 +456,7 @@ namespace ibex4.formattingobjects.tables {
                         // This is measured against the table's content width; the table's end
                         // border is only taken off a final cell that stops short of the table
                         // edge.
-                        int x = fc.allocation_offset_top_edge + fc.allocation_inline_progression_dimension;
+                        int x = fc.allocation_offset_left_edge + fc.allocation_inline_progression_dimension;
                         int y = layout.content_inline_progression_dimension;
                         if (x < y && fc.getBorderEndFrom() == border_collapsed_from.table) {
                             fc.setBorder(border_side.right, border_style.none);
