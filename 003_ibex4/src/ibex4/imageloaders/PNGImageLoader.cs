@@ -116,6 +116,7 @@ namespace ibex4.imageloaders
                 MemoryStream mstream = new MemoryStream(_data, 0, _data.Length);
                 Image img = System.Drawing.Image.FromStream(mstream, true);
                 PixelFormat foundType = img.PixelFormat;
+                img.Dispose();
                 if (foundType == PixelFormat.Format32bppArgb)
                 {
                    pallette_has_alpha = true;
@@ -136,6 +137,10 @@ namespace ibex4.imageloaders
             // afterwards.
             MemoryStream mstream = new MemoryStream(_data, 0, _data.Length);
             Image img = System.Drawing.Image.FromStream(mstream, true);
+            Image decodedImg = img;
+            Bitmap bitmapNonAlpha = null;
+            try
+            {
             PixelFormat foundType = img.PixelFormat;
             if (!(img is System.Drawing.Bitmap)) { return null; }
             Bitmap bitmap = img as Bitmap;
@@ -145,7 +150,7 @@ namespace ibex4.imageloaders
             if (foundType == PixelFormat.Format32bppArgb && rc.Settings.PNGStripAlphaBits)
             {
                 // Copying pixel by pixel into a 24bpp bitmap drops the alpha value of each pixel.
-                Bitmap bitmapNonAlpha = new Bitmap(bitmap.Width, bitmap.Height, PixelFormat.Format24bppRgb);
+                bitmapNonAlpha = new Bitmap(bitmap.Width, bitmap.Height, PixelFormat.Format24bppRgb);
                 int height = bitmapNonAlpha.Height;
                 int width = bitmapNonAlpha.Width;
 
@@ -169,6 +174,12 @@ namespace ibex4.imageloaders
             MemoryStream ms = new MemoryStream();
             bitmap.Save(ms, info, encoderParameters);
             _data = ms.ToArray(); 
+            }
+            finally
+            {
+                if (bitmapNonAlpha != null) bitmapNonAlpha.Dispose();
+                decodedImg.Dispose();
+            }
 
             // basically tell the JPEG Loader to load a huge array of bytes
             JPEGImageLoader jloader = new JPEGImageLoader(_data, "");
