@@ -747,7 +747,7 @@ namespace ibex4.layout
 					// A negative end-indent gives the text room to run into the end margin. For
 					// example, end_indent of -5000 lets a word needing 105000 fit a line of
 					// 100000. The condition can only hold when end_indent is 0 or less.
-					if(end_indent <= 0 && amount_needed_on_line_to_place_word <= (line_width_available+end_indent))
+					if(end_indent <= 0 && amount_needed_on_line_to_place_word <= (line_width_available-end_indent))
 					{
 						current_line.push_back_suppressing(containing_block,word);
 						return null;
