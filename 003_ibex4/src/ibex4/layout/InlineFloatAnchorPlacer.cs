@@ -107,8 +107,10 @@ namespace ibex4.layout
                         {
                             // we've already encroached on the end of this line
                             ret = placeAnchor(rc, stack, spacing, block, fiof, current_column_number_zerobased);
-                            // The end encroachment is left unchanged on this path.
+                            // A further right float widens the end encroachment by its actual
+                            // allocation width, not the inferred one.
                             placeFloat(rc, stack, ref_area, block, flot, inferred_float_width, current_column_number_zerobased);
+                            line.end_encroachment += flot.allocation_inline_progression_dimension;
                         }
                         else
                         {
