@@ -178,13 +178,13 @@ namespace ibex4.layout {
 					bool fitsWithSideFloat =  getBlockFitsWithSideFloat(stack, containingReferenceArea, block, maxleft_float_intrusion1);
 					if (! fitsWithSideFloat) {
 						if (float_on_ends_side_1 != null) {
-							// For the end-side float the height is subtracted rather than added,
-							// and no extra unit is added; the method returns after moving the
+							// For the end-side float the bottom is likewise its top offset plus its
+							// height, and no extra unit is added; the method returns after moving the
 							// block so no end-side narrowing is applied.
 							int bottom_of_float_in_ref_area =  float_on_ends_side_1.getCumulativeOffsetFromReferenceAreaV(stack)
-								 - float_on_ends_side_1.allocation_block_progression_dimension;
+								 + float_on_ends_side_1.allocation_block_progression_dimension;
 							int block_start_in_ref_area =  block.getCumulativeOffsetFromReferenceAreaV(stack);
-							int tmpint2 =  block_start_in_ref_area - bottom_of_float_in_ref_area;
+							int tmpint2 =  bottom_of_float_in_ref_area - block_start_in_ref_area;
 							block.allocation_offset_top_edge +=  tmpint2;
 							return;
 						}
