@@ -44,7 +44,7 @@ namespace ibex4.layout
            
             // ok we have a list of blocks and a region
             FORegion region = stack.getRegion();
-            // The region's content height is the vertical space given to the formatters.
+            // The region's content height, less any before floats, is the vertical space given to the formatters.
             int available = region.content_block_progression_dimension;
 
             // get the layout manager for the children
@@ -58,7 +58,13 @@ namespace ibex4.layout
 
             // Must run before formatting, because it moves the main reference area down and
             // shrinks it by the before-float height.
+            MainReferenceArea mainRefBefore = region.getMainReferenceArea();
+            int mainHeightBefore = (null != mainRefBefore) ? mainRefBefore.content_block_progression_dimension : 0;
             positionBeforeFloats(rc, stack, region);// positions before floats - may calculate extra height
+            if (null != mainRefBefore)
+            {
+                available -= mainHeightBefore - mainRefBefore.content_block_progression_dimension;
+            }
 
             FOPageSequence pageSeq = rc.getCurrentPageSequence();
             FormattingResult res = null;
