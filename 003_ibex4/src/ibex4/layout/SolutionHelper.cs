@@ -647,14 +647,16 @@ namespace ibex4.layout {
                         child_column_sol.addFullyAcceptedBlock(bln);
                         grsol.addChild(child_column_sol);
                     } else {
+                        int countBefore = grsol.getSubSolutionCount();
                         bln.getPartialSolutions(rc, stack, grsol, ac2, current_column_number);
-                        if (grsol.getSubSolutionCount() == 0) {
+                        if (grsol.getSubSolutionCount() == countBefore) {
                             return;
                         }
                     }
                 } else {
+                    int countBefore = grsol.getSubSolutionCount();
                     bln.getPartialSolutions(rc, stack, grsol, ac2, current_column_number);
-                    if (grsol.getSubSolutionCount() == 0) {
+                    if (grsol.getSubSolutionCount() == countBefore) {
                         return;
                     }
                 }
