@@ -33,7 +33,13 @@ namespace ibex4.logging
 
 		~FileHandler()
 		{
-			Dispose();
+			try
+			{
+				Dispose();
+			}
+			catch(Exception)
+			{
+			}
 		}
 		
 		private Formatter _formatter=new LoggingTextFormatter();
