@@ -122,6 +122,7 @@ namespace ibex4.logical {
 				
 				// Each candidate is opened to test that it exists; a failure in building or
 				// opening moves on to the next base.
+				if(this._baseUri_XML != null)
 				foreach(string baseUri_XML in this._baseUri_XML)
 				{
 					try
@@ -133,7 +134,7 @@ namespace ibex4.logical {
 							bool okay = true;
 							try
 							{
-								base.GetEntity((Uri)result,null,null);
+								using(base.GetEntity((Uri)result,null,null) as IDisposable) {}
 							}
 							catch(Exception )
 							{
@@ -157,7 +158,7 @@ namespace ibex4.logical {
 						bool okay = true;
 						try
 						{
-							base.GetEntity((Uri)result,null,null);
+							using(base.GetEntity((Uri)result,null,null) as IDisposable) {}
 						}
 						catch(Exception )
 						{
