@@ -35,6 +35,11 @@ internal class SRFunctionTokenLabelEnd:SRFunctionToken {
 	public override void evaluate(ShiftReduceParser parser, Stack operands) {
 		
 		ObjectWithAttributes container = parser.getContainer();
+		if(container == null) {
+				Logger.getLogger().severe("label-end has no container");
+				operands.Push(new SRToken(eTokenType.NUMBER, eUnits.MPS, "", 0));
+				return;
+			}
 		ObjectWithAttributes lbprev = container;		
 		ObjectWithAttributes upward = container;
 		// Climbs to the nearest reference area or root, keeping the innermost list block passed on
