@@ -316,9 +316,8 @@ internal class SRToken {
 					}
 				str = str.Substring(0, (str.Length) - 2);
 				float flt2 = parseToFloat(str)* pts;
-				// Example: "1.5em" with a 12 pt basis gives 18 pt; the (int) cast drops any
-				// fraction.
-				return new SRToken(eTokenType.NUMBER, eUnits.PT, str, (float)(int) flt2);
+				// Example: "1.5em" with a 12 pt basis gives 18 pt; any fraction is kept.
+				return new SRToken(eTokenType.NUMBER, eUnits.PT, str, flt2);
 			}
 		if("-".Equals(str)) {
 				// A sign at the start of an expression is unary; anywhere else it is infix.
