@@ -338,16 +338,16 @@ namespace ibex4.parser
 						return;
 					}
 
-					if ( top_of_stack.precedence > _current.precedence ) 
-					{
-						// current token has lower precedence, reduce
-						reduce();
-						shift();
-						return;
-					}
-
-					// same precedence, reduce and shift
+					// current token has lower or the same precedence: reduce, together with every operator
+					// below that binds at least as tightly, then shift
 					reduce();
+					while ( _operatorStack.Count > 0 )
+					{
+						top_of_stack = (SRToken) _operatorStack.Peek();
+						if ( top_of_stack.group != TokenGroup.infix && top_of_stack.group != TokenGroup.prefix ) break;
+						if ( top_of_stack.precedence < _current.precedence ) break;
+						reduce();
+					}
 					shift();
 				}
 
