@@ -120,9 +120,9 @@ namespace ibex4.parser2
 	                {
 						if( newvalue != null )
 						{
-			                // This assumes the text is at least two characters long. Note that
+			                // Text shorter than two characters is kept whole. Note that
 			                // chars here holds only the two suffix letters, not the whole value.
-			                string units = newvalue.Substring(newvalue.Length-2);
+			                string units = newvalue.Length >= 2 ? newvalue.Substring(newvalue.Length-2) : newvalue;
 			                if (newvalue.EndsWith("pt"))
 			                {
 			                    token = new Token( eTokenType.NUMBER, eUnits.PT, units, val ); 
