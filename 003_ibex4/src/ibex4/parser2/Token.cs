@@ -99,9 +99,10 @@ namespace ibex4.parser2
             {
                 units = eUnits.MPS;
                 value = 0;
+                return;
             }
 			// Every known suffix is tried in turn. Only the one the text ends with changes
-			// anything, and it sets units to PT whatever the suffix was.
+			// anything, and it sets units to the unit that suffix names.
 			removeUnitsAndSetValue("em");
 			removeUnitsAndSetValue("cm");
 			removeUnitsAndSetValue("in");
@@ -122,7 +123,7 @@ namespace ibex4.parser2
 					// conversion fails, so chars may lose its suffix while units stays STRING.
 					chars = chars.Substring(0, chars.Length - ending.Length);
 					value = Convert.ToSingle(chars, ByteHelper.NZFormat);
-					units = eUnits.PT;
+					units = (eUnits)Enum.Parse(typeof(eUnits), ending, true);
 				}
 				catch (Exception)
 				{
@@ -147,7 +148,7 @@ namespace ibex4.parser2
 					units = eUnits.CM;
 					break;
 				case eUnits.PC:
-					value /= 12f;
+					value *= 12f;
 					units = eUnits.PT;
 					break;
 				case eUnits.IN:
@@ -168,7 +169,7 @@ namespace ibex4.parser2
 						case eUnits.CM:
 							break;
 						case eUnits.IN:
-							value *= 2.54F;
+							value /= 2.54F;
 							break;
 						case eUnits.MPS:
 							// One cm is about 28.34467 pt, which is 28344.67 mps.
@@ -258,7 +259,7 @@ namespace ibex4.parser2
             {
                 return new Token( eTokenType.NUMBER, eUnits.PX, str, parseToFloat(str.Substring(0, str.Length - "px".Length)));
             }
-            if (str.EndsWith ("pt"))
+            if (str.EndsWith ("pt") && _reNumbers.getIsMatch(str.Substring(0, str.Length - "pt".Length)))
             {
                 return new Token( eTokenType.NUMBER, eUnits.PT, str, parseToFloat(str.Substring(0, str.Length - "pt".Length)));
             }
@@ -267,7 +268,7 @@ namespace ibex4.parser2
                 return new Function_Min();
             }
 		    
-			if (str.EndsWith ("in"))
+			if (str.EndsWith ("in") && _reNumbers.getIsMatch(str.Substring(0, str.Length - "in".Length)))
             {
                 return new Token( eTokenType.NUMBER, eUnits.IN, str, parseToFloat(str.Substring(0, str.Length - "in".Length)));
             }
@@ -329,11 +330,11 @@ namespace ibex4.parser2
                 }
                 str = str.Substring(0, str.Length - 2);
 
-				// Example: "1.5em" with a 12 pt context gives 18 pt. The cast to int below
-				// truncates, so 1.25em at 10 pt gives 12 pt.
+				// Example: "1.5em" with a 12 pt context gives 18 pt. The fraction is kept, so
+				// 1.25em at 10 pt gives 12.5 pt.
 				float result = parseToFloat(str) * fontsize;
 
-                return new Token( eTokenType.NUMBER, eUnits.PT, str, (int)result);
+                return new Token( eTokenType.NUMBER, eUnits.PT, str, result);
             }
             
             if ("-".Equals(str))
