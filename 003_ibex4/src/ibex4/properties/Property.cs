@@ -496,7 +496,7 @@ namespace ibex4.properties {
                         LogicalPage lp = (LogicalPage) container;
                         contentSize = lp.nonrotateablearea.height;
                       } else {
-                        contentSize = containerForLength.content_inline_progression_dimension;
+                        contentSize = containerForLength.allocation_block_progression_dimension;
                       }
                       break;
                     case ePercentRefersTo.font_size:
@@ -599,7 +599,7 @@ namespace ibex4.properties {
               Logger.getLogger().warning("internal error, getPts() container == null ");
               mpsReturn = 12;
             } else {
-              ObjectWithAttributes containerForLength = getParentWhichIsHigherThanWhereWeInheritedPropertyFrom(container);
+              ObjectWithAttributes containerForLength = (this is FontSizeProperty) ? getParentWhichIsHigherThanWhereWeInheritedPropertyFrom(container) : container;
 
               if ( containerForLength == null ) {
                 mpsReturn = 12;
@@ -618,9 +618,8 @@ namespace ibex4.properties {
 
             if ( container == null ) {
               Logger.getLogger().severe("Getting property '" + _specified + "' but container is null");
-              // This fallback is 12000 even though the method returns points, unlike the 12 used
-              // elsewhere in this method.
-              return 12000;
+              // This fallback is 12 points, like the 12 used elsewhere in this method.
+              return 12;
             }
 
             float contentSize = 0.0f;
