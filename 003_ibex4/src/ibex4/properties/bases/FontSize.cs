@@ -130,7 +130,7 @@ namespace ibex4.properties.bases
             {
                 if (rc == null)
                 {
-                    set(ePropertyType.length_em, "0.8em");
+                    set(ePropertyType.length_em, "0.8");
                 }
                 else
                 {
