@@ -35,7 +35,7 @@ namespace ibex4.properties.bases
 
             //line-height="1.5" is supposed to set the line-height relative to the font-size of the
             // formatting object, therefore add 'em' to the value
-            regularex.RegexWrapper pattern = rc.getRegexWrapperFactory().make(@"^(-?\d+(\.\d*)?|\.\d+)$");
+            regularex.RegexWrapper pattern = rc != null ? rc.getRegexWrapperFactory().make(@"^(-?\d+(\.\d*)?|\.\d+)$") : new regularex.RegexWrapper(@"^(-?\d+(\.\d*)?|\.\d+)$");
             if (pattern.getIsMatch(s))
             {
                 // Example: "1.5" becomes "1.5em"; "-2" and ".5" also match.
