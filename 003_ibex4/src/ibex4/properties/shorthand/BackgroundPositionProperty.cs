@@ -33,21 +33,21 @@ namespace ibex4.properties.shorthand
         {
             RegexWrapperFactory factory = rc.getRegexWrapperFactory();
             
-            // The alternation binds looser than the anchors, so this reads as "starts with a
-            // number" or "ends with .digits%". A value such as "10% 20%" therefore matches here
-            // first, and the whole string becomes the horizontal value.
-            RegexWrapper examplePercentIsOne = factory.make(@"^-?\d+(\.\d*)?|\.\d+%$");
-            RegexWrapper examplePercentIsTwo = factory.make(@"-?\d+(\.\d*)?|\.\d+%\s+-?\d+(\.\d*)?|\.\d+%");
+            // Each alternation is grouped inside the anchors, so these match a single percentage,
+            // two percentages and a single length only. A value such as "10% 20%" or "10pt 20pt"
+            // is not taken whole as the horizontal position.
+            RegexWrapper examplePercentIsOne = factory.make(@"^(-?\d+(\.\d*)?|\.\d+)%$");
+            RegexWrapper examplePercentIsTwo = factory.make(@"^(-?\d+(\.\d*)?|\.\d+)%\s+(-?\d+(\.\d*)?|\.\d+)%$");
 
             string POINT_SIZE_REGEX = @"[0-9\.]+|[0-9\.]+pt|[0-9\.]+mm|[0-9\.]+cm|[0-9\.]+pc|[0-9\.]+px[0-9\.]+in";
             RegexWrapper examplePointIsOne = factory.make(@""
-           + @"^-?\d+(\.\d*)?|\.\d+$"
-           + @"|^-?\d+(\.\d*)?|\.\d+pt$"
-           + @"|^-?\d+(\.\d*)?|\.\d+mm$"
-           + @"|^-?\d+(\.\d*)?|\.\d+in$"
-           + @"|^-?\d+(\.\d*)?|\.\d+cm$"
-           + @"|^-?\d+(\.\d*)?|\.\d+px$"
-           + @"|^-?\d+(\.\d*)?|\.\d+pc$");
+           + @"^(-?\d+(\.\d*)?|\.\d+)$"
+           + @"|^(-?\d+(\.\d*)?|\.\d+)pt$"
+           + @"|^(-?\d+(\.\d*)?|\.\d+)mm$"
+           + @"|^(-?\d+(\.\d*)?|\.\d+)in$"
+           + @"|^(-?\d+(\.\d*)?|\.\d+)cm$"
+           + @"|^(-?\d+(\.\d*)?|\.\d+)px$"
+           + @"|^(-?\d+(\.\d*)?|\.\d+)pc$");
             // POINT_SIZE_REGEX carries no anchors and its alternatives are not grouped, so this
             // pattern can match part of a longer string.
             RegexWrapper examplePointIsTwo = factory.make(POINT_SIZE_REGEX + @"\s+" + POINT_SIZE_REGEX);
@@ -59,7 +59,7 @@ namespace ibex4.properties.shorthand
             RegexWrapper inPositionCase5Plus = factory.make(@"^center$");
 
             RegexWrapper inPositionCase2xPlus = factory.make(@"^top$|^top\s+center$|^center\s+top$");
-            RegexWrapper inPositionCase3xPlus = factory.make(@"^top\s+bottom$|^bottom\s+top$");
+            RegexWrapper inPositionCase3xPlus = factory.make(@"^top\s+right$|^right\s+top$");
 
             // These patterns are unanchored apart from "^left$", so any string that contains "left
             // center" somewhere also matches.
