@@ -9,7 +9,7 @@ namespace ibex4.properties.shorthand {
             return getPropertyName();
         }
         public static String getPropertyName() {
-            return "position";
+            return "background";
         }
         /// <summary>
         /// Classifies each space-separated word by the first pattern it matches, in this order:
