@@ -41,15 +41,14 @@ namespace ibex4.properties.shorthand
 
         public override void createRealProperties(RenderingContext rc, ObjectWithAttributes container, string s)
         {
-            // The split is on a single space, so any extra spaces add empty chunks. That raises
-            // the count and can land in the warning branch, or pass an empty value through.
-            string[] chunks = RegexWrapper.Split(s, @" ");
-            if (chunks.Length == 1)
+            // The value is split on spaces; repeated, leading and trailing spaces add no chunks.
+            string[] chunks = s.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (chunks.Length <= 1)
             {
-                setAttributeIfNotAlreadySet(rc, container, _idOfTopProperty, _idOfBeforeProperty,  s, _precisionLevel);
-                setAttributeIfNotAlreadySet(rc, container, _idOfRightProperty, _idOfEndProperty,    s, _precisionLevel);
-                setAttributeIfNotAlreadySet(rc, container, _idOfBottomProperty, _idOfAfterProperty,   s, _precisionLevel);
-                setAttributeIfNotAlreadySet(rc, container, _idOfLeftProperty, _idOfStartProperty,  s, _precisionLevel);
+                setAttributeIfNotAlreadySet(rc, container, _idOfTopProperty, _idOfBeforeProperty,  s.Trim(), _precisionLevel);
+                setAttributeIfNotAlreadySet(rc, container, _idOfRightProperty, _idOfEndProperty,    s.Trim(), _precisionLevel);
+                setAttributeIfNotAlreadySet(rc, container, _idOfBottomProperty, _idOfAfterProperty,   s.Trim(), _precisionLevel);
+                setAttributeIfNotAlreadySet(rc, container, _idOfLeftProperty, _idOfStartProperty,  s.Trim(), _precisionLevel);
             }
             else if (chunks.Length == 2)
             {
