@@ -110,7 +110,15 @@ namespace ibex4.reading.ps
 				else
 				{
 					IntermediateFormatHeader header=(IntermediateFormatHeader) _parentFlowRouting.flowHeaders.getAt(_indexInHeaderList);
-					_reader=new FlowReader(rc, header);
+					if ( _forStaticContent )
+					{
+						_reader=new StaticContentReader(rc, header);
+					}
+					else
+					{
+						_reader=new FlowReader(rc, header);
+					}
+					_reader.initialiseStacks(stackbase);
 					_flow=_reader.initialise(_flow);
 				}
 			}
