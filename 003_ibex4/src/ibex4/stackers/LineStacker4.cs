@@ -419,7 +419,7 @@ namespace ibex4.stackers
          int adjusted_half_leading = _half_leading;
          int adjusted_above_font = adjusted_ascender - _block_ascender;
          int adjusted_below_font = adjusted_ascender + descender;
-         int adjusted_below_base_line = adjusted_ascender - _block_descender;
+         int adjusted_below_base_line = adjusted_ascender + _block_descender;
          int adjusted_above_base_line = adjusted_ascender - _block_ascender / 2;
 
          if ( !has_an_explicit_baseline )
