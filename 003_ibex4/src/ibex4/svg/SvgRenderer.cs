@@ -423,12 +423,12 @@ namespace ibex4.svg {
 			}
 		}
 		/// <summary>
-		/// An opacity of exactly 0 or 1 adds no graphics state, and output stays opaque. Any other
+		/// An opacity of exactly 1 adds no graphics state, and output stays opaque. Any other
 		/// value maps to 0..256 by multiplying by 256; for example, 0.5 gives 128. Using the state
 		/// marks the image as needing a transparency group.
 		/// </summary>
 		void appendOpacity(StringBuilder exec, float A, bool stroking) {
-			if (A != 0 && A != 1 && _info.rc != null) {
+			if (A != 1 && _info.rc != null) {
 				NamedExtendedGraphicsState gstate = _info.rc.createNewGState((int) (256 * A), stroking);
 				if (gstate != null) {
 					exec.Append(" /" + gstate.getNamedPDFObjectName() + " gs" + "\n");
@@ -484,7 +484,7 @@ namespace ibex4.svg {
 					unconvered_list.remove_first();
 					continue;
 				}
-				if (item is GPMoveTo) {
+				if (item is GPMoveTo || item is GPLineTo || item is GPEllipticArcTo) {
 					GenericList sublist = new GenericList();
 					sublist.push_back(item);
 					unconvered_list.remove_first();
@@ -892,6 +892,10 @@ namespace ibex4.svg {
 				return;
 			}
 			if (curve.start.x == curve.end.x && curve.start.y == curve.end.y) {
+				return;
+			}
+			if (curve.rx == 0 || curve.ry == 0) {
+				appendPointsLineTo(exec, curve.end);
 				return;
 			}
 			ArcParameters ap = GetCalculatedArcValues(curve);
