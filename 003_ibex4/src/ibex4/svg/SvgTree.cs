@@ -111,7 +111,7 @@ namespace ibex4.svg
 			}
 			var buffer = new StringBuilder();
 			var result_strings = new GenericList();
-			ControlCodeUtils.splitIntoStrings(rc, buffer, text, text_nchars, result_strings);
+			ControlCodeUtils.splitIntoStrings(rc, buffer, cleaned, text_nchars, result_strings);
 			if (GenericList.empty(result_strings)) {
 				return;
 			}
@@ -167,7 +167,7 @@ namespace ibex4.svg
 			}
 			var buffer = new StringBuilder();
 			var result_strings = new GenericList();
-			ControlCodeUtils.splitIntoStrings(rc, buffer, text, text_nchars, result_strings);
+			ControlCodeUtils.splitIntoStrings(rc, buffer, cleaned, text_nchars, result_strings);
 			if (GenericList.empty(result_strings)) {
 				return;
 			}
