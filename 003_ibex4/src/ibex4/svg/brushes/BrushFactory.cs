@@ -128,13 +128,16 @@ namespace ibex4.svg.brushes
 			GenericMap hash = svgInf.gradients;
 
 			IbexGradientBrush gb = null;
-			// Brushes are cached in SvgInfo by gradient name, so each gradient is built once per
-			// drawing.
+			// Brushes are cached in SvgInfo by gradient name, and reused while the opacity
+			// matches.
 			if( hash.ContainsKey( specified ) )
 			{
 				// we've already created one of these
 				gb = (IbexGradientBrush)hash.getObject(specified);				
-				return gb;
+				if( gb != null && gb.opacity == opacity )
+				{
+					return gb;
+				}
 			}
 
 			SvgTree tree = svgInf.tree;
