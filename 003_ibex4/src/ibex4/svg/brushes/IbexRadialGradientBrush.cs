@@ -58,9 +58,13 @@ namespace ibex4.svg.brushes
 					StopNode stopn = (StopNode)n;
 					float opacity_str = stopn.getStopOpacity();
 
-					// Each offset is multiplied by 100, so 0.5 becomes 50. Stops are kept in
-					// document order.
-					position *= 100.0f;
+					// A fractional offset is multiplied by 100, so 0.5 becomes 50; a percentage
+					// offset, which getOffset has already divided by 100, is kept as a fraction,
+					// as in the linear brush. Stops are kept in document order.
+					if( !n.getString("offset", "").Trim().EndsWith("%") )
+					{
+						position *= 100.0f;
+					}
 
 					
 					_color_blend.colors.push_back( ColorFactory.make( color ) );
