@@ -9,7 +9,7 @@ namespace ibex4.svg.nodes {
     internal class ClipPathNode : Node {
 
       public override string getTypeName() {
-          return "clip-path";
+          return "clipPath";
       }
     }
 }
