@@ -9,7 +9,7 @@ namespace ibex4.svg.nodes {
     /// </summary>
     internal class EllipseNode : Node {
         public override string getTypeName() {
-            return ("ellipes");
+            return ("ellipse");
         }
     }
 } // end of namespace
