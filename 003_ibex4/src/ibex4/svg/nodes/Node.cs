@@ -143,11 +143,11 @@ namespace ibex4.svg.nodes {
       }
   
       /// <summary>
-      /// The search starts at this node itself, so an svg or symbol element is its own viewport
-      /// element. Returns null if no ancestor qualifies.
+      /// The search starts at this node's parent, so an svg or symbol element is never its own
+      /// viewport element. Returns null if no ancestor qualifies.
       /// </summary>
       public Node getParentViewportElement() {
-         for(Node n = this; n != null; n = n._parent)    {
+         for(Node n = _parent; n != null; n = n._parent)    {
              if ((n is SvgNode) || (n is SymbolNode)) {
                 return n;
              }
@@ -773,14 +773,14 @@ namespace ibex4.svg.nodes {
       /// </summary>
       public float getMarkerWidth() {
           if (_marker_width == null) {
-              _marker_width = new NumericProperty("marker-width", this, 3);
+              _marker_width = new NumericProperty("markerWidth", this, 3);
           } 
           return _marker_width.getFloat();
       }
   
       public float getMarkerHeight() {
           if (_marker_height == null) {
-              _marker_height = new NumericProperty("marker-height", this, 3);
+              _marker_height = new NumericProperty("markerHeight", this, 3);
           }
           return _marker_height.getFloat();
       }
