@@ -161,7 +161,7 @@ namespace ibex4.svg.nodes
                 Logger.getLogger().info("getOrientStartAngle failed, could not get x/y for 2 points");
                 return 0;
             }
-            return getAngleFrom2Points(finpt, stpt);
+            return getAngleFrom2Points(stpt, finpt);
         }
 
         public override bool getSupportsTransform()
