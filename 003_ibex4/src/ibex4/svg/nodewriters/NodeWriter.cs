@@ -47,7 +47,8 @@ namespace ibex4.svg.nodewriters
 			_pop_count += clip(rend, node);                                                  
 
 			write_body(rend, node, z_index);
-			write_children(rend, node, z_index, first_pass);
+			if (!"none".Equals(node.getString("display")))
+				write_children(rend, node, z_index, first_pass);
 
 			// The pop loop uses the counts returned by the push calls, so each push method must
 			// report exactly how many states it pushed.
@@ -361,7 +362,7 @@ namespace ibex4.svg.nodewriters
 
 
 			// handle markerUnits
-			string marker_units = marker_node.getStringInherited("marker-units", "strokeWidth");
+			string marker_units = marker_node.getStringInherited("markerUnits", "strokeWidth");
 			if ("strokeWidth".Equals(marker_units))
 			{
 				Node nd = (Node)host_node;
