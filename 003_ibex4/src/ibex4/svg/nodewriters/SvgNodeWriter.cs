@@ -201,9 +201,9 @@ internal class SvgNodeWriter : NodeWriter
         SvgRect viewrect = new SvgRect(0, 0, outputwidth_points * 1.3333334f, outputheight_points * 1.3333334f);
         SvgViewbox view = new SvgViewbox(0f, 0f, outputwidth_points * 1.3333334f, outputheight_points * 1.3333334f);
         rend.fitToViewbox(svg, mapto, view, pt1, pt2, false);
-        // Unlike the viewbox path, this return value is not added to transform_scopes, so it is
-        // never popped here.
-        rend.setOuterSize(mapto);
+        // As in the viewbox path, this return value is added to transform_scopes, so it is
+        // popped below.
+        transform_scopes += rend.setOuterSize(mapto);
         transform_scopes += rend.translateTransform(pt1);
         transform_scopes += rend.scaleTransform(pt2);
         string overflow = svg.getString("overflow", "visible");
