@@ -88,9 +88,9 @@ namespace ibex4.svg.nodewriters
 							{
 								TSpanNode tspan = (TSpanNode)trc;
 								TSpanNode copy = new TSpanNode();
-								// The copies made here are never added to new_list, so a found
-								// reference still returns an empty list.
+								// The copies made here are added to new_list in document order.
 								copy.append(tspan.getBuffer());
+								new_list.push_back(copy);
 							}
 						}
 
