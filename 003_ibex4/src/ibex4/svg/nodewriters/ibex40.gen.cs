@@ -132,6 +132,7 @@ foreach (ibex4.svg.nodes.Node child in referenced.getChildren())
 {
 svg.addChild(child);
 }
+group.setParent(use_node.getParentNode());
 group.addChild(svg);
 NodeWriter writer=NodeWriterFactory.getWriter(group);
 if(((object)writer!=((object)null)))
@@ -169,6 +170,7 @@ else
 transform=translate; 
 }
 group.setAttribute("transform",transform);
+group.setParent(use_node.getParentNode());
 group.addChild(referenced_svg);
 string width;
 // These values are written onto the referenced node itself, so any later drawing of that node sees
