@@ -79,7 +79,7 @@ namespace ibex4.svg.paths {
 		public void addText(RenderingContext rc, Node node, float x, float y, string buffer, bool need_len,
 												string decoration)
 		{
-			if (buffer == null)
+			if (buffer == null || buffer.Length == 0)
 			{
 				return;
 			}
@@ -341,7 +341,7 @@ namespace ibex4.svg.paths {
 			}
 
 			// With no previous curve the reflected control point equals the current point.
-			if (_control_pt2 == null)
+			if (_control_pt2 == null || empty() || !(_parts.last() is GPCurveTo))
 			{
 				_control_pt2 = new SvgPoint(_x, _y);
 			}
@@ -383,14 +383,16 @@ namespace ibex4.svg.paths {
 			_control_pt2.x = _x + diff_x;
 			_control_pt2.y = _y + diff_y;
 
-			// A smooth quadratic is stored as a cubic whose second control point is its end point.
-			_parts.push_back(new GPCurveTo(_x, _y, x, y, _control_pt2.x, _control_pt2.y, x, y));
+			// A smooth quadratic is stored as a cubic whose control points lie two thirds of the way
+			// from each end to the quadratic control point.
+			_parts.push_back(new GPCurveTo(_x, _y, x, y,
+				_x + 2.0f / 3.0f * (_control_pt2.x - _x), _y + 2.0f / 3.0f * (_control_pt2.y - _y),
+				x + 2.0f / 3.0f * (_control_pt2.x - x), y + 2.0f / 3.0f * (_control_pt2.y - y)));
 
 			_x = x;
 			_y = y;
-			// The end point is stored as the next control point, so a chain of smooth quadratics
-			// reflects a zero offset from the second one on.
-			_control_pt2 = new SvgPoint(x, y);
+			// The quadratic control point is stored, so a following smooth quadratic reflects it.
+			_control_pt2 = new SvgPoint(_control_pt2.x, _control_pt2.y);
 
 			return this;
 		}
