@@ -82,11 +82,11 @@ namespace ibex4.svg.paths {
 
 		public override void getContainingRect(SvgPoint top_left, SvgPoint bottom_right, bool first) {
 			float x = Math.Min(start.x, end.x);
-			// The box is the lower endpoint corner widened by one radius each way, not the full
-			// arc extent.
-			float width = rx;
+			// The box is the lower endpoint corner widened by one radius or the endpoint span each
+			// way, whichever is larger, not the full arc extent.
+			float width = Math.Max(rx, Math.Abs(start.x - end.x));
 			float y = Math.Min(start.y, end.y);
-			float height = ry;
+			float height = Math.Max(ry, Math.Abs(start.y - end.y));
 
 			if (first) {
 				top_left.x = x;
