@@ -63,9 +63,8 @@ namespace ibex4.svg.pens
             if ("stroke-opacity".Equals(attr_opacity_name))
                 opacity = node.getStrokeOpacity().getFloat();
             float width = node.getStrokeWidth();
-            // The stroke width is checked for fill pens too, so a zero stroke-width also removes
-            // the fill pen.
-            if (width == 0)
+            // A zero stroke-width removes the stroke pen; the fill pen is still made.
+            if (width == 0 && !"fill".Equals(attr_name))
                 return null;
             StrokeDashArrayProperty dprop = node.getStrokeDashArrayProperty();
             float[] dash_array = null;
