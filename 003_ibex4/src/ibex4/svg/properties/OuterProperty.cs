@@ -106,19 +106,19 @@ namespace ibex4.svg.properties
 				{
 					return adefault;
 				}
-				// Only property_id is read here, so when just the fallback is present the lookup
-				// may throw and the catch returns the default.
-				ibex4.properties.Property prop = fo.get(property_id);
+				// property_id is read when present, otherwise the fallback property is read.
+				short id = fo.getHasProperty(property_id) ? property_id : fallback_property_id;
+				ibex4.properties.Property prop = fo.get(id);
 				if (prop.getIsAuto(fo) || prop.getIsAScalingConstant())
 				{
 					return adefault;
 				}
-				string s = fo.get(property_id).getSpecifiedWithUnits();
+				string s = fo.get(id).getSpecifiedWithUnits();
 				if ("auto".Equals(s))
 				{
 					return adefault;
 				}
-				float full = fo.get(property_id).getMps(fo);
+				float full = fo.get(id).getMps(fo);
 				specified = StringHelper.removeTrailing(specified, "%");
 				float percent = SvgRect.parseToFloat(specified);
 				// Zero, negative or unparsable percentages fall back to the default.
