@@ -119,6 +119,9 @@ namespace ibex4.svg.xml
 				Logger.getLogger().severe("XML Exception " + e.Message);
 				throw (e);
 			}
+			finally {
+				reader.Close();
+			}
 	
 		}
 	
