@@ -88,7 +88,7 @@ public const string FontWeight = @"^bold$|^bolder$|^lighter$|^100$|^200$|^300$|^
 /***********************************************************************/
 /** Used to match the RGB color
 /***********************************************************************/
-public const string ColorRGB = @"black|silver|gray|white|maroon|red|purple|fuchsia|green|lime|navy|olive|blue|teal|aqua|lightgray|lightgrey|pink|orange|magenta|cyan|transparent|yellow|#[0-9a-fA-F]+|rgb\(*\)";
+public const string ColorRGB = @"black|silver|gray|white|maroon|red|purple|fuchsia|green|lime|navy|olive|blue|teal|aqua|lightgray|lightgrey|pink|orange|magenta|cyan|transparent|yellow|#[0-9a-fA-F]+|rgb\(.*\)";
 /***********************************************************************/
 /** Used to match the HTML color
 /***********************************************************************/
@@ -169,7 +169,7 @@ public const string PercentageInString = @"-?\d+(\.\d*)?|\.\d+%";
 /***********************************************************************/
 /** Used to match the Single Percentage
 /***********************************************************************/
-public const string SinglePercentage = @"^-?\d+(\.\d*)?|\.\d+%$";
+public const string SinglePercentage = @"^(?:-?\d+(\.\d*)?|\.\d+)%$";
 /***********************************************************************/
 /** Used to match the percentage percentage
 /***********************************************************************/
