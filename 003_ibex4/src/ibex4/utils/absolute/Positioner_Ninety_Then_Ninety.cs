@@ -99,7 +99,7 @@ namespace ibex4.utils.absolute
 		public void setBottomWidth()
 		{
 			// Reads the old inline dimension before it is replaced below.
-			this._block.content_x = _block.content_x - _block.content_inline_progression_dimension - _bottom - _width;
+			this._block.content_x = _block.content_x + _block.content_inline_progression_dimension - _bottom - _width;
 			this._block.content_inline_progression_dimension = _width;
 		}
 	}
