@@ -97,7 +97,7 @@ namespace ibex4.utils.absolute
 		public void setRightAndHeight()
 		{
 			//6
-			this._block.content_x += -_right;
+			this._block.content_x += _right;
 			this._block.content_block_p_d = _height;
 		}
 
