@@ -60,9 +60,9 @@ namespace ibex4.utils.absolute
 
   public void setTopAndWidth()
   {
-   // The block progression dimension again feeds x; example: x 100, bpd 300, top 20, width 100
+   // The inline progression dimension feeds x; example: x 100, ipd 300, top 20, width 100
    // gives x 280.
-   _block.content_x = _block.content_x + _block.content_block_p_d - _top - _width;
+   _block.content_x = _block.content_x + _block.content_inline_progression_dimension - _top - _width;
    _block.content_inline_progression_dimension = _width;
   }
 
