@@ -48,7 +48,7 @@ namespace ibex4.utils.absolute
 
   public void setRightAndWidth()
   {
-   _block.content_y -= _right;
+   _block.content_y = _block.content_y - _block.content_inline_progression_dimension + _right + _width;
    _block.content_inline_progression_dimension = _width;
   }
 
@@ -62,7 +62,7 @@ namespace ibex4.utils.absolute
 
   public void setTopAndHeight()
   {
-   _block.content_x += _top;
+   _block.content_x = _block.content_x + _block.content_block_p_d - _top - _height;
    _block.content_block_p_d = _height;
   }
 
@@ -73,8 +73,8 @@ namespace ibex4.utils.absolute
 
   public void setBottomHeight()
   {
-   // Example: x 100, bpd 300, bottom 20, height 100 gives x 280.
-   _block.content_x = _block.content_x + _block.content_block_p_d - _bottom - _height;
+   // Example: x 100, bpd 300, bottom 20, height 100 gives x 120.
+   _block.content_x += _bottom;
    _block.content_block_p_d = _height;
   }
  }
