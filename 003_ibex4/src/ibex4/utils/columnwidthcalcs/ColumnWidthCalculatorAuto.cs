@@ -134,9 +134,10 @@ namespace ibex4.utils.columnwidthcalcs
 				_abortAutoFormatUseProportional = true;
 			}
 			// Expansion is tried only while the specified minimums fit; sum_column_minimum_widths
-			// then also adds the starting widths, so those are counted twice.
+			// then restarts and sums the starting widths.
 			if( !_abortAutoFormatUseProportional && sum_column_minimum_widths < available_width_less_indents ) {
 				int i;
+				sum_column_minimum_widths = 0;
 				for( i=0; i<_data.Length;i++) {
 					if(_data[i].all_words_mps > column_widths[i]) {
 						sum_column_minimum_widths += column_widths[i];
