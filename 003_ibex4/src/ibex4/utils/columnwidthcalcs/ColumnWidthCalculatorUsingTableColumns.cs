@@ -54,8 +54,7 @@ namespace ibex4.utils.columnwidthcalcs
 					ms.Append("table-column").Append (" element has no ").Append (Ids.names [COLUMN_WIDTH_ID]).
 						Append (" attribute");
 					ibex4.logging.Logger.getLogger().warning(ms.ToString());
-					// A column with no width falls back to 3cm and is placed in column 1.
-					theColumnNumber = 1;
+					// A column with no width falls back to 3cm and keeps its column number.
 					widthSpec = "3cm";
 				}
 				// An out-of-range number also falls back to column 1, which may overwrite that
@@ -130,7 +129,7 @@ namespace ibex4.utils.columnwidthcalcs
 					}
 				}
 			}
-			// This can be negative; proportional columns then get negative widths from the
+			// This can be negative; proportional columns then get zero width from the
 			// multiplication below.
 			int available_to_fill = original_set_width - total_specified_width;
 			if (available_to_fill < 0 && columns_with_proportional_width.Count > 0) {
@@ -139,6 +138,7 @@ namespace ibex4.utils.columnwidthcalcs
 													"', available space is only '" +
 													original_set_width +
 													"' and proportional width columns have no available space");
+				available_to_fill = 0;
 			}
 
 			if (columns_with_proportional_width.Count > 0) {
