@@ -232,11 +232,15 @@ namespace ibex4.utils.creators
             if ("repeat-y".Equals(repeat))
             {
                 image_offset_top = 0;
-                // An image height of 0 would make this loop run forever. Only "repeat" checks for
-                // that case.
+                // An image height of 0 stops after one tile, so the loop cannot run forever.
                 while (image_offset_top < (_source.allocation_block_progression_dimension))
                 {
                     OutputImage(rc, tstack, logical_image, image_offset_left + _left_width, image_offset_top + _top_width);
+                    if (image_height_mps == 0)
+                    {//prevent infinite loop
+                        Logger.getLogger().info("background image height is zero");
+                        break;
+                    }
                     image_offset_top += image_height_mps;
                 }
             }
@@ -246,6 +250,11 @@ namespace ibex4.utils.creators
                 while (image_offset_left < (_source.allocation_inline_progression_dimension))
                 {
                     OutputImage(rc, tstack, logical_image, image_offset_left + _left_width, image_offset_top + _top_width);
+                    if (image_width_mps == 0)
+                    {//prevent infinite loop
+                        Logger.getLogger().info("background image width is zero");
+                        break;
+                    }
                     image_offset_left += image_width_mps;
                 }
             }
