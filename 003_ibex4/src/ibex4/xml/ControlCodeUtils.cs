@@ -121,8 +121,11 @@ namespace ibex4.xml
                 else if (getDifferentLanguages(bidiTypeResolver, input, i, ch))
                 {
                     //don't attach marks that are different to base characters!
-                    results.push_back(buffer.ToString());
-                    buffer.Length =0;
+                    if (buffer.Length > 0)
+                    {
+                        results.push_back(buffer.ToString());
+                        buffer.Length =0;
+                    }
                     buffer.Append(ch);
                 }
                 else if (i>0&&getDifferentLanguages(bidiTypeResolver, input, i, ch))
@@ -229,7 +232,7 @@ namespace ibex4.xml
                 else if (ch == '\n')
                 {
                     output[out_pos++] = ch;
-                    flagLastWasIgnoredLinefeed = false;
+                    flagLastWasIgnoredLinefeed = true;
                 }
                 else if (!CharHelper.IsWhiteSpace(ch))
                 {
@@ -261,6 +264,11 @@ namespace ibex4.xml
                     output[outPosReverse--] = ch;
                     out_pos++;
                     flagLastWasIgnoredLinefeed = (ch == '\n');
+                }
+                else if (ch == '\n')
+                {
+                    output[outPosReverse--] = ch;
+                    out_pos++;
                 }
                 else if (!CharHelper.IsWhiteSpace(ch))
                 {
@@ -302,8 +310,8 @@ namespace ibex4.xml
                 case eWhitespaceTreatment.ignore_if_before_linefeed:
                     return applyWhitespaceTreatment_ignore_if_before_linefeed(input, inputLen, output);
 
-                // The surrounding case, and any unknown value, currently applies only the
-                // after-line-feed pass; the copy is not read afterwards.
+                // The surrounding case, and any unknown value, applies the after-line-feed
+                // pass into the copy, then the before-line-feed pass into output.
                 case eWhitespaceTreatment.ignore_if_surrounding_linefeed:
                 default:
 
@@ -311,14 +319,14 @@ namespace ibex4.xml
                     //version before change was applied to be safe.
                     char[] copy = new char[inputLen];
                     Array.Copy(input, 0, copy, 0, inputLen);
-                    int alternate = applyWhitespaceTreatment_ignore_if_after_linefeed(input, inputLen, output);
+                    int alternate = applyWhitespaceTreatment_ignore_if_after_linefeed(input, inputLen, copy);
 
                     if (alternate == 0)
                     {
                         return 0;
                     }
 
-                    return alternate;
+                    return applyWhitespaceTreatment_ignore_if_before_linefeed(copy, alternate, output);
             }
         }
 
