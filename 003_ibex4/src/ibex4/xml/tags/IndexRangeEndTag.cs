@@ -20,9 +20,9 @@ namespace ibex4.xml.tags
 			// markers become children.
 			if (parent_fo.getCanContainCharacterData()) 
             {
-				// The inline branch builds a range-begin object, and only the block branch builds
-				// a range-end object.
-				FOIndexRangeEnd = new FOIndexRangeBegin_InlineLevel(rc);
+				// The inline branch builds an inline range-end object, and the block branch builds
+				// a block range-end object.
+				FOIndexRangeEnd = new FOIndexRangeEnd_InlineLevel(rc);
 				FOIndexRangeEnd.setProperties_ZOrder_Parent(attrs, context, true);
 				ITextDestination target_area = (ITextDestination)parent_fo;
 				target_area.push_back((InlineLevelNode)FOIndexRangeEnd);
