@@ -92,8 +92,13 @@ namespace ibex4.xml.tags
                      {
                         foreach ( System.Collections.DictionaryEntry e in attrs )
                         {
-                           // Attribute values are written as they are, without escaping.
-                           b.Append( " " ).Append( (string)e.Key ).Append( "=" ).Append( "\"" ).Append( (string)e.Value ).Append( "\"" );
+                           // Attribute values are escaped so they stay well-formed inside double quotes.
+                           string attrValue = escapeAmpersands( (string)e.Value );
+                           if ( attrValue != null )
+                           {
+                              attrValue = attrValue.Replace( "\"", "&quot;" );
+                           }
+                           b.Append( " " ).Append( (string)e.Key ).Append( "=" ).Append( "\"" ).Append( attrValue ).Append( "\"" );
                         }
 
                         b.Append( ">" );
@@ -122,7 +127,7 @@ namespace ibex4.xml.tags
                   if ( "svg".Equals( iform_event.getName() ) )
                   {
                      // svg end
-                     if ( counter == 0 )
+                     if ( counter == 1 )
                      {
                         iform_event.setFinished( true );
                      }
