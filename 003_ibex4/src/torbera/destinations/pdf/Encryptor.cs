@@ -77,7 +77,7 @@ namespace torbera.destinations.pdf
 			if( _userPassword == null )
 				_userPassword = "";
 			if( _ownerPassword== null )
-				_ownerPassword = "";
+				_ownerPassword = _userPassword;
 
 			String s;
 			
