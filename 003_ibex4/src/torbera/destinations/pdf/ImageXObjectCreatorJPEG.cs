@@ -52,7 +52,7 @@ namespace torbera.destinations.pdf
                 xo_paletteStream.append(image.getColorData());
             }
             // Palette images use the colour space picked above and carry the palette stream as an
-            // extra object. Otherwise the image is RGB if it has colour and gray if it has none.
+            // extra object. Otherwise the image uses that colour space if it has colour and gray if it has none.
             if (image.getPaletteUsed())
             {
                 ioj.addEntry(Names.COLORSPACE, colorspaceToUse);
@@ -60,7 +60,7 @@ namespace torbera.destinations.pdf
             }
             else if (image.getColorUsed())
             {
-                ioj.addEntry(Names.COLORSPACE, Names.DEVICERGB);
+                ioj.addEntry(Names.COLORSPACE, colorspaceToUse);
             }
             else if (!image.getPaletteUsed() && !image.getColorUsed())
             {
