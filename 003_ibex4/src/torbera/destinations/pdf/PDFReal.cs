@@ -60,9 +60,8 @@ namespace torbera.destinations.pdf
 			{
 				f = 0;
 			}
-			// The rounded value is then truncated to an int, so the decimal places asked for by
-			// rounding are lost.
-			rc.write((int) Math.Round(f / 1000f, rounding));
+			// The value is rounded to the number of decimal places asked for by rounding.
+			rc.write((float) Math.Round(f / 1000f, rounding));
 		}
 
 		public static void getBytesFromMps(RenderingContext rc, float f, int rounding)
@@ -71,7 +70,7 @@ namespace torbera.destinations.pdf
 			{
 				f = 0;
 			}
-			rc.write((int) Math.Round(f / 1000f, rounding));
+			rc.write((float) Math.Round(f / 1000f, rounding));
 		}
 
 		public static void getBytes(RenderingContext rc, long f)
