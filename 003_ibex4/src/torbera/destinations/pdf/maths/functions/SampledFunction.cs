@@ -102,9 +102,9 @@ internal class SampledFunction : EncodingFunction
 					new prims.PrimitiveArrayExpandable();
 				foreach (var name in _filter)
 				{
-					// Each filter name here is written as a string object, unlike the
+					// Each filter name here is written as a name object, like the
 					// single-filter case.
-					filterArr.add(new prims.PrimitiveString(this, (string) name));
+					filterArr.add(new prims.Name((string) name));
 				}
 				addEntry(Names.FILTER, filterArr);
 			}
