@@ -79,9 +79,8 @@ internal class StitchingFunction : EncodingFunction
 				float[] theBounds = new float[(int) functionNumber - 1];
 				for (int l = 0; (l + 1) < functionNumber; l++)
 				{
-					// Every default bound equals 1/n, so four functions give 0.25, 0.25, 0.25
-					// rather than increasing values.
-					theBounds[l] = 1 / functionNumber;
+					// Default bounds split evenly at (l + 1)/n, so four functions give 0.25, 0.5, 0.75.
+					theBounds[l] = (l + 1) / functionNumber;
 				}
 				addEntry(Names.BOUNDS,
 						new prims.PrimitiveArrayOfFloats(theBounds));
