@@ -36,6 +36,10 @@ namespace torbera.destinations.pdf.primitives
             {
             	if (values[i] is IWriteable)
             	{
+                    if (i > 0)
+                    {
+                        rc.space();
+                    }
                     ((IWriteable)values[i]).writeAsPDF(rc);
                 }
             }
@@ -182,8 +186,8 @@ namespace torbera.destinations.pdf.primitives
             values = new int[4];
             values[0] = box.llx;
             values[1] = box.lly;
-            values[2] = box.getWidth();
-            values[3] = box.getHeight();
+            values[2] = box.llx + box.getWidth();
+            values[3] = box.lly + box.getHeight();
         }
 
         public override void writeAsPDF(RenderingContext rc)
