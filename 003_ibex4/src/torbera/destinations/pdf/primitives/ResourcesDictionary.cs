@@ -1,7 +1,5 @@
 namespace torbera.destinations.pdf.primitives
 {
-	using ProcSet = torbera.logical.ProcSet;
-
 	/// <summary>
 	/// A resources dictionary that carries its own procedure set.
 	/// </summary>
