@@ -1,6 +1,6 @@
 namespace torbera.fonts {
    /// <summary>
-   /// Bit values for the PDF font descriptor Flags entry. Each constant other than the last is a
+   /// Bit values for the PDF font descriptor Flags entry. Each constant is a
    /// single bit and can be combined with OR.
    /// </summary>
    internal class FontDescriptorFlags {
@@ -14,6 +14,6 @@ namespace torbera.fonts {
       public static readonly int FLAGS_ITALIC=1<<6;
       public static readonly int FLAGS_ALLCAPS=1<<17;
       public static readonly int FLAGS_SMALLCAPS=1<<18;
-      public static readonly int FLAGS_FORCEBOLDATSMALLSIZES=424288;
+      public static readonly int FLAGS_FORCEBOLDATSMALLSIZES=1<<18;
    }
 }
