@@ -71,7 +71,13 @@ namespace torbera.logging
 		
 		~FileHandler()
 		{
-			Dispose();
+			try
+			{
+				Dispose();
+			}
+			catch( Exception )
+			{
+			}
 		}
 		
 		public override void Dispose()
