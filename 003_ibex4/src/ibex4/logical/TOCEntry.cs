@@ -103,7 +103,7 @@ namespace ibex4.logical
             }
             // A child whose number is not longer than the parent's is ignored; a parent with no
             // number keeps the child's full number as the key.
-            if (parentNumber != null && parentNumber.Length + 1 > parentLen)
+            if (parentNumber != null && parentNumber.Length > parentLen)
             {
                 // pad by 1 for the '.'
                 if (parentLen > 0) parentNumber = parentNumber.Substring(parentLen + 1);
