@@ -89,8 +89,8 @@ namespace xslfo {
       /// </summary>
       private static FontDatabase _instance = new FontDatabase();
 
-      private static string WIN_NT_SYSTEM_DIR = "system32";
-      private static string WIN_98_SYSTEM_DIR = "system";
+      private const string WIN_NT_SYSTEM_DIR = "system32";
+      private const string WIN_98_SYSTEM_DIR = "system";
 
       
       /// <summary>
