@@ -186,11 +186,12 @@ namespace ibex4.collections
 			if ( _count == 0 )
 				return;
 
-			// A single-element list goes through RemoveFirst whether or not it holds the given
+			// A single-element list goes through RemoveFirst only when it holds the given
 			// row.
 			if ( _count == 1 )
 			{
-				RemoveFirst();
+				if ( _start.ptr == row )
+					RemoveFirst();
 				return;
 			}
 			for ( FORowCollectionNode ptr = _start; ptr != null; ptr = ptr.next )
