@@ -71,7 +71,7 @@ namespace xslfo.color {
 
 			// CMYK components are stored unscaled, already in 0..1.
 			cachedCMYKColors.Add("black",compute(1f, 1f, 1f, 1f));
-			cachedCMYKColors.Add("red",compute(0f, 1f, 0f, 0f));
+			cachedCMYKColors.Add("red",compute(0f, 1f, 1f, 0f));
 			cachedCMYKColors.Add("blue",compute(0.7f, 1f, 0f, 0f));
 		}
 
