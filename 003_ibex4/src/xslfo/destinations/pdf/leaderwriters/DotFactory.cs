@@ -372,9 +372,9 @@ namespace xslfo.destinations.pdf.leaderwriters
             else if ( "none".Equals( alignment))
             {
                 ObjectWithAttributes owa = word.getContainingRegion();
-                // Unlike the other alignments here, none begins at area_content_y with nothing
-                // subtracted.
-                if ( owa != null) begin = owa.area_content_y;
+                // As with the other alignments here, none begins at area_content_y less the
+                // inline progression dimension.
+                if ( owa != null) begin = owa.area_content_y - owa.area_content_inlineProgressionDimension;
             }
             ILogicalFont font = word.getFont();
             if ( font != null)
