@@ -309,8 +309,8 @@ namespace xslfo.destinations.pdf.leaderwriters
 					Segment s = Segment.absolute(rc,start,end,thickness/3,100,colour);
 					result.add(s);
 					int gap = getGap(thickness);
-					start.y = start.y - gap;
-					end.y = end.y - gap;
+					start.x = start.x - gap;
+					end.x = end.x - gap;
 					s = Segment.absolute(rc,start,end,thickness/3,100,colour);
 					result.add(s);
 				}
