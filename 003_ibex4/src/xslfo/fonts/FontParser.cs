@@ -160,7 +160,7 @@ namespace xslfo.fonts{
 			// A token is a bare word (letters, digits, underscore, dot, hyphen, optional trailing
 			// %) or the contents of a double- or single-quoted string. Group 0 is the whole match,
 			// so j starts at 1.
-			RegexWrapper RW = new RegexWrapper(@"([a-z_\.\-A-Z0-9]+%?)|(?:""(.*)"")|(?:'(.*)')");
+			RegexWrapper RW = new RegexWrapper(@"([a-z_\.\-A-Z0-9]+%?)|(?:""([^""]*)"")|(?:'([^']*)')");
 			RegexWrapper UNIT = RegexFactory.make(@"^xx\-small$|^x\-small$|^small$|^medium$|^large$|^x\-large$|^xx\-large$|^larger$|^smaller$|^\d+pt$|^\d+pc$|^\d+%|^\d+$|^[\d|\.]+pt$");
 			RegexWrapper WIDTH = RegexFactory.make(@"^/\d+pt|^/\d+%");
 			RegexWrapper STYLE = RegexFactory.make(@"^oblique$|^italic$|^backslant$|^roman$");
@@ -190,7 +190,7 @@ namespace xslfo.fonts{
 			int sizeIndex = -1;
 			for (int i = 0; i < splitups.Length; i++)
 			{
-				if (UNIT.IsMatch(splitups[i]))
+				if (UNIT.IsMatch(splitups[i]) && !(WEIGHT.IsMatch(splitups[i]) && i + 1 < splitups.Length && UNIT.IsMatch(splitups[i + 1])))
 				{
 					sizeIndex = i;
 					_size = splitups[i];
