@@ -163,9 +163,9 @@ namespace xslfo.fonts
 								// when a font is returned.
 								this._suppressUsedButNotDefinedMessage = true;
 								ILogicalFont f = this.getFontByName(source, v);
-								// A result identical to the fallback means no match, so the next
-								// alternative is tried.
-								if ((object) f != (object) _fallback)
+								// A result identical to the fallback means no match unless the name
+								// itself resolves to a built-in font; otherwise the next alternative is tried.
+								if ((object) f != (object) _fallback || isBuiltinMatch(source, v))
 								{
 									return f;
 								}
@@ -185,6 +185,14 @@ namespace xslfo.fonts
 
 			// Reached only when no listed alternative resolved to a font other than the fallback.
 			return HELVETICA; // this is probably a bad result
+		}
+
+		private bool isBuiltinMatch(ObjectWithAttributes source, String fontName)
+		{
+			FontDatabaseEntry fdbe = FontDatabase.instance().getBestMatch(fontName.ToLower(),
+				source.get(Property.FONT_WEIGHT).getString(source),
+				source.get(Property.FONT_STYLE).getString(source));
+			return fdbe != null && fdbe.builtin;
 		}
 
 		private ILogicalFont getFontByName(ObjectWithAttributes source, String fontName) 
