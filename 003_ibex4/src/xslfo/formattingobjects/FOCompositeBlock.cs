@@ -171,7 +171,7 @@ namespace xslfo.formattingobjects
 		{
 			// Records the first child ever added, for isYourFirstChild. It stays fixed even if
 			// children are later split or moved.
-			if (_objectNumberOfFirstChild == 0)
+			if (_objectNumberOfFirstChild == 0 && child != null)
 			{
 				_objectNumberOfFirstChild = child.getObjectNumber();
 			}
@@ -571,7 +571,8 @@ namespace xslfo.formattingobjects
 
 			if (!stopBecauseOfPageBreak)
 			{
-				child = (ACompositeChild)_children[numRemaining + numFloatsRemaining];
+				child = (numRemaining + numFloatsRemaining < _children.size())
+					? (ACompositeChild)_children[numRemaining + numFloatsRemaining] : null;
 				// try to format the 'next' child
 				bool nextChild_doesNotFit = true;
 
@@ -1258,14 +1259,14 @@ namespace xslfo.formattingobjects
 							// Floats do not add to the running total. Only the tallest extent of
 							// one float over the content so far is kept, and it is applied as a
 							// minimum below.
-							floatBPD = area_blockProgressionDimension +
+							floatBPD = System.Math.Max(floatBPD, area_blockProgressionDimension +
 								(childFloat.area_blockProgressionDimension +
 									childFloat.area_resolvedSpaceBefore +
-									childFloat.area_resolvedSpaceAfter);
+									childFloat.area_resolvedSpaceAfter));
 						}
 						else
 						{
-							floatBPD = area_blockProgressionDimension + childFloat.area_inlineProgressionDimension;
+							floatBPD = System.Math.Max(floatBPD, area_blockProgressionDimension + childFloat.area_inlineProgressionDimension);
 						}
 					}
 					else if (child is FOBlock)
@@ -2106,7 +2107,7 @@ namespace xslfo.formattingobjects
 			{
 				if (thisfirst.prepend(otherlast))
 				{
-					otherfocb._children.RemoveLast();
+					otherfocb._children.Remove(otherlast);
 				}
 			}
 
