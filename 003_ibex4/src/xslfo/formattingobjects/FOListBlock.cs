@@ -181,6 +181,16 @@ namespace xslfo.formattingobjects
 				return p;
 			}
 
+			if (i == _children.Count)
+			{
+				// every remaining item was held back and fits, so all of them are placed here
+				for (; i > 0; i--)
+				{
+					p.add((FOListItem) _children.RemoveFirst());
+				}
+				return p;
+			}
+
 			// Once a break is forced, no partial item is tried; the rest goes to the next page
 			// whole.
 			if (!forcepagebreak)
