@@ -287,8 +287,8 @@ namespace xslfo.formattingobjects
 				labelBPD = _label.getEstimatedDepth();
 			}
 
-			// The estimate uses the smaller of label and body depth; with no label this gives 0.
-			area_estimate = Math.Min(labelBPD , bodyBPD);
+			// The estimate uses the larger of label and body depth, as they sit side by side.
+			area_estimate = Math.Max(labelBPD , bodyBPD);
 			return area_estimate;
 		}
 
