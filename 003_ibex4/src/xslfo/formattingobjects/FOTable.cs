@@ -74,14 +74,14 @@ namespace xslfo.formattingobjects {
 			// fail here.
 			table._colWidthMps = (int[]) this._colWidthMps.Clone();
 			table._totalColumnWidths = this._totalColumnWidths;
-			// Columns are cloned through addColumn so that each one is reparented to the clone. In
-			// right-to-left tables addColumn pushes each to the front, so the order is reversed
-			// again on each clone.
+			// Columns are cloned in their stored order and each one is reparented to the clone, so
+			// right-to-left tables keep the same column order as the source.
 			table._columns = new GenericList();
 			foreach(FOTableColumn fOTableColumn in _columns)
 			{
 				FOTableColumn col = (FOTableColumn)fOTableColumn.Clone();
-				table.addColumn(col);
+				col.setParent(table);
+				table._columns.push_back(col);
 			}
 			return table;
 		}
@@ -281,9 +281,9 @@ namespace xslfo.formattingobjects {
 					mps -= b.area_blockProgressionDimension;
 				}
 							
-				// b is the body that stopped the loop. If every body fitted, b is the last body
-				// moved and it is no longer at the front of _children.
-				if (b != null)
+				// b is the body that stopped the loop. If every body fitted, nothing is left
+				// to split.
+				if (b != null && _children.Count > 0)
 				{ 
 					GetAreaContext newContext = new GetAreaContext(context);
 				 	newContext.mps = mps;
@@ -301,7 +301,7 @@ namespace xslfo.formattingobjects {
 			// The header is changed on this table, which keeps the rest of the rows, so
 			// header-omission applies to the continuation. The footer below is changed on the
 			// partial table instead.
-			if (_header != null)
+			if (_header != null && wsTable.getBodies().Count > 0)
 			{			
 				if (omitHeaderOnBreak())
 				{
@@ -1269,12 +1269,11 @@ namespace xslfo.formattingobjects {
 				}
 				if (otherBody.isSameOriginalBlockOrLineset(ourBody))
 				{
-					// The matching body is merged into our first body. Only the last body is then
-					// removed from the other table, even when the match was found earlier in the
-					// list.
+					// The matching body is merged into our first body and is then removed from
+					// the other table.
 					if (ourBody.prepend(otherBody))
 					{
-						otherTable._children.RemoveLast();
+						((IList)otherTable._children).Remove(otherBody);
 					}
 				}
 				// The remaining bodies keep their order in front of ours, and they are reparented
