@@ -119,6 +119,7 @@ namespace xslfo.formattingobjects
 			int mps = context.mps-context.padding;
 
 			bool first = captionIsFirst();
+			bool captionFits = false;
 			// A trailing caption is checked only when the whole table already fits; the caption
 			// must fit in the space the table leaves.
 			if (!first && _caption != null)
@@ -131,6 +132,7 @@ namespace xslfo.formattingobjects
 						// can't fit
 						return null;
 					}
+					captionFits = true;
 				}
 			}
 			if (first && _caption != null)
@@ -157,6 +159,11 @@ namespace xslfo.formattingobjects
 			{
 				ftc.setCaption(_caption);
 				_caption= null;
+			}
+			else if (captionFits)
+			{
+				ftc.setCaption(_caption);
+				_caption = null;
 			}
 			else 
 			{
