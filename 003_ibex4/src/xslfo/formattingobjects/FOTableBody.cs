@@ -657,7 +657,7 @@ namespace xslfo.formattingobjects
 				// The joined piece is removed only when prepend reports success; otherwise it is
 				// moved over as a separate row.
 				if (thisFirstRow.prepend(matchingLastRow))
-					matchingBody._children.RemoveLast();
+					matchingBody._children.remove((FOTableRow)matchingLastRow);
 			}
 
 			// Taking rows from the end and pushing each to the front keeps their original order
@@ -675,9 +675,9 @@ namespace xslfo.formattingobjects
 		protected void deleteRows(int after, int count) {
 			if (_children != null) {
 				for (int i=0; i<count; i++) {
-					// The test compares the loop counter with the shrinking size, so fewer than
+					// The test compares the position with the shrinking size, so fewer than
 					// count rows may be removed when few rows follow position after.
-					if (i < _children.size())
+					if (after < _children.size())
 						_children.RemoveAt(after);
 					}
 				}
