@@ -193,7 +193,7 @@ namespace xslfo.formattingobjects
                 // a 30000 cell in a 50000 row stores 20000.
                 if (diff > 0)
                 {
-                    _expansionToRowSize = diff;
+                    _expansionToRowSize += diff;
                     area_blockProgressionDimension += diff;
                     area_content_blockProgressionDimension += diff;
                 }
@@ -205,7 +205,7 @@ namespace xslfo.formattingobjects
 
                 if (diff > 0)
                 {
-                    _expansionToRowSize = diff;
+                    _expansionToRowSize += diff;
                     area_inlineProgressionDimension += diff;
                     area_content_inlineProgressionDimension += diff;
                 }
