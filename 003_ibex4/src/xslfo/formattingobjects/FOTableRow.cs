@@ -840,6 +840,9 @@ namespace xslfo.formattingobjects {
 				return;
 			}
 			int[] colWidths=containingTable.getColWidths();
+			if (colWidths==null) {
+				colWidths=new int[0];
+			}
 			if (_children.Count>0) {
 				FOTableCell cell=(FOTableCell)_children.first();
 				int columnNumberZeroBased=cell.getColumnNumberLowestZeroBased();
@@ -913,7 +916,7 @@ namespace xslfo.formattingobjects {
 					cumulativeHorizontalDimension+=halfInterCellGap;
 				}
 				
-				if (_children.Count>0) {
+				if (_children.Count>0 && System.Object.ReferenceEquals(cell,_children.last())) {
 					FOTableCell lastCellInRow=(FOTableCell) _children.last();
 					if (lastCellInRow!=null) {
 						int lastCellMaxX=lastCellInRow.area_x+lastCellInRow.area_inlineProgressionDimension;
@@ -1009,10 +1012,10 @@ namespace xslfo.formattingobjects {
 					// columns summing to 4000, 3 columns left gives 2000 each; integer division
 					// drops any remainder.
 					if (tableColumns==null || tableColumns.Count==0) {
-						int missingColumns=colWidthMps.Length-columnNumberHighestZeroBased;
+						int missingColumns=colWidthMps.Length-(columnNumberHighestZeroBased+1);
 						if (missingColumns>0) {
 							int sumOfDefinedColumns=0;
-							for (int jj=0;jj<columnNumberHighestZeroBased;jj++) {
+							for (int jj=0;jj<=columnNumberHighestZeroBased;jj++) {
 								sumOfDefinedColumns+=colWidthMps[jj];
 							}
 							int dimension=0;
@@ -1021,7 +1024,7 @@ namespace xslfo.formattingobjects {
 							} else {
 								dimension=(area_content_inlineProgressionDimension-sumOfDefinedColumns)/missingColumns ;
 							}
-							for (int j=columnNumberHighestZeroBased;j<colWidthMps.Length;j++) {
+							for (int j=columnNumberHighestZeroBased+1;j<colWidthMps.Length;j++) {
 								colWidthMps[j]=dimension;
 							}
 						}
