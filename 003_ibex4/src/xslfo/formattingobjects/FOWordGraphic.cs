@@ -174,9 +174,8 @@ namespace xslfo.formattingobjects
 
 				//make smaller by the amount that the parent block couldn't hold us
 				area_inlineProgressionDimension = parentBlock.area_inlineProgressionDimension;
-				// The image width is set to the full parent width, borders included, which is not
-				// the content width.
-				_imageScaledWidth = parentBlock.area_inlineProgressionDimension;
+				// The image width is the parent width less this area's borders and padding.
+				_imageScaledWidth = parentBlock.area_inlineProgressionDimension - amountOfBordersAndPaddingInline();
 				
 				//since it got narrower, it must also get shorter
 				float ratio =(float)area_inlineProgressionDimension/(float)old;
@@ -518,7 +517,6 @@ namespace xslfo.formattingobjects
 		public void reduceWidthTo(int mps,bool force)
 		{
 			area_inlineProgressionDimension = mps;
-			_imageScaledWidth = mps;
 			
 			// Fallback order is scaled ratio, then the image's own ratio, then raw sizes. E.g.
 			// ratio 2 with width 50000 gives height 25000.
@@ -531,6 +529,7 @@ namespace xslfo.formattingobjects
 			{
 				ratio = (double)_imageRawWidth/(double)_imageRawHeight;
 			}
+			_imageScaledWidth = mps;
 			if(ratio != 0)
 			{
 				_imageScaledHeight = (int)(_imageScaledWidth/ratio);
@@ -542,7 +541,7 @@ namespace xslfo.formattingobjects
 		{
 
 			// An image cannot be split, so it fits only if the space is at least its full width.
-			return (mps <= _imageScaledWidth);
+			return (mps >= _imageScaledWidth);
 
 		}
 
