@@ -103,10 +103,10 @@ namespace xslfo.formattingobjects{
 		
 		private bool keepTogetherNotAtTopOfPage(FOBlock parent, bool atTopOfPage, int mps) {
 			if (parent == null) return false;
-			// Keep-together only blocks a split away from the top of the page, and only when mps
-			// exceeds the content BPD. At the top of a page, moving the block to the next page
+			// Keep-together only blocks a split away from the top of the page, and only when the
+			// content BPD exceeds mps. At the top of a page, moving the block to the next page
 			// would not help, so a split is allowed.
-			if (parent.keepTogetherInPageOrColumn(mps) && !atTopOfPage && (mps > area_content_blockProgressionDimension)) {
+			if (parent.keepTogetherInPageOrColumn(mps) && !atTopOfPage && (area_content_blockProgressionDimension > mps)) {
 				return true;
 			}
 			return false;
@@ -322,8 +322,8 @@ namespace xslfo.formattingobjects{
 		}
 		
 		public void performPostLayoutExpansionAndAlignmentOfChildren(RenderingContext rc) {
-			if (_unformattedLines == null) return;
-			foreach (FOLine line in _unformattedLines) {
+			if (_formattedLines == null) return;
+			foreach (FOLine line in _formattedLines) {
 				line.performPostLayoutExpansionAndAlignmentOfChildren(rc);
 			}
 		}
