@@ -42,14 +42,14 @@ namespace xslfo.formattingobjects {
                 try {
                     // assembly version check
                     System.Version version = _shapingAssembly.GetName().Version;
-                    // A major version below 2, or a minor version below 6, is refused with a
+                    // A major version below 2, or major 2 with a minor version below 6, is refused with a
                     // severe log. _impl stays null, so the check runs again on every call.
                     if (version != null) {
                         if (version.Major < 2) {
                             Logger.getLogger().severe("this version of Ibex requires IbexShaping.dll version 2.6.1. or higher");
                             return;
                         }
-                        if (version.Minor < 6) {
+                        if (version.Major == 2 && version.Minor < 6) {
                             Logger.getLogger().severe("this version of Ibex requires IbexShaping.dll version 2.6.1. or higher");
                             return;
                         }
@@ -74,6 +74,7 @@ namespace xslfo.formattingobjects {
                     Logger.getLogger().warning(exception.GetType().Name + " finding method implementation in IbexShaping, shaping will be disabled", exception);
                     _ibexShapingInstalled = installed.no;
                     // don't throw -- better do no shaping than nothing at all...
+                    return;
                 }
             }
             //
