@@ -229,11 +229,24 @@ namespace xslfo.formattingobjects
 				{
 					if ("last-starting-within-table".Equals(rposition))
 					{
-						marker = (FOMarkerBlock) scan.last();
+						foreach (FOMarkerBlock m in scan)
+						{
+							if (rcname.Equals(m.get(MARKER_CLASS_NAME).getString(m)))
+							{
+								marker = m;
+							}
+						}
 					}
 					else if ("first-starting-within-table".Equals(rposition))
 					{
-						marker = (FOMarkerBlock) scan.first();
+						foreach (FOMarkerBlock m in scan)
+						{
+							if (rcname.Equals(m.get(MARKER_CLASS_NAME).getString(m)))
+							{
+								marker = m;
+								break;
+							}
+						}
 					}
 					else
 					{
