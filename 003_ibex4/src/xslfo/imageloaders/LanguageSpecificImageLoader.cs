@@ -110,12 +110,13 @@ namespace xslfo.imageloaders
 
             
                 WebRequest webRequest = makeCredentialedWebRequest(rc, cred, uri);
-                WebResponse webResponse = webRequest.GetResponse();
+                using (WebResponse webResponse = webRequest.GetResponse())
+                using (Stream responseStream = webResponse.GetResponseStream())
+                {
+                    byte[] data = getBytesFromStream(responseStream);
 
-                Stream responseStream = webResponse.GetResponseStream();
-                byte[] data = getBytesFromStream(responseStream);
-
-                return data;
+                    return data;
+                }
         }
 
 
