@@ -214,11 +214,11 @@ namespace xslfo.imageloaders
                 {
                     if (reader.NodeType == XmlNodeType.XmlDeclaration)
                     {
-                        reader.Skip();
+                        continue;
                     }
                     else if (reader.NodeType == XmlNodeType.DocumentType)
                     {
-                        reader.Skip();
+                        continue;
                     }
                     else if (reader.IsStartElement() && "svg".Equals(reader.LocalName))
                     {
