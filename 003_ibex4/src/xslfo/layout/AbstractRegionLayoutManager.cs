@@ -273,8 +273,8 @@ namespace xslfo.layout
                     pageHeight = container.area_content_blockProgressionDimension;
                 }
                 pc.block.area_blockProgressionDimension = pageHeight;
-                // The content size is the full size minus the before and end border-and-padding.
-                pc.block.area_content_blockProgressionDimension = pc.block.area_blockProgressionDimension - pc.beforeBorderAndPadding - pc.endBorderAndPadding;
+                // The content size is the full size minus the before and after border-and-padding.
+                pc.block.area_content_blockProgressionDimension = pc.block.area_blockProgressionDimension - pc.beforeBorderAndPadding - pc.afterBorderAndPadding;
                 pc.block.area_bpdLocked = true; // [2008-02-25 Mon 17:39] lock it against expanding
             }
         }
