@@ -178,6 +178,10 @@ namespace xslfo.layout
                         break;
                     }
                 }
+                else 
+                {
+                    push_back((FOBlock) candidates.RemoveFirst());
+                }
             }
             return false;
         }
