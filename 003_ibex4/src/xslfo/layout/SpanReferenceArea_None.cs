@@ -473,8 +473,8 @@ namespace xslfo.layout
 			spacing.multiColumn = true;
 			MultiColumnRegion reg = (MultiColumnRegion)region;
 			GenericList originalIdsCovered = new GenericList();
-			// Absolutely positioned blocks are never removed from blocksToPosition. If one comes
-			// first, this loop never makes progress.
+			// Absolutely positioned blocks are added to the current column as they are, without
+			// using up any of its height.
 			while (currentColIndex < _colCount && !overflowOccured && blocksToPosition.size() > 0)
 			{
 				FOBlock block = (FOBlock)blocksToPosition.first();
@@ -661,6 +661,11 @@ namespace xslfo.layout
 							}
 						}
 					}
+				}
+				else
+				{
+					columns[currentColIndex].Add(block);
+					blocksToPosition.RemoveFirst();
 				}
 			}
 			// Keep-with-next blocks at the bottom of the last column are also returned, so they
