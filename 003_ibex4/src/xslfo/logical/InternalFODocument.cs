@@ -242,6 +242,14 @@ namespace xslfo.logical
 				catch(Exception e)
 				{
 					Logger.getLogger().severe("XSLT Transformation failed(1).", e);
+					if(closeOutputStream)
+					{
+						try
+						{
+							output.Close();
+						}
+						catch(Exception){}
+					}
 					return;
 				}
 			}
@@ -509,7 +517,8 @@ namespace xslfo.logical
 							bool found = true;
 							try
 							{
-								base.GetEntity((Uri)entity, null, null);
+								object probe = base.GetEntity((Uri)entity, null, null);
+								if(probe is IDisposable) ((IDisposable)probe).Dispose();
 							}
 							catch(Exception){found = false;}
 							if(found)
@@ -527,7 +536,8 @@ namespace xslfo.logical
 						bool found = true;
 						try
 						{
-							base.GetEntity((Uri)entity, null, null);
+							object probe = base.GetEntity((Uri)entity, null, null);
+							if(probe is IDisposable) ((IDisposable)probe).Dispose();
 						}
 						catch(Exception){found = false;}
 						if(found)
