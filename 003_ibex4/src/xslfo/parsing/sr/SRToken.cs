@@ -102,9 +102,8 @@ namespace xslfo.parsing.sr {
 					break;
 				}
 				case eUnits.PC: {
-					// This divides by 12 to reach points. For example, 24pc gives 2pt here, not
-					// the 288pt a multiply would give.
-					this.value = this.value / 12;
+					// This multiplies by 12 to reach points. For example, 24pc gives 288pt here.
+					this.value = this.value * 12;
 					this.units = eUnits.PT;
 					break;
 				}
@@ -126,7 +125,7 @@ namespace xslfo.parsing.sr {
 					switch (dest) {
 						case eUnits.MM: this.value = this.value * 10; break;
 						case eUnits.CM: break;
-						case eUnits.IN: this.value = this.value * 2.54f; break;
+						case eUnits.IN: this.value = this.value / 2.54f; break;
 						// 1cm is about 28.34467pt, so 28344.67 mps.
 						case eUnits.MPS: this.value = this.value * 28344.67f; break;
 						case eUnits.PX: this.value = this.value * 0.028f; break;
@@ -182,7 +181,7 @@ namespace xslfo.parsing.sr {
 			else if ("min".Equals(str)) {
 				return new SRFunctionTokenMin();
 			}
-			else if (str.EndsWith("in")) {
+			else if (str.EndsWith("in") && _reNumbers.IsMatch(str.Substring(0, str.Length - "in".Length))) {
 				return new SRToken(TK.NUMBER, eUnits.IN, str,
 					parseToFloat(str.Substring(0, str.Length - "in".Length)));
 			}
