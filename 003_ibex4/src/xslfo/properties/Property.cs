@@ -63,11 +63,12 @@ namespace xslfo.properties
         {
             // once we have set an attribute as an expression, we can no longer move it back to a different type
             // otherwise we could end up parsing a percentage attribute with an expression value.
-            if (_type == ePropertyType.expression)
+            if (_type == ePropertyType.expression && _originalSpecified != null)
             {
                 // Recording the expression here makes parseIfRequired restore and re-parse
                 // _originalSpecified on the next read, even after the parser has overwritten _type
-                // and _specified with a result.
+                // and _specified with a result. An expression never parsed has no original text, so
+                // a new value set before any read is kept.
                 _originalType = ePropertyType.expression;
             }
             _type = type;
@@ -461,8 +462,8 @@ namespace xslfo.properties
                                         case ePercentRefersTo.height:
                                             base_number = parent.area_blockProgressionDimension;
                                             break;
-                                        // Off a page, this also falls back to the inline (width)
-                                        // dimension, as in the nonrotatable_width case.
+                                        // Off a page, this falls back to the block progression
+                                        // (height) dimension, as in the height case.
                                         case ePercentRefersTo.nonrotatable_height:
                                             if (container is LogicalPage)
                                             {
@@ -471,7 +472,7 @@ namespace xslfo.properties
                                             }
                                             else
                                             {
-                                                base_number = parent.area_content_inlineProgressionDimension;
+                                                base_number = parent.area_blockProgressionDimension;
                                             }
                                             break;
                                         case ePercentRefersTo.font_size:
@@ -544,7 +545,7 @@ namespace xslfo.properties
                         val = 12 * (float) Convert.ToDouble(_specified, ByteHelper.NZFormat);
                         break;
                     case ePropertyType.length_cm:
-                        val = ((float) 0.03528) * (float) Convert.ToDouble(_specified, ByteHelper.NZFormat);
+                        val = ((float) 28.34467) * (float) Convert.ToDouble(_specified, ByteHelper.NZFormat);
                         break;
                     case ePropertyType.length_mm:
                         val = ((float) 2.834467) * (float) Convert.ToDouble(_specified, ByteHelper.NZFormat);
@@ -552,10 +553,9 @@ namespace xslfo.properties
                     case ePropertyType.length_in:
                         val = 72 * (float) Convert.ToDouble(_specified, ByteHelper.NZFormat);
                         break;
-                    // Multiplies by the same 800 factor that getMps uses for millipoints, so this
-                    // px result is not scaled like the other point cases.
+                    // Uses the same factor as getMps (800 millipoints per px), expressed in points.
                     case ePropertyType.length_px:
-                        val = 800 * (float) Convert.ToDouble(_specified, ByteHelper.NZFormat);
+                        val = ((float) 0.8) * (float) Convert.ToDouble(_specified, ByteHelper.NZFormat);
                         break;
                     case ePropertyType.length_em:
                         // setting a font size in em's has to be different 
@@ -589,7 +589,7 @@ namespace xslfo.properties
                             {
                                 Logger.getLogger().severe(
                                     "Getting property '" + _specified + "' but container is null");
-                                return 12 * 1000;
+                                return 12;
                             }
                             float fontsizeOfParent = 0;
                             if (container == null)
