@@ -604,14 +604,14 @@ using ibex4.renderer;
         }
 
         public override void initialise(RenderingContext rc) {
-            // The value set here is a single space character. getDefault must return the same
+            // The value set here is the discretionary hyphen, U+00AD. getDefault must return the same
             // text.
-            setSpecified(rc, " ");
+            setSpecified(rc, "\u00AD");
         }
 
         public static string getDefault(RenderingContext rc) {
             // Kept identical to the text in initialise.
-            return " ";
+            return "\u00AD";
         }
 
         public override string getName() {
