@@ -97,7 +97,7 @@ namespace xslfo.properties.shorthand
 		private RegexWrapper regexWidth = RegexFactory.make("^thin$|^medium$|^thick$|^-?\\d+(\\.\\d*)?|\\.\\d+$|^-?\\d+(\\.\\d*)?|\\.\\d+pt$|^-?\\d+(\\.\\d*)?|\\.\\d+mm$|^-?\\d+(\\.\\d*)?|\\.\\d+cm$|^-?\\d+(\\.\\d*)?|\\.\\d+px$|^-?\\d+(\\.\\d*)?|\\.\\d+pc$");
 
 		private RegexWrapper regexStyle = RegexFactory.make("none|hidden|dotted|dashed|solid|double|groove|ridge|inset|outset");
-		private RegexWrapper regexColorRGB = RegexFactory.make("transparent|aqua|orange|black|blue|fuchsia|gray|green|lime|maroon|navy|olive|purple|red|silver|teal|white|yellow|#[0-9a-fA-F]+|rgb\\(*\\)");
+		private RegexWrapper regexColorRGB = RegexFactory.make("transparent|aqua|orange|black|blue|fuchsia|gray|green|lime|maroon|navy|olive|purple|red|silver|teal|white|yellow|#[0-9a-fA-F]+|rgb\\(.*\\)");
 		private RegexWrapper regexColorCMYK = RegexFactory.make("rgb-icc\\(.*\\)");
 	}
 }
