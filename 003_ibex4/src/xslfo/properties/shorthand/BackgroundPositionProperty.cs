@@ -15,16 +15,16 @@ namespace xslfo.properties.shorthand
 	{
 		/// <summary>This allows to process a percentage value for positioning.
 		/// </summary>
-		private RegexWrapper regexSinglePercentage = RegexFactory.make("^-?\\d+(\\.\\d*)?|\\.\\d+%$");
+		private RegexWrapper regexSinglePercentage = RegexFactory.make("^(-?\\d+(\\.\\d*)?|\\.\\d+)%$");
 		
 		/// <summary>This allows to process a percentage value for positioning
 		/// in horizontal and vertical direction.
 		/// </summary>
-		private RegexWrapper regexPercentagePercentage = RegexFactory.make("-?\\d+(\\.\\d*)?|\\.\\d+%\\s+-?\\d+(\\.\\d*)?|\\.\\d+%");
+		private RegexWrapper regexPercentagePercentage = RegexFactory.make("^(-?\\d+(\\.\\d*)?|\\.\\d+)%\\s+(-?\\d+(\\.\\d*)?|\\.\\d+)%$");
 		
 		/// <summary>This allows to process a single length for positioning.
 		/// </summary>
-		private RegexWrapper regexSingleLength = RegexFactory.make("^-?\\d+(\\.\\d*)?|\\.\\d+$|^-?\\d+(\\.\\d*)?|\\.\\d+pt$|^-?\\d+(\\.\\d*)?|\\.\\d+mm$|^-?\\d+(\\.\\d*)?|\\.\\d+cm$|^-?\\d+(\\.\\d*)?|\\.\\d+px$|^-?\\d+(\\.\\d*)?|\\.\\d+pc$");
+		private RegexWrapper regexSingleLength = RegexFactory.make("^(-?\\d+(\\.\\d*)?|\\.\\d+)(pt|mm|cm|px|pc)?$");
 		
 		/// <summary>This allows to process two lengths for positioning
 		/// in horizontal and vertical direction.
