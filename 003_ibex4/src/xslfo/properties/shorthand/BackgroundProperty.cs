@@ -19,7 +19,7 @@ namespace xslfo.properties.shorthand
 		}
 		public static System.String getPropertyName()
 		{
-			return "position";
+			return "background";
 		}
 		/// <summary>
 		/// Each space-separated piece is classified on its own, so the order of the pieces in the
@@ -88,12 +88,12 @@ namespace xslfo.properties.shorthand
 		}
 		
 		// compiled regular expressions used for property parsing
-		private static RegexWrapper regexColorRGB = RegexFactory.make("transparent|aqua|orange|black|blue|fuchsia|gray|green|lime|maroon|navy|olive|purple|red|silver|teal|white|yellow|#[0-9a-fA-F]+|rgb\\(*\\)");
+		private static RegexWrapper regexColorRGB = RegexFactory.make("transparent|aqua|orange|black|blue|fuchsia|gray|green|lime|maroon|navy|olive|purple|red|silver|teal|white|yellow|#[0-9a-fA-F]+|rgb\\(.*\\)");
 		/// <summary>
 		/// This pattern is tested only after the RGB colour pattern has failed for the same piece.
 		/// </summary>
 		private static RegexWrapper regexColorCMYK = RegexFactory.make("rgb-icc\\(.*\\)");
-		private static RegexWrapper regexRepeat = RegexFactory.make("repeat|repeat-x|repeat-y|no-repeat");
+		private static RegexWrapper regexRepeat = RegexFactory.make("repeat-x|repeat-y|no-repeat|repeat");
 		private static RegexWrapper regexURL = RegexFactory.make("^url\\(\\s*(['|\"]?)(.*)\\1\\s*\\)$");
 		private static RegexWrapper regexAttachment = RegexFactory.make("scroll|fixed");
 	}
