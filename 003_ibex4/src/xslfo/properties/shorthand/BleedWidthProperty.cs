@@ -5,12 +5,12 @@ namespace xslfo.properties.shorthand {
 
     /// <summary>
     /// Four-part expander whose eight property numbers are the four bleed-width sides listed twice,
-    /// in before, after, start, end order.
+    /// in before, end, after, start order.
     /// </summary>
     class BleedWidthProperty : FourPartPropertyExpander {
-        public BleedWidthProperty() : base((Int16)PropertyNumbers.BLEED_WIDTH_BEFORE, (Int16)PropertyNumbers.BLEED_WIDTH_AFTER, 
-                (Int16)PropertyNumbers.BLEED_WIDTH_START, (Int16)PropertyNumbers.BLEED_WIDTH_END, (Int16)PropertyNumbers.BLEED_WIDTH_BEFORE, 
-                (Int16)PropertyNumbers.BLEED_WIDTH_AFTER, (Int16)PropertyNumbers.BLEED_WIDTH_START, (Int16)PropertyNumbers.BLEED_WIDTH_END, 
+        public BleedWidthProperty() : base((Int16)PropertyNumbers.BLEED_WIDTH_BEFORE, (Int16)PropertyNumbers.BLEED_WIDTH_END, 
+                (Int16)PropertyNumbers.BLEED_WIDTH_AFTER, (Int16)PropertyNumbers.BLEED_WIDTH_START, (Int16)PropertyNumbers.BLEED_WIDTH_BEFORE, 
+                (Int16)PropertyNumbers.BLEED_WIDTH_END, (Int16)PropertyNumbers.BLEED_WIDTH_AFTER, (Int16)PropertyNumbers.BLEED_WIDTH_START, 
                 PrecisionLevels.BLEED_WIDTH) {
         }
 
