@@ -13,10 +13,10 @@ namespace xslfo.properties.shorthand
 	internal class PageBreakBeforeProperty:PageBreakExpanderProperty
 	{
 		/// <summary>
-		/// page-break-before sets break-before together with the keep-with-next value at its own
+		/// page-break-before sets break-before together with the keep-with-previous value at its own
 		/// precision level.
 		/// </summary>
-		public PageBreakBeforeProperty():base(ATTR_CODES.BREAK_BEFORE, ATTR_CODES.KEEP_WITH_NEXT_WITHIN_COLUMN, PrecisionLevels.PAGE_BREAK_BEFORE)
+		public PageBreakBeforeProperty():base(ATTR_CODES.BREAK_BEFORE, ATTR_CODES.KEEP_WITH_PREVIOUS_WITHIN_COLUMN, PrecisionLevels.PAGE_BREAK_BEFORE)
 		{
 		}
 		public override System.String getName()
