@@ -35,11 +35,11 @@ namespace xslfo.properties.shorthand
 		{
 			if ("auto".Equals(s))
 			{
-				setAttributeIfNotAlreadySet(rc, container, ATTR_CODES.KEEP_WITH_NEXT_WITHIN_COLUMN, "auto", PrecisionLevels.PAGE_BREAK_INSIDE);
+				setAttributeIfNotAlreadySet(rc, container, ATTR_CODES.KEEP_TOGETHER_WITHIN_COLUMN, "auto", PrecisionLevels.PAGE_BREAK_INSIDE);
 			}
 			else if ("avoid".Equals(s))
 			{
-				setAttributeIfNotAlreadySet(rc, container, ATTR_CODES.KEEP_WITH_NEXT_WITHIN_COLUMN, "always", PrecisionLevels.PAGE_BREAK_INSIDE);
+				setAttributeIfNotAlreadySet(rc, container, ATTR_CODES.KEEP_TOGETHER_WITHIN_COLUMN, "always", PrecisionLevels.PAGE_BREAK_INSIDE);
 			}
 			else
 			{
