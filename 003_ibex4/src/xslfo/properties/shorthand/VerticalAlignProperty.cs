@@ -87,10 +87,10 @@ namespace xslfo.properties.shorthand {
                 return;
             }
             // Any other value, such as a length or percentage, is passed through unchanged as the
-            // baseline-shift, and alignment-baseline is set to super in this case as well.
+            // baseline-shift, and alignment-baseline stays at baseline.
             setAttributeIfNotAlreadySet(rc, container, (Int16)PropertyNumbers.ALIGNMENT_ADJUST, "baseline", PrecisionLevels.VERTICAL_ALIGN);
             setAttributeIfNotAlreadySet(rc, container, (Int16)PropertyNumbers.BASELINE_SHIFT, s, PrecisionLevels.VERTICAL_ALIGN);
-            setAttributeIfNotAlreadySet(rc, container, (Int16)PropertyNumbers.ALIGNMENT_BASELINE, "super", PrecisionLevels.VERTICAL_ALIGN);
+            setAttributeIfNotAlreadySet(rc, container, (Int16)PropertyNumbers.ALIGNMENT_BASELINE, "baseline", PrecisionLevels.VERTICAL_ALIGN);
             setAttributeIfNotAlreadySet(rc, container, (Int16)PropertyNumbers.DOMINANT_BASELINE, "auto", PrecisionLevels.VERTICAL_ALIGN);
         }
 
