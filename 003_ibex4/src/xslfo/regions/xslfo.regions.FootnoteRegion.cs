@@ -57,7 +57,7 @@ namespace xslfo.regions
                         // number is among footnoteIdsOnPage. Blocks that are not footnotes are
                         // always kept.
                         if (fn.getPendingFromPreviousPage() == true
-                        || footnoteIdsOnPage.Contains(fn.getFootnoteNumber()))
+                        || (footnoteIdsOnPage != null && footnoteIdsOnPage.Contains(fn.getFootnoteNumber())))
                             i++;
                         else
                             footnotes.RemoveAt(i);
