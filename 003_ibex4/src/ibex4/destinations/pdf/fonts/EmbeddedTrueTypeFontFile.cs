@@ -58,8 +58,11 @@ namespace ibex4.destinations.pdf.fonts {
 				short nTables = (short)tableNames.Length;
 				writeShort(newHeader, nTables);
 
-				short longest = 3;
-				short searchRange = (short)(longest * 16);
+				short longest = 0;
+				while ((1 << (longest + 1)) <= nTables) {
+					longest++;
+				}
+				short searchRange = (short)((1 << longest) * 16);
 				writeShort(newHeader, searchRange);
 
 				short entrySelector = longest;
