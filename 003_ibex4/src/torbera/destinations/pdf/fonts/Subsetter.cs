@@ -316,10 +316,12 @@ namespace torbera.destinations.pdf.fonts
 
             short numTables = (short)dest_.getTableCount();
             dest_.putUShort((short)numTables);
-            // searchRange is fixed at 3*16 = 48, so rangeShift is numTables*16 - 48. For example,
-            // 9 tables give 96.
-            short twoToTheEframLog = 3;
-            short searchRange = (short)(twoToTheEframLog * 16);
+            // searchRange is the largest power of two not above numTables, times 16, and
+            // rangeShift is numTables*16 - searchRange. For example, 9 tables give 128 and 16.
+            short twoToTheEframLog = 0;
+            while ((1 << (twoToTheEframLog + 1)) <= numTables)
+                twoToTheEframLog++;
+            short searchRange = (short)((1 << twoToTheEframLog) * 16);
             dest_.putUShort((short)searchRange);
             short entrySelector = (short)twoToTheEframLog;
             dest_.putUShort((short)entrySelector);
