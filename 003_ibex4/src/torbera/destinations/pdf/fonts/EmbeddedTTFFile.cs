@@ -184,11 +184,11 @@ namespace torbera.destinations.pdf.fonts
 				short numTables = (short)s.Length;
 				writeShort(outTTF, numTables);
 			
-				short searchRange = 3;
-				searchRange *= 16;
+				short entrySelector = 0;
+				while ((1 << (entrySelector + 1)) <= numTables)
+					entrySelector++;
+				short searchRange = (short)((1 << entrySelector) * 16);
 				writeShort(outTTF, (short)(searchRange));
-			
-				short entrySelector = 3;
 			
 				writeShort(outTTF, entrySelector);
 			
