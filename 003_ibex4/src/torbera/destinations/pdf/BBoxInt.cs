@@ -48,10 +48,10 @@ namespace torbera.destinations.pdf
 		/// </summary>
 		public void round (int decimals)
 		{
-			urx = (int)System.Math.Round((double)(urx/1000), decimals)*1000;
-			llx = (int)System.Math.Round((double)(llx/1000), decimals)*1000;
-			lly = (int)System.Math.Round((double)(lly/1000), decimals)*1000;
-			ury = (int)System.Math.Round((double)(ury/1000), decimals)*1000;
+			urx = (int)System.Math.Round(System.Math.Round((double)urx/1000, decimals)*1000);
+			llx = (int)System.Math.Round(System.Math.Round((double)llx/1000, decimals)*1000);
+			lly = (int)System.Math.Round(System.Math.Round((double)lly/1000, decimals)*1000);
+			ury = (int)System.Math.Round(System.Math.Round((double)ury/1000, decimals)*1000);
 		}
 
 		/// <summary>
