@@ -42,19 +42,18 @@ namespace ibex4.destinations.pdf {
             if (Math.Abs(f) < SMALLEST_SIGNIFICANT_VALUE) {
                 f = 0;
             }
-            rc.write((int)Math.Round((((float)f) / 1000), rounding));
+            rc.write((float)Math.Round((((float)f) / 1000), rounding));
         }
 
         /// <summary>
-        /// Rounds the scaled value to the given number of places, then casts it to int, so the
-        /// output never has a fraction. 12500 becomes 12.5, which Math.Round takes to 12 at zero
-        /// places (round half to even).
+        /// Rounds the scaled value to the given number of places. 12500 becomes 12.5, which is
+        /// written as 12.5 at one place and as 12 at zero places (round half to even).
         /// </summary>
         public static void getBytesFromMps(ibex4.renderer.RenderingContext rc, float f, int rounding) {
             if (Math.Abs(f) < SMALLEST_SIGNIFICANT_VALUE) {
                 f = 0;
             }
-            rc.write((int)Math.Round((((float)f) / 1000), rounding));
+            rc.write((float)Math.Round((((float)f) / 1000), rounding));
         }
 
         public static void getBytes(ibex4.renderer.RenderingContext rc, long f) {
