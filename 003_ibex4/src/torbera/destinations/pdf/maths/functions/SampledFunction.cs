@@ -71,7 +71,10 @@ internal class SampledFunction : EncodingFunction
 			// entry per input.
 			appendArray(Names.SIZE, _size);
 		}
-		appendEncode();
+		if (_encode != null)
+		{
+			appendEncode();
+		}
 		addEntry(Names.BITS_PER_SAMPLE, new prims.PrimitiveInteger(_bitsPerSample)); 
 		// Any order other than 1 or 3 writes no Order entry, leaving the reader's default in
 		// effect.
