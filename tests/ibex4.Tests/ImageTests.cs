@@ -137,6 +137,16 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void PaddingBeforeAnImageDoesNotMoveItSideways()
+        {
+            string dir = NewDir();
+            File.WriteAllBytes(Path.Combine(dir, "a.png"), Pic(ImageFormat.Png));
+            Pdf p = Render(dir, "<fo:block><fo:external-graphic src='a.png' padding-top='30pt'/></fo:block><fo:block><fo:external-graphic src='a.png'/></fo:block>");
+            var x = p.Streams().SelectMany(s => Regex.Matches(s, @"q 40 0 0 20 ([-\d.]+) [-\d.]+ cm\s*/\w+ Do").Cast<Match>()).Select(m => m.Groups[1].Value);
+            Assert.Equal(new[] { "10", "10" }, x);
+        }
+
+        [Fact]
         public void NamedImagesAndDataUrisAreLoadedFromMemory()
         {
             string dir = NewDir();
