@@ -66,6 +66,19 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void SubsetFontHasAValidTableDirectoryHeader()
+        {
+            var doc = new FODocument();
+            doc.setNonRegistryFontIdentifier("J13 Header Sans", false, false, true, Dir + "DejaVuSans.ttf");
+            var pdf = Run(doc, "J13 Header Sans", "<fo:block>Header</fo:block>");
+            byte[] ttf = Encoding.GetEncoding("ISO-8859-1").GetBytes(Pdf.StreamOf(pdf.Object(int.Parse(Regex.Match(pdf.Raw, @"/FontFile2 (\d+) 0 R").Groups[1].Value))));
+            int U(int at) => ttf[at] << 8 | ttf[at + 1];
+            int n = U(4), log = 0;
+            while (2 << log <= n) log++;
+            Assert.Equal(new[] { 16 << log, log, n * 16 - (16 << log) }, new[] { U(6), U(8), U(10) });
+        }
+
+        [Fact]
         public void WholeFontWhenSubsettingIsOffAndNoKerningWhenDisabled()
         {
             var doc = new FODocument();
