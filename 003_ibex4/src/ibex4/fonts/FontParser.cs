@@ -156,7 +156,7 @@ namespace ibex4.fonts {
             // The first word that looks like a size splits the value: style, variant and weight
             // words come before it, line height and family words come after it.
             for (int i = 0; i < validWords.Length; i++) {
-                if (sfReg.getIsMatch(validWords[i])) {
+                if (sfReg.getIsMatch(validWords[i]) && !(weightReg.getIsMatch(validWords[i]) && i + 1 < validWords.Length && sfReg.getIsMatch(validWords[i + 1]))) {
                     sindex = i;
                     _size = validWords[i];
                     break;
