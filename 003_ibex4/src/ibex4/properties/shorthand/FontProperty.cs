@@ -51,16 +51,12 @@ namespace ibex4.properties.shorthand {
                 70,
                 fp.getVariant(),
                 PrecisionLevels.FONT);
-            // Line height goes through the Space property's setSpecified rather than the factory.
-            // A property created here is not added to the container.
-            var lh=fp.getLineHeight();
-            if (lh!=null) {
-                var line_height_prop=(Space)container.get(105);
-                if (line_height_prop==null) {
-                    line_height_prop=new LineHeightProperty(rc);
-                }
-                line_height_prop.setSpecified(rc,lh);
-            }
+            setAttributeIfNotAlreadySet(
+                rc,
+                container,
+                105,
+                fp.getLineHeight(),
+                PrecisionLevels.FONT);
         }
     }
 }
