@@ -157,10 +157,11 @@ namespace xslfo.fonts{
 			_style = FontStyleProperty.getDefault(rc);
 			_variant = FontVariantProperty.getDefault(rc);
 			_weight = FontWeightProperty.getDefault(rc);
-			// A token is a bare word (letters, digits, underscore, dot, hyphen, optional trailing
-			// %) or the contents of a double- or single-quoted string. Group 0 is the whole match,
-			// so j starts at 1.
-			RegexWrapper RW = new RegexWrapper(@"([a-z_\.\-A-Z0-9]+%?)|(?:""([^""]*)"")|(?:'([^']*)')");
+			_lineHeight = null;
+			// A token is a bare word (optional leading /, letters, digits, underscore, dot, hyphen,
+			// optional trailing %) or the contents of a double- or single-quoted string. Group 0 is
+			// the whole match, so j starts at 1.
+			RegexWrapper RW = new RegexWrapper(@"(/?[a-z_\.\-A-Z0-9]+%?)|(?:""([^""]*)"")|(?:'([^']*)')");
 			RegexWrapper UNIT = RegexFactory.make(@"^xx\-small$|^x\-small$|^small$|^medium$|^large$|^x\-large$|^xx\-large$|^larger$|^smaller$|^\d+pt$|^\d+pc$|^\d+%|^\d+$|^[\d|\.]+pt$");
 			RegexWrapper WIDTH = RegexFactory.make(@"^/\d+pt|^/\d+%");
 			RegexWrapper STYLE = RegexFactory.make(@"^oblique$|^italic$|^backslant$|^roman$");
@@ -248,7 +249,7 @@ namespace xslfo.fonts{
 				String s2 = splitups[j];
 				if (WIDTH.IsMatch(s2))
 				{
-					_lineHeight = s2;
+					_lineHeight = s2.Substring(1);
 				}else{
 					families.Add(s2);
 				}
