@@ -31,6 +31,7 @@ namespace ibex4.imageloaders
                 return false;  // corrupt png?
 
             PixelFormat foundType = img.PixelFormat;
+            img.Dispose();
             if (foundType == PixelFormat.Format32bppArgb)
             {
               return true;
@@ -120,6 +121,8 @@ namespace ibex4.imageloaders
             MemoryStream ms = new MemoryStream();
             nonAlphaBitmap.Save(ms, info, null);
             _data = ms.ToArray();
+            nonAlphaBitmap.Dispose();
+            img.Dispose();
             // Re-parses the newly encoded PNG from just past its signature.
             _offset = PNG.Length;
             iterateOverSegments();
