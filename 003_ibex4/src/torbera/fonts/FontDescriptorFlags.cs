@@ -12,8 +12,8 @@ namespace torbera.fonts {
       public static readonly int FLAGS_SCRIPT=1<<3;
       public static readonly int FLAGS_ABOBEROMAN=1<<5;
       public static readonly int FLAGS_ITALIC=1<<6;
-      public static readonly int FLAGS_ALLCAPS=1<<17;
-      public static readonly int FLAGS_SMALLCAPS=1<<18;
+      public static readonly int FLAGS_ALLCAPS=1<<16;
+      public static readonly int FLAGS_SMALLCAPS=1<<17;
       public static readonly int FLAGS_FORCEBOLDATSMALLSIZES=1<<18;
    }
 }
