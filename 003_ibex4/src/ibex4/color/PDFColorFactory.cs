@@ -79,7 +79,7 @@ namespace ibex4.color
 
 			// CMYK values are already 0..1 fractions and are not divided by RGB_RANGE.
 			cachedCMYKColors.Add("black",compute(1f,1f,1f,1f));
-			cachedCMYKColors.Add("red",compute(0f,1f,0f,0f));
+			cachedCMYKColors.Add("red",compute(0f,1f,1f,0f));
 			cachedCMYKColors.Add("blue",compute(0.7f,1f,0f,0f));
 
 		}
