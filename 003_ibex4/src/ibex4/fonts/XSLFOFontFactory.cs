@@ -141,10 +141,9 @@ namespace ibex4.fonts {
                 // restores the flag even when a lookup throws.
                 _suppressUsedButNotDefinedMessage = true;
                 ILogicalFont lf = getFontByName(rc, source, element);
-                // The first entry that resolves to something other than the fallback wins. Because
-                // the fallback is HELVETICA, an explicit Helvetica entry is passed over in favour
-                // of later entries.
-                if (lf != _fallback) return lf;
+                // The first entry that resolves to something other than the fallback wins, or to a
+                // built-in font such as Helvetica, which is the fallback itself.
+                if (lf != _fallback || isBuiltinMatch(source, element)) return lf;
               } finally {
                 _suppressUsedButNotDefinedMessage = false;
               }
@@ -157,6 +156,11 @@ namespace ibex4.fonts {
       }
       // Reached when no entry in the list resolved.
       return HELVETICA;
+    }
+
+    private bool isBuiltinMatch(ObjectWithAttributes source, String font_name) {
+      FontDatabaseMatchResult result = FontDatabase.instance().getBestMatch(font_name, source.@get(Ids.FONT_WEIGHT).getString(source), source.@get(Ids.FONT_STYLE).getString(source));
+      return result != null && result.entry.type == font_type.builtin;
     }
 
     private ILogicalFont getFontByName(RenderingContext rc, ObjectWithAttributes source, String font_name) {
