@@ -85,20 +85,22 @@ namespace ibex4.imageloaders
             {
                 request.Proxy = proxy;
             }
-            WebResponse response = request.GetResponse();
-            Stream stream = response.GetResponseStream();
-            _lastMimeType = response.ContentType;
-            if (_lastMimeType == null)
+            using (WebResponse response = request.GetResponse())
+            using (Stream stream = response.GetResponseStream())
             {
-                Logger.getLogger().info("mime type returned is null");
-            }
-            else
-            {
-                Logger.getLogger().info("mime type returned is \"" + _lastMimeType + "\"");
-            }
+                _lastMimeType = response.ContentType;
+                if (_lastMimeType == null)
+                {
+                    Logger.getLogger().info("mime type returned is null");
+                }
+                else
+                {
+                    Logger.getLogger().info("mime type returned is \"" + _lastMimeType + "\"");
+                }
 
-            byte[] ret = getBytesFromStream(stream);
-            return ret;
+                byte[] ret = getBytesFromStream(stream);
+                return ret;
+            }
         }
 
         /// <summary>
