@@ -27,11 +27,11 @@ namespace xslfo.collections
     override public object Clone()
     {
       GenericList list = new GenericList();
-      // Every element must be non-null and ICloneable, or the loop throws, so the copy is deep
-      // unlike the base class's shallow Clone.
-      foreach (ICloneable i in this)
+      // An ICloneable element is cloned, unlike in the base class's shallow Clone; any other
+      // element, null included, is added to the copy as it is.
+      foreach (object i in this)
       {
-        list.Add(i.Clone());
+        list.Add(i is ICloneable ? ((ICloneable)i).Clone() : i);
       }
       return list;
     }
