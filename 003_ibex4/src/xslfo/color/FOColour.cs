@@ -98,7 +98,7 @@ namespace xslfo.color
 		public override int GetHashCode()
 		{
 			// Hashes the text only, so colours differing only in modifier share a hash code.
-			return value == null ? 0 : value.GetHashCode();	
+			return value == null ? 0 : ("#000000".Equals(value) ? "black" : value).GetHashCode();	
 		}
 	}
 }
