@@ -74,6 +74,14 @@ namespace ibex4.Tests
             Assert.Equal("0 0 HeBo 14 A", Placed("<fo:block font='bold 14pt Helvetica'>A</fo:block>"));
         }
 
+        [Theory]
+        [InlineData("12pt/30pt Helvetica", "0 0 Helv 12 A; 0 30 Helv 10 B; 0 42 Helv 10 C")]
+        [InlineData("700 12pt Courier", "0 0 CoBo 12 A; 0 14.4 Helv 10 B; 0 26.4 Helv 10 C")]
+        public void FontShorthandReadsLineHeightAndNumericWeight(string font, string placed)
+        {
+            Assert.Equal(placed, Placed("<fo:block font=\"" + font + "\">A</fo:block><fo:block>B</fo:block><fo:block>C</fo:block>"));
+        }
+
         [Fact]
         public void BorderShorthandSetsWidthStyleAndColourOnEachSide()
         {
