@@ -148,7 +148,7 @@ namespace ibex4.Tests
             Assert.Contains("CMYK-PROFILE-BYTES", pdf.Streams());
             Assert.Contains("/GTS_PDFXVersion (PDF/X-1a:2001)", info);
             Assert.Contains("/Title " + U("required-pdfx-title"), info);
-            Assert.Contains("0 1 0 0 k", string.Concat(pdf.Streams()));   // the document is CMYK
+            Assert.Contains("0 1 1 0 k", string.Concat(pdf.Streams()));   // the document is CMYK
             // Without a profile file the document stays plain PDF.
             Assert.DoesNotContain("/OutputIntents", Run(Fo("<ibex:pdfx/>", "<fo:block>Print</fo:block>")).Raw);
             File.Delete(icc);
@@ -159,7 +159,7 @@ namespace ibex4.Tests
         {
             string content = string.Concat(Run(Fo("<fo:declarations><fo:color-profile color-profile-name='cmyk' src='x.icc'/></fo:declarations>",
                 "<fo:block color='red'>Ink</fo:block>")).Streams());
-            Assert.Matches(@"0 1 0 0 k /Helv 12 Tf[^\]]*\(Ink\)", content);
+            Assert.Matches(@"0 1 1 0 k /Helv 12 Tf[^\]]*\(Ink\)", content);
             Assert.DoesNotContain(" rg ", content);
         }
 
