@@ -652,7 +652,7 @@ namespace ibex4.formattingobjects
 		{
 			int preferred_value;
 			preferred_value = opt_prop.getMps(this);
-			preferred_value += getBorderAndPaddingBlock();
+			preferred_value += getBorderAndPaddingInline();
 			if (allocation_inline_progression_dimension
 				< preferred_value) 
 			{
