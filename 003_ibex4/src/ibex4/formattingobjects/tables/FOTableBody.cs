@@ -629,8 +629,7 @@ internal class FOTableBody : BlockLevelNode, AnObjectWithBorders, ICloneable, Su
             for (int i = 0; i < count; i++)
             {
                 // Each removal takes from the same index, so later rows shift down into it.
-                // Removal stops once the loop counter reaches the current row count.
-                if (i < _rows.size())
+                if (after < _rows.size())
                 {
                     _rows.remove_at(after);
                 }
