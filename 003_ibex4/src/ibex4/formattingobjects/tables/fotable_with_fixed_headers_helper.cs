@@ -78,7 +78,7 @@ public SolutionHelperAdaptor_FOTable_Fixed_Collapsed(FOTableWithFixedHeaders blo
 
 /// <summary>
 /// Collapses the after border of the head's last row again, against the footer if there is one. The
-/// size is then recalculated upward through the row, its body, and the given table. Returns early
+/// size is then recalculated upward through the row, its body, and the head. Returns early
 /// if head or stack is null, or if head or its last body is empty.
 /// </summary>
 public static void postSplitProcessing_recollapseLastBorder(RenderingContext rc, AreaStack stack, FOTable table, FOTable head) {
@@ -114,7 +114,7 @@ public static void postSplitProcessing_recollapseLastBorder(RenderingContext rc,
   }
   last_row.recalculate_own_block_progression_dimension(rc);
   last_body.recalculate_own_block_progression_dimension(rc);
-  table.recalculate_own_block_progression_dimension(rc);
+  head.recalculate_own_block_progression_dimension(rc);
 }
 
 public override void postSplitProcessing(

@@ -56,8 +56,7 @@ public override void postSplitProcessing(
   int current_column_number
 ) {
   // The header and footer found for the head's last row are re-parented to the head before border
-  // recollapse, so the resolver reads the head's borders. The fixed-table routine is reused, with
-  // _var_table as the table whose size is recalculated.
+  // recollapse, so the resolver reads the head's borders. The fixed-table routine is reused.
   FOTableWithVariableHeaders table = (FOTableWithVariableHeaders) head; 
   FOTableHeader header = table.getHeader();
   if (header != null) header.setParent(table);  
