@@ -36,7 +36,8 @@ namespace ibex4.formattingobjects.inline
                     loadShaping();
                 }
             }
-            // Returns false when the plug-in is unavailable or its shaper cannot be created.
+            // Returns false when the plug-in is unavailable, its shaper cannot be created or the
+            // call fails.
             if (_ibexShapingInstalled == installed.no) {
 				return false;  // failure
 			}
@@ -92,11 +93,12 @@ namespace ibex4.formattingobjects.inline
                         };
 
                     // An exception from the plug-in is logged and not rethrown, and the method
-                    // still returns true.
+                    // returns false.
                     _methodInfo.Invoke(_impl, invokeArgs);
 				}
 				catch (Exception e) {
 					Logger.getLogger().warning(e.GetType().Name + " executing method implementation in IbexShaping, shaping will be disabled", e);
+					return false;  // failure
 				}
 			}
 			return true;
