@@ -79,6 +79,18 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void JustifiedHebrewParagraphLeavesItsLastLineUnstretched()
+        {
+            var doc = new FODocument();
+            doc.setNonRegistryFontIdentifier("J13 Path Sans", false, false, true, Dir + "DejaVuSans.ttf");
+            string hebrew = string.Join(" ", Enumerable.Repeat("\u05e9\u05dc\u05d5\u05dd \u05e2\u05d5\u05dc\u05dd", 14));
+            double[] lines = LineWidths(Run(doc, "J13 Path Sans", "<fo:block text-align='justify'>" + hebrew + "</fo:block>"));
+            Assert.Equal(3, lines.Length); // reordered by the bidi algorithm into new lines
+            Assert.All(lines.Take(2), w => Assert.InRange(w, 299, 300.01));
+            Assert.InRange(lines[2], 200, 280); // the last line keeps its own word spaces
+        }
+
+        [Fact]
         public void WholeFontWhenSubsettingIsOffAndNoKerningWhenDisabled()
         {
             var doc = new FODocument();
