@@ -705,9 +705,6 @@ namespace ibex4.formattingobjects.inline
         {
             allocation_inline_progression_dimension = mps;
 
-            _image_width_scaled = mps;
-            adjustImageScaleWidthForBorders();
-
             double r = getScaledAspectRatio();
             if (r == 0)
             {
@@ -718,6 +715,9 @@ namespace ibex4.formattingobjects.inline
             {
                 r = (_image_width_unscaled) / (double)_image_height_unscaled;
             }
+
+            _image_width_scaled = mps;
+            adjustImageScaleWidthForBorders();
 
             if (r != 0)
             {
