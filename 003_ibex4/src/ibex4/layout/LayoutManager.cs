@@ -164,12 +164,12 @@ namespace ibex4.layout {
 						if (float_on_starts_side_1 != null) {
 							// The float's bottom is its top offset plus its height; the block is
 							// pushed down so it starts one unit below that bottom, e.g. float top
-							// 100, height 50, block at 120 gives a shift of 120-150+1 = -29 added
+							// 100, height 50, block at 120 gives a shift of 150-120+1 = 31 added
 							// to the top edge.
 							int bottom_of_float_in_ref_area =  float_on_starts_side_1.getCumulativeOffsetFromReferenceAreaV(stack)
 								 + float_on_starts_side_1.allocation_block_progression_dimension;
 							int block_start_in_ref_area =  block.getCumulativeOffsetFromReferenceAreaV(stack);
-							int tmpint2 =  block_start_in_ref_area - bottom_of_float_in_ref_area + 1;
+							int tmpint2 =  bottom_of_float_in_ref_area - block_start_in_ref_area + 1;
 							block.allocation_offset_top_edge +=  tmpint2;
 						}
 					}
