@@ -60,7 +60,7 @@ namespace xslfo.utils
             @"^bold$|^bolder$|^lighter$|^100$|^200$|^300$|^400$|^500$|^600$|^700$|^800$|900$|^inherit$";
 
         public const String ColorRGB =
-            @"transparent|aqua|orange|black|blue|fuchsia|gray|green|lime|maroon|navy|olive|purple|red|silver|teal|white|yellow|#[0-9a-fA-F]+|rgb\(*\)";
+            @"transparent|aqua|orange|black|blue|fuchsia|gray|green|lime|maroon|navy|olive|purple|red|silver|teal|white|yellow|#[0-9a-fA-F]+|rgb\(.*\)";
 
         public const String ColorCMYK = @"rgb-icc\(.*\)";
         /// <summary>
@@ -95,7 +95,7 @@ namespace xslfo.utils
         public const String BorderStyle = @"none|hidden|dotted|dashed|solid|double|groove|ridge|inset|outset";
 
         public const String PercentageInString = @"-?\d+(\.\d*)?|\.\d+%";
-        public const String SinglePercentage = @"^-?\d+(\.\d*)?|\.\d+%$";
+        public const String SinglePercentage = @"^(?:-?\d+(\.\d*)?|\.\d+)%$";
         public const String PercentagePercentage = @"-?\d+(\.\d*)?|\.\d+%\s+-?\d+(\.\d*)?|\.\d+%";
 
         public const String SingleLength = @"^-?\d+(\.\d*)?|\.\d+$|" +
