@@ -41,9 +41,7 @@ namespace ibex4.utils.absolute
 
   public void setWidth()
   {
-   // Unlike the other width setters, this one shifts x by the block progression dimension, not the
-   // inline one.
-   _block.content_x = _block.content_x + _block.content_block_p_d - _width;
+   _block.content_x = _block.content_x + _block.content_inline_progression_dimension - _width;
    _block.content_inline_progression_dimension = _width;
   }
 
