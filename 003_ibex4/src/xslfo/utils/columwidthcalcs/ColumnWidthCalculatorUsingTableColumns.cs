@@ -56,8 +56,7 @@ namespace xslfo.utils.columwidthcalcs {
                warning.Append("fo:table-column").Append(" element has no ").Append(Ids.names[COLUMN_WIDTH]).Append(" attribute");
                Logger.getLogger().warning(warning.ToString());
 
-               // A column without column-width is given 3cm and placed in the first slot.
-               lColumnIndexStartCountingAt1 = 1;
+               // A column without column-width is given 3cm and keeps its slot.
                colWidth = "3cm";
             }
 
@@ -142,12 +141,12 @@ namespace xslfo.utils.columwidthcalcs {
             }
          }
          {
-            // Free space can be negative here; proportional columns would then get negative
-            // widths.
+            // Free space can be negative here; proportional columns then get zero width.
             int freePagePs = (maxAvailableColumnWidth - totalFixedWidth);
             if (freePagePs < 0 && columnsWithProportionalWidthSpecification.Count > 0)
             {
                Logger.getLogger().warning("fo:table element has fixed width fo:table-column attributes equalling '" + totalFixedWidth + "', available space is only '" + maxAvailableColumnWidth + "' and proportional width columns have no available space");
+               freePagePs = 0;
             }
 
             
