@@ -252,13 +252,14 @@ namespace xslfo.utils.creators
 			}
 
 			// Tiling restarts from zero along the repeated axis and keeps the computed offset on
-			// the other axis. A zero-sized image dimension would make these loops never end.
+			// the other axis. A zero-sized image dimension stops after one tile.
 			if ("repeat-y".Equals(repeats))
 			{
 				py = 0;
 				while (py < _source.area_blockProgressionDimension)
 				{
 					putImage(rc, image, px + leftWidth, py + topWidth, prior);
+					if (iy == 0) break;
 					py += iy;
 				}
 			}
@@ -268,6 +269,7 @@ namespace xslfo.utils.creators
 				while (px < _source.area_inlineProgressionDimension)
 				{
 					putImage(rc, image, px + leftWidth, py + topWidth, prior);
+					if (ix == 0) break;
 					px += ix;
 				}
 			}
@@ -281,8 +283,10 @@ namespace xslfo.utils.creators
 					while (px < _source.area_inlineProgressionDimension)
 					{
 						putImage(rc, image, px + leftWidth, py + topWidth, prior);
+						if (ix == 0) break;
 						px += ix;
 					}
+					if (iy == 0) break;
 					py += iy;
 				}
 			}
