@@ -218,6 +218,30 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void BlockTooWideBesideASideFloatStartsBelowIt()
+        {
+            foreach (string side in new[] { "start", "end" })
+            {
+                var pdf = Render("<fo:block>Top <fo:float float='" + side + "'><fo:block-container inline-progression-dimension='60mm' block-progression-dimension='100pt'><fo:block>Flo</fo:block>"
+                    + "</fo:block-container></fo:float>text</fo:block><fo:block intrusion-displace='block' inline-progression-dimension='160mm'>Wide block</fo:block>");
+                Assert.Equal(At(pdf, "Flo")[1] - 100, At(pdf, "Wide")[1], 1); // right under the float's 100pt, not above it or further down
+            }
+        }
+
+        [Fact]
+        public void ASecondEndFloatOnALineNarrowsThatLineToo()
+        {
+            string flot(string s) => "<fo:float float='end'><fo:block-container inline-progression-dimension='50pt'><fo:block>" + s + "</fo:block></fo:block-container></fo:float>";
+            var pdf = Pdf.Generate("<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='300pt' page-height='400pt' margin='20pt'>"
+                + "<fo:region-body/></fo:simple-page-master></fo:layout-master-set><fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block>Aa " + flot("FA") + "Bb " + flot("FB")
+                + "one two three four five six seven eight nine ten eleven twelve</fo:block></fo:flow></fo:page-sequence></fo:root>");
+            string streams = string.Concat(pdf.Streams());
+            Assert.Equal(280 - 100, At(pdf, "FB")[0], 1); // FB stands left of FA at the body's end
+            Assert.Matches(@"Tm\[\(six\)", streams); // the first line stops before FB: "six" would run into it
+            Assert.DoesNotContain("(six)", Regex.Match(streams, @"\[\(Aa\)[^\]]*\]").Value);
+        }
+
+        [Fact]
         public void InlineContainerBorderSurroundsItsWidth()
         {
             var pdf = Render("<fo:block>Text <fo:inline-container inline-progression-dimension='25mm' border='1pt solid red'><fo:block>In</fo:block></fo:inline-container></fo:block>");
