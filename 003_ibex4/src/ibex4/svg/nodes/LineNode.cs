@@ -42,13 +42,13 @@ namespace ibex4.svg.nodes {
         }
 
         /// <summary>
-        /// The start angle points backwards from the end point to the start, opposite to the end
-        /// angle; for example (0,0) to (10,0) gives 180.
+        /// The start angle runs along the line like the end angle; for example (0,0) to (10,0)
+        /// gives 0.
         /// </summary>
         public float getOrientStartAngle() {
             SvgPoint start = new SvgPoint(getX2(), getY2());
             SvgPoint end = new SvgPoint(getX1(), getY1());
-            return getAngleFrom2Points(start, end);
+            return getAngleFrom2Points(end, start);
         }
 
         public override string getTypeName() {
