@@ -389,7 +389,7 @@ namespace ibex4.svg.nodewriters
 
 
 			// 5) write the relevant contents of the <text> element
-			if (node.getZIndex() == z_index)
+			if (node.getZIndex() == z_index && !"none".Equals(node.getString("display")))
 			{
 				write_children(rend, node, z_index, first_pass);
 			}
