@@ -373,7 +373,7 @@ namespace ibex4.svg.paths {
 				x += _x;
 				y += _y;
 			}
-			if (_control_pt2 == null)
+			if (_control_pt2 == null || empty() || !(_parts.last() is GPCurveTo))
 			{
 				_control_pt2 = new SvgPoint(_x, _y);
 			}
