@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using ibex4.imageloaders;
 using ibex4.svg;
 using ibex4.svg.nodes;
@@ -67,6 +68,47 @@ namespace ibex4.Tests
             node.setAttribute("d", d);
             var path = new PathNodeWriter().getGraphicsPath(null, node);
             Assert.Equal(parts, string.Join(" ", path.getParts().Cast<GPPart>().Select(Part)));
+        }
+
+        /// <summary>Renders an inline SVG drawing through FODocument; the PDF, and the text of its streams.</summary>
+        static (Pdf pdf, string streams) Draw(string svg)
+        {
+            Pdf p = Pdf.Generate("<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='400pt' page-height='500pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set>"
+                + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block><fo:instream-foreign-object>"
+                + "<svg xmlns='http://www.w3.org/2000/svg' xmlns:xlink='http://www.w3.org/1999/xlink' width='100' height='50'>" + svg
+                + "</svg></fo:instream-foreign-object></fo:block></fo:flow></fo:page-sequence></fo:root>");
+            return (p, string.Join("\n", p.Streams()));
+        }
+
+        [Fact]
+        public void SvgPathGoingOnAfterACloseIsDrawn()
+        {
+            var run = Task.Run(() => Draw("<path d='M0 0 L10 0 L10 10 Z L0 10 Z' fill='red'/>"));
+            Assert.True(run.Wait(TimeSpan.FromSeconds(60)), "rendering the path did not finish");
+            Assert.Contains("1 0 0 rg 0 0 m  10 0 l  10 10 l  h 0 10 l  h f", run.Result.streams);
+        }
+
+        [Fact]
+        public void SvgFillWithOpacityZeroIsPaintedTransparent()
+        {
+            var (p, s) = Draw("<rect x='10' y='10' width='30' height='20' fill='red' fill-opacity='0'/>");
+            Assert.Matches(@"/ca 0\s", p.Raw);
+            Assert.Matches(@"/\w+ gs\s+1 0 0 rg 10 10 m", s);
+        }
+
+        [Fact]
+        public void SvgGroupWithDisplayNoneIsNotDrawn()
+        {
+            string s = Draw("<g display='none'><rect width='10' height='10' fill='red'/></g><rect x='20' width='10' height='10' fill='blue'/>").streams;
+            Assert.DoesNotContain("1 0 0 rg", s);
+            Assert.Contains("0 0 1 rg 20 0 m", s);
+        }
+
+        [Fact]
+        public void SvgTrefDrawsTheReferencedText()
+        {
+            Pdf p = Draw("<defs><text id='t1'><tspan>Referenced</tspan></text></defs><text x='10' y='30' font-family='Helvetica'>See <tref xlink:href='#t1'/></text>").pdf;
+            Assert.Contains("SeeReferenced", p.Text.Replace(" ", ""));
         }
 
         [Theory]
