@@ -418,12 +418,19 @@ namespace ibex4.parser2 {
                 shift();
                 return;
             }
-            if (op.precedence>current.precedence) {
-                reduce(false);
-                shift();
-                return;
-            }
             reduce(false);
+            // Operators below that bind at least as tightly are reduced too, so "a - b * c + d"
+            // applies the subtraction before the addition is shifted.
+            while (!_operators.empty()) {
+                op=_operators.peek();
+                if (op.classification!=eOperatrClassifictn.infix&&op.classification!=eOperatrClassifictn.prefix) {
+                    break;
+                }
+                if (op.precedence<current.precedence) {
+                    break;
+                }
+                reduce(false);
+            }
             shift();
         }
         /// <summary>
