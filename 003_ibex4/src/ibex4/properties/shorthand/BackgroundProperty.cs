@@ -23,7 +23,7 @@ namespace ibex4.properties.shorthand {
             RegexWrapper colors=factory.make(
                 "black|silver|gray|white|maroon|red|purple|fuchsia|green|lime|navy|olive|blue|teal|aqua|lightgray|lightgrey|pink|orange|magenta|cyan|transparent|yellow|#[0-9a-fA-F]+|rgb\\(.*\\)");
             RegexWrapper colorsrgbicc=factory.make("rgb-icc\\(.*\\)");
-            RegexWrapper repeats=factory.make("repeat|repeat-x|repeat-y|no-repeat");
+            RegexWrapper repeats=factory.make("repeat-x|repeat-y|no-repeat|repeat");
             RegexWrapper url=factory.make("^url\\(\\s*(['|\"]?)(.*)\\1\\s*\\)$");
             RegexWrapper attachments=factory.make("scroll|fixed");
             // A url or rgb() with spaces inside is split into several words here, and the pieces
