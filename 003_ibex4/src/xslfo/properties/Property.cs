@@ -567,7 +567,7 @@ namespace xslfo.properties
                         }
                         else
                         {
-                            container = getParentWhichIsHigherThanWhereWeInheritedPropertyFrom(container);
+                            container = (this is FontSizeProperty) ? getParentWhichIsHigherThanWhereWeInheritedPropertyFrom(container) : container;
                             if (container == null)
                             {
                                 val = 12;
