@@ -57,7 +57,8 @@ namespace ibex4.properties {
     /// result computed for another container.
     /// </summary>
     public virtual void set(ePropertyType type, string specified) {
-      if (_type == ePropertyType.expression) {
+      // An expression never parsed has no original text, so a value set before any read is kept.
+      if (_type == ePropertyType.expression && _originalSpecified != null) {
         _originalType = ePropertyType.expression;
       }
 
