@@ -154,7 +154,7 @@ namespace ibex4.properties.bases
             {
                 if (rc == null)
                 {
-                    set(ePropertyType.length_em, "1.2em");
+                    set(ePropertyType.length_em, "1.2");
                 }
                 else
                 {
