@@ -176,7 +176,8 @@ namespace ibex4.parser2
 							value *= 28344.67F;
 							break;
 						case eUnits.PX:
-							value *= 0.028F;
+							// One px is 0.75 pt (as Property.getMps reads it), so one cm is about 37.795 px.
+							value *= 37.795277F;
 							break;
 						case eUnits.PT:
 							value *= 28.34467F;
