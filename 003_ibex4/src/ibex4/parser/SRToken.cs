@@ -93,8 +93,7 @@ internal class SRToken {
 	}
 	
 	/// <summary>
-	/// Only STRING tokens are rewritten. An empty string becomes 0 milli-points, but the suffix
-	/// checks still run afterwards.
+	/// Only STRING tokens are rewritten. An empty string becomes 0 milli-points.
 	/// </summary>
 	private void convertFromString() {
 		if(this.units!=eUnits.STRING) {
@@ -103,6 +102,7 @@ internal class SRToken {
 		if(StringHelper.empty(this.chars)) {
 				this.units = eUnits.MPS;
 				this.value = 0;
+				return;
 			}
 		removeUnitsAndSetValue("em");
 		removeUnitsAndSetValue("cm");
@@ -113,15 +113,15 @@ internal class SRToken {
 		removeUnitsAndSetValue("px");
 	}
 	/// <summary>
-	/// Strips a unit suffix and stores the number. Every suffix, em and px included, is labelled PT
-	/// without scaling; a parse failure leaves chars trimmed but value and units unchanged.
+	/// Strips a unit suffix and stores the number in the unit that suffix names; a parse failure
+	/// leaves chars trimmed but value and units unchanged.
 	/// </summary>
 	private void removeUnitsAndSetValue(String ending) {
 		if(this.chars.EndsWith(ending)) {
 				try {
 						this.chars = this.chars.Substring(0, (this.chars.Length - ending.Length));
 						this.value = Convert.ToSingle(this.chars, ByteHelper.NZFormat);
-						this.units = eUnits.PT;
+						this.units = (eUnits)Enum.Parse(typeof(eUnits), ending, true);
 				} catch(Exception) {
 					}
 			}
@@ -183,7 +183,8 @@ internal class SRToken {
 						// every browser is different:
 						// http://www.w3.org/MarkUp/html-spec/html-spec_13.html#SEC13.12
 						case eUnits.PX:
-							this.value = this.value * (float)0.028;
+							// One px is 0.75 pt (as Property.getMps reads it), so one cm is about 37.795 px.
+							this.value = this.value * (float)37.795277;
 							break;
 
 						case eUnits.PT:
@@ -254,14 +255,14 @@ internal class SRToken {
 		if(str.EndsWith("px")) {
 				return new SRToken(eTokenType.NUMBER, eUnits.PX, str, parseToFloat(str.Substring(0, (str.Length) - "px".Length)));
 			}
-		if(str.EndsWith("pt")) {
+		if(str.EndsWith("pt") && _reNumbers.IsMatch(str.Substring(0, (str.Length) - "pt".Length))) {
 				return new SRToken(eTokenType.NUMBER, eUnits.PT, str, parseToFloat(str.Substring(0, (str.Length) - "pt".Length)));
 			}
 		/// functions
 		if("min".Equals(str)) {
 				return new SRFunctionTokenMin();
 			}
-		if(str.EndsWith("in")) {
+		if(str.EndsWith("in") && _reNumbers.IsMatch(str.Substring(0, (str.Length) - "in".Length))) {
 				return new SRToken(eTokenType.NUMBER, eUnits.IN, str, parseToFloat(str.Substring(0, (str.Length) - "in".Length)));
 			}
 		if(str.EndsWith("pc")) {
