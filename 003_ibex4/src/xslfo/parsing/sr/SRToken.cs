@@ -128,7 +128,8 @@ namespace xslfo.parsing.sr {
 						case eUnits.IN: this.value = this.value / 2.54f; break;
 						// 1cm is about 28.34467pt, so 28344.67 mps.
 						case eUnits.MPS: this.value = this.value * 28344.67f; break;
-						case eUnits.PX: this.value = this.value * 0.028f; break;
+						// One px is 0.8pt (as Property.getMps reads it), so 1cm is about 35.433px.
+						case eUnits.PX: this.value = this.value * 35.433071f; break;
 						case eUnits.PT: this.value = this.value * 28.34467f; break;
 						default: throw new TORBERAException("Cannot convert units");
 					}
@@ -174,7 +175,7 @@ namespace xslfo.parsing.sr {
 				return new SRToken(TK.NUMBER, eUnits.PX, str,
 					parseToFloat(str.Substring(0, str.Length - "px".Length)));
 			}
-			if (str.EndsWith("pt")) {
+			if (str.EndsWith("pt") && _reNumbers.IsMatch(str.Substring(0, str.Length - "pt".Length))) {
 				return new SRToken(TK.NUMBER, eUnits.PT, str,
 					parseToFloat(str.Substring(0, str.Length - "pt".Length)));
 			}
@@ -233,9 +234,8 @@ namespace xslfo.parsing.sr {
 
 				str = str.Substring(0, str.Length - 2);
 				float fnum = parseToFloat(str) * fsize;
-				// The result is truncated to an integer number of points, so 1.5em at 11pt gives
-				// 16pt, not 16.5pt.
-				return new SRToken(TK.NUMBER, eUnits.PT, str, (int)fnum);
+				// The fraction is kept, so 1.5em at 11pt gives 16.5pt.
+				return new SRToken(TK.NUMBER, eUnits.PT, str, fnum);
 			}
 			else if ("-".Equals(str)) {
 				// The parser state decides whether a minus or plus is a sign or an infix operator;
