@@ -654,6 +654,11 @@ namespace xslfo.parsing.sr {
 
 		public override void evaluate(ShiftReduceParser parser, System.Collections.Stack operands) {
 			ObjectWithAttributes owa = parser.getContainer();
+			if (owa == null) {
+				Logger.getLogger().severe("label-end has no container");
+				operands.Push(new SRToken(TK.NUMBER, eUnits.MPS, "", 0));
+				return;
+			}
 
 			// go up to enclosing fo:list-block and determine the distance-between-starts
 			// go up further until we find a refarea and then reference the contents.width
