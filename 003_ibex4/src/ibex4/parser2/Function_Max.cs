@@ -166,6 +166,12 @@ namespace ibex4.parser2
 	    public override void evaluate( ShiftReduceParser parser, OperandStack operands )
 		{
             ObjectWithAttributes currentFO = parser.getContainer();
+            if (currentFO == null)
+            {
+                Logger.getLogger().severe("label-end has no container");
+                operands.push(new Token(eTokenType.NUMBER, eUnits.MPS, "", 0));
+                return;
+            }
             ObjectWithAttributes currentFOOrNeighbour = currentFO;
             ObjectWithAttributes referenceArea = currentFO;
 
