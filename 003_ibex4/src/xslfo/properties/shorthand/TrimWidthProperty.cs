@@ -4,13 +4,13 @@ namespace xslfo.properties.shorthand {
     using xslfo.logical;
 
     /// <summary>
-    /// Four-part expander over the trim-width sides, with the same before, after, start, end order
+    /// Four-part expander over the trim-width sides, with the same before, end, after, start order
     /// listed twice as for bleed width.
     /// </summary>
     class TrimWidthProperty : FourPartPropertyExpander {
-        public TrimWidthProperty() : base((Int16)PropertyNumbers.TRIM_WIDTH_BEFORE, (Int16)PropertyNumbers.TRIM_WIDTH_AFTER, (Int16)PropertyNumbers.TRIM_WIDTH_START,
-                (Int16)PropertyNumbers.TRIM_WIDTH_END, (Int16)PropertyNumbers.TRIM_WIDTH_BEFORE, (Int16)PropertyNumbers.TRIM_WIDTH_AFTER, 
-                (Int16)PropertyNumbers.TRIM_WIDTH_START, (Int16)PropertyNumbers.TRIM_WIDTH_END, 
+        public TrimWidthProperty() : base((Int16)PropertyNumbers.TRIM_WIDTH_BEFORE, (Int16)PropertyNumbers.TRIM_WIDTH_END, (Int16)PropertyNumbers.TRIM_WIDTH_AFTER,
+                (Int16)PropertyNumbers.TRIM_WIDTH_START, (Int16)PropertyNumbers.TRIM_WIDTH_BEFORE, (Int16)PropertyNumbers.TRIM_WIDTH_END, 
+                (Int16)PropertyNumbers.TRIM_WIDTH_AFTER, (Int16)PropertyNumbers.TRIM_WIDTH_START, 
                 PrecisionLevels.TRIM_WIDTH) {
         }
 
