@@ -87,10 +87,10 @@ namespace ibex4.properties.shorthand
     class PageBreakBeforeProperty : PageBreakExpanderProperty
     {
         /// <summary>
-        /// This writes keep-with-next just as page-break-after does.
+        /// This writes keep-with-previous, where page-break-after writes keep-with-next.
         /// </summary>
         public PageBreakBeforeProperty() :base((short)Ids.BREAK_BEFORE,
-            (short)Ids.KEEP_WITH_NEXT, PrecisionLevels.PAGE_BREAK_BEFORE){}
+            (short)Ids.KEEP_WITH_PREVIOUS, PrecisionLevels.PAGE_BREAK_BEFORE){}
 
         /// <summary>
         /// Get our name
@@ -134,17 +134,17 @@ namespace ibex4.properties.shorthand
         }
 
         /// <summary>
-        /// Only "auto" and "avoid" are accepted, and both set keep-with-next.
+        /// Only "auto" and "avoid" are accepted, and both set keep-together.
         /// </summary>
         public override void createRealProperties(RenderingContext rc, ObjectWithAttributes container, string s)
         {
             if ("auto".Equals(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.KEEP_WITH_NEXT, @"auto", PrecisionLevels.PAGE_BREAK_INSIDE);
+                setAttributeIfNotAlreadySet(rc, container, (short)Ids.KEEP_TOGETHER, @"auto", PrecisionLevels.PAGE_BREAK_INSIDE);
         }
             else if ("avoid".Equals(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.KEEP_WITH_NEXT, @"always", PrecisionLevels.PAGE_BREAK_INSIDE);
+                setAttributeIfNotAlreadySet(rc, container, (short)Ids.KEEP_TOGETHER, @"always", PrecisionLevels.PAGE_BREAK_INSIDE);
         }
             else 
             {
