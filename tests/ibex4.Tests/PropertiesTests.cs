@@ -42,6 +42,9 @@ namespace ibex4.Tests
         [InlineData("start-indent='-(-1em) + 2pt'", "12 0 Helv 10 A")]
         [InlineData("start-indent='abs(-5pt) + round(2.6) * 1pt + min(3pt, 4pt)'", "11 0 Helv 10 A")]
         [InlineData("start-indent='from-parent(font-size) * 2'", "20 0 Helv 10 A")]
+        [InlineData("start-indent='10pt - 2pt * 3 + 1pt'", "5 0 Helv 10 A")]
+        [InlineData("start-indent='2.54cm + 1in'", "144 0 Helv 10 A")]
+        [InlineData("start-indent='1.25em + 0pt'", "12.5 0 Helv 10 A")]
         public void ExpressionsAndPercentagesEvaluateToLengths(string attributes, string placed)
         {
             Assert.Equal(placed, Placed("<fo:block " + attributes + ">A</fo:block>"));
@@ -95,6 +98,38 @@ namespace ibex4.Tests
             string s = Render("<fo:block border-style='wavy' border-width='1pt' border-color='red'>A</fo:block>");
             Assert.DoesNotContain(" RG", s);
             lock (Log.Messages) Assert.Contains(Log.Messages, m => m != null && m.Contains("'wavy'") && m.Contains("using value 'none'"));
+        }
+
+        [Fact]
+        public void BackgroundPositionShorthandTakesOneOrTwoLengths()
+        {
+            string png;
+            using (var b = new System.Drawing.Bitmap(40, 20))
+            using (var m = new MemoryStream())
+            {
+                b.SetResolution(72, 72);
+                b.Save(m, System.Drawing.Imaging.ImageFormat.Png);
+                png = System.Convert.ToBase64String(m.ToArray());
+            }
+            string Drawn(string position) => Regex.Match(Render("<fo:block block-progression-dimension='100pt' background-repeat='no-repeat' background-image='url(data:image/png;base64," + png + ")' background-position='" + position + "'>A</fo:block>"), @"40 0 0 20 [-\d.]+ [-\d.]+ cm").Value;
+            Assert.Equal("40 0 0 20 10 260 cm", Drawn("10pt 20pt"));
+            Assert.Equal("40 0 0 20 50 240 cm", Drawn("50pt"));
+        }
+
+        [Fact]
+        public void PageBreakAvoidKeepsTogetherOrWithThePrevious()
+        {
+            static string Blocks(string w, int n) => string.Concat(Enumerable.Range(1, n).Select(i => "<fo:block>" + w + i + "</fo:block>"));
+            static string Fo(string flow) => "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='200pt' page-height='300pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set>"
+                + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body' font-family='Helvetica' font-size='10pt' line-height='12pt'>" + flow + "</fo:flow></fo:page-sequence></fo:root>";
+            // 25 lines fill a page: b1-b5 fit after a20, and keeping them together does not move them with c1
+            var inside = Pdf.Generate(Fo(Blocks("a", 20) + "<fo:block page-break-inside='avoid'>" + Blocks("b", 5) + "</fo:block>" + Blocks("c", 5))).PageStrings();
+            Assert.Contains("b1", inside[0]);
+            Assert.Contains("c1", inside[1]);
+            // avoid before a block keeps b1 with a20, and the block may still break
+            var before = Pdf.Generate(Fo(Blocks("a", 20) + "<fo:block page-break-before='avoid'>" + Blocks("b", 10) + "</fo:block>")).PageStrings();
+            Assert.Contains("b1", before[0]);
+            Assert.Contains("b10", before[1]);
         }
 
         [Theory]
