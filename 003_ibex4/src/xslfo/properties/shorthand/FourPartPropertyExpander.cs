@@ -49,16 +49,16 @@ namespace xslfo.properties.shorthand
 		public override void  createRealProperties(RenderingContext rc, ObjectWithAttributes container, System.String s)
 		{
 			
-			// split the pieces
-			System.String[] args = RegexWrapper.Split(s, " ");
+			// split the pieces; repeated, leading and trailing spaces add no pieces
+			System.String[] args = s.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			
 			// 1> 1 argument indicates that all 4 properties should be set to the same value
-			if (args.Length == 1)
+			if (args.Length <= 1)
 			{
-				setAttributeIfNotAlreadySet(rc, container, _idOfTopProperty, _idOfBeforeProperty, s, _precisionLevel);
-				setAttributeIfNotAlreadySet(rc, container, _idOfRightProperty, _idOfEndProperty, s, _precisionLevel);
-				setAttributeIfNotAlreadySet(rc, container, _idOfBottomProperty, _idOfAfterProperty, s, _precisionLevel);
-				setAttributeIfNotAlreadySet(rc, container, _idOfLeftProperty, _idOfStartProperty, s, _precisionLevel);
+				setAttributeIfNotAlreadySet(rc, container, _idOfTopProperty, _idOfBeforeProperty, s.Trim(), _precisionLevel);
+				setAttributeIfNotAlreadySet(rc, container, _idOfRightProperty, _idOfEndProperty, s.Trim(), _precisionLevel);
+				setAttributeIfNotAlreadySet(rc, container, _idOfBottomProperty, _idOfAfterProperty, s.Trim(), _precisionLevel);
+				setAttributeIfNotAlreadySet(rc, container, _idOfLeftProperty, _idOfStartProperty, s.Trim(), _precisionLevel);
 				return ;
 			}
 			
