@@ -127,7 +127,7 @@ namespace xslfo.xml
 				if ( c == '\n')
 				{
 					output[outputLen++] = c;
-					afterLinefeed = false;
+					afterLinefeed = true;
 				}
 				else if ( ! CharHelper.IsWhiteSpace(c))
 				{
@@ -166,7 +166,12 @@ namespace xslfo.xml
 					continue;
 				}
 				// afterLineFeed == true
-				if ( ! CharHelper.IsWhiteSpace(c))
+				if ( c == '\n')
+				{
+					output[outputPos--] = c;
+					outputLen++;
+				}
+				else if ( ! CharHelper.IsWhiteSpace(c))
 				{
 					output[outputPos--] = c;
 					outputLen++;
@@ -211,12 +216,14 @@ namespace xslfo.xml
 					return applyWhitespaceTreatment_ignore_if_after_linefeed(input,inputLen,output);
 				case eWhitespaceTreatment.ignore_if_before_linefeed :
 					return applyWhitespaceTreatment_ignore_if_before_linefeed(input,inputLen,output);
-				// The surrounding case and any unknown value take the after-linefeed path only.
+				// The surrounding case and any unknown value take the after-linefeed pass into a
+				// copy, then the before-linefeed pass into output.
 				case eWhitespaceTreatment.ignore_if_surrounding_linefeed :
 				default:
-					int l= applyWhitespaceTreatment_ignore_if_after_linefeed(input,inputLen,output);
+					char[] copy = new char[inputLen];
+					int l= applyWhitespaceTreatment_ignore_if_after_linefeed(input,inputLen,copy);
 					if ( 0 == l ) return 0;
-					return l;
+					return applyWhitespaceTreatment_ignore_if_before_linefeed(copy,l,output);
 			}
 		}
 		
