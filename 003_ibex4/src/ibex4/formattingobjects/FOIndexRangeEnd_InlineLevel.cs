@@ -1,4 +1,6 @@
+using ibex4.destinations.pdf.writers;
 using ibex4.formattingobjects.inline;
+using ibex4.interfaces;
 using ibex4.renderer;
 
 namespace ibex4.formattingobjects
@@ -26,6 +28,11 @@ namespace ibex4.formattingobjects
         public override bool getIsWhitespace()
         {
             return false;
+        }
+
+        public override IPDFWriter getWriter()
+        {
+            return IndexRangeEndWriter.instance();
         }
 
     }
