@@ -197,8 +197,8 @@ namespace ibex4.reading.ps
 				}
 						
 				_rc.getCurrentPageSequence().setAnyFlowsOutput (true);
-				_context.push (currentFlow);
 			}
+			_context.push (currentFlow);
 			
 			return currentFlow;
 		}
