@@ -59,10 +59,10 @@ namespace ibex4.reading.ps
                             Logger.getLogger().info("property " + Ids.names[i] + " is not applicable to a static-content");
                         }
                     }
-					// The flow is pushed onto the context only when it is newly created; a flow
-					// passed in is returned as it is.
-					_context.push(currentFlow);
 				}
+				// A flow passed in from the previous header is pushed onto this reader's own
+				// context too, so the elements of this header find their flow.
+				_context.push(currentFlow);
 				return currentFlow;
 			}
 			return null;
