@@ -266,6 +266,14 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void InlineSvgWithAnAmpersandInAnAttributeIsDrawn()
+        {
+            Pdf p = Render(NewDir(), "<fo:block><fo:instream-foreign-object><svg xmlns='http://www.w3.org/2000/svg' width='10' height='10'>"
+                + "<rect id='r&amp;d' width='5' height='5' fill='red'/></svg></fo:instream-foreign-object></fo:block>");
+            Assert.Matches(@"1 0 0 rg 0 0 m  5 0 l", Drawing(p, Draws(p).Single().name));
+        }
+
+        [Fact]
         public void MissingOrBrokenImagesAreLoggedAndTheRestRenders()
         {
             string dir = NewDir();
