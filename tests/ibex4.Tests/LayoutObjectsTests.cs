@@ -119,6 +119,17 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void IndexRangeEndedInsideTextClosesItsRange()
+        {
+            var pdf = Render("<fo:index-range-begin id='r' index-key='apple'/><fo:block>Start</fo:block><fo:block break-before='page'>Middle</fo:block>"
+                + "<fo:block break-before='page'>End here<fo:index-range-end ref-id='r'/></fo:block><fo:block break-before='page'>After</fo:block>",
+                more: "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block>apple <fo:index-page-citation-list>"
+                + "<fo:index-key-reference ref-index-key='apple'/></fo:index-page-citation-list></fo:block></fo:flow></fo:page-sequence>");
+            Assert.Equal(5, pdf.PageCount);
+            Assert.Contains("1-3", string.Concat(pdf.PageStrings()[4])); // the range ends on page 3, not at the end of the document
+        }
+
+        [Fact]
         public void BlockContainersArePlacedAbsolutelyAndRotated()
         {
             var pdf = Render("<fo:block>Before</fo:block><fo:block start-indent='20mm' space-before='30mm'>Outer<fo:block-container absolute-position='absolute' top='100mm'"
