@@ -130,6 +130,24 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void FlowMapSendsTwoFlowsIntoOneRegion()
+        {
+            string flows(params string[] n) => string.Concat(n.Select(f => "<fo:flow-name-specifier flow-name-reference='" + f + "'/>"));
+            string assign(string from, string to) => "<fo:flow-assignment><fo:flow-source-list>" + from + "</fo:flow-source-list><fo:flow-target-list>"
+                + "<fo:region-name-specifier region-name-reference='" + to + "'/></fo:flow-target-list></fo:flow-assignment>";
+            var pages = Pdf.Generate("<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='210mm' page-height='297mm'"
+                + " margin='15mm'><fo:region-body margin-top='20mm'/><fo:region-before extent='15mm'/></fo:simple-page-master><fo:flow-map flow-map-name='m'>"
+                + assign(flows("a", "b"), "xsl-region-before") + assign(flows("x", "y"), "xsl-region-body") + "</fo:flow-map></fo:layout-master-set>"
+                + "<fo:page-sequence master-reference='p' flow-map-reference='m'><fo:static-content flow-name='a'><fo:block>HeadA</fo:block></fo:static-content>"
+                + "<fo:static-content flow-name='b'><fo:block>HeadB</fo:block></fo:static-content><fo:flow flow-name='x'><fo:block>BodyX</fo:block></fo:flow>"
+                + "<fo:flow flow-name='y'><fo:block break-before='page'>BodyY</fo:block></fo:flow></fo:page-sequence></fo:root>").PageStrings();
+            Assert.Equal(2, pages.Count);
+            Assert.All(pages, p => Assert.Equal(new[] { "HeadA", "HeadB" }, p.Where(t => t.StartsWith("Head"))));
+            Assert.Contains("BodyX", pages[0]);
+            Assert.Contains("BodyY", pages[1]);
+        }
+
+        [Fact]
         public void BlockContainersArePlacedAbsolutelyAndRotated()
         {
             var pdf = Render("<fo:block>Before</fo:block><fo:block start-indent='20mm' space-before='30mm'>Outer<fo:block-container absolute-position='absolute' top='100mm'"
