@@ -311,6 +311,16 @@ namespace ibex4.logical
 					if (!rc.Settings.ThrowExceptionOnXSTLException)
 					{
 						ibex4.logging.Logger.getLogger().severe("XSLT Transformation failed(1).", e);
+						if (closeOutputStream && output_stream != null)
+						{
+							try
+							{
+								output_stream.Close();
+							}
+							catch (System.Exception)
+							{
+							}
+						}
 						return;
 					}
 					throw e;
