@@ -391,8 +391,7 @@ namespace ibex4.svg.paths {
 
 			_x = x;
 			_y = y;
-			// The quadratic control point is stored, so a following smooth quadratic reflects it.
-			_control_pt2 = new SvgPoint(_control_pt2.x, _control_pt2.y);
+			// _control_pt2 keeps the quadratic control point, so a following smooth quadratic reflects it.
 
 			return this;
 		}
