@@ -21,7 +21,7 @@ namespace ibex4.Tests
         static ImageTests() { Logger.getLogger().addHandler(new StreamHandler(Log)); }
         static string Logged => Encoding.UTF8.GetString(Log.ToArray());
 
-        const string Head = "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='400pt' page-height='500pt' margin='10pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set><fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'>";
+        internal const string Head = "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='400pt' page-height='500pt' margin='10pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set><fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'>";
 
         readonly List<string> dirs = new List<string>();
         public void Dispose() => dirs.ForEach(d => Directory.Delete(d, true));
@@ -43,7 +43,7 @@ namespace ibex4.Tests
             return Pdf.Load(Path.Combine(dir, "t.pdf"));
         }
 
-        static byte[] Pic(ImageFormat f, int w = 40, int h = 20, bool alpha = false)
+        internal static byte[] Pic(ImageFormat f, int w = 40, int h = 20, bool alpha = false)
         {
             using (var b = new Bitmap(w, h, alpha ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb))
             {

@@ -73,8 +73,7 @@ namespace ibex4.Tests
         /// <summary>Renders an inline SVG drawing through FODocument; the PDF, and the text of its streams.</summary>
         static (Pdf pdf, string streams) Draw(string svg)
         {
-            Pdf p = Pdf.Generate("<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='400pt' page-height='500pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set>"
-                + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block><fo:instream-foreign-object>"
+            Pdf p = Pdf.Generate(ImageTests.Head + "<fo:block><fo:instream-foreign-object>"
                 + "<svg xmlns='http://www.w3.org/2000/svg' xmlns:xlink='http://www.w3.org/1999/xlink' width='100' height='50'>" + svg
                 + "</svg></fo:instream-foreign-object></fo:block></fo:flow></fo:page-sequence></fo:root>");
             return (p, string.Join("\n", p.Streams()));

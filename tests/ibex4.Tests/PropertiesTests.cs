@@ -23,12 +23,10 @@ namespace ibex4.Tests
         static PropertiesTests() { Logger.getLogger().addHandler(Log); }
 
         /// <summary>The page content streams of a 200pt wide page whose flow is Helvetica 10pt.</summary>
-        static string Render(string flow)
-        {
-            string fo = "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='200pt' page-height='300pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set>"
+        static string Fo(string flow) => "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='200pt' page-height='300pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set>"
                 + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body' font-family='Helvetica' font-size='10pt'>" + flow + "</fo:flow></fo:page-sequence></fo:root>";
-            return string.Join("\n", Pdf.Generate(fo).Streams());
-        }
+
+        static string Render(string flow) => string.Join("\n", Pdf.Generate(Fo(flow)).Streams());
 
         /// <summary>Where each shown word is placed: "x depth-below-page-top font size word".</summary>
         static string Placed(string flow) => string.Join("; ", Regex.Matches(Render(flow), @"q 1 0 0 1 ([-\d.]+) ([-\d.]+) cm BT [^/]*/(\w+) ([\d.]+) Tf [^\[]*\[\((\w+)\)")
@@ -103,14 +101,7 @@ namespace ibex4.Tests
         [Fact]
         public void BackgroundPositionShorthandTakesOneOrTwoLengths()
         {
-            string png;
-            using (var b = new System.Drawing.Bitmap(40, 20))
-            using (var m = new MemoryStream())
-            {
-                b.SetResolution(72, 72);
-                b.Save(m, System.Drawing.Imaging.ImageFormat.Png);
-                png = System.Convert.ToBase64String(m.ToArray());
-            }
+            string png = System.Convert.ToBase64String(ImageTests.Pic(System.Drawing.Imaging.ImageFormat.Png));
             string Drawn(string position) => Regex.Match(Render("<fo:block block-progression-dimension='100pt' background-repeat='no-repeat' background-image='url(data:image/png;base64," + png + ")' background-position='" + position + "'>A</fo:block>"), @"40 0 0 20 [-\d.]+ [-\d.]+ cm").Value;
             Assert.Equal("40 0 0 20 10 260 cm", Drawn("10pt 20pt"));
             Assert.Equal("40 0 0 20 50 240 cm", Drawn("50pt"));
@@ -120,8 +111,6 @@ namespace ibex4.Tests
         public void PageBreakAvoidKeepsTogetherOrWithThePrevious()
         {
             static string Blocks(string w, int n) => string.Concat(Enumerable.Range(1, n).Select(i => "<fo:block>" + w + i + "</fo:block>"));
-            static string Fo(string flow) => "<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='200pt' page-height='300pt'><fo:region-body/></fo:simple-page-master></fo:layout-master-set>"
-                + "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body' font-family='Helvetica' font-size='10pt' line-height='12pt'>" + flow + "</fo:flow></fo:page-sequence></fo:root>";
             // 25 lines fill a page: b1-b5 fit after a20, and keeping them together does not move them with c1
             var inside = Pdf.Generate(Fo(Blocks("a", 20) + "<fo:block page-break-inside='avoid'>" + Blocks("b", 5) + "</fo:block>" + Blocks("c", 5))).PageStrings();
             Assert.Contains("b1", inside[0]);
