@@ -198,8 +198,9 @@ namespace xslfo.renderer
 				}
 				_currentPageSequence.setInitialPageNumberAssigned(true);
 			}
-			// lpn is read before the auto-odd and auto-even adjustments, so those adjustments only
-			// reach the following page, through the increment at the end of this method.
+			// lpn is read again after the auto-odd and auto-even adjustments, so this page carries
+			// the adjusted number.
+			lpn = getLogicalPageNumber();
 			_currentPage = new LogicalPage(rc, lpn, ppn);
 			if (_currentPageSequence != null)
 			{
