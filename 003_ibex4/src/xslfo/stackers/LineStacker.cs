@@ -323,7 +323,7 @@ namespace xslfo.stackers{
 					{
 						// Middle-aligned words are centred on the mathematical line of the block
 						// font.
-						word.textarea_offsetOfBottomDownFromLineAreaY = mathematicalLine - word.textarea_ascender;
+						word.textarea_offsetOfBottomDownFromLineAreaY = mathematicalLine + (word.textarea_ascender - word.textarea_descender) / 2;
 						break;
 					}
 					case constants.eBaseline.after_edge: // or ideographic
