@@ -1423,7 +1423,7 @@ namespace xslfo.text
 					}
 				}
 				// All of the words on the line keeptogether with or with the following line
-				if (reduceNumBy == endIndex)
+				if (reduceNumBy >= endIndex)
 				{
 					Logger.getLogger().info("all words on a line have keep-with-next/keep-with-previous");
 
