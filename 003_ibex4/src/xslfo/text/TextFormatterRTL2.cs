@@ -51,6 +51,10 @@ namespace xslfo.text
 			GenericList words = rc.getWordList();
 			GenericList formattedLines = container.getFormattedLines();
 			createWordObjects(rc, inlineProgressionDimension, container, words);
+			if (inlineProgressionDimension < 0)
+			{
+				inlineProgressionDimension = 50000;
+			}
 			applyTextTransform(rc, words);
 			applyBIDI(rc, inlineProgressionDimension, words, rc.getCurrentPage(), container, formattedLines);
 			applyAlignment(rc, inlineProgressionDimension, formattedLines);
@@ -127,8 +131,8 @@ namespace xslfo.text
 			// The formatted lines are cleared because the words now hold all the content. The bidi
 			// pass rebuilds the lines from scratch.
 			container.clearFormattedLines();
-			// This substitution only changes the local copy of the width. The value passed on to
-			// the bidi pass is not affected.
+			// This substitution only changes the local copy of the width. The caller makes the
+			// same substitution before the bidi pass.
 			if (inlineProgressionDimension < 0)
 			{
 				Logger.getLogger().warning("Block has negative width");
