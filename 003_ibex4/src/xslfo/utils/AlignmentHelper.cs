@@ -362,7 +362,7 @@ namespace xslfo.utils
                     displayAlignCenter270(comp,lines);
                 }
             }
-            else if("after".Equals(align) || "center".Equals(align)) {
+            else if(lines != null && ("after".Equals(align) || "center".Equals(align))) {
                 // In zero orientation, the gap is the last line's area_y - bpd minus content_y -
                 // content bpd. Lines move down by that gap, or by half of it for center.
                 ObjectWithAttributes o = (ObjectWithAttributes)lines.last();
