@@ -84,7 +84,6 @@ namespace xslfo.utils
 		{
 			byte[] bytes = new byte[2] { _data[pos + 1], _data[pos] };
 			ushort num = System.BitConverter.ToUInt16(bytes, 0);
-			_offset += 2;
 			return num;
 		}
 
