@@ -85,7 +85,7 @@ namespace xslfo.utils
                     int leaderMaximumCalculated = leader.getCalculatedMaxWidth();
                     int leaderNeededWidth = leaderMaximumCalculated - leader.area_inlineProgressionDimension;
                     double ratio = (double)leaderNeededWidth / (double)neededForLeaders;
-                    int addToLeaderAmount = (int)(ratio * extraSpace);
+                    int addToLeaderAmount = (int)(ratio * System.Math.Min(extraSpace, neededForLeaders));
                     leader.area_inlineProgressionDimension += addToLeaderAmount;
                     usedSpaceForLeaders += addToLeaderAmount;
                 }
