@@ -13,8 +13,8 @@ namespace xslfo.utils {
     /// </summary>
     class SpaceSpecifier : System.ICloneable {
         /// <summary>
-        /// Also copied by reference in Clone, so a clone and the original share and change one
-        /// range.
+        /// Copied into a new range in Clone, so a clone and the original change separate
+        /// ranges.
         /// </summary>
         private RangeSpecifier _range = new RangeSpecifier();
 
@@ -38,7 +38,11 @@ namespace xslfo.utils {
         }
 
         public object Clone() {
-            return MemberwiseClone();
+            SpaceSpecifier copy = (SpaceSpecifier)MemberwiseClone();
+            RangeSpecifier range = new RangeSpecifier();
+            range.add(_range);
+            copy.setRange(range);
+            return copy;
         }
 
         /// <summary>
