@@ -287,10 +287,8 @@ namespace xslfo.utils.borderresolvers {
 				this._candidates[ROW] = rowBorders.borderAfter;
 			}
 			
-			// A split cell's leading part gets a zero-width after border.
-			if (cell.hasBeenSplit() && cell.isLeadingPart() && this._candidates[CELL] != null) {
-				this._candidates[CELL].width = 0;
-			} else {
+			// A split cell's leading part puts no after border of its own into the contest.
+			if (!(cell.hasBeenSplit() && cell.isLeadingPart())) {
 				BorderTraits required = getCellBorderForRotatedCell(eBorder.after, cellRotationFromRow, cellBorders);
 				this._candidates[CELL] = required;
 			}
