@@ -440,9 +440,8 @@ namespace xslfo.utils.creators
 					startTop.x = corners.outer.left;
 					startTop.y = corners.outer.top - this.topWidth / 2;
 					XY endTop = new XY();
-					// The dashed line runs the full inline dimension from the outer left, not to
-					// outer.right, so it ignores span offsets and rotation.
-					endTop.x = startTop.x + _area.area_inlineProgressionDimension;
+					// The dashed line runs from the outer left corner to the outer right corner.
+					endTop.x = corners.outer.right;
 					endTop.y = startTop.y;
 					borderPath.moveTo(startTop).lineTo(endTop).setStrokingColor(topColor).setWidth(this.topWidth).stroke();
 					break;
@@ -569,7 +568,7 @@ namespace xslfo.utils.creators
 					startBottom.x = corners.outer.left;
 					startBottom.y = corners.outer.bottom + this.bottomWidth / 2;
 					XY endBottom = new XY();
-					endBottom.x = startBottom.x + _area.area_inlineProgressionDimension;
+					endBottom.x = corners.outer.right;
 					endBottom.y = startBottom.y;
 					borderPath.moveTo(startBottom).lineTo(endBottom).setStrokingColor(bottomColor).setWidth(this.bottomWidth).stroke();
 					break;
