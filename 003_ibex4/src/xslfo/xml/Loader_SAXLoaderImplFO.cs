@@ -114,14 +114,15 @@ namespace xslfo.xml {
 		}
 		
 		/// <summary>
-		/// Each call raises the counter twice, so successive links get numbers two apart; for
+		/// Each call that starts a link raises the counter twice, so successive links get numbers two apart; for
 		/// example, starting from 100 the first link gets 101 and the next gets 103.
 		/// </summary>
 		public void setInBasicLink(bool b,FOBasicLink linkElement)
 		{
-			_basicLinkCount++;
-			_linkdata.inLink    = true;
+			_linkdata.inLink    = b;
 			_linkdata.creator   = linkElement;
+			if (!b) return;
+			_basicLinkCount++;
 			_linkdata.number    = _basicLinkCount++;
 		}
 
