@@ -40,6 +40,9 @@ namespace shaping
                 Module1.delete((void*)(_pScriptControl));
                 Module1.delete((void*)(_pScriptState));
                 Module1.delete((void*)(_styles));
+                _pScriptControl = null;
+                _pScriptState = null;
+                _styles = null;
             }
         }
         public void Dispose() 
