@@ -41,6 +41,10 @@ namespace xslfo.text
 			// Words are built, text-transformed, placed on lines and then aligned, in that order;
 			// alignment needs the final lines, and placement needs the transformed widths.
 			createWordObjects(rc, inlineProgressionDimension, container, words);
+			if (inlineProgressionDimension < 0)
+			{
+				inlineProgressionDimension = 50000;
+			}
 			applyTextTransform(rc, words);
 			assignWordsToLines(rc, inlineProgressionDimension, container, containerFormattedLines, words);
 			applyAlignment(rc, inlineProgressionDimension, containerFormattedLines);
@@ -190,7 +194,8 @@ namespace xslfo.text
 				container.clearFormattedLines();
 
 
-				// Currently wrapping is done on container width so we don't worry about this here.
+				// This substitution only changes the local copy of the width. The caller makes the
+				// same substitution before the words are assigned to lines.
 				if (inlineProgressionDimension < 0)
 				{
 					Logger.getLogger().warning("Block has negative width");
