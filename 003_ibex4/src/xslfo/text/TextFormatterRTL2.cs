@@ -1021,7 +1021,7 @@ namespace xslfo.text
 						break;
 					}
 				}
-				if (change == size)
+				if (change >= size)
 				{
 					Logger.getLogger().info("all words on a line have keep-with-next/keep-with-previous");
 				}
