@@ -113,7 +113,7 @@ namespace xslfo.utils
         public const String Left = @"^left$";
         public const String Right = @"^right$";
         public const String Center = @"^center$";
-        public const String TopRightOrRightTop = @"^top\s+bottom$|^bottom\s+top$";
+        public const String TopRightOrRightTop = @"^top\s+right$|^right\s+top$";
         public const String LeftOrLeftCenterOrCenterLeft = @"^left$|left\s+center|center\s+left";
         public const String CenterOrCenterCenter = @"^center$|center\s+center";
         public const String RightOrRightCenterOrCenterRight = @"^right$|right\s+center|center\s+right";
