@@ -217,9 +217,9 @@ public const string Right = @"^right$";
 /***********************************************************************/
 public const string Center = @"^center$";
 /***********************************************************************/
-/** Used to match top and bottom
+/** Used to match top and right
 /***********************************************************************/
-public const string TopRightOrRightTop = @"^top\s+bottom$|^bottom\s+top$";
+public const string TopRightOrRightTop = @"^top\s+right$|^right\s+top$";
 /***********************************************************************/
 /** Used to match left center
 /***********************************************************************/
