@@ -72,7 +72,7 @@ namespace ibex4.io
             return ret;
         }
         /// <summary>
-        /// Reads at pos without changing where it reads, yet still moves _offset forward by 2.
+        /// Reads at pos and leaves _offset where it is.
         /// </summary>
         public UInt16 readUnsignedShort16(int pos)
         {                        
@@ -80,7 +80,6 @@ namespace ibex4.io
             a[0] = _data[pos + 1];
             a[1] = _data[pos];
             UInt16 ret = BitConverter.ToUInt16(a, 0);
-            _offset += 2;
             return ret;
         }        
         public Int16 readSignedShort16()
