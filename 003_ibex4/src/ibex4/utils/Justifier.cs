@@ -68,7 +68,7 @@ namespace ibex4.utils
                     int max_width = leader.getCalculatedMaxWidth();
                     int difference = max_width - leader.allocation_inline_progression_dimension;
                     double percentage = (double)difference / (double)(total_max_width);
-                    int extra = (int)(percentage * space);
+                    int extra = (int)(percentage * System.Math.Min(space, total_max_width));
                     leader.allocation_inline_progression_dimension += extra;
                     total_used += extra;
                 }
