@@ -83,6 +83,14 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void JustifiedLeaderStopsAtItsMaximum()
+        {
+            var pdf = Render("<fo:block text-align-last='justify'>Aa<fo:leader leader-pattern='rule' leader-length.maximum='30mm'/>Bb Cc</fo:block>");
+            Match m = Regex.Match(string.Concat(pdf.Streams()), @"([\d.]+) ([-\d.]+) m ([\d.]+) \2 l");
+            Assert.Equal(85.04, double.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture) - double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), 1); // 30mm; the rest goes to the space
+        }
+
+        [Fact]
         public void LinksBecomeAnnotationsAndBookmarksTheOutline()
         {
             var pdf = Render("<fo:block id='a'>Go <fo:basic-link internal-destination='b'>In</fo:basic-link> <fo:basic-link external-destination=\"url('http://example.com/x')\">Out</fo:basic-link>"
