@@ -40,7 +40,9 @@ namespace ibex4.utils {
         }
 
         public object Clone() {
-            return this.MemberwiseClone();
+            SpaceSpecifier copy = (SpaceSpecifier)this.MemberwiseClone();
+            copy._range = new RangeSpecifier().add(_range);
+            return copy;
         }
 
         /// <summary>
