@@ -187,6 +187,21 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void PercentKeepTogetherReadsItsDecimalPointInAnyCulture()
+        {
+            string fill = string.Concat(Enumerable.Range(0, 45).Select(i => "<fo:block>f" + i + "</fo:block>"));
+            string para = "<fo:block linefeed-treatment='preserve' keep-together.within-page='25.5'>" + string.Join("&#10;", Enumerable.Range(1, 6).Select(i => "L" + i)) + "</fo:block>";
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                // 25.5% of the paragraph fits in the 3 lines left on page 1, so the keep is dropped and it splits
+                Assert.Equal(3, Render(fill + para).PageStrings()[1].Count(t => Regex.IsMatch(t, "^L\\d$")));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void TwoColumnPageFillsBothColumnsAndKeepsItsFootnote()
         {
             string para = string.Concat(Enumerable.Repeat("Words in a column. ", 30));
