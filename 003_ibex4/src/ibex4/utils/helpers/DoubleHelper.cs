@@ -6,7 +6,7 @@ namespace ibex4.utils.helpers
 	{                
 		public static double Parse(string s)
 		{
-			return Double.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+			return Double.Parse(s, ByteHelper.NZFormat);
 		} // Parse
 
 		public static double doubleFromObject(object obj) 
