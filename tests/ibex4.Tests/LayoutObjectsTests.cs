@@ -184,20 +184,9 @@ namespace ibex4.Tests
             Assert.Equal(4, onPage2(fill(44) + para("widows='4'")));
             Assert.Equal(6, onPage2(fill(45) + para("orphans='4'"))); // only 3 would fit
             Assert.Equal(6, onPage2(fill(45) + para("keep-together='always'")));
-        }
-
-        [Fact]
-        public void PercentKeepTogetherReadsItsDecimalPointInAnyCulture()
-        {
-            string fill = string.Concat(Enumerable.Range(0, 45).Select(i => "<fo:block>f" + i + "</fo:block>"));
-            string para = "<fo:block linefeed-treatment='preserve' keep-together.within-page='25.5'>" + string.Join("&#10;", Enumerable.Range(1, 6).Select(i => "L" + i)) + "</fo:block>";
             var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                // 25.5% of the paragraph fits in the 3 lines left on page 1, so the keep is dropped and it splits
-                Assert.Equal(3, Render(fill + para).PageStrings()[1].Count(t => Regex.IsMatch(t, "^L\\d$")));
-            }
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE"); // a decimal comma
+            try { Assert.Equal(3, onPage2(fill(45) + para("keep-together.within-page='25.5'"))); } // 25.5% fits in the 3 lines left, so the keep gives way
             finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
         }
 
