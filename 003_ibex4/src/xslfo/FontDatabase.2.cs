@@ -316,7 +316,7 @@ namespace xslfo {
                            } else {
                               list.roman = record;
                            }
-                           if (UA2.LogFontRegistryDetails) {
+                           if (UserAgentDefaults.LogFontRegistryDetails) {
                               Logger.getLogger().info("found registered font '" + record.nameInRegistry + "' ibex name='" + record.name + "' file name='" + record.filename + "' bold=" + record.bold + " italic=" + record.italicOrOblique);
                            }
                         }
@@ -471,7 +471,7 @@ namespace xslfo {
          } else {
             list.roman = entry;
          }
-         if (UA2.LogFontRegistryDetails) {
+         if (UserAgentDefaults.LogFontRegistryDetails) {
             Logger.getLogger().info("found font '" + entry.name + "' file name='" + entry.filename + "' bold=" + entry.bold + " italic=" + entry.italicOrOblique);
          }
       }

@@ -585,7 +585,7 @@ namespace ibex4.formattingobjects
 			// property, a configuration flag decides whether the span or the width takes priority.
 			if(!colWidthProp.getIsAuto(cell)){
 				if (cell.getHasProperty((short)201)) {
-					allowedToAdjustColumns = ! UA2.PreferColumnsSpannedOverWidthOnCells;
+					allowedToAdjustColumns = ! UserAgentDefaults.PreferColumnsSpannedOverWidthOnCells;
 				} else {
 					allowedToAdjustColumns = true;
 				}

@@ -134,7 +134,7 @@ namespace ibex4.logical
 		{
 			String original_name = image.getLogicalName();
 			String key = makeImageKey(original_name, dpi);
-			if(ibex4.config.UA2.DisableImageCaching == false) 
+			if(ibex4.config.UserAgentDefaults.DisableImageCaching == false) 
 				_logicalImages[key] = image; 
 		}
 

@@ -106,7 +106,7 @@ namespace ibex4.renderer {
             LogicalPage logicalPage = new LogicalPage(this._rc, this._logical_page_number, this._physicalPageNumber);
             _rc.setCurrentPage(logicalPage);
 
-            if (UA2.SecurityEnableDigitalSigning) {
+            if (UserAgentDefaults.SecurityEnableDigitalSigning) {
                 logicalPage.enableDigitalSignature();
             }
 

@@ -404,7 +404,7 @@ namespace ibex4.renderer {
             addPDFAOutputIntents(_rc);
             addMathObjects(_rc);
 
-            if (ibex4.config.UA2.SecurityEnableDigitalSigning) {
+            if (ibex4.config.UserAgentDefaults.SecurityEnableDigitalSigning) {
                 makeAcroformObject(_rc);
             }
 
@@ -418,7 +418,7 @@ namespace ibex4.renderer {
             // PDF/X, PDF/A and signed files need a document ID even without encryption, so only
             // the ID is made in those cases.
             if (encrypt || _rc.getCreatingPDFXFile() || _rc.getCreatingPDFAFile() ||
-                    ibex4.config.UA2.SecurityEnableDigitalSigning) {
+                    ibex4.config.UserAgentDefaults.SecurityEnableDigitalSigning) {
                 bool onlyMakeId = !encrypt;
                 makeEncryptBlock(_rc, onlyMakeId);
             }

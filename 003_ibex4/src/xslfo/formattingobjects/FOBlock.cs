@@ -980,7 +980,7 @@ namespace xslfo.formattingobjects
 
                             // Only tables, and only when the user agent option is set, pass the
                             // added height to their last row.
-                            if (UA2.ExpandLastCellOfFixedHeightTable && expandableAmount > 0 && this is FOTable)
+                            if (UserAgentDefaults.ExpandLastCellOfFixedHeightTable && expandableAmount > 0 && this is FOTable)
                             {
                                 expandLastRowToMeetTableHeight(rc, expandableAmount);
                             }

@@ -472,7 +472,7 @@ namespace xslfo.formattingobjects {
 			
 			BorderResolver resolver = null;
 			// When border resolution is disabled, only the column numbering is done.
-			if (!UA2.DisableBorderResolution)
+			if (!UserAgentDefaults.DisableBorderResolution)
 			{
 				if (xslfo.utils.helpers.SeparationHelper.isCollapse(this))
 				{

@@ -966,7 +966,7 @@ namespace xslfo.formattingobjects {
 			bool treatWidthAsImmutable=false;
 			if (!width.isAuto()) {
 				if (cell.hasProperty(DICT.Columns_Spanned)) {
-					treatWidthAsImmutable=!UA2.PreferColumnsSpannedOverWidthOnCells;
+					treatWidthAsImmutable=!UserAgentDefaults.PreferColumnsSpannedOverWidthOnCells;
 				} else {
 					treatWidthAsImmutable=true;
 				}

@@ -249,7 +249,7 @@ namespace xslfo.logical
             string name = image.getLogicalName();
             string key = makeImageKey(name, dpi);
             // With caching disabled images are never stored, so getImage returns null for them.
-            if (!UA2.DisableImageCaching)
+            if (!UserAgentDefaults.DisableImageCaching)
             {
                 _logicalImages[key] = image;
             }

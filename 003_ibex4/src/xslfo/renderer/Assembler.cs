@@ -209,7 +209,7 @@ namespace xslfo.renderer
 
 			rc.setCurrentPage(_currentPage);
 
-			if (UA2.SecurityEnableDigitalSigning)
+			if (UserAgentDefaults.SecurityEnableDigitalSigning)
 			{
 				_currentPage.enableDigitalSignature();
 			}
@@ -470,7 +470,7 @@ namespace xslfo.renderer
 			{
 				IVisitor visitor = new MarkerCommitVistor(_currentPage.getLogicalPageNumber());
 				bodyRegion = _currentPage.getBodyRegion();
-				if (UA2.UseXSL1_1)
+				if (UserAgentDefaults.UseXSL1_1)
 				{
 					_currentPage.accept(visitor);
 				}

@@ -326,7 +326,7 @@ namespace xslfo.renderer
 
 			addMathObjects(_rc);
 
-			if(UA2.SecurityEnableDigitalSigning)
+			if(UserAgentDefaults.SecurityEnableDigitalSigning)
 			{
 				makeAcroformObject(this._rc);
 			}
@@ -338,7 +338,7 @@ namespace xslfo.renderer
 
 			// An /ID entry is produced for encrypted, PDF/X or signed output; the /Encrypt
 			// dictionary is produced only when the document itself asks for encryption.
-			if (documentRequiresSecurity || _rc.creatingPDFXFile() || UA2.SecurityEnableDigitalSigning)
+			if (documentRequiresSecurity || _rc.creatingPDFXFile() || UserAgentDefaults.SecurityEnableDigitalSigning)
 			{
 				// Security block
 				bool onlyMakeId = !documentRequiresSecurity;

@@ -498,7 +498,7 @@ class Catalog : PDFDictionary
       }
     // In this mode the first destination with a real location, or one from the root, is kept, and
     // later ones with the same name are ignored.
-    if (UA2.LinkToFirstPageOfIDBlockNotLast
+    if (UserAgentDefaults.LinkToFirstPageOfIDBlockNotLast
       && entryExistsForNameAndHasNonZeroLocation(name))
     {
       // we don't want this one
@@ -513,7 +513,7 @@ class Catalog : PDFDictionary
     destination.add(new PrimitiveInteger(y + 50f));
     destination.add(PrimitiveNull.Instance);
     _named_destinations_dictionary.addEntry(name, destination);
-    if (UA2.LinkToFirstPageOfIDBlockNotLast)
+    if (UserAgentDefaults.LinkToFirstPageOfIDBlockNotLast)
     {
       // Only destinations with both x and y non-zero, or from the root, are recorded. A
       // destination at a zero coordinate can therefore be replaced by a later one with the same

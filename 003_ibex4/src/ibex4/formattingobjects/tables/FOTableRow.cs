@@ -497,10 +497,10 @@ namespace ibex4.formattingobjects.tables {
             Property csprop = cell.@get((short)100).@get(285);
             bool specify_ipd = false;
             // A specified cell width only wins over the spanned column widths when property 202 is
-            // absent, or when UA2 prefers the width on cells over the columns spanned.
+            // absent, or when UserAgentDefaults prefers the width on cells over the columns spanned.
             if (!csprop.getIsAuto(cell)) {
                 if (cell.getHasProperty(202)) {
-                    specify_ipd = !UA2.PreferColumnsSpannedOverWidthOnCells;
+                    specify_ipd = !UserAgentDefaults.PreferColumnsSpannedOverWidthOnCells;
                 } else {
                     specify_ipd = true;
                 }

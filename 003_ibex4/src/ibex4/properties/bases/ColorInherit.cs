@@ -104,7 +104,7 @@ namespace ibex4.properties.bases
         {
             // The default comes from the user-agent foreground colour and passes through the same
             // checks.
-            setSpecified(rc, UA2.DefaultForegroundColor);
+            setSpecified(rc, UserAgentDefaults.DefaultForegroundColor);
         }
 
         public override void set(ePropertyType type, string specified)

@@ -2368,13 +2368,13 @@ using ibex4.renderer;
         }
 
         public override void initialise(RenderingContext rc) {
-            // The starting value is taken from UA2.MinimumWidth rather than a literal.
-            setSpecified(rc, UA2.MinimumWidth);
+            // The starting value is taken from UserAgentDefaults.MinimumWidth rather than a literal.
+            setSpecified(rc, UserAgentDefaults.MinimumWidth);
         }
 
         public static string getDefault(RenderingContext rc) {
             // Reads the same member as initialise, so the two stay in step.
-            return UA2.MinimumWidth;
+            return UserAgentDefaults.MinimumWidth;
         }
 
         public override string getName() {

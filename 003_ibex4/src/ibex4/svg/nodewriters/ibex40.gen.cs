@@ -199,7 +199,7 @@ namespace ibex4.config {
 /// Non-const fields here are static and writable, so changing one affects every document rendered
 /// afterwards in the process.
 /// </summary>
-internal class UA2 {
+internal class UserAgentDefaults {
 public static readonly string MinimumWidth="1cm";
 public static bool PreferColumnsSpannedOverWidthOnCells=true;
 public const int IMAGE_QUALITY_DEFAULT=100;

@@ -309,7 +309,7 @@ namespace torbera.destinations.pdf
 		}
 
 		/// <summary>
-		/// A null name is ignored. When UA2.LinkToFirstPageOfIDBlockNotLast is set, the first
+		/// A null name is ignored. When UserAgentDefaults.LinkToFirstPageOfIDBlockNotLast is set, the first
 		/// destination with a non-zero location wins and later ones for the same name are skipped.
 		/// </summary>
 		public void	addNamedDestination(string name, int pageObjectNumber, float x, float y)
@@ -323,7 +323,7 @@ namespace torbera.destinations.pdf
 				_destsDictionary = new PDFNameTree(_rc.getDocument());
 			}
 
-			if (UA2.LinkToFirstPageOfIDBlockNotLast && entryExistsForNameAndHasNonZeroLocation(name))
+			if (UserAgentDefaults.LinkToFirstPageOfIDBlockNotLast && entryExistsForNameAndHasNonZeroLocation(name))
 			{
 				return;
 			}
@@ -343,7 +343,7 @@ namespace torbera.destinations.pdf
 
 			// Only positions where both x and y are non-zero are recorded, so a destination at 0,0
 			// can still be replaced.
-			if (UA2.LinkToFirstPageOfIDBlockNotLast && x != 0 && y != 0)
+			if (UserAgentDefaults.LinkToFirstPageOfIDBlockNotLast && x != 0 && y != 0)
 			{
 				if (_existingDestinations == null)
 				{

@@ -87,12 +87,12 @@ namespace xslfo.utils.columwidthcalcs {
          {
             // Header rows are measured only when the user agent asks for them, and their count
             // does not reduce the body row budget.
-            if(UA2.AutoLayoutHeaderRowsToConsider > 0)
+            if(UserAgentDefaults.AutoLayoutHeaderRowsToConsider > 0)
             {
                FOTableHeader header = table.getHeader();
                if(header != null)
                {
-                  consider(header, UA2.AutoLayoutHeaderRowsToConsider);
+                  consider(header, UserAgentDefaults.AutoLayoutHeaderRowsToConsider);
                }
             }
             {
@@ -104,9 +104,9 @@ namespace xslfo.utils.columwidthcalcs {
                   {
                      // The remaining row budget carries over from body to body so the total stays
                      // near AutoLayoutBodyRowsToConsider.
-                     cellsConsidered += consider(body, UA2.AutoLayoutBodyRowsToConsider - cellsConsidered);
+                     cellsConsidered += consider(body, UserAgentDefaults.AutoLayoutBodyRowsToConsider - cellsConsidered);
 
-                     if (cellsConsidered >= UA2.AutoLayoutBodyRowsToConsider || _abortAutoFormatUseProportional)
+                     if (cellsConsidered >= UserAgentDefaults.AutoLayoutBodyRowsToConsider || _abortAutoFormatUseProportional)
                      {
                         break;
                      }
@@ -150,7 +150,7 @@ namespace xslfo.utils.columwidthcalcs {
                   }
                   // Each column gets at least AutoLayoutMinWidthPts points, converted to
                   // millipoints by the factor of 1000.
-                  columnWidths[iCol] = Math.Max(_minWidth[iCol], UA2.AutoLayoutMinWidthPts*1000);
+                  columnWidths[iCol] = Math.Max(_minWidth[iCol], UserAgentDefaults.AutoLayoutMinWidthPts*1000);
                   totalMinimumWidthPts += columnWidths[iCol];
                   totalContentWidthPts += _contentWidth[iCol];
                }
