@@ -3,32 +3,32 @@ internal class UseNodeWriter:NodeWriter {
 public override void write(SvgRenderer rend,ibex4.svg.nodes.Node node,int z_index,bool first_pass) {
 // Nodes with no info or no tree have nothing to resolve the reference against, so they draw
 // nothing.
-if(((((object)node.getInfo())==((object)null))||(((object)node.getInfo().tree)==((object)null)))) {
+if(((node.getInfo()==null)||(node.getInfo().tree==null))) {
 return;
 }
-string href=node.getString(((string)"xlink:href"));
-if(((((object)href)==((object)null))||(href.Length==0))) {
+string href=node.getString("xlink:href");
+if(((href==null)||(href.Length==0))) {
 ibex4.logging.Logger.getLogger().info("<use> element has missing or null xlink:href");
 return;
 }
 // Only a leading "#" is stripped, so "#a" and "a" both look up the id "a".
 href=ibex4.utils.helpers.StringHelper.removeLeading(href,"#");
 ibex4.svg.nodes.Node referenced=node.getInfo().tree.findUsedNode(href);
-if(((object)referenced==((object)null))) {
+if((referenced==null)) {
 ibex4.logging.Logger.getLogger().info((("cannot find referenced node for <use> element, xlink:href=\""+href)+"\""));
 return;
 }
 // Svg and symbol targets need their own viewport handling; every other element type goes through
 // writeSimple.
-if(((object)((object)referenced) is ibex4.svg.nodes.SvgNode)) {
-writeUsingSvg(rend,((ibex4.svg.nodes.UseNode)(((object)node))),((ibex4.svg.nodes.SvgNode)(((object)referenced))),z_index,first_pass);
+if((referenced is ibex4.svg.nodes.SvgNode)) {
+writeUsingSvg(rend,((ibex4.svg.nodes.UseNode)node),((ibex4.svg.nodes.SvgNode)referenced),z_index,first_pass);
 return;
 }
-if(((object)((object)referenced) is ibex4.svg.nodes.SymbolNode)) {
-writeUsingSymbol(rend,((ibex4.svg.nodes.UseNode)(((object)node))),((ibex4.svg.nodes.SymbolNode)(((object)referenced))),z_index,first_pass);
+if((referenced is ibex4.svg.nodes.SymbolNode)) {
+writeUsingSymbol(rend,((ibex4.svg.nodes.UseNode)node),((ibex4.svg.nodes.SymbolNode)referenced),z_index,first_pass);
 return;
 }
-writeSimple(rend,((ibex4.svg.nodes.UseNode)(((object)node))),referenced,z_index,first_pass);
+writeSimple(rend,((ibex4.svg.nodes.UseNode)node),referenced,z_index,first_pass);
 }
 
 /// <summary>
@@ -48,7 +48,7 @@ private void writeSimple(SvgRenderer rend,ibex4.svg.nodes.UseNode use_node,ibex4
 // x, y, width, height and xlink:href are removed from the copy because the group would otherwise
 // reapply them. The use element's own map is left untouched.
 ibex4.collections.GenericMap attrs=null;
-if(((((object)use_node.getAttributes())!=((object)null))))
+if((use_node.getAttributes()!=null))
 {
 attrs=new ibex4.collections.GenericMap(use_node.getAttributes());
 attrs.remove("x");
@@ -77,7 +77,7 @@ transform=translate;
 group.setAttribute("transform",transform);
 group.addChild(referenced);
 NodeWriter writer=NodeWriterFactory.getWriter(group);
-if(((object)writer!=((object)null)))
+if((writer!=null))
 {
 writer.write(rend,group,z_index,first_pass);
 }
@@ -89,7 +89,7 @@ writer.write(rend,group,z_index,first_pass);
 /// </summary>
 private void writeUsingSymbol(SvgRenderer rend,ibex4.svg.nodes.UseNode use_node,ibex4.svg.nodes.SymbolNode referenced,int z_index,bool first_pass) {
 ibex4.collections.GenericMap attrs=null;
-if(((((object)use_node.getAttributes())!=((object)null))))
+if((use_node.getAttributes()!=null))
 {
 attrs=new ibex4.collections.GenericMap(use_node.getAttributes());
 attrs.remove("x");
@@ -117,11 +117,11 @@ svg.setAttributesAndInfo(use_node.getInfo(),referenced.getAttributes());
 string width=use_node.getString("width","");
 string height=use_node.getString("height","");
 // A width or height that is missing or empty defaults to "100%".
-if(((((object)width)==((object)null))||(width.Length==0)))
+if(((width==null)||(width.Length==0)))
 {
 width="100%";
 }
-if(((((object)height)==((object)null))||(height.Length==0)))
+if(((height==null)||(height.Length==0)))
 {
 height="100%";
 }
@@ -135,7 +135,7 @@ svg.addChild(child);
 group.setParent(use_node.getParentNode());
 group.addChild(svg);
 NodeWriter writer=NodeWriterFactory.getWriter(group);
-if(((object)writer!=((object)null)))
+if((writer!=null))
 {
 writer.write(rend,group,z_index,first_pass);
 }
@@ -147,7 +147,7 @@ writer.write(rend,group,z_index,first_pass);
 /// </summary>
 private void writeUsingSvg(SvgRenderer rend,ibex4.svg.nodes.UseNode use_node,ibex4.svg.nodes.SvgNode referenced_svg,int z_index,bool first_pass) {
 ibex4.collections.GenericMap attrs=null;
-if(((((object)use_node.getAttributes())!=((object)null))))
+if((use_node.getAttributes()!=null))
 {
 attrs=new ibex4.collections.GenericMap(use_node.getAttributes());
 attrs.remove("x");
@@ -187,7 +187,7 @@ height=use_node.getString("height","");
 referenced_svg.setAttribute("height",height);
 }
 NodeWriter writer=NodeWriterFactory.getWriter(group);
-if(((object)writer!=((object)null)))
+if((writer!=null))
 {
 writer.write(rend,group,z_index,first_pass);
 }
