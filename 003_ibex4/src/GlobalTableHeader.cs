@@ -1,4 +1,4 @@
-internal class whatever2
+internal class GlobalTableHeader
 {
 
 	/// <summary>
