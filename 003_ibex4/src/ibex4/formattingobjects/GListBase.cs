@@ -195,7 +195,7 @@ namespace ibex4.formattingobjects
         /// Each new instance takes the current shared counter value, and the counter then advances
         /// by one.
         /// </summary>
-        public int sequence = whatever.__seed++;
+        public int sequence = GListSequence.__seed++;
 
         public void add_range(GListBase<T> other)
         {

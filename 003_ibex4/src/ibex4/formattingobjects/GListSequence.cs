@@ -1,10 +1,10 @@
 namespace ibex4.formattingobjects
 {
-	internal class whatever
+	internal class GListSequence
 	{
 		public static int __seed;
 
-		static whatever()
+		static GListSequence()
 		{
 			__seed = 1;
 		}
