@@ -15,7 +15,7 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Issue 9: FORender and FODocument.generate(file, file) render the README's example.fo.</summary>
+    /// <summary>FORender and FODocument.generate(file, file) render the README's example.fo.</summary>
     public class FORenderTests
     {
         static readonly MemoryStream Log = new MemoryStream();

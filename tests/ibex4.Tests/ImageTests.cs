@@ -14,7 +14,7 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Raster images (issue 11) and SVG drawings (issue 12) placed through FODocument.</summary>
+    /// <summary>Raster images and SVG drawings placed through FODocument.</summary>
     public class ImageTests : IDisposable
     {
         static readonly MemoryStream Log = new MemoryStream();

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Part 6: image type detection, SVG path data and SVG transform lists.</summary>
+    /// <summary>Image type detection, SVG path data and SVG transform lists.</summary>
     public class ImagesAndSvgTests
     {
         static readonly Func<byte[], bool>[] Sniffers = { JPEGImageLoader.supports, PNGImageLoader.supports, GIFImageLoader.supports, BMPImageLoader.supports, TIFImageLoader.supports };

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Part 4: the intermediate file and the layout cache read back what was written to them.</summary>
+    /// <summary>The intermediate file and the layout cache read back what was written to them.</summary>
     public class IntermediateFormatTests
     {
         [Fact]

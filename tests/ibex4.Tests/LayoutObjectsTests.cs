@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Issue 10: tables, lists and page-level objects, rendered through FODocument.</summary>
+    /// <summary>Tables, lists and page-level objects, rendered through FODocument.</summary>
     public class LayoutObjectsTests
     {
         static Pdf Render(string flow, string statics = "", string tree = "", string more = "", string body = "margin-top='20mm'")

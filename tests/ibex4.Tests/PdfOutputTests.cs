@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Part 5: Flate streams, the cross-reference table, TrueType files, the built-in font metrics, change bars and colours.</summary>
+    /// <summary>Flate streams, the cross-reference table, TrueType files, the built-in font metrics, change bars and colours.</summary>
     public class PdfOutputTests
     {
         /// <summary>The streams of a 200pt wide page whose body runs from x 50 to 150.</summary>

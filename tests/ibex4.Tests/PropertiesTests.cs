@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Part 2: expressions, shorthands, inheritance, percentages and space resolution, seen in where the text lands.</summary>
+    /// <summary>Expressions, shorthands, inheritance, percentages and space resolution, seen in where the text lands.</summary>
     public class PropertiesTests
     {
         class Collect : Handler

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Issue 13: TrueType fonts (Debian's fonts-dejavu-core) are found, measured, embedded and subset.</summary>
+    /// <summary>TrueType fonts (Debian's fonts-dejavu-core) are found, measured, embedded and subset.</summary>
     public class TrueTypeFontTests
     {
         const string Dir = "/usr/share/fonts/truetype/dejavu/";
