@@ -40,7 +40,7 @@ namespace ibex4.collections
 			  while (runner != null)
 			  {
 				  // cast the Clone to a FOTableRow
-				  formattingobjects.tables.FOTableRow row_clone = (formattingobjects.tables.FOTableRow) ((formattingobjects.tables.FOTableRow)runner.row_ptr.Clone());
+				  formattingobjects.tables.FOTableRow row_clone = (formattingobjects.tables.FOTableRow)runner.row_ptr.Clone();
 				  newcollection.push_back(row_clone);
 				  runner = runner.next;
 			  }
@@ -289,7 +289,7 @@ namespace ibex4.collections
 
 		  if (_count == 1)
 		  {
-			  if ((System.Object) _start.row_ptr == (System.Object) row)
+			  if (_start.row_ptr == row)
 			  {
 				  remove_first();
 			  }

@@ -674,7 +674,7 @@ namespace ibex4.logical
 			string value)
 		{
 			Property p = null;
-			p = _rc.getFactory().make(id, value, (int)PrecisionLevels.NOT_FROM_SHORTHAND);
+			p = _rc.getFactory().make(id, value, PrecisionLevels.NOT_FROM_SHORTHAND);
 			if (p == null)
 			{
 				return;

@@ -186,7 +186,7 @@ namespace ibex4.regions {
 		/// or 270 the allocation block and inline dimensions swap roles before subtracting.
 		/// </summary>
 		public void calculateContentRectangle() {
-			String reference_orientation = (string)get(Ids.REFERENCE_ORIENTATION).getSpecifiedWithUnits();
+			String reference_orientation = get(Ids.REFERENCE_ORIENTATION).getSpecifiedWithUnits();
 			bool rotated = "90".Equals(reference_orientation) || "270".Equals(reference_orientation) ;
 			if (rotated) {
 				content_inline_progression_dimension = allocation_block_progression_dimension - getBordersAndPaddingBlockProgressionDimension();
@@ -733,7 +733,7 @@ namespace ibex4.regions {
 		/// </summary>
 		public virtual void addUnpositionedMarginaliaBlock(FOMarginalia block) {
 			if (block == null) return;
-			string position = (string) block.get(Ids.MARGINALIA_DESTINATION_AREA).getSpecifiedWithUnits();
+			string position = block.get(Ids.MARGINALIA_DESTINATION_AREA).getSpecifiedWithUnits();
 			if ("start".Equals(position)) {
 				if (_extension_region_start == null) {
 					Logger.getLogger().warning("marginalia at " + block.getXMLLocation() + " assigned to non-existent start region");

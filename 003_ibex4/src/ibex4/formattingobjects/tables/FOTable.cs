@@ -189,7 +189,7 @@ internal abstract class FOTable : BlockLevelNode,
                     StringBuilder erm = new StringBuilder();
                     erm.Append("table-column")
                        .Append(" element has invalid ")
-                       .Append(Ids.names[(int) Ids.COLUMN_NUMBER])
+                       .Append(Ids.names[Ids.COLUMN_NUMBER])
                        .Append(" attribute '")
                        .Append(current)
                        .Append("'")

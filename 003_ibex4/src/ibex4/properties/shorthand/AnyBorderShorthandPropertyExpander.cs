@@ -185,8 +185,8 @@ namespace ibex4.properties.shorthand
 
     class BorderBottomProperty : AnyBorderShorthandPropertyExpander
     {
-        public BorderBottomProperty() :base((short)Ids.BORDER_BOTTOM_WIDTH,
-            (short)  Ids.BORDER_BOTTOM_STYLE, (short)Ids.BORDER_BOTTOM_COLOR, PrecisionLevels.BORDER_BOTTOM) { }
+        public BorderBottomProperty() :base(Ids.BORDER_BOTTOM_WIDTH,
+            Ids.BORDER_BOTTOM_STYLE, Ids.BORDER_BOTTOM_COLOR, PrecisionLevels.BORDER_BOTTOM) { }
 
         /// <summary>
         /// Get our name

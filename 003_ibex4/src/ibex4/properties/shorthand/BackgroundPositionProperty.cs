@@ -74,99 +74,99 @@ namespace ibex4.properties.shorthand
             // becomes the horizontal position.
             if (examplePercentIsOne.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, s, PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, s, PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (examplePercentIsTwo.getIsMatch(s))
             {
                 // The split is on single spaces, so only tokens[0] and tokens[1] are used. A value
                 // holding two spaces in a row can produce an empty token.
                 string[] tokens = RegexWrapper.Split(s, " ");
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, tokens[0], PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, tokens[1], PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, tokens[0], PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, tokens[1], PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (examplePointIsOne.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, s, PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, s, PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (examplePointIsTwo.getIsMatch(s))
             {
                 string[] tokens = RegexWrapper.Split(s, " ");
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, tokens[0], PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, tokens[1], PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, tokens[0], PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, tokens[1], PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (examplePointPercent.getIsMatch(s))
             {
                 string[] tokens = RegexWrapper.Split(s, " ");
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, tokens[0], PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, tokens[1], PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, tokens[0], PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, tokens[1], PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (examplePercentPoint.getIsMatch(s))
             {
                 string[] tokens = RegexWrapper.Split(s, " ");
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, tokens[0], PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, tokens[1], PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, tokens[0], PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, tokens[1], PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase3Plus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, s, PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, s, PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase4Plus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, s, PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, s, PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase5Plus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, s, PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, s, PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase2xPlus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase3xPlus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase22ColPlus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase32Plus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase42Plus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase11BandColumPlus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, "0%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase12AndColPlus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, "50%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else if (inPositionCase13And2Plus.getIsMatch(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_HORIZONTAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.BACKGROUND_POSITION_VERTICAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_HORIZONTAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.BACKGROUND_POSITION_VERTICAL, "100%", PrecisionLevels.BACKGROUND_POSITION);
             }
             else
             {

@@ -35,7 +35,7 @@ namespace ibex4.properties.shorthand
         {
             ShortHandPropertyExpander expander;
 
-            expander = rc.getExpander((short)Ids.BORDER_TOP);
+            expander = rc.getExpander(Ids.BORDER_TOP);
             if (expander != null)
             {
                 expander.overridePrecisionLevel(PrecisionLevels.BORDER);
@@ -43,7 +43,7 @@ namespace ibex4.properties.shorthand
                 expander.restorePrecisionLevel();
             }
 
-            expander = rc.getExpander((short)Ids.BORDER_RIGHT);
+            expander = rc.getExpander(Ids.BORDER_RIGHT);
             if (expander != null)
             {
                 expander.overridePrecisionLevel(PrecisionLevels.BORDER);
@@ -51,7 +51,7 @@ namespace ibex4.properties.shorthand
                 expander.restorePrecisionLevel();
             }
 
-            expander = rc.getExpander((short)Ids.BORDER_BOTTOM);
+            expander = rc.getExpander(Ids.BORDER_BOTTOM);
             if (expander != null)
             {
                 expander.overridePrecisionLevel(PrecisionLevels.BORDER);
@@ -59,7 +59,7 @@ namespace ibex4.properties.shorthand
                 expander.restorePrecisionLevel();
             }
 
-            expander = rc.getExpander((short)Ids.BORDER_LEFT);
+            expander = rc.getExpander(Ids.BORDER_LEFT);
             if (expander != null)
             {
                 expander.overridePrecisionLevel(PrecisionLevels.BORDER);

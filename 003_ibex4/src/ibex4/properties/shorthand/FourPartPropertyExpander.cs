@@ -96,16 +96,16 @@ namespace ibex4.properties.shorthand
             return PropertyNames.BORDER_COLOR;
         }
 
-        public BorderColorProperty() :base((short)Ids.BORDER_TOP_COLOR, (short)Ids.BORDER_RIGHT_COLOR, (short)Ids.BORDER_BOTTOM_COLOR, (short)Ids.BORDER_LEFT_COLOR,
-            (short)Ids.BORDER_BEFORE_COLOR, (short)Ids.BORDER_END_COLOR, (short)Ids.BORDER_AFTER_COLOR, (short)Ids.BORDER_START_COLOR,
+        public BorderColorProperty() :base(Ids.BORDER_TOP_COLOR, Ids.BORDER_RIGHT_COLOR, Ids.BORDER_BOTTOM_COLOR, Ids.BORDER_LEFT_COLOR,
+            Ids.BORDER_BEFORE_COLOR, Ids.BORDER_END_COLOR, Ids.BORDER_AFTER_COLOR, Ids.BORDER_START_COLOR,
             PrecisionLevels.BORDER_COLOR)
         { }
     }
 
     class BorderLeftProperty : AnyBorderShorthandPropertyExpander
     {
-        public BorderLeftProperty(): base((short)Ids.BORDER_LEFT_WIDTH,
-            (short)Ids.BORDER_LEFT_STYLE, (short)Ids.BORDER_LEFT_COLOR, PrecisionLevels.BORDER_LEFT) { }
+        public BorderLeftProperty(): base(Ids.BORDER_LEFT_WIDTH,
+            Ids.BORDER_LEFT_STYLE, Ids.BORDER_LEFT_COLOR, PrecisionLevels.BORDER_LEFT) { }
 
         /// <summary>
         /// Get our name
@@ -126,8 +126,8 @@ namespace ibex4.properties.shorthand
 
     class BorderRightProperty : AnyBorderShorthandPropertyExpander
     {
-        public BorderRightProperty(): base((short)Ids.BORDER_RIGHT_WIDTH,
-            (short)Ids.BORDER_RIGHT_STYLE, (short)Ids.BORDER_RIGHT_COLOR, PrecisionLevels.BORDER_RIGHT) { }
+        public BorderRightProperty(): base(Ids.BORDER_RIGHT_WIDTH,
+            Ids.BORDER_RIGHT_STYLE, Ids.BORDER_RIGHT_COLOR, PrecisionLevels.BORDER_RIGHT) { }
 
         /// <summary>
         /// Get our name
@@ -148,8 +148,8 @@ namespace ibex4.properties.shorthand
 
     class BorderStyleProperty : FourPartPropertyExpander
     {
-        public BorderStyleProperty() :base((short)Ids.BORDER_TOP_STYLE, (short)Ids.BORDER_RIGHT_STYLE, (short)Ids.BORDER_BOTTOM_STYLE, (short)Ids.BORDER_LEFT_STYLE,
-         (short)Ids.BORDER_BEFORE_STYLE, (short)Ids.BORDER_END_STYLE, (short)Ids.BORDER_AFTER_STYLE, (short)Ids.BORDER_START_STYLE,
+        public BorderStyleProperty() :base(Ids.BORDER_TOP_STYLE, Ids.BORDER_RIGHT_STYLE, Ids.BORDER_BOTTOM_STYLE, Ids.BORDER_LEFT_STYLE,
+         Ids.BORDER_BEFORE_STYLE, Ids.BORDER_END_STYLE, Ids.BORDER_AFTER_STYLE, Ids.BORDER_START_STYLE,
          PrecisionLevels.BORDER_STYLE){}
 
         /// <summary>
@@ -171,8 +171,8 @@ namespace ibex4.properties.shorthand
 
     class BorderTopProperty : AnyBorderShorthandPropertyExpander
     {
-        public BorderTopProperty() :base((short)Ids.BORDER_TOP_WIDTH,
-            (short)Ids.BORDER_TOP_STYLE, (short)Ids.BORDER_TOP_COLOR, PrecisionLevels.BORDER_TOP) { }
+        public BorderTopProperty() :base(Ids.BORDER_TOP_WIDTH,
+            Ids.BORDER_TOP_STYLE, Ids.BORDER_TOP_COLOR, PrecisionLevels.BORDER_TOP) { }
 
         /// <summary>
         /// Get our name
@@ -193,8 +193,8 @@ namespace ibex4.properties.shorthand
 
     class BorderWidthProperty : FourPartPropertyExpander
     {
-        public BorderWidthProperty() : base((short)Ids.BORDER_TOP_WIDTH, (short)Ids.BORDER_RIGHT_WIDTH, (short)Ids.BORDER_BOTTOM_WIDTH, (short)Ids.BORDER_LEFT_WIDTH,
-            (short)Ids.BORDER_BEFORE_WIDTH, (short)Ids.BORDER_END_WIDTH, (short)Ids.BORDER_AFTER_WIDTH, (short)Ids.BORDER_START_WIDTH,
+        public BorderWidthProperty() : base(Ids.BORDER_TOP_WIDTH, Ids.BORDER_RIGHT_WIDTH, Ids.BORDER_BOTTOM_WIDTH, Ids.BORDER_LEFT_WIDTH,
+            Ids.BORDER_BEFORE_WIDTH, Ids.BORDER_END_WIDTH, Ids.BORDER_AFTER_WIDTH, Ids.BORDER_START_WIDTH,
             PrecisionLevels.BORDER_WIDTH){}
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace ibex4.properties.shorthand
         /// Margin passes 0 for all of the relative property ids, so only the physical sides are
         /// given.
         /// </summary>
-        public MarginProperty() : base((short)Ids.MARGIN_TOP, (short)Ids.MARGIN_RIGHT, (short)Ids.MARGIN_BOTTOM, (short)Ids.MARGIN_LEFT,
+        public MarginProperty() : base(Ids.MARGIN_TOP, Ids.MARGIN_RIGHT, Ids.MARGIN_BOTTOM, Ids.MARGIN_LEFT,
             (short)0, (short)0, (short)0, (short)0,
             PrecisionLevels.MARGIN) { }
 
@@ -243,8 +243,8 @@ namespace ibex4.properties.shorthand
 
     class PaddingProperty : FourPartPropertyExpander
     {
-        public PaddingProperty() : base((short)Ids.PADDING_TOP, (short)Ids.PADDING_RIGHT, (short)Ids.PADDING_BOTTOM, (short)Ids.PADDING_LEFT,
-            (short)Ids.PADDING_BEFORE, (short)Ids.PADDING_END, (short)Ids.PADDING_AFTER, (short)Ids.PADDING_START,
+        public PaddingProperty() : base(Ids.PADDING_TOP, Ids.PADDING_RIGHT, Ids.PADDING_BOTTOM, Ids.PADDING_LEFT,
+            Ids.PADDING_BEFORE, Ids.PADDING_END, Ids.PADDING_AFTER, Ids.PADDING_START,
             PrecisionLevels.PADDING) { }
 
         /// <summary>

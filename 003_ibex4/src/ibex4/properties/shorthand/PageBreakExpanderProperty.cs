@@ -64,8 +64,8 @@ namespace ibex4.properties.shorthand
 
     class PageBreakAfterProperty : PageBreakExpanderProperty
     {
-        public PageBreakAfterProperty() :base((short)Ids.BREAK_AFTER,
-            (short)Ids.KEEP_WITH_NEXT, PrecisionLevels.PAGE_BREAK_AFTER){}
+        public PageBreakAfterProperty() :base(Ids.BREAK_AFTER,
+            Ids.KEEP_WITH_NEXT, PrecisionLevels.PAGE_BREAK_AFTER){}
 
         /// <summary>
         /// Get our name
@@ -89,8 +89,8 @@ namespace ibex4.properties.shorthand
         /// <summary>
         /// This writes keep-with-previous, where page-break-after writes keep-with-next.
         /// </summary>
-        public PageBreakBeforeProperty() :base((short)Ids.BREAK_BEFORE,
-            (short)Ids.KEEP_WITH_PREVIOUS, PrecisionLevels.PAGE_BREAK_BEFORE){}
+        public PageBreakBeforeProperty() :base(Ids.BREAK_BEFORE,
+            Ids.KEEP_WITH_PREVIOUS, PrecisionLevels.PAGE_BREAK_BEFORE){}
 
         /// <summary>
         /// Get our name
@@ -140,11 +140,11 @@ namespace ibex4.properties.shorthand
         {
             if ("auto".Equals(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.KEEP_TOGETHER, @"auto", PrecisionLevels.PAGE_BREAK_INSIDE);
+                setAttributeIfNotAlreadySet(rc, container, Ids.KEEP_TOGETHER, @"auto", PrecisionLevels.PAGE_BREAK_INSIDE);
         }
             else if ("avoid".Equals(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.KEEP_TOGETHER, @"always", PrecisionLevels.PAGE_BREAK_INSIDE);
+                setAttributeIfNotAlreadySet(rc, container, Ids.KEEP_TOGETHER, @"always", PrecisionLevels.PAGE_BREAK_INSIDE);
         }
             else 
             {

@@ -31,21 +31,21 @@ namespace ibex4.properties.shorthand
         {
             if ("static".Equals(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.RELATIVE_POSITION, @"static", PrecisionLevels.POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.RELATIVE_POSITION, @"static", PrecisionLevels.POSITION);
             }
             else if ("relative".Equals(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.RELATIVE_POSITION, @"relative", PrecisionLevels.POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.RELATIVE_POSITION, @"relative", PrecisionLevels.POSITION);
             }
             else if ("absolute".Equals(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.RELATIVE_POSITION, @"static", PrecisionLevels.POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.ABSOLUTE_POSITION, @"absolute", PrecisionLevels.POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.RELATIVE_POSITION, @"static", PrecisionLevels.POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.ABSOLUTE_POSITION, @"absolute", PrecisionLevels.POSITION);
             }
             else if ("fixed".Equals(s))
             {
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.RELATIVE_POSITION, @"static", PrecisionLevels.POSITION);
-                setAttributeIfNotAlreadySet(rc, container, (short)Ids.ABSOLUTE_POSITION, @"fixed", PrecisionLevels.POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.RELATIVE_POSITION, @"static", PrecisionLevels.POSITION);
+                setAttributeIfNotAlreadySet(rc, container, Ids.ABSOLUTE_POSITION, @"fixed", PrecisionLevels.POSITION);
             }
             else
             {

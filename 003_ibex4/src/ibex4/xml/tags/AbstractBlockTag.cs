@@ -112,7 +112,7 @@ namespace ibex4.xml.tags
             String bpu = block.get(BLOCK_PROGRESSION_UNIT).getString(block);
             if ("all".Equals(bpu) && !(block.getParent() is FOFlow))
             {
-                Logger.getLogger().warning("A block level element  has " + ibex4.constants.Ids.names[BLOCK_PROGRESSION_UNIT] + "='all'.  This should only be done on blocks which are immediately children of fo:flow blocks ", (System.Exception)null);
+                Logger.getLogger().warning("A block level element  has " + ibex4.constants.Ids.names[BLOCK_PROGRESSION_UNIT] + "='all'.  This should only be done on blocks which are immediately children of fo:flow blocks ", null);
             }
             // The block is pushed before checkPositionInParent and the attach step, so the
             // flow-name lookup that follows also sees the block's own properties on the stack.

@@ -58,7 +58,7 @@ namespace ibex4.xml.tags
 			// reach the text.
 			if ( functional )
 			{
-				node_bidi.setParent( ( ObjectWithAttributes ) node );
+				node_bidi.setParent( node );
 				Tag.appendInlineToCurrentTextDestination( context, node_bidi );
 			}
 		}
@@ -75,7 +75,7 @@ namespace ibex4.xml.tags
 				node.get( Ids.DIRECTION ).getSpecifiedWithUnits();
 				PCDATA_BidiControlCode node_bidi = new PCDATA_BidiControlCode( rc );
 				node_bidi.appendCharacter( '\u202C', rc.getBidiTypeResolver() ); // BidiConstants.PDF
-				node_bidi.setParent( ( ObjectWithAttributes ) node );
+				node_bidi.setParent( node );
 				Tag.appendInlineToCurrentTextDestination( context, node_bidi );
 			}
 		}

@@ -31,7 +31,7 @@ namespace ibex4.destinations.pdf.writers
 		{
 			if ( source.getHasProperty( Ids.INDEX_KEY ) )
 			{
-				string indexKeyName = ( source.get( Ids.INDEX_KEY ) ).getString( ( ObjectWithAttributes ) source );
+				string indexKeyName = ( source.get( Ids.INDEX_KEY ) ).getString( source );
 				string indexKeyRefID = ( source.get( Ids.REF_INDEX_KEY ) ).getString( source );
 
 				// An index entry records only the physical page number. An empty key adds nothing.
@@ -81,7 +81,7 @@ namespace ibex4.destinations.pdf.writers
 			string id = null;
 			if ( source.getHasProperty( Ids.ID ) )
 			{
-				id = ( source.get( Ids.ID ) ).getString( ( ObjectWithAttributes ) source );
+				id = ( source.get( Ids.ID ) ).getString( source );
 			}
 			if ( !StringHelper.empty( id ) )
 			{
