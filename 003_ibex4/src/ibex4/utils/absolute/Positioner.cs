@@ -167,10 +167,10 @@ namespace ibex4.utils.absolute
                 block.x = block.content_x;
                 block.block_p_d = block.content_block_p_d;
                 block.bpd_locked = true;
-                int mps = block.get((short) 0x3e).getMps(block);
-                int num2 = block.get((short) 0x3f).getMps(block);
-                int num3 = block.get((short) 60).getMps(block);
-                int num4 = block.get((short) 0x3d).getMps(block);
+                int mps = block.get(Ids.PADDING_LEFT).getMps(block);
+                int num2 = block.get(Ids.PADDING_RIGHT).getMps(block);
+                int num3 = block.get(Ids.PADDING_TOP).getMps(block);
+                int num4 = block.get(Ids.PADDING_BOTTOM).getMps(block);
                 switch (this._ultimate_rotation)
                 {
                     case eReferenceOrientation.zero:
@@ -235,31 +235,31 @@ namespace ibex4.utils.absolute
 
         private void setValues()
         {
-            this._left_exists = this._block.getHasProperty((short) 7);
-            this._right_exists = this._block.getHasProperty((short) 5);
-            this._width_exists = this._block.getHasProperty((short) 100);
-            this._height_exists = this._block.getHasProperty((short) 0x61);
-            this._top_exists = this._block.getHasProperty((short) 4);
-            this._bottom_exists = this._block.getHasProperty((short) 6);
+            this._left_exists = this._block.getHasProperty(Ids.LEFT);
+            this._right_exists = this._block.getHasProperty(Ids.RIGHT);
+            this._width_exists = this._block.getHasProperty(Ids.INLINE_PROGRESSION_DIMENSION);
+            this._height_exists = this._block.getHasProperty(Ids.BLOCK_PROGRESSION_DIMENSION);
+            this._top_exists = this._block.getHasProperty(Ids.TOP);
+            this._bottom_exists = this._block.getHasProperty(Ids.BOTTOM);
             if (this._left_exists)
             {
-                this._left = this._block.get((short) 7).getMps(this._block);
+                this._left = this._block.get(Ids.LEFT).getMps(this._block);
             }
             if (this._right_exists)
             {
-                this._right = this._block.get((short) 5).getMps(this._block);
+                this._right = this._block.get(Ids.RIGHT).getMps(this._block);
             }
             if (this._top_exists)
             {
-                this._top = this._block.get((short) 4).getMps(this._block);
+                this._top = this._block.get(Ids.TOP).getMps(this._block);
             }
             if (this._bottom_exists)
             {
-                this._bottom = this._block.get((short) 6).getMps(this._block);
+                this._bottom = this._block.get(Ids.BOTTOM).getMps(this._block);
             }
             if (this._height_exists)
             {
-                Property property = this._block.get((short) 0x61).get(Ids.OPTIMUM);
+                Property property = this._block.get(Ids.BLOCK_PROGRESSION_DIMENSION).get(Ids.OPTIMUM);
                 if (property.getIsAuto(this._block))
                 {
                     this._height_exists = false;
@@ -271,7 +271,7 @@ namespace ibex4.utils.absolute
             }
             if (this._width_exists)
             {
-                Property property2 = this._block.get((short) 100).get(Ids.OPTIMUM);
+                Property property2 = this._block.get(Ids.INLINE_PROGRESSION_DIMENSION).get(Ids.OPTIMUM);
                 if (property2.getIsAuto(this._block))
                 {
                     this._width_exists = false;
