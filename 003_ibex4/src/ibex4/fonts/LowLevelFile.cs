@@ -48,8 +48,7 @@ namespace ibex4.fonts
 
 		public int readUnsignedShort()
 		{
-			int v = (readUnsignedByte() << 8) | readUnsignedByte();
-			return v;
+			return (readUnsignedByte() << 8) | readUnsignedByte();
 		}
 
 		public short readShort()
@@ -77,8 +76,7 @@ namespace ibex4.fonts
 
 		public long readUnsignedLong()
 		{
-			long v = ((long) readUnsignedShort() << 16) | (long) readUnsignedShort();
-			return v;
+			return ((long) readUnsignedShort() << 16) | (long) readUnsignedShort();
 		}
 
 		public long readLong()
@@ -135,8 +133,7 @@ namespace ibex4.fonts
 
 		public int readType1WORD()
 		{
-			int v = readUnsignedByte() | (readUnsignedByte() << 8);
-			return v;
+			return readUnsignedByte() | (readUnsignedByte() << 8);
 		}
 
 		public int readType1SHORT()
@@ -146,8 +143,7 @@ namespace ibex4.fonts
 
 		public int readType1DWORD()
 		{
-			int v = readType1WORD() | (readType1WORD() << 16);
-			return v;
+			return readType1WORD() | (readType1WORD() << 16);
 		}
 
 		public void putByte(int offset, int value)

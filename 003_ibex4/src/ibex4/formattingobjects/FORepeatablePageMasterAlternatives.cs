@@ -85,8 +85,7 @@ namespace ibex4.formattingobjects
 
                 if ( "last".Equals(pp) )
                 {
-                    string xx = alternative.get( Ids.MASTER_REFERENCE ).getString( alternative );
-                    return xx;
+                    return alternative.get( Ids.MASTER_REFERENCE ).getString( alternative );
                 }
                 else if ( now_on_first_page && "first".Equals( pp ) )
                 {
@@ -118,8 +117,7 @@ namespace ibex4.formattingobjects
 
                 if ( "only".Equals(pp) )
                 {
-                    string xx = alternative.get( Ids.MASTER_REFERENCE ).getString( alternative );
-                    return xx;
+                    return alternative.get( Ids.MASTER_REFERENCE ).getString( alternative );
                 }
                 // if pp is an empty string, this means 'page-position' is an unknown, and is a mis-match 
             }

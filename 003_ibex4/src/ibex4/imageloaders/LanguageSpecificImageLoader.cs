@@ -98,8 +98,7 @@ namespace ibex4.imageloaders
                     Logger.getLogger().info("mime type returned is \"" + _lastMimeType + "\"");
                 }
 
-                byte[] ret = getBytesFromStream(stream);
-                return ret;
+                return getBytesFromStream(stream);
             }
         }
 

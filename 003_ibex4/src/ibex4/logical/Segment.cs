@@ -87,26 +87,22 @@ namespace ibex4.logical
 
 		public static Segment absolute(RenderingContext rc, XY start, XY end, int lineWidth, int prior)
 		{
-			Segment ret = absolute(rc, start.ax,start.ay,end.ax,end.ay,lineWidth,prior);
-			return ret;
+			return absolute(rc, start.ax,start.ay,end.ax,end.ay,lineWidth,prior);
 		}
 
 		public static Segment absolute(RenderingContext rc, XY start, XY end, int lineWidth, int prior, FOColour c)
 		{
-			Segment ret = absolute(rc, start.ax,start.ay,end.ax,end.ay,lineWidth,prior,c);
-			return ret;
+			return absolute(rc, start.ax,start.ay,end.ax,end.ay,lineWidth,prior,c);
 		}
 
 		public static Segment absolute(RenderingContext rc, XY start, XY end, int lineWidth, FOColour c)
 		{
-			Segment ret = absolute(rc, start.ax,start.ay,end.ax,end.ay,lineWidth,0,c);
-			return ret;
+			return absolute(rc, start.ax,start.ay,end.ax,end.ay,lineWidth,0,c);
 		}
 
 		public static Segment relative(RenderingContext rc, XY start, XY end, int lineWidth, int prior)
 		{
-			Segment ret = relative(rc,start.ax,start.ay,end.ax,end.ay,lineWidth,prior);
-			return ret;
+			return relative(rc,start.ax,start.ay,end.ax,end.ay,lineWidth,prior);
 		}
 
 		/// <summary>

@@ -51,8 +51,7 @@ namespace ibex4.destinations.pdf
 			}
 			if (_child_image is BitmapImageXObject) {
 				BitmapImageXObject bi = (BitmapImageXObject)_child_image;
-				int iheight = bi.getHeightMps ();
-				return iheight;
+				return bi.getHeightMps ();
 			}
 			return 0;
 		}
@@ -64,8 +63,7 @@ namespace ibex4.destinations.pdf
 			}
 			if (_child_image is BitmapImageXObject) {
 				BitmapImageXObject bi = (BitmapImageXObject)_child_image;
-				int iwidth = bi.getWidthMps ();
-				return iwidth;
+				return bi.getWidthMps ();
 			}
 			return 0;
 		}

@@ -74,8 +74,7 @@ namespace ibex4.utils.helpers {
             }
             else {
                 char [] chars = System.Text.Encoding.UTF8.GetChars (bytes);
-                string str = new string (chars);
-                return str;
+                return new string (chars);
             }
         }
 

@@ -50,8 +50,7 @@ namespace ibex4.destinations.pdf.fonts {
 		/// </summary>
 		/// <returns></returns>
 		public object Clone(){
-			Font quick=(Font)MemberwiseClone();
-			return quick;
+			return MemberwiseClone();
 			}
 		}
 	}
