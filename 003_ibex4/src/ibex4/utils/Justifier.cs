@@ -1,4 +1,5 @@
 using ibex4.collections;
+using ibex4.constants;
 using ibex4.formattingobjects;
 using ibex4.formattingobjects.inline;
 using ibex4.layout;
@@ -11,9 +12,6 @@ namespace ibex4.utils
 {
     internal class Justifier
     {
-        private const short LEADER_LENGTH = 145;
-        private const short MAXIMUM = 284;
-
         private int expandAnyLeaders(FOLine line, int width_to_align_in, int space)
         {
             GenericList leaders = line.getLeaders();
@@ -28,9 +26,9 @@ namespace ibex4.utils
                 if (leader.allocation_inline_progression_dimension == 0)
                 {
                     leader.recalculateWidth();
-                    if (leader.getHasProperty(LEADER_LENGTH))
+                    if (leader.getHasProperty(Ids.LEADER_LENGTH))
                     {
-                        int maxwidth = leader.@get(LEADER_LENGTH).@get(MAXIMUM).getMps(leader);
+                        int maxwidth = leader.@get(Ids.LEADER_LENGTH).@get(Ids.MAXIMUM).getMps(leader);
                         if (maxwidth <= 0)
                         {
                             continue;
@@ -38,7 +36,7 @@ namespace ibex4.utils
                     }
                 }
                 // get leader properties
-                LeaderLengthProperty leaderLength = (LeaderLengthProperty)leader.@get(LEADER_LENGTH);
+                LeaderLengthProperty leaderLength = (LeaderLengthProperty)leader.@get(Ids.LEADER_LENGTH);
 
                 // temporarily set the width of the enclosing line to consider all the space in this line
                 ValueCache2 cache1 = new ValueCache2(line);
@@ -50,7 +48,7 @@ namespace ibex4.utils
                 cache2.store("permit_invalid_hierarchy").store("parent");
                 line.content_inline_progression_dimension = width_to_align_in;
                 leader.setPermitInvalidHierarchy(true).setParent(line);
-                int max_width = leaderLength.@get(MAXIMUM).getMps(leader);
+                int max_width = leaderLength.@get(Ids.MAXIMUM).getMps(leader);
                 leader.setCalculatedMaxWidth(max_width);
                 cache1.rollback();
                 cache2.rollback();
