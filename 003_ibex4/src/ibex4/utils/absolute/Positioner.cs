@@ -167,46 +167,46 @@ namespace ibex4.utils.absolute
                 block.x = block.content_x;
                 block.block_p_d = block.content_block_p_d;
                 block.bpd_locked = true;
-                int mps = block.get(Ids.PADDING_LEFT).getMps(block);
-                int num2 = block.get(Ids.PADDING_RIGHT).getMps(block);
-                int num3 = block.get(Ids.PADDING_TOP).getMps(block);
-                int num4 = block.get(Ids.PADDING_BOTTOM).getMps(block);
+                int padding_left = block.get(Ids.PADDING_LEFT).getMps(block);
+                int padding_right = block.get(Ids.PADDING_RIGHT).getMps(block);
+                int padding_top = block.get(Ids.PADDING_TOP).getMps(block);
+                int padding_bottom = block.get(Ids.PADDING_BOTTOM).getMps(block);
                 switch (this._ultimate_rotation)
                 {
                     case eReferenceOrientation.zero:
-                        this._block.x -= mps;
-                        this._block.inline_progression_dimension += mps;
-                        this._block.inline_progression_dimension += num2;
-                        this._block.y += num3;
-                        this._block.block_p_d += num3;
-                        this._block.block_p_d += num4;
+                        this._block.x -= padding_left;
+                        this._block.inline_progression_dimension += padding_left;
+                        this._block.inline_progression_dimension += padding_right;
+                        this._block.y += padding_top;
+                        this._block.block_p_d += padding_top;
+                        this._block.block_p_d += padding_bottom;
                         break;
 
                     case eReferenceOrientation.ninety:
-                        this._block.x -= num3;
-                        this._block.inline_progression_dimension += num3;
-                        this._block.inline_progression_dimension += num4;
-                        this._block.y += num2;
-                        this._block.block_p_d += num2;
-                        this._block.block_p_d += mps;
+                        this._block.x -= padding_top;
+                        this._block.inline_progression_dimension += padding_top;
+                        this._block.inline_progression_dimension += padding_bottom;
+                        this._block.y += padding_right;
+                        this._block.block_p_d += padding_right;
+                        this._block.block_p_d += padding_left;
                         break;
 
                     case eReferenceOrientation.one_eighty:
-                        this._block.x -= num2;
-                        this._block.inline_progression_dimension += mps;
-                        this._block.inline_progression_dimension += num2;
-                        this._block.y += num4;
-                        this._block.block_p_d += num3;
-                        this._block.block_p_d += num4;
+                        this._block.x -= padding_right;
+                        this._block.inline_progression_dimension += padding_left;
+                        this._block.inline_progression_dimension += padding_right;
+                        this._block.y += padding_bottom;
+                        this._block.block_p_d += padding_top;
+                        this._block.block_p_d += padding_bottom;
                         break;
 
                     case eReferenceOrientation.two_seventy:
-                        this._block.x -= num4;
-                        this._block.inline_progression_dimension += num3;
-                        this._block.inline_progression_dimension += num4;
-                        this._block.y += mps;
-                        this._block.block_p_d += num2;
-                        this._block.block_p_d += mps;
+                        this._block.x -= padding_bottom;
+                        this._block.inline_progression_dimension += padding_top;
+                        this._block.inline_progression_dimension += padding_bottom;
+                        this._block.y += padding_left;
+                        this._block.block_p_d += padding_right;
+                        this._block.block_p_d += padding_left;
                         break;
                 }
             }
