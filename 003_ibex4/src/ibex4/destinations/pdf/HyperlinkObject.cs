@@ -31,40 +31,39 @@ namespace ibex4.destinations.pdf
         {
             this.addEntry(Names.SUBTYPE, Names.LINK);
             int[] dst = new int[3];
-            float[] numArray2 = getCorners();
+            float[] rect = getCorners();
             GenericList textObjects = base.getPlacementRecords();
             if (textObjects != null)
             {
-                bool ignore_deferred_flag = true;
-                bool flag2 = true;
+                bool first = true;
                 foreach (TransformedPlacementRecord record in textObjects)
                 {
-                    float sourceWordX = Math.Min(record.getTopLeft().ax, record.getBottomRight().ax) / 1000f;
-                    float num3 = Math.Max(record.getTopLeft().ax, record.getBottomRight().ax) / 1000f;
-                    float sourceWordY = Math.Max(record.getTopLeft().ay, record.getBottomRight().ay) / 1000f;
-                    float num5 = Math.Min(record.getTopLeft().ay, record.getBottomRight().ay) / 1000f;
-                    if (flag2)
+                    float left = Math.Min(record.getTopLeft().ax, record.getBottomRight().ax) / 1000f;
+                    float right = Math.Max(record.getTopLeft().ax, record.getBottomRight().ax) / 1000f;
+                    float top = Math.Max(record.getTopLeft().ay, record.getBottomRight().ay) / 1000f;
+                    float bottom = Math.Min(record.getTopLeft().ay, record.getBottomRight().ay) / 1000f;
+                    if (first)
                     {
-                        flag2 = false;
-                        numArray2[0] = sourceWordX;
-                        numArray2[1] = num5;
-                        numArray2[2] = num3;
-                        numArray2[3] = sourceWordY;
+                        first = false;
+                        rect[0] = left;
+                        rect[1] = bottom;
+                        rect[2] = right;
+                        rect[3] = top;
                     }
                     else
                     {
-                        numArray2[0] = Math.Min(numArray2[0], sourceWordX);
-                        numArray2[1] = Math.Min(numArray2[1], num5);
-                        numArray2[2] = Math.Max(numArray2[2], num3);
-                        numArray2[3] = Math.Max(numArray2[3], sourceWordY);
+                        rect[0] = Math.Min(rect[0], left);
+                        rect[1] = Math.Min(rect[1], bottom);
+                        rect[2] = Math.Max(rect[2], right);
+                        rect[3] = Math.Max(rect[3], top);
                     }
                 }
             }
-            PrimitiveArrayOfFloats val = new PrimitiveArrayOfFloats(numArray2);
+            PrimitiveArrayOfFloats val = new PrimitiveArrayOfFloats(rect);
             this.addEntry(Names.RECT, val);
             ObjectWithAttributes source = getSource();
             string str = "";
-            bool flag3 = true;
+            bool remote = true;
             if (source != null)
             {
                 if (source is PCDATA)
@@ -72,8 +71,8 @@ namespace ibex4.destinations.pdf
                     PCDATA pcdata = (PCDATA) source;
                     if (pcdata.getInsideABasicLink())
                     {
-                        flag3 = pcdata.isRemote();
-                        if (flag3)
+                        remote = pcdata.isRemote();
+                        if (remote)
                         {
                             str = pcdata.getUrl();
                         }
@@ -89,7 +88,7 @@ namespace ibex4.destinations.pdf
                     PrimitiveArrayOfInts ints = new PrimitiveArrayOfInts(dst);
                     this.addEntry(Names.BORDER, ints);
                     PDFDictionary dictionary = new PDFDictionary(rc.getNext());
-                    if (flag3)
+                    if (remote)
                     {
                         dictionary.addEntry(Names.S, Names.URI);
                         dictionary.addEntry(Names.URI, PrimitiveFactory.makeString(str, rc.getDocument(), dictionary));
