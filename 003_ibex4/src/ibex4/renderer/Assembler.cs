@@ -46,7 +46,7 @@ namespace ibex4.renderer {
 
             FOPageSequence ps = this._rc.getCurrentPageSequence();
             if (!ps.hasInitialPageNumberBeenAssigned()) {
-                var initialPageNumber = ps.get(179).getString(ps);
+                var initialPageNumber = ps.get(Ids.INITIAL_PAGE_NUMBER).getString(ps);
                 // Sequences after the first take an explicit number only. All of the auto forms
                 // keep the running count.
                 if (ps.getPageSequenceCountWithinDocument() > 0) {
@@ -114,7 +114,7 @@ namespace ibex4.renderer {
             // page count includes this page.
             if (ps != null) {
                 ps.incPageCountInSequence();
-                var page_number_format = ps.get(168).getString(ps);
+                var page_number_format = ps.get(Ids.FORMAT).getString(ps);
                 this._rc.recordNumberFormatForPageSequence(ps.getObjectNumber(), page_number_format);
                 ps.setCreatingPageMaster(abstractPageMaster).setParent(logicalPage);
             }
@@ -306,29 +306,29 @@ namespace ibex4.renderer {
 
             smallestPageNumberPrinted = this._numberOfLastCompletedPage;
             previousPageWasOdd = this.odd(smallestPageNumberPrinted);
-            bool flag2 = false;
+            bool insert_blank_page = false;
             FOPageSequence ps = this._rc.getCurrentPageSequence();
-            var force_page_count = ps.get(178).getString(ps);
+            var force_page_count = ps.get(Ids.FORCE_PAGE_COUNT).getString(ps);
             if ("end-on-even".Equals(force_page_count)) {
                 if (previousPageWasOdd) {
-                    flag2 = true;
+                    insert_blank_page = true;
                 }
             } else if ("end-on-odd".Equals(force_page_count)) {
                 if (!previousPageWasOdd) {
-                    flag2 = true;
+                    insert_blank_page = true;
                 }
             } else if ("even".Equals(force_page_count)) {
                 if (ps != null) {
                     var pageCountInSequence = ps.getPageCountInSequence();
                     if (this.odd(pageCountInSequence)) {
-                        flag2 = true;
+                        insert_blank_page = true;
                     }
                 }
             } else if (("odd".Equals(force_page_count)) &&
                          (ps != null)) {
                 var pageCountInSequence = ps.getPageCountInSequence();
                 if (!this.odd(pageCountInSequence)) {
-                    flag2 = true;
+                    insert_blank_page = true;
                 }
             }
 
@@ -338,31 +338,31 @@ namespace ibex4.renderer {
                 if (!data.StartsWith("auto")) {
                     try {
                         if (IntHelper.isInt(data)) {
-                            int num3 = IntHelper.intFromString(data);
-                            if (odd(num3)) {
-                                if (previousPageWasOdd && !flag2) {
-                                    flag2 = true;
+                            int next_start = IntHelper.intFromString(data);
+                            if (odd(next_start)) {
+                                if (previousPageWasOdd && !insert_blank_page) {
+                                    insert_blank_page = true;
                                 }
-                            } else if (!previousPageWasOdd && !flag2) {
-                                flag2 = true;
+                            } else if (!previousPageWasOdd && !insert_blank_page) {
+                                insert_blank_page = true;
                             }
                         }
                     } catch (Exception) {
                     }
-                    return flag2;
+                    return insert_blank_page;
                 }
 
                 if ("auto-odd".Equals(data)) {
                     if (previousPageWasOdd) {
-                        flag2 = true;
+                        insert_blank_page = true;
                     }
                 } else if ("auto-even".Equals(data)) {
                     if (!previousPageWasOdd) {
-                        flag2 = true;
+                        insert_blank_page = true;
                     }
                 }
             }
-            return flag2;
+            return insert_blank_page;
         }
 
         /// <summary>
