@@ -217,11 +217,11 @@ namespace ibex4.fontdatabase
             }
             bool bold = "bold".Equals(font_weight) || "bolder".Equals(font_weight) || "900".Equals(font_weight) || "800".Equals(font_weight) || "700".Equals(font_weight);
             FontDatabaseMatchResult result = new FontDatabaseMatchResult();
-            bool flag2 = "italic".Equals(font_style) || "oblique".Equals(font_style);
+            bool italic = "italic".Equals(font_style) || "oblique".Equals(font_style);
             // Falls back in order: bold-italic, italic plus fake bold, bold, roman plus fake bold.
             // Each fallback is stored back into the family, so later lookups get it directly. That
             // stored copy does not keep the fake-bold flag.
-            if (bold && (flag2 != false))
+            if (bold && italic)
             {
                 if (entry.bolditalic != null)
                 {
@@ -235,7 +235,7 @@ namespace ibex4.fontdatabase
                 }
                 else if (entry.bold != null)
                 {
-                    reportMismatch(font_name, bold, flag2, true, false);
+                    reportMismatch(font_name, bold, italic, true, false);
                     result.entry = entry.bold;
                     entry.bolditalic = entry.bold;
                 }
@@ -245,7 +245,7 @@ namespace ibex4.fontdatabase
                     // bold-italic, and then the result carries a null entry.
                     result.entry = entry.roman;
                     result.useFakeBold = true;
-                    reportMismatch(font_name, bold, flag2, false, false);
+                    reportMismatch(font_name, bold, italic, false, false);
                     entry.bolditalic = entry.roman;
                 }
             }
@@ -262,13 +262,13 @@ namespace ibex4.fontdatabase
                 }
                 else if (entry.bolditalic != null)
                 {
-                    reportMismatch(font_name, bold, flag2, true, true);
+                    reportMismatch(font_name, bold, italic, true, true);
                     result.entry = entry.bolditalic;
                     entry.bold = entry.bolditalic;
                 }
                 else if (entry.italic != null)
                 {
-                    reportMismatch(font_name, bold, flag2, false, true);
+                    reportMismatch(font_name, bold, italic, false, true);
                     result.entry = entry.italic;
                     entry.bold = entry.italic;
                 }
@@ -277,7 +277,7 @@ namespace ibex4.fontdatabase
                     return null;
                 }
             }
-            else if (flag2)
+            else if (italic)
             {
                 if (entry.italic != null)
                 {
@@ -285,19 +285,19 @@ namespace ibex4.fontdatabase
                 }
                 else if (entry.bolditalic != null)
                 {
-                    reportMismatch(font_name, bold, flag2, true, true);
+                    reportMismatch(font_name, bold, italic, true, true);
                     result.entry = entry.bolditalic;
                     entry.italic = entry.bolditalic;
                 }
                 else if (entry.roman != null)
                 {
-                    reportMismatch(font_name, bold, flag2, false, false);
+                    reportMismatch(font_name, bold, italic, false, false);
                     result.entry = entry.roman;
                     entry.italic = entry.roman;
                 }
                 else if (entry.bold != null)
                 {
-                    reportMismatch(font_name, bold, flag2, true, false);
+                    reportMismatch(font_name, bold, italic, true, false);
                     result.entry = entry.bold;
                     entry.italic = entry.bold;
                 }
