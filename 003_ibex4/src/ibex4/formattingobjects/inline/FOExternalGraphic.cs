@@ -427,18 +427,18 @@ namespace ibex4.formattingobjects.inline
 
                         if (node.getHasProperty(Ids.BLOCK_PROGRESSION_DIMENSION))
                         {
-                            Property xx = node.get(Ids.BLOCK_PROGRESSION_DIMENSION);
+                            Property bpd_property = node.get(Ids.BLOCK_PROGRESSION_DIMENSION);
 
-                            BlockProgressionDimensionProperty xx_bpd = (BlockProgressionDimensionProperty)xx;
-                            Property len = xx_bpd.get(Ids.OPTIMUM);
+                            BlockProgressionDimensionProperty bpd = (BlockProgressionDimensionProperty)bpd_property;
+                            Property len = bpd.get(Ids.OPTIMUM);
                             if (!len.getIsAuto(node))
                             {
-                                int xx_h = len.getMps(node);
-                                if (xx_h > 0)
+                                int specified_h = len.getMps(node);
+                                if (specified_h > 0)
                                 {
-                                    xx_h -= bpc;
+                                    specified_h -= bpc;
 
-                                    h = xx_h;
+                                    h = specified_h;
                                     break;
                                 }
                             }
