@@ -2,7 +2,6 @@ using System;
 using ibex4.collections;
 using ibex4.interfaces;
 using ibex4.logical;
-using NullPointerException = System.NullReferenceException;
 namespace ibex4.destinations.pdf
 {
     /// <summary>

@@ -9,7 +9,6 @@ using ibex4.logging;
 using ibex4.xml.tags;
 using ibex4.exceptions;
 using ibex4.renderer;
-using Object = System.Object;
 
 namespace ibex4.xml.tags
 {
