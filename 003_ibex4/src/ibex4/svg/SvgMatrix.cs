@@ -17,14 +17,14 @@ namespace ibex4.svg
 		{
 		}
 
-		public SvgMatrix( float aa, float ab, float ac, float ad, float ae, float af )
+		public SvgMatrix( float a, float b, float c, float d, float e, float f )
 		{
-			a = aa;
-			b = ab;
-			c = ac;
-			d = ad;
-			e = ae;
-			f = af;
+			this.a = a;
+			this.b = b;
+			this.c = c;
+			this.d = d;
+			this.e = e;
+			this.f = f;
 		}
 
 		public float getA()
