@@ -22,7 +22,7 @@ namespace ibex4.Tests
         static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "forender-" + Guid.NewGuid().ToString("N"))).FullName;
         static FORenderTests() { Logger.getLogger().addHandler(new StreamHandler(Log)); }
 
-        static string Example([CallerFilePath] string here = "") => Path.Combine(Path.GetDirectoryName(here), "..", "..", "002_FORender", "example.fo");
+        static string Example([CallerFilePath] string here = "") => Path.Combine(Path.GetDirectoryName(here), "..", "..", "FORender", "example.fo");
 
         [Fact]
         public void ExampleHasThreePagesNumberedWithCitationNoticeAndText()

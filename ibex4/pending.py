@@ -2,7 +2,7 @@
 """Rewrites pending.props: the library's files that don't compile yet.
 
 Builds with every file, puts each file that has an error on the list, and builds again
-without the listed files until the build passes. Run from anywhere: python3 003_ibex4/pending.py
+without the listed files until the build passes. Run from anywhere: python3 ibex4/pending.py
 """
 import os, re, subprocess, sys
 
