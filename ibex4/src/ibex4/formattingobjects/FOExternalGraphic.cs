@@ -599,8 +599,6 @@ namespace ibex4.formattingobjects
 	public void reduceWidthTo(int mps, bool force)
 	{
 	    allocation_inline_progression_dimension = mps;
-	    _image_width = mps;
-	    adjustImageScaleWidthForBorders();
 	    double aspect = getScaledAspectRatio();
 	    if (aspect == 0.0)
 	    {
@@ -610,6 +608,8 @@ namespace ibex4.formattingobjects
 	    {
 		aspect = ((double)_image_raw_width) / _image_raw_height;
 	    }
+	    _image_width = mps;
+	    adjustImageScaleWidthForBorders();
 	    if (aspect != 0.0)
 	    {
 		_image_height = ((int)(_image_width / aspect));
