@@ -126,6 +126,17 @@ namespace ibex4.Tests
             Assert.True(At(pdf, "apple")[0] < At(pdf, "1")[0]);
         }
 
+        [Theory]
+        [InlineData("<fo:index-page-number-prefix>p.</fo:index-page-number-prefix>", "p.")]
+        [InlineData("<fo:index-page-number-suffix>ff</fo:index-page-number-suffix>", "ff")]
+        public void IndexKeyReferenceWithOnlyAPrefixOrSuffixShowsIt(string child, string shown)
+        {
+            var pdf = Render("<fo:block index-key='apple'>A</fo:block>",
+                more: "<fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block>apple <fo:index-page-citation-list>"
+                + "<fo:index-key-reference ref-index-key='apple'>" + child + "</fo:index-key-reference></fo:index-page-citation-list></fo:block></fo:flow></fo:page-sequence>");
+            Assert.Contains(shown, string.Concat(pdf.PageStrings()[1]));
+        }
+
         [Fact]
         public void IndexRangeEndedInsideTextClosesItsRange()
         {

@@ -57,11 +57,11 @@ namespace ibex4.formattingobjects
         #endregion StuffRedundant
 
 		/// <summary>
-		/// Counts as empty unless both prefix and suffix are set; either one alone is not enough.
+		/// Counts as empty only when neither prefix nor suffix is set.
 		/// </summary>
 		public override bool empty()
 		{
-			return _prefix == null  || _suffix == null;
+			return _prefix == null  && _suffix == null;
 		}
 
 		public FOIndexPageNumberSuffix getSuffix()
