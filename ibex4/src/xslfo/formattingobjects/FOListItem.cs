@@ -145,10 +145,10 @@ namespace xslfo.formattingobjects
 			FOListItem li = new FOListItem(_r);
 			li.initialiseHead(this);
 
-			// An item with a break-before never starts in the current space; null sends it whole
-			// to the next page.
+			// An item with a break-before starts in the current space only at the top of a page;
+			// elsewhere null sends it whole to the next page.
 			ePageBreak pbb = getPageBreakBefore();
-			if (PageBreakHelper.causesBreak(pbb))
+			if (PageBreakHelper.causesBreak(pbb) && !context.atTopOfPage)
 			{
 				return null;
 			}
