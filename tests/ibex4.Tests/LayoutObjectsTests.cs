@@ -108,6 +108,7 @@ namespace ibex4.Tests
             Assert.Contains("/Dest (a)", first);
             Assert.Contains(Hex("BmOne"), first);
             Assert.Contains("/Dest (b)", pdf.Object(int.Parse(Regex.Match(first, @"/First (\d+) 0 R").Groups[1].Value)));
+            Assert.Contains("/PageMode /UseOutlines", raw); // no page-mode given: bookmarks open the outline panel
         }
 
         static string Hex(string s) => "<FEFF" + string.Concat(s.Select(c => ((int)c).ToString("X4"))) + ">";

@@ -174,6 +174,7 @@ class Catalog : PDFDictionary
   public void makePDFObjects(RenderingContext rc)
   {
     _unwrittenObjects.add_range(_pageTree.makePDFObjects(rc));
+    generateFOOutlineEntries(rc);
     switch (rc.getDocument().getPageMode())
       {
       case ePageMode.fullscreen:
@@ -308,7 +309,6 @@ class Catalog : PDFDictionary
     // The catalog is queued here. Entries added after this point (outlines, colour space) are
     // references to objects whose numbers were fixed earlier.
     _unwrittenObjects.push_back(new RenderedObject(rc, this));
-    generateFOOutlineEntries(rc);
     _unwrittenObjects.push_back(new RenderedObject(rc, _default_icc_colorspace));
     _unwrittenObjects.push_back(new RenderedObject(rc, _default_icc_profile_stream));
     if (_outlineTree != null)

@@ -153,6 +153,7 @@ namespace torbera.destinations.pdf
 		public void makePDFObjects(RenderingContext rc)
 		{
 			this._unwrittenObjects.AddRange(_pageTree.makePDFObjects(rc));
+			generateFOOutlineEntries();
 
 			//we generate the pdf mode from the logical document
 			
@@ -221,7 +222,6 @@ namespace torbera.destinations.pdf
 			// added later would not be written.
 			this._unwrittenObjects.Add(new RenderedObject(rc, this));
 
-			generateFOOutlineEntries();
 			_outlineTree.makePDFObjects(rc, _unwrittenObjects, this);
 
 			ListHelper.addAll(_unwrittenObjects,generateFontsForXObjects(rc));
