@@ -74,6 +74,18 @@ namespace ibex4.Tests
             return m.ToArray();
         }
 
+        /// <summary>A 4-bit palette BMP, 8 x h: the left half red (index 0), the right half blue (index 1).</summary>
+        static byte[] Bmp4(int h)
+        {
+            var m = new MemoryStream();
+            var o = new BinaryWriter(m);
+            o.Write((short)0x4D42); o.Write(62 + 4 * h); o.Write(0); o.Write(62);
+            o.Write(40); o.Write(8); o.Write(h); o.Write((short)1); o.Write((short)4); o.Write(0); o.Write(4 * h); o.Write(2835); o.Write(2835); o.Write(2); o.Write(0);
+            o.Write(0x00FF0000); o.Write(0x000000FF);
+            for (int i = 0; i < h; i++) o.Write(new byte[] { 0, 0, 0x11, 0x11 });
+            return m.ToArray();
+        }
+
         /// <summary>The dictionary text of the object that a resource name refers to.</summary>
         static string Obj(Pdf p, string name) => ObjN(p, Regex.Match(p.Raw, "/" + name + @" (\d+) 0 R").Groups[1].Value);
         static string ObjN(Pdf p, string n) => Regex.Match(p.Raw, @"(?<!\d)" + n + @" 0 obj(.*?)(?:stream|endobj)", RegexOptions.Singleline).Groups[1].Value;
@@ -122,6 +134,17 @@ namespace ibex4.Tests
             Assert.Contains("/Width 40", imgs[0]);
             Assert.Contains("/SMask", imgs[2]);
             Assert.Contains("/Width 8", imgs[5]);
+        }
+
+        [Fact]
+        public void FourBitPaletteBmpIsWrittenAsItsEightBitColours()
+        {
+            string dir = NewDir();
+            File.WriteAllBytes(Path.Combine(dir, "a.bmp"), Bmp4(2));
+            Pdf p = Render(dir, "<fo:block><fo:external-graphic src='a.bmp'/></fo:block>");
+            string name = Draws(p)[0].name;
+            Assert.Contains("/BitsPerComponent 8", Obj(p, name));
+            Assert.StartsWith("\u00FF\0\0", Content(p, name)); // the first pixel is red
         }
 
         [Fact]

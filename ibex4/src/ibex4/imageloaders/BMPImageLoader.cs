@@ -37,7 +37,7 @@ namespace ibex4.imageloaders {
 
 			System.Drawing.Imaging.PixelFormat format = bitmap.PixelFormat;
 			_image.setPixelFormat(bitmap.PixelFormat);
-			if (System.Drawing.Imaging.PixelFormat.Format1bppIndexed == format) {
+			if (System.Drawing.Imaging.PixelFormat.Format1bppIndexed == format || System.Drawing.Imaging.PixelFormat.Format4bppIndexed == format) {
 				_image.setPixelFormat(System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
 			}
 
