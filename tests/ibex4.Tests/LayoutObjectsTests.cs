@@ -59,6 +59,8 @@ namespace ibex4.Tests
             double x = At(pdf, "*")[0];
             Assert.Equal(new[] { x + 24, x + 24, x + 48 }, new[] { At(pdf, "Outer")[0], At(pdf, "1.")[0], At(pdf, "Inner")[0] });
             Assert.True(At(pdf, "1.")[1] < At(pdf, "Outer")[1]);
+            pdf = Render("<fo:list-block provisional-distance-between-starts='50%'>" + item("*", "Half") + "</fo:list-block>");
+            Assert.Equal(At(pdf, "*")[0] + 255.12, At(pdf, "Half")[0], 1); // half the 180mm width, not of the height
         }
 
         [Fact]

@@ -33,7 +33,7 @@ namespace ibex4.properties.generated
 			return getPropertyName();
 		}
 
-		public ProvisionalDistanceBetweenStartsProperty(RenderingContext rc) : base(rc, ibex4.constants.ePercentRefersTo.height)
+		public ProvisionalDistanceBetweenStartsProperty(RenderingContext rc) : base(rc, ibex4.constants.ePercentRefersTo.width)
 		{
 		}
 
