@@ -205,6 +205,14 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void LogicalPageOneIsOddAndTwoEven()
+        {
+            var one = new ibex4.logical.LogicalPage(null, 1, 1);
+            var two = new ibex4.logical.LogicalPage(null, 2, 2);
+            Assert.Equal(new[] { true, false, false, true }, new[] { one.isOddPage(), one.isEvenPage(), two.isOddPage(), two.isEvenPage() });
+        }
+
+        [Fact]
         public void TwoColumnPageFillsBothColumnsAndKeepsItsFootnote()
         {
             string para = string.Concat(Enumerable.Repeat("Words in a column. ", 30));

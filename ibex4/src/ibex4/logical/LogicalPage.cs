@@ -173,11 +173,11 @@ namespace ibex4.logical {
 		}
 
 		/// <summary>
-		/// Reports odd when the logical number is even. isEvenPage is defined as the negation, so
-		/// the two always disagree.
+		/// Odd means a logical page number not divisible by two, e.g. 1 is odd. isEvenPage is defined
+		/// as the negation, so the two always disagree.
 		/// </summary>
 		public bool isOddPage() {
-			return getPageNumberLogical() % 2 == 0;
+			return getPageNumberLogical() % 2 != 0;
 		}
 
 		public bool isEvenPage() {
