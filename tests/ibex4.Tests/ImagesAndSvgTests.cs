@@ -32,6 +32,13 @@ namespace ibex4.Tests
             Assert.Equal(Sniffers.Select((_, i) => i == loader), Sniffers.Select(s => s(head)));
         }
 
+        [Fact]
+        public void ImageLoaderReadsSignedShortsBigEndianLikeTheOtherReaders()
+        {
+            var l = new BMPImageLoader(new byte[] { 0xFF, 0xFE, 0x01, 0x02, 0x01, 0x02 }, "x");
+            Assert.Equal(new[] { -2, 258, 258 }, new int[] { l.readSignedShort16(), l.readSignedShort16(), l.readUnsignedShort16() });
+        }
+
         [Theory]
         [InlineData("x", "<svg/>", "image/svg+xml", true)]
         [InlineData("pic.svg", "<svg/>", null, true)]

@@ -86,9 +86,7 @@ namespace ibex4.io
         {
             byte b1 = _data[_offset + 1];
             byte b2 = _data[_offset];
-            // This reads in the machine's byte order (little-endian on .NET Framework), unlike the
-            // other readers; b1 and b2 are not used.
-            Int16 ret = BitConverter.ToInt16(_data,_offset);
+            Int16 ret = BitConverter.ToInt16(new byte[] { b1, b2 }, 0);
             _offset += 2;
             return ret;
         }

@@ -88,14 +88,14 @@ namespace xslfo.utils
 		}
 
     /// <summary>
-		/// machine byte order
+		/// big-endian format
     /// </summary>
     /// <returns></returns>
 		public short readSignedShort16()
         {
 			byte high = _data[_offset + 1];
 			byte low = _data[_offset];
-			short num = System.BitConverter.ToInt16(_data, _offset);
+			short num = System.BitConverter.ToInt16(new byte[2] { high, low }, 0);
 			_offset += 2;
 			return num;
         }
