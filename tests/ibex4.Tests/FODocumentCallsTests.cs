@@ -166,6 +166,14 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void DefaultTemporaryFileNameCanBeCreatedNew()
+        {
+            string f = new DefaultTemporaryFileManager().getFileName();
+            new FileStream(f, FileMode.CreateNew).Close();
+            File.Delete(f);
+        }
+
+        [Fact]
         public void InvalidLicenceFileKeepsEvaluation()
         {
             string lic = Path.GetTempFileName();

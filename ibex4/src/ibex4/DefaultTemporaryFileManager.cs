@@ -5,12 +5,12 @@ namespace ibex4
 	/// </summary>
 	public class DefaultTemporaryFileManager : ITemporaryFileManager{
 		/// <summary>
-		/// Path.GetTempFileName creates an empty file on disk each call, so the caller owns and
-		/// must delete it.
+		/// A random name in the temporary folder; no file is created, so the caller may create
+		/// it with FileMode.CreateNew and must delete it.
 		/// </summary>
 		public string getFileName(){
 			string retval = null;
-			retval = System.IO.Path.GetTempFileName();
+			retval = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
 			return retval;
 		}
 
