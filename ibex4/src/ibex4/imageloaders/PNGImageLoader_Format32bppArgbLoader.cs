@@ -88,11 +88,8 @@ namespace ibex4.imageloaders
         private void makeNonAlphaImageAndGetAlphaBytes(RenderingContext rc)
         {
             MemoryStream mstream = new MemoryStream(_data, 0, _data.Length);
+            // GDI+ reads the stream while the image lives, so it is disposed after the image.
             Image img = System.Drawing.Image.FromStream(mstream, true);
-            // Disposing the stream the image was loaded from can cause later pixel reads to fail
-            // under GDI+.
-            mstream.Dispose();
-            mstream = null;
             if (! (img is Bitmap)) { return; } 
             Bitmap bitmap = img as Bitmap;
             // One byte per pixel, row-major. For example, a 3x2 image gives 6 bytes, and pixel
@@ -123,6 +120,7 @@ namespace ibex4.imageloaders
             _data = ms.ToArray();
             nonAlphaBitmap.Dispose();
             img.Dispose();
+            mstream.Dispose();
             // Re-parses the newly encoded PNG from just past its signature.
             _offset = PNG.Length;
             iterateOverSegments();
