@@ -311,5 +311,24 @@ namespace ibex4.Tests
             Match top = Regex.Match(string.Concat(pdf.Streams()), @"1 0 0 RG 0 -0.5 m ([\d.]+) -0.5 l");
             Assert.Equal(70.87 + 2, double.Parse(top.Groups[1].Value, CultureInfo.InvariantCulture), 1); // 25mm and the two 1pt borders
         }
+
+        [Fact]
+        public void TurnedPageSetsItsStaticRegionsBesideTheirNeighbours()
+        {
+            // Where a region's background is drawn from: its left edge and its top edge, up from the page foot.
+            double[] From(string orientation, string precedence, string colour)
+            {
+                string region(string side, string extent, string bg) => "<fo:region-" + side + " extent='" + extent + "' background-color='" + bg + "' precedence='" + precedence + "'/>";
+                var pdf = Pdf.Generate("<fo:root xmlns:fo='http://www.w3.org/1999/XSL/Format'><fo:layout-master-set><fo:simple-page-master master-name='p' page-width='600pt' page-height='800pt'"
+                    + " reference-orientation='" + orientation + "'><fo:region-body margin='100pt'/>" + region("before", "40pt", "red") + region("after", "70pt", "lime") + region("start", "25pt", "blue")
+                    + region("end", "50pt", "yellow") + "</fo:simple-page-master></fo:layout-master-set><fo:page-sequence master-reference='p'><fo:flow flow-name='xsl-region-body'><fo:block>Body</fo:block>"
+                    + "</fo:flow></fo:page-sequence></fo:root>");
+                Match m = Regex.Match(string.Concat(pdf.Streams()), @"q 1 0 0 1 ([-\d.]+) ([-\d.]+) cm q " + colour + " rg");
+                return new[] { double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) };
+            }
+            // 180: after stands at the top, start at the right and end at the left
+            Assert.Equal(new double[] { 575, 730 }, From("180", "true", "0 0 1")); // start starts under after
+            Assert.Equal(new double[] { 0, 730 }, From("180", "true", "1 1 0")); // and so does end
+        }
     }
 }

@@ -1315,7 +1315,7 @@ namespace ibex4.logical {
 
 
 			if (_regionAfter.getExists() && _afterRegionHasPrecedence) {
-				_regionStart.y -= _extentBefore;
+				_regionStart.y -= _extentAfter;
 				height -= _extentAfter;
 			}
 
@@ -1341,7 +1341,7 @@ namespace ibex4.logical {
 		    }
 
 		    if (_regionAfter.getExists() && _afterRegionHasPrecedence) {
-				 _regionEnd.y -= _extentBefore;
+				 _regionEnd.y -= _extentAfter;
 				 height -= _extentAfter;
 		    }
 
