@@ -329,6 +329,8 @@ namespace ibex4.Tests
             // 180: after stands at the top, start at the right and end at the left
             Assert.Equal(new double[] { 575, 730 }, From("180", "true", "0 0 1")); // start starts under after
             Assert.Equal(new double[] { 0, 730 }, From("180", "true", "1 1 0")); // and so does end
+            Assert.Equal(new double[] { 50, 40 }, From("180", "false", "1 0 0")); // before starts right of end
+            Assert.Equal(new double[] { 50, 800 }, From("180", "false", "0 1 0")); // and so does after
         }
     }
 }

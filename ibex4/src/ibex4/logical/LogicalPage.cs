@@ -1234,10 +1234,10 @@ namespace ibex4.logical {
 			//---------------------------------------------------------------
 			if (_beforeRegionHasPrecedence == false) {
 				if (_regionStart.getExists()) {
-					_regionBefore.x += _extentStart;
 					width -= _extentStart;
 				}
 				if (_regionEnd.getExists()) {
+					_regionBefore.x += _extentEnd;
 					width -= _extentEnd;
 				}
 			}
@@ -1279,10 +1279,10 @@ namespace ibex4.logical {
 			//---------------------------------------------------------------
 			if (_afterRegionHasPrecedence == false) {
 				if (_regionStart.getExists()) {
-					_regionAfter.x += _extentStart;
 					width -= _extentStart;
 				}
 				if (_regionEnd.getExists()) {
+					_regionAfter.x += _extentEnd;
 					width -= _extentEnd;
 				}
 			}
