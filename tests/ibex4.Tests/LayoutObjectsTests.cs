@@ -331,6 +331,9 @@ namespace ibex4.Tests
             Assert.Equal(new double[] { 0, 730 }, From("180", "true", "1 1 0")); // and so does end
             Assert.Equal(new double[] { 50, 40 }, From("180", "false", "1 0 0")); // before starts right of end
             Assert.Equal(new double[] { 50, 800 }, From("180", "false", "0 1 0")); // and so does after
+            // 90: before at the left, after at the right, start at the foot and end at the top
+            Assert.Equal(new double[] { 0, 750 }, From("90", "false", "1 0 0")); // before starts under end
+            Assert.Equal(new double[] { 530, 750 }, From("90", "false", "0 1 0")); // and so does after
         }
     }
 }

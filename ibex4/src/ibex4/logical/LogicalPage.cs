@@ -982,10 +982,10 @@ namespace ibex4.logical {
 			//---------------------------------------------------------------
 			if (_beforeRegionHasPrecedence == false) {
 				if (_regionStart.getExists()) {
-					_regionBefore.y -= this._extentStart;
 					height -= _extentStart;
 				}
 				if (_regionEnd.getExists()) {
+					_regionBefore.y -= this._extentEnd;
 					height -= this._extentEnd;
 				}
 			}
@@ -1065,10 +1065,10 @@ namespace ibex4.logical {
 			//---------------------------------------------------------------
 			if (_afterRegionHasPrecedence == false) {
 				if (_regionStart.getExists()) {
-					_regionAfter.y -= _extentStart;
 					height -= _extentStart;
 				}
 				if (_regionEnd.getExists()) {
+					_regionAfter.y -= _extentEnd;
 					height -= _extentEnd;
 				}
 			}
