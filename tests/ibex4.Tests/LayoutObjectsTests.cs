@@ -113,6 +113,15 @@ namespace ibex4.Tests
             Assert.Contains("/PageMode /UseOutlines", raw); // no page-mode given: bookmarks open the outline panel
         }
 
+        [Fact]
+        public void BookmarksSkippedForNoDestinationOrTitleKeepTheirSiblingsAtTheirLevel()
+        {
+            var pdf = Render("<fo:block id='a'>A</fo:block>", "", "<fo:bookmark-tree><fo:bookmark><fo:bookmark-title>NoDest</fo:bookmark-title></fo:bookmark>"
+                + "<fo:bookmark internal-destination='a'/><fo:bookmark internal-destination='a'><fo:bookmark-title>Kept</fo:bookmark-title></fo:bookmark></fo:bookmark-tree>");
+            string outlines = pdf.Object(int.Parse(Regex.Match(pdf.Raw, @"/Outlines (\d+) 0 R").Groups[1].Value));
+            Assert.Contains(Hex("Kept"), pdf.Object(int.Parse(Regex.Match(outlines, @"/First (\d+) 0 R").Groups[1].Value)));
+        }
+
         static string Hex(string s) => "<FEFF" + string.Concat(s.Select(c => ((int)c).ToString("X4"))) + ">";
 
         [Fact]

@@ -583,9 +583,8 @@ class Catalog : PDFDictionary
     foreach (object o in bookmarks)
       {
 	FOBookmark fo_bm = (FOBookmark) o;
-	// The position is pushed before the checks. Only bookmarks that are written pop it and advance
-	// ord.
-	stack.push_back(ord);
+	// Only bookmarks that are written push their position and advance ord, so a skipped one
+	// leaves its siblings at the same depth.
 
 	String dest_id = fo_bm.get(154).getString(fo_bm);
 	String destURI = fo_bm.get(153).getString(fo_bm);
@@ -647,6 +646,7 @@ class Catalog : PDFDictionary
 		    {
 		      show_initial_state = true;
 		    }
+		  stack.push_back(ord);
 		  _outlineTree.addOutlineEntry(stack, dest_id, title_content,
 		   show_initial_state, colour, bold, ital);
 		  // Recurses into child bookmarks while this bookmark's position is still on the stack,
