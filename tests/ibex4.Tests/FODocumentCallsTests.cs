@@ -174,6 +174,18 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void DeferredLinesStayInMemoryWhenTheirSwapFileCannotBeCreated()
+        {
+            string dir = TempDir();
+            Directory.CreateDirectory(dir + "t1"); // the second name, asked for the deferred lines, is a folder
+            var doc = new FODocument();
+            doc.setTemporaryFileManager(new Recorder { Dir = dir });
+            var text = Run(doc, Fo(string.Concat(Enumerable.Range(0, 120).Select(i => "<fo:block>L" + i + " <fo:page-number-citation ref-id='z'/></fo:block>")) + "<fo:block id='z'>Z</fo:block>")).Text;
+            Assert.Contains("L119", text);
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void InvalidLicenceFileKeepsEvaluation()
         {
             string lic = Path.GetTempFileName();

@@ -890,7 +890,6 @@ class Catalog : PDFDictionary
 	    Logger.getLogger().info("exception trying to create temporary file "
 	      + _deferredFileName);
 	    Logger.getLogger().info(e.Message);
-	    throw e;
 	  }
 	if (_deferred_lines_swap_file_in_use)
 	  {
