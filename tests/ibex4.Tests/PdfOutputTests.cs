@@ -93,6 +93,12 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void LettersAbove255InABuiltInFontAreWrittenAsTheirTwoBytesInThreeDigitCodes()
+        {
+            Assert.Contains("(A\\351\\001\\005\\001\\101B)", Render("<fo:block>A\u00e9\u0105\u0141B</fo:block>"));
+        }
+
+        [Fact]
         public void RgbIccColoursUseTheirRgbFallbackInAnRgbDocument()
         {
             string s = Render("<fo:block color='rgb-icc(0,128,0,rgb,0,0.5,0)'>A<fo:instream-foreign-object><svg xmlns='http://www.w3.org/2000/svg' width='9' height='9'><rect width='9' height='9' fill='rgb-icc(255,0,255,rgb,1,0,1)'/></svg></fo:instream-foreign-object></fo:block>");

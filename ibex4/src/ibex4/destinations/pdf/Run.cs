@@ -196,9 +196,13 @@ namespace ibex4.destinations.pdf {
       for (int i = 0; i < source_letters.size(); i++) {
         Letter letter = (Letter)source_letters.getAt(i);
         char c = (char)letter.code_point;
-        // Codes above 127 are written as a backslash and octal digits, e.g. 233 becomes "\351";
-        // the digit count is not padded to three.
-        if (c > 127) {
+        // Codes above 127 are written as a backslash and three octal digits, e.g. 233 becomes
+        // "\351". A code above 255 has no one byte, so its two bytes are written that way, high
+        // then low, e.g. 0x4E2D becomes "\116\055"; destination names written here stay distinct.
+        if (c > 255) {
+          copy.Append('\\').Append(Convert.ToString(c >> 8, 8).PadLeft(3, '0'));
+          copy.Append('\\').Append(Convert.ToString(c & 0xFF, 8).PadLeft(3, '0'));
+        } else if (c > 127) {
           string s = Convert.ToString((int)c, 8);
           copy.Append('\\').Append(s);
         } else if ((c == '(') || (c == ')') || (c == '\\')) {

@@ -217,8 +217,8 @@ namespace ibex4.destinations.pdf
 
         /// <summary>
         /// Escapes a literal string: chars above 127 become a backslash and octal code (for example
-        /// 233 becomes \351), and parentheses and backslash get a backslash so they cannot end the
-        /// string early.
+        /// 233 becomes \351), chars above 255 two such codes, high byte then low, and parentheses
+        /// and backslash get a backslash so they cannot end the string early.
         /// </summary>
         public System.Text.StringBuilder escapeTextInPlaceNonUnicode(Letter[] sourceText)
         {
@@ -228,7 +228,11 @@ namespace ibex4.destinations.pdf
             {
 				char schar = sourceText[innerCount].code_point;
 
-                if((int)schar > 127)
+                if((int)schar > 255)
+                {
+					sb.Append('\\').Append(Convert.ToString((int)schar >> 8, 8).PadLeft(3, '0'));
+					sb.Append('\\').Append(Convert.ToString((int)schar & 0xFF, 8).PadLeft(3, '0'));
+				}else if((int)schar > 127)
                 {
 					// Convert to an octal code (ya but only 127 chars are in the PDF file so....)
 					String value = Convert.ToString((int)schar, 8);

@@ -276,7 +276,7 @@ namespace torbera.destinations.pdf {
         }
         /**
          * Changes escape sequences to proper, formats for PDF, and makes octal for
-         * anything > 127.
+         * anything > 127, two octal codes (high byte, low byte) for anything > 255.
          */
         public void escapeTextInPlaceNonUnicode(StringBuilder sourceText) {
             int ilen = sourceText.Length;
@@ -285,7 +285,14 @@ namespace torbera.destinations.pdf {
                 /**
                  * One byte char sets
                  */
-                if (c > 127) {
+                if (c > 255) {
+                    sourceText[i] = '\\';
+                    String bytes = Convert.ToString(c >> 8, 8).PadLeft(3, '0') + "\\" + Convert.ToString(c & 0xFF, 8).PadLeft(3, '0');
+                    sourceText.Insert(i + 1, bytes);
+                    ilen += bytes.Length;
+                    // The inserted backslash is a delimiter, so the inserted codes are stepped over.
+                    i += bytes.Length;
+                } else if (c > 127) {
                     sourceText[i] = '\\';
 
                     String hex = Convert.ToString((int)c,8);
