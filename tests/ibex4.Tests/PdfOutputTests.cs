@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ibex4.Tests
 {
-    /// <summary>Flate streams, the cross-reference table, TrueType files, the built-in font metrics, change bars and colours.</summary>
+    /// <summary>Flate streams, the cross-reference table, TrueType files, the built-in font metrics, change bars, colours and shadings.</summary>
     public class PdfOutputTests
     {
         /// <summary>The streams of a 200pt wide page whose body runs from x 50 to 150.</summary>
@@ -96,6 +96,17 @@ namespace ibex4.Tests
         public void LettersAbove255InABuiltInFontAreWrittenAsTheirTwoBytesInThreeDigitCodes()
         {
             Assert.Contains("(A\\351\\001\\005\\001\\101B)", Render("<fo:block>A\u00e9\u0105\u0141B</fo:block>"));
+        }
+
+        class FunctionShading : ibex4.destinations.pdf.maths.shading.FunctionBasedShadingPattern
+        {
+            public FunctionShading() : base(null, null, false, null, null, null) { addEntries(null); }
+        }
+
+        [Fact]
+        public void FunctionShadingWithoutADomainLeavesItToTheDefault()
+        {
+            Assert.False(new FunctionShading().contains(Names.DOMAIN)); // a type 1 domain has four numbers, not the [0 1] of types 2 and 3
         }
 
         [Fact]

@@ -16,12 +16,14 @@ namespace ibex4.destinations.pdf.maths.shading {
 		}
 
 		/// <summary>
-		/// The matrix is written only when one is given, after the domain and before the function.
+		/// The domain and then the matrix are written only when given, before the function. A reader
+		/// takes a missing domain as [0 1 0 1]; the [0 1] default of appendDomain suits only types 2
+		/// and 3.
 		/// </summary>
 		protected override void addEntries(RenderingContext rc) {
 			addEntry(Names.SHADING_TYPE, new PrimitiveInteger(ShadingTypes.FUNCTION_BASED));
 
-			appendDomain();
+			appendArray(Names.DOMAIN, _domain);
 
 			if(_transformationMatrix!=null) {
 				appendArray(Names.MATRIX, _transformationMatrix);
