@@ -441,7 +441,7 @@ namespace torbera.destinations.pdf
 					open = true;
 				}
 
-				_outlineTree.addOutlineEntry(stack, text, dest, open, color, bold, italic); 
+				_outlineTree.addOutlineEntry(stack, dest, text, open, color, bold, italic); 
 								
 				addBookmarks(stack, b.getChildren());
 				
