@@ -226,6 +226,15 @@ namespace ibex4.Tests
             }
         }
 
+        [Fact]
+        public void WebProxyIsKeptForHttpImages()
+        {
+            var impl = new ibex4.logical.FODocumentImpl_PDF();
+            var proxy = new WebProxy("http://127.0.0.1:1/");
+            impl.setWebProxy(proxy);
+            Assert.Same(proxy, impl.getRC().getWebProxy());
+        }
+
         /// <summary>The content of the form that a drawn name shows: itself, or the one inside the group that wraps it.</summary>
         static string Drawing(Pdf p, string name)
         {

@@ -206,7 +206,7 @@ namespace ibex4.logical
 
 		public void setWebProxy(System.Net.IWebProxy proxy)
 		{
-			setWebProxy(proxy);
+			getRC().setWebProxy(proxy);
 		}
 		private void generateStreams(System.IO.Stream xml_stream, System.IO.Stream xsl_stream, System.IO.Stream output_stream, bool closeOutputStream, System.Collections.Hashtable xsltParams)
 		{
