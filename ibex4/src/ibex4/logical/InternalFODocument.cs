@@ -150,7 +150,7 @@ namespace ibex4.logical {
             }
         }
         public void setWebProxy(IWebProxy proxy) {
-            setWebProxy(proxy);
+            getRC().setWebProxy(proxy);
         }
         private void generateStreams(Stream xml_stream, Stream xsl_stream, Stream output_stream, bool closeOutputStream, System.Collections.Hashtable xsltParams) {
             RenderingContext rc = getRC();
