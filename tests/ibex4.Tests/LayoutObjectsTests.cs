@@ -51,6 +51,15 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void CellsOfRowsWithoutRowElementsSkipTheColumnASpanStillCovers()
+        {
+            string cols = "<fo:table-column column-width='30mm' number-columns-repeated='3'/>";
+            var pdf = Render("<fo:table>" + cols + "<fo:table-body>" + Cell("SA", " number-rows-spanned='2'") + Cell("SB") + Cell("SC")
+                + Cell("SD", " starts-row='true'") + Cell("SE") + Cell("SF", " starts-row='true'") + "</fo:table-body></fo:table>");
+            Assert.Equal(At(pdf, "SB")[0], At(pdf, "SD")[0]);
+        }
+
+        [Fact]
         public void NestedListsIndentBodiesByTheirListBlocks()
         {
             string item(string label, string body, string inner = "") => "<fo:list-item><fo:list-item-label end-indent='label-end()'><fo:block>" + label

@@ -73,6 +73,7 @@ namespace ibex4.xml.tags
 			// fresh one; a cell that just opened a row is already first, so no second row is made.
 			if (cell.get(Ids.STARTS_ROW).getSpecifiedEquals("true") && !startedNewRow)
 			{				
+				currentBody.updateRowspansAfterReadingAllCellsInRow(currentRow);
 				context.pop();
 				currentRow = startNewRow(rc, context, currentBody);
 				context.push(currentRow);
