@@ -90,6 +90,7 @@ namespace xslfo.xml.tags
             if (owa.get(208).getBool() && !justCreatedRow) 
 		    {
 				// start a new row
+				fotb.updateRowspansAfterReadingAllCellsInRow();
 				ftr = startNewRow(context,fotb);
 				context.pop();
 				context.push(ftr);
