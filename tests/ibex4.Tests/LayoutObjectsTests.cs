@@ -57,6 +57,11 @@ namespace ibex4.Tests
             var pdf = Render("<fo:table>" + cols + "<fo:table-body>" + Cell("SA", " number-rows-spanned='2'") + Cell("SB") + Cell("SC")
                 + Cell("SD", " starts-row='true'") + Cell("SE") + Cell("SF", " starts-row='true'") + "</fo:table-body></fo:table>");
             Assert.Equal(At(pdf, "SB")[0], At(pdf, "SD")[0]);
+            string part(string p) => Cell(p + "A", " number-rows-spanned='2'") + Cell(p + "B") + Cell(p + "C", " ends-row='true'") + Cell(p + "D");
+            pdf = Render("<fo:table>" + cols + "<fo:table-header>" + part("H") + "</fo:table-header><fo:table-footer>" + part("F")
+                + "</fo:table-footer><fo:table-body>" + part("B") + "</fo:table-body></fo:table>");
+            foreach (string p in new[] { "H", "F", "B" })
+                Assert.Equal(At(pdf, p + "B")[0], At(pdf, p + "D")[0]);
         }
 
         [Fact]

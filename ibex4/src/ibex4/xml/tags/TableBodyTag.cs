@@ -39,6 +39,7 @@ namespace ibex4.xml.tags
 			// chop off the row (it has be put at end of main table)
 			if (o is FOTableRow) 
 			{ 
+				context.getContainingTableBody().updateRowspansAfterReadingAllCellsInRow((FOTableRow)o);
 				context.pop();
 			}
 		}        
