@@ -48,6 +48,7 @@ namespace ibex4.xml.tags
 			ObjectWithAttributes nd = context.peek();
 			if (nd is FOTableRow)
 			{
+				context.getContainingTableBody().updateRowspansAfterReadingAllCellsInRow((FOTableRow)nd);
 				context.pop();
 			}
 			if (context.peek() is FOTableFooter)
