@@ -17,6 +17,7 @@ namespace xslfo.xml.tags
             ObjectWithAttributes o = context.peek();
             if (o is FOTableRow)
             {
+                ((FOTableBody)((FOTableRow)o).getParent()).updateRowspansAfterReadingAllCellsInRow();
                 context.pop();
             }
         }
