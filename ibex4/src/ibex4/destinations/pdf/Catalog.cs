@@ -583,8 +583,6 @@ class Catalog : PDFDictionary
     foreach (object o in bookmarks)
       {
 	FOBookmark fo_bm = (FOBookmark) o;
-	// Only bookmarks that are written push their position and advance ord, so a skipped one
-	// leaves its siblings at the same depth.
 
 	String dest_id = fo_bm.get(154).getString(fo_bm);
 	String destURI = fo_bm.get(153).getString(fo_bm);
@@ -646,6 +644,8 @@ class Catalog : PDFDictionary
 		    {
 		      show_initial_state = true;
 		    }
+		  // Only a bookmark that is written pushes its position and advances ord, so a skipped one
+		  // leaves its siblings at the same depth.
 		  stack.push_back(ord);
 		  _outlineTree.addOutlineEntry(stack, dest_id, title_content,
 		   show_initial_state, colour, bold, ital);
