@@ -260,10 +260,14 @@ namespace ibex4.Tests
         public void SeparateBordersKeepTheSpacingBetweenCells()
         {
             string row(string a, string b) => "<fo:table-row>" + Cell(a, " border='1pt solid black'") + Cell(b, " border='1pt solid black'") + "</fo:table-row>";
-            var pdf = Render("<fo:table table-layout='fixed' border-collapse='separate' border-spacing='6pt'><fo:table-column column-width='50mm'/><fo:table-column column-width='50mm'/>"
+            Pdf table(string spacing) => Render("<fo:table table-layout='fixed' border-collapse='separate' border-spacing='" + spacing + "'><fo:table-column column-width='50mm'/><fo:table-column column-width='50mm'/>"
                 + "<fo:table-body>" + row("A1", "B1") + row("A2", "B2") + "</fo:table-body></fo:table>");
+            var pdf = table("6pt");
             Assert.Equal(141.73 + 3, At(pdf, "B1")[0] - At(pdf, "A1")[0], 1); // 50mm, and half the gap into the second column
             Assert.Equal(2 + 14.4 + 6, At(pdf, "A1")[1] - At(pdf, "A2")[1], 1); // borders and a 14.4pt line, then the gap
+            pdf = table("30pt 2pt"); // the first value between the cells of a row, the second between the rows
+            Assert.Equal(141.73 + 15, At(pdf, "B1")[0] - At(pdf, "A1")[0], 1);
+            Assert.Equal(2 + 14.4 + 2, At(pdf, "A1")[1] - At(pdf, "A2")[1], 1);
         }
 
         [Fact]

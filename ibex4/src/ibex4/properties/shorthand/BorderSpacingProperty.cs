@@ -43,8 +43,8 @@ namespace ibex4.properties.shorthand
                     container.addProperty( Ids.BORDER_SEPARATION, composite );
                 }
 
-                Property horizontal = composite.get( Ids.BLOCK_PROGRESSION_DIRECTION );
-                Property vertical = composite.get( Ids.INLINE_PROGRESSION_DIRECTION );
+                Property horizontal = composite.get( Ids.INLINE_PROGRESSION_DIRECTION );
+                Property vertical = composite.get( Ids.BLOCK_PROGRESSION_DIRECTION );
 
                 // With one value, both components receive the whole string, e.g. "3pt" sets both
                 // to "3pt".
