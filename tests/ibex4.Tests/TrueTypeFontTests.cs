@@ -133,6 +133,20 @@ namespace ibex4.Tests
         }
 
         [Fact]
+        public void BoldItalicWithOnlyAnItalicFaceIsFakeBoldInEveryDocument()
+        {
+            for (int i = 0; i < 2; i++) // the font database is process-wide and keeps the fallback
+            {
+                var doc = new FODocument();
+                doc.setNonRegistryFontIdentifier("J35 Fake Bold Sans", false, false, true, Dir + "DejaVuSans.ttf");
+                doc.setNonRegistryFontIdentifier("J35 Fake Bold Sans", false, true, true, Dir + "DejaVuSans-Oblique.ttf");
+                var pdf = Run(doc, "J35 Fake Bold Sans", "<fo:block font-weight='bold' font-style='italic'>Both</fo:block>");
+                Assert.Contains("/BaseFont /SUBSET+DejaVuSansOblique ", pdf.Raw);
+                Assert.Contains(" 2 Tr", string.Concat(pdf.ContentStreams()));
+            }
+        }
+
+        [Fact]
         public void UnknownFamilyFallsBackToHelveticaWithItsLogLine()
         {
             var doc = new FODocument();

@@ -219,19 +219,20 @@ namespace ibex4.fontdatabase
             FontDatabaseMatchResult result = new FontDatabaseMatchResult();
             bool italic = "italic".Equals(font_style) || "oblique".Equals(font_style);
             // Falls back in order: bold-italic, italic plus fake bold, bold, roman plus fake bold.
-            // Each fallback is stored back into the family, so later lookups get it directly. That
-            // stored copy does not keep the fake-bold flag.
+            // Each fallback is stored back into the family, so later lookups get it directly. A
+            // stored fake-bold fallback is also kept in fakebolditalic, so later lookups fake bold too.
             if (bold && italic)
             {
                 if (entry.bolditalic != null)
                 {
                     result.entry = entry.bolditalic;
+                    result.useFakeBold = entry.bolditalic == entry.fakebolditalic;
                 }
                 else if (entry.italic != null)
                 {
                     result.entry = entry.italic;
                     result.useFakeBold = true;
-                    entry.bolditalic = entry.italic;
+                    entry.bolditalic = entry.fakebolditalic = entry.italic;
                 }
                 else if (entry.bold != null)
                 {
@@ -246,7 +247,7 @@ namespace ibex4.fontdatabase
                     result.entry = entry.roman;
                     result.useFakeBold = true;
                     reportMismatch(font_name, bold, italic, false, false);
-                    entry.bolditalic = entry.roman;
+                    entry.bolditalic = entry.fakebolditalic = entry.roman;
                 }
             }
             else if (bold)

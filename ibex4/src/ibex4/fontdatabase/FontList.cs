@@ -11,5 +11,7 @@ namespace ibex4.fontdatabase
         public FontDatabaseEntry bold;
         public FontDatabaseEntry italic;
         public FontDatabaseEntry bolditalic;
+        // The fake-bold fallback last stored in bolditalic; it counts only while bolditalic holds it.
+        public FontDatabaseEntry fakebolditalic;
     }
 }
