@@ -24,6 +24,10 @@ namespace torbera.destinations.pdf.primitives
 				// output array.
 				if (values[i] is IWriteable)
 				{
+					if (i > 0)
+					{
+						rc.space();
+					}
 					((IWriteable)values[i]).writeAsPDF(rc);
 				}
 			}
