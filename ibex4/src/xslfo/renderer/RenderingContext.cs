@@ -100,6 +100,7 @@ namespace xslfo.renderer
   private static long _sId = 0L;
   private long _offset;
   private Stream _stream;
+  private Stream _outputFileStream;
   private Encryptor _encryptor;
   private ObjectNumberer _objectNumberer;
   private PDFDocumentBase _document;
@@ -305,7 +306,7 @@ namespace xslfo.renderer
   
   public void setDestination( string outputFileName ) 
   {
-   _stream = new BufferedStream( new FileStream(outputFileName,FileMode.Create,FileAccess.Write),DEFAULT_BUFFER_SIZE);
+   _stream = _outputFileStream = new BufferedStream( new FileStream(outputFileName,FileMode.Create,FileAccess.Write),DEFAULT_BUFFER_SIZE);
    _document.initialiseRenderer();
   }
   
@@ -313,6 +314,11 @@ namespace xslfo.renderer
   {
    _document.render();
    _stream.Flush();
+   // A file opened by setDestination is closed here; a stream handed in stays open for its owner.
+   if (_stream == _outputFileStream)
+   {
+    _stream.Close();
+   }
   }
   
   public static string toUnicode(byte [] source) 
