@@ -82,15 +82,15 @@ namespace xslfo.utils
         /// </summary>
         public const String NumberOnly = @"^(-?\d+(\.\d*)?|\.\d+)$";
 
-        public const String Length = @"^-?\d+(\.\d*)?|\.\d+$|" +
-                                                   @"^-?\d+(\.\d*)?|\.\d+pt$|" +
-                                                   @"^-?\d+(\.\d*)?|\.\d+mm$|" +
-                                                   @"^-?\d+(\.\d*)?|\.\d+cm$|" +
-                                                   @"^-?\d+(\.\d*)?|\.\d+px$|" +
-                                                   @"^-?\d+(\.\d*)?|\.\d+pc$";
+        public const String Length = @"^(-?\d+(\.\d*)?|\.\d+)$|" +
+                                                   @"^(-?\d+(\.\d*)?|\.\d+)pt$|" +
+                                                   @"^(-?\d+(\.\d*)?|\.\d+)mm$|" +
+                                                   @"^(-?\d+(\.\d*)?|\.\d+)cm$|" +
+                                                   @"^(-?\d+(\.\d*)?|\.\d+)px$|" +
+                                                   @"^(-?\d+(\.\d*)?|\.\d+)pc$";
 
         public const String BorderWidth =
-            @"^thin$|^medium$|^thick$|^-?\d+(\.\d*)?|\.\d+$|^-?\d+(\.\d*)?|\.\d+pt$|^-?\d+(\.\d*)?|\.\d+mm$|^-?\d+(\.\d*)?|\.\d+cm$|^-?\d+(\.\d*)?|\.\d+px$|^-?\d+(\.\d*)?|\.\d+pc$";
+            @"^thin$|^medium$|^thick$|^(-?\d+(\.\d*)?|\.\d+)$|^(-?\d+(\.\d*)?|\.\d+)pt$|^(-?\d+(\.\d*)?|\.\d+)mm$|^(-?\d+(\.\d*)?|\.\d+)cm$|^(-?\d+(\.\d*)?|\.\d+)px$|^(-?\d+(\.\d*)?|\.\d+)pc$";
 
         public const String BorderStyle = @"none|hidden|dotted|dashed|solid|double|groove|ridge|inset|outset";
 
@@ -98,12 +98,12 @@ namespace xslfo.utils
         public const String SinglePercentage = @"^(?:-?\d+(\.\d*)?|\.\d+)%$";
         public const String PercentagePercentage = @"-?\d+(\.\d*)?|\.\d+%\s+-?\d+(\.\d*)?|\.\d+%";
 
-        public const String SingleLength = @"^-?\d+(\.\d*)?|\.\d+$|" +
-                                                         @"^-?\d+(\.\d*)?|\.\d+pt$|" +
-                                                         @"^-?\d+(\.\d*)?|\.\d+mm$|" +
-                                                         @"^-?\d+(\.\d*)?|\.\d+cm$|" +
-                                                         @"^-?\d+(\.\d*)?|\.\d+px$|" +
-                                                         @"^-?\d+(\.\d*)?|\.\d+pc$";
+        public const String SingleLength = @"^(-?\d+(\.\d*)?|\.\d+)$|" +
+                                                         @"^(-?\d+(\.\d*)?|\.\d+)pt$|" +
+                                                         @"^(-?\d+(\.\d*)?|\.\d+)mm$|" +
+                                                         @"^(-?\d+(\.\d*)?|\.\d+)cm$|" +
+                                                         @"^(-?\d+(\.\d*)?|\.\d+)px$|" +
+                                                         @"^(-?\d+(\.\d*)?|\.\d+)pc$";
 
         public const String LengthLength = @"[0-9\.]+|[0-9\.]+pt|[0-9\.]+mm|[0-9\.]+cm|[0-9\.]+pc|[0-9\.]+px\s+[0-9\.]+|[0-9\.]+pt|[0-9\.]+mm|[0-9\.]+cm|[0-9\.]+pc|[0-9\.]+px";
         public const String LengthPercentage = @"[0-9\.]+|[0-9\.]+pt|[0-9\.]+mm|[0-9\.]+cm|[0-9\.]+pc|[0-9\.]+px\s+-?\d+(\.\d*)?|\.\d+%";
