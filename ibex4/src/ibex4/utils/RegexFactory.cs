@@ -140,24 +140,24 @@ public const string NumberOnly = @"^(-?\d+(\.\d*)?|\.\d+)$";
 /***********************************************************************/
 /** Used to match the Single length
 /***********************************************************************/
-public const string Length = "^" + Number + "$|" +
-					"^" + Number + @"pt$|" +
-					"^" + Number + @"mm$|" +
-					"^" + Number + @"in$|" +
-					"^" + Number + @"cm$|" +
-					"^" + Number + @"px$|" +
-					"^" + Number + @"pc$";
+public const string Length = "^(" + Number + ")$|" +
+					"^(" + Number + @")pt$|" +
+					"^(" + Number + @")mm$|" +
+					"^(" + Number + @")in$|" +
+					"^(" + Number + @")cm$|" +
+					"^(" + Number + @")px$|" +
+					"^(" + Number + @")pc$";
 /***********************************************************************/
 /** Used to match the Border Width
 /***********************************************************************/
 public const string BorderWidth = "^thin$|^medium$|^thick$|" +
-							"^" + Number + "$|" +
-							"^" + Number + @"pt$|" +
-							"^" + Number + @"mm$|" +
-							"^" + Number + @"in$|" +
-							"^" + Number + @"cm$|" +
-							"^" + Number + @"px$|" +
-							"^" + Number + @"pc$";
+							"^(" + Number + ")$|" +
+							"^(" + Number + @")pt$|" +
+							"^(" + Number + @")mm$|" +
+							"^(" + Number + @")in$|" +
+							"^(" + Number + @")cm$|" +
+							"^(" + Number + @")px$|" +
+							"^(" + Number + @")pc$";
 /***********************************************************************/
 /** Used to match the Border Style
 /***********************************************************************/
@@ -177,13 +177,13 @@ public const string PercentagePercentage = "-?\\d+(\\.\\d*)?|\\.\\d+%" + @"\s+-?
 /***********************************************************************/
 /** Used to match the Single Length
 /***********************************************************************/
-public const string SingleLength = "^" + Number + "$|" +
-					"^" + Number + @"pt$|" +
-					"^" + Number + @"mm$|" +
-					"^" + Number + @"in$|" +
-					"^" + Number + @"cm$|" +
-					"^" + Number + @"px$|" +
-					"^" + Number + @"pc$";
+public const string SingleLength = "^(" + Number + ")$|" +
+					"^(" + Number + @")pt$|" +
+					"^(" + Number + @")mm$|" +
+					"^(" + Number + @")in$|" +
+					"^(" + Number + @")cm$|" +
+					"^(" + Number + @")px$|" +
+					"^(" + Number + @")pc$";
 /***********************************************************************/
 /** Used to match the length length
 /***********************************************************************/
